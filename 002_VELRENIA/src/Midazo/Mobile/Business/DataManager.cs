@@ -1,0 +1,12 @@
+using VELRENIA.Data.Managers;
+using VELRENIA.Clases.Parametros;
+
+namespace Midazo.Mobile.Business
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class DataManager 
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace VELRENIA.Clases.Formatos
+{
+    /// <summary>
+    /// Nada is zero, the default action.
+    /// </summary>
+    public enum Accion
+    {
+        Nada,
+        Activar,
+        Desactivar
+    }
+}

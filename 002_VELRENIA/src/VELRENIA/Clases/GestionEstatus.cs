@@ -1,0 +1,13 @@
+namespace VELRENIA.Clases
+{
+    /// <summary>
+    /// Same numbering as RegistroPedidoEstatus, with zero for undefined.
+    /// </summary>
+    public enum GestionEstatus
+    {
+        NoDefinido = 0,
+        Creado = 1,
+        Enviando = 2,
+        Terminado = 3
+    }
+}

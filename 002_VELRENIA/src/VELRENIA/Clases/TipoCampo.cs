@@ -1,0 +1,95 @@
+using System;
+
+namespace VELRENIA.Clases
+{
+    /// <summary>
+    /// Values are stored, so keep each number fixed when adding members.
+    /// </summary>
+    public enum TipoCampo
+    {
+        ///Tipo de Dato desconocido
+        NoDefinido = 0,
+
+        ///Es un número decimal       
+        Decimal = 1,
+
+        ///Es una fecha            
+        Fecha = 2,
+
+        ///Es Texto           
+        String = 3,
+
+        ///Muestra varias respuestas predefinidas (una que puede ser de cajón)        
+        OpcionMultiple = 4,
+
+        ///Es una lista desplegable de las opciones de cierto catalogo 1-a-1.     
+        Catalogo = 5,
+
+        ///Es una ruta a archivo donde se toma la información de cierto dispositivo     
+        Evidencia = 6,
+
+        ///Es una evidencia grafica que solo toma firmas     
+        Firma = 7,
+
+        ///Es un control de dibujo     
+        Drawing = 8,
+
+        ///Tipo de Dato de hora       
+        Hora = 9,
+
+        FechaHora = 10,
+
+        SiNoNA = 11,
+
+        SiNo = 12,
+
+        StringM = 13,
+
+        AutoCalculado = 14,
+
+        CodigoBarras = 15,
+
+        SiNoNABoton = 16,
+
+        Catalogo2 = 17,
+
+        Verificar = 18,
+
+        Autorellenado = 19,
+        DecimalVacio = 20,
+        OpcionMultipleVacio = 21,
+        StringVacio = 22,
+
+        Slider = 23,
+        Ocr = 24,
+        FiltradoCatalogo = 25,
+
+
+        /// <summary>
+        /// NA variants are base type plus 50, so subtracting 50 gives the base, e.g. 59 minus 50 is
+        /// Hora.
+        /// </summary>
+        DecimalNA = 50 + TipoCampo.Decimal,				// 51
+        FechaNA = 50 + TipoCampo.Fecha,				// 52
+        StringNA = 50 + TipoCampo.String,				// 53
+        HoraNA = 50 + TipoCampo.Hora,				// 59
+        FechaHoraNA = 50 + TipoCampo.FechaHora,			// 60
+        StringMNA = 50 + TipoCampo.StringM,				// 63
+
+        /// <summary>
+        /// Read-only variants are base type plus 100, e.g. 114 minus 100 is AutoCalculado.
+        /// </summary>
+        StringReadonly = 100 + TipoCampo.String,   // 103
+        AutoCalculadoReadOnly = 100 + TipoCampo.AutoCalculado, // 114
+        /// <summary>
+        /// Domicilio is 115 but no base type 15 plus 100 pairing is shown, so it is not a read-only
+        /// variant.
+        /// </summary>
+        Domicilio = 115,
+        /// <summary>
+        /// Formato is 300, written as 200 plus 100.
+        /// </summary>
+        Formato = 200 + 100, // 300
+    };
+
+}

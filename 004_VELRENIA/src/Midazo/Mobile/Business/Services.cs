@@ -1,0 +1,387 @@
+using Android.Content;
+using Android.Content.PM;
+using VELRENIA.Business;
+using VELRENIA.Clases;
+using VELRENIA.Clases.Rutas;
+using VELRENIA.Data.Managers;
+using Midazo.WMobile;
+using Midazo.Mobile.Business.Enums;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Xml.Linq;
+
+namespace Midazo.Mobile.Business
+{
+    /// <summary>
+    /// Fills the GlobalCache and DataStore singletons at startup from the device database, the
+    /// asset config file and the Android package. Later loads overwrite earlier values.
+    /// </summary>
+    public class Services
+    {
+        XDocument _configFile;
+
+        public Context _context;
+        public Services(Context myContext)
+        {
+            _context = myContext;
+        }
+
+        /// <summary>
+        /// Run this after LoadAppSettings has filled these paths. CreateDirectory throws on a null
+        /// path and also creates any missing parent folders.
+        /// </summary>
+        public void CheckPaths()
+        {
+            if (!Directory.Exists(GlobalCache.Instance.ArchivosPath))
+                Directory.CreateDirectory(GlobalCache.Instance.ArchivosPath);
+            if (!Directory.Exists(GlobalCache.Instance.FormatosPath))
+                Directory.CreateDirectory(GlobalCache.Instance.FormatosPath);
+            if (!Directory.Exists(GlobalCache.Instance.CuentasPath))
+                Directory.CreateDirectory(GlobalCache.Instance.CuentasPath);
+            if (!Directory.Exists(GlobalCache.Instance.CuentasDetallesPath))
+                Directory.CreateDirectory(GlobalCache.Instance.CuentasDetallesPath);
+        }
+
+        public void LoadDispostivoParametro()
+        {
+            var dbSetting = new ParametroDispositivoManager(ConnectionStringManager.GetConnectionString());
+            var parametros = dbSetting.Load();
+            GlobalCache.Instance.DispositivoUsuario = LoadParamById(parametros, DispositivoParametro.DeviceLogin);
+            GlobalCache.Instance.DispositivoNumEconomico = LoadParamById(parametros, DispositivoParametro.DeviceId);
+            // Only the first "botones" row is used. With none, the cached value from any earlier
+            // load is kept.
+            var DispositivoGeneralBotones = dbSetting.GetByLlave("botones").FirstOrDefault();
+            if (DispositivoGeneralBotones != null)
+            {
+                // Only a sign and group separators are accepted, so "-1,500" gives -1500 in a
+                // culture that groups with commas. Spaces, decimals or empty text throw, and
+                // nothing here catches that.
+                var val = long.Parse(DispositivoGeneralBotones.Valor, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowThousands);
+                GlobalCache.Instance.DispositivoGeneralBotones = val;
+            }
+            // An enum cast does not check the value, so any integer is stored even when it names
+            // no member. The same holds for DeviceSistema.
+            GlobalCache.Instance.SyncImages = (ImagesSyncType)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SyncImages));
+            // One variable serves every initializer. Each reads it right after its own
+            // TryConvertToInt call, and the initializers run in order.
+            int result;
+            AppParameters parameters = new AppParameters
+            {
+                WsUrlReportes = LoadParamById(parametros, DispositivoParametro.WsUrlReportes),
+                OcultarRutaElementoVencido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OcultarRutaElementoVencido)),
+                DesplegarSearchBox = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarSearchBox)),
+                ValidarVencimientoRutaElemento = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ValidarVencimientoRutaElemento)),
+                OrdenarIgnorandoEstatus = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OrdenarIgnorandoEstatus)),
+                OcultarCumplimientoRutaElementoFormato = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OcultarCumplimientoRutaElementoFormato)),
+                EnvioAutomatico = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.EnvioAutomatico)),
+                DesplegarTituloPantalla = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarTituloPantalla)),
+                DesplegarProgresoPantallas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarProgresoPantallas)),
+                DesplegarNumeroPreguntas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarNumeroPreguntas)),
+                FormatoRapido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FormatoRapido)),
+                MostrarEnvio = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.MostrarEnvio)),
+                ConfigurarGpsWpl = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ConfigurarGpsWpl)),
+                RegistroDatosTimer = (
+                    Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.RegistroDatosTimer), out result)
+                    ? result : 25),
+                MensajesTimer = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.MensajesTimer), out result)
+                    ? result : 15),
+
+                PinIsEnabled = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.PinIsEnabled)),
+                Pin = LoadParamById(parametros, DispositivoParametro.Pin),
+                VideoTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.VideoTime), out result)
+                    ? result : 15),
+                AudioTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.AudioTime), out result)
+                    ? result : 20),
+
+                BTPort = LoadParamById(parametros, DispositivoParametro.BTPort),
+
+                //CleanUp
+                CleanUpOptions = (VELRENIA.Business.CleanUpOptions)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.RegistroDatosTimer)),
+                PhotoResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.PhotoResolution), out result)
+                    ? result : -1),
+                ScanResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.ScanResolution), out result)
+                    ? result : -1),
+
+                CheckInRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckInRequired)),
+                CheckOutRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckOutRequired)),
+                CheckInEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckInEnforceGps)),
+                CheckInMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.CheckInMaxMeters), out result)
+                    ? result : 50,
+                CheckOutEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckOutEnforceGps)),
+                CheckOutMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.CheckOutMaxMeters), out result)
+                    ? result : 50
+            };
+            GlobalCache.Instance.Parameters = parameters;
+
+            string proxyUser = LoadParamById(parametros, DispositivoParametro.ProxyUser);
+            string proxyPass = LoadParamById(parametros, DispositivoParametro.ProxyPass);
+            string proxyDomain = LoadParamById(parametros, DispositivoParametro.ProxyDomain);
+            int proxyPort = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.ProxyPort)));
+            string proxyHost = LoadParamById(parametros, DispositivoParametro.ProxyHost);
+            bool proxyFlag = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ProxyEnabled));
+            NetworkCredential myNetCred = new NetworkCredential(proxyUser, proxyPass, proxyDomain);
+            WebProxy proxy;
+            // A proxy with an address and credentials is built only when both host and a nonzero
+            // port are present. Otherwise an empty WebProxy is stored and the credentials are
+            // dropped.
+            if (!string.IsNullOrEmpty(proxyHost) && proxyPort != 0)
+            {
+                proxy = new WebProxy(proxyHost, proxyPort)
+                {
+                    Credentials = myNetCred
+
+                };
+            }
+            else
+            {
+                proxy = new WebProxy();
+            }
+            // The on/off flag is kept apart from the proxy object, so a proxy is built even when
+            // it is disabled.
+            GlobalCache.Instance.UsarProxy = proxyFlag;
+            GlobalCache.Instance.ProxyConexion = proxy;
+
+            var dbRuta = new RutaManager(ConnectionStringManager.GetConnectionString());
+            GlobalCache.Instance.IsCanalDetalle = dbRuta.ExisteTipoRutaDetalle();
+
+
+            parametros = null;
+        }
+
+        public void LoadDeviceSpecific()
+        {
+            var dbSetting = new EquipoManager(ConnectionStringManager.GetConnectionString());
+            // Only the first Equipo row is read. With none, DeviceEstatus and DeviceId keep their
+            // earlier values.
+            var usuario = dbSetting.Load().FirstOrDefault();
+            if (usuario != null)
+            {
+                GlobalCache.Instance.DeviceEstatus = (EquipoEstatus)usuario.Estatus;
+                GlobalCache.Instance.DeviceId = usuario.DeviceId;
+            }
+            // These two timers come from the config file, not the device parameter table.
+            GlobalCache.Instance.DatalogTiempo = Utils.TryConvertToInt(GetAppSetting("DatalogTiempo"));
+            GlobalCache.Instance.ReporteTiempo = Utils.TryConvertToInt(GetAppSetting("ReporteTiempo"));
+        }
+
+        /// <summary>
+        /// CurrentRuta must already be set, because its Id is read to reload the full route.
+        /// </summary>
+        public static void ReloadCurrentRuta()
+        {
+            var db = new RutaManager(ConnectionStringManager.GetConnectionString());
+            DataStore.Instance.CurrentRuta = db.LeerRutaTotal(DataStore.Instance.CurrentRuta.Id);
+        }
+
+        /// <summary>
+        /// The enum member name is matched exactly against Nombre, and the first match wins. A
+        /// missing parameter gives an empty string, never null.
+        /// </summary>
+        private string LoadParamById(IList<ParametroDispositivo> parametros, DispositivoParametro searchParams)
+        {
+            var parametro = string.Empty;
+            var param = parametros.Where(z => z.Nombre == searchParams.ToString()).FirstOrDefault();
+            if (param != null)
+                parametro = param.Valor;
+            return parametro;
+        }
+
+        public void SwithCurrentFormato(int idFormato)
+        {
+            var db = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            DataStore.Instance.CurrentFormato = db.LeerFormatoTotal(idFormato);
+        }
+
+        public void SwithCurrentRuta(int idRuta)
+        {
+            var db = new RutaManager(ConnectionStringManager.GetConnectionString());
+            DataStore.Instance.CurrentRuta = db.LeerRutaTotal(idRuta);
+        }
+
+        public void SwithCurrentRutaZona(int idRuta, string ZonaText)
+        {
+            var db = new RutaManager(ConnectionStringManager.GetConnectionString());
+            DataStore.Instance.CurrentRuta = db.LeerRutaZonaTotal(idRuta, ZonaText);
+            DataStore.Instance.CurrentZona = ZonaText;
+        }
+
+        public void SwithCurrentRutaFecha(int idRuta, string FechaText)
+        {
+            var db = new RutaManager(ConnectionStringManager.GetConnectionString());
+            DataStore.Instance.CurrentRuta = db.LeerRutaFechaTotal(idRuta, FechaText);
+            // In date mode CurrentZona holds the date text. After this it carries either a zone or
+            // a date, depending on which call ran last.
+            DataStore.Instance.CurrentZona = FechaText;
+        }
+
+        public void LoadInitialData()
+        {
+            var dbFormato = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            var lstFormatos = dbFormato.Load().ToList();
+            DataStore.Instance.Fomatos = lstFormatos;
+            // Fomatos holds the plain list, and only the first entry is fully loaded. An empty
+            // list leaves CurrentFormato and CurrentRuta as they were.
+            if (lstFormatos.Count >= 1)
+                DataStore.Instance.CurrentFormato = dbFormato.LeerFormatoTotal(lstFormatos[0].Id);
+                     
+
+            var dbRuta = new RutaManager(ConnectionStringManager.GetConnectionString());
+            var lstRutas = dbRuta.Load().ToList();
+            DataStore.Instance.Rutas = lstRutas;
+            if (lstRutas.Count >= 1)
+                DataStore.Instance.CurrentRuta = dbRuta.LeerRutaTotal(lstRutas[0].Id);
+            
+
+        }
+
+        public void LoadInitialDataZona(string zona)
+        {
+            var dbFormato = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            var lstFormatos = dbFormato.Load().ToList();
+            DataStore.Instance.Fomatos = lstFormatos;
+            if (lstFormatos.Count >= 1)
+                DataStore.Instance.CurrentFormato = dbFormato.LeerFormatoTotal(lstFormatos[0].Id);
+                     
+
+            var dbRuta = new RutaManager(ConnectionStringManager.GetConnectionString());
+            var lstRutas = dbRuta.Load().ToList();
+            DataStore.Instance.Rutas = lstRutas;
+            // CurrentZona changes only when a route exists. With no routes the previous zone
+            // stays.
+            if (lstRutas.Count >= 1)
+            {
+                DataStore.Instance.CurrentRuta = dbRuta.LeerRutaZonaTotal(lstRutas[0].Id, zona);
+                DataStore.Instance.CurrentZona = zona;
+            }
+        }
+
+        public void LoadInitialDataFecha(string fecha)
+        {
+            var dbFormato = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            var lstFormatos = dbFormato.Load().ToList();
+            DataStore.Instance.Fomatos = lstFormatos;
+            if (lstFormatos.Count >= 1)
+                DataStore.Instance.CurrentFormato = dbFormato.LeerFormatoTotal(lstFormatos[0].Id);
+                     
+
+            var dbRuta = new RutaManager(ConnectionStringManager.GetConnectionString());
+            var lstRutas = dbRuta.Load().ToList();
+            DataStore.Instance.Rutas = lstRutas;
+            if (lstRutas.Count >= 1)
+            {
+                DataStore.Instance.CurrentRuta = dbRuta.LeerRutaFechaTotal(lstRutas[0].Id, fecha);
+                DataStore.Instance.CurrentZona = fecha;
+            }
+        }
+
+        public void LoadDeviceData()
+        {
+            GlobalCache.Instance.AppPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString();
+            GlobalCache.Instance.ConfigFile = "VELRENIA.exe.config";
+            GlobalCache.Instance.DeviceName = Dns.GetHostName();
+            GlobalCache.Instance.OperatingSystem = Environment.OSVersion.Platform.ToString();
+            GlobalCache.Instance.OperatingSystemVersion = (Environment.OSVersion.Version).ToString();
+            GlobalCache.Instance.NetCFVersion = (Environment.Version).ToString();
+            PackageInfo info = _context.PackageManager.GetPackageInfo(_context.PackageName, 0);
+            GlobalCache.Instance.AppVersion = info.VersionName;
+        }
+
+        /// <summary>
+        /// Run this after LoadDeviceData, because every path below is built on AppPath and every
+        /// GetAppSetting call needs ConfigFile.
+        /// </summary>
+        public void LoadAppSettings()
+        {
+            #region Paths
+            GlobalCache.Instance.ImagesPath = Path.Combine(GlobalCache.Instance.AppPath, "Images");
+
+            // Files go straight into the Personal folder, the same folder as AppPath, not a
+            // subfolder.
+            GlobalCache.Instance.ArchivosPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+
+            GlobalCache.Instance.GprsConfigPath = Path.Combine(GlobalCache.Instance.AppPath, "GPRSConfig.xml");
+            GlobalCache.Instance.CatalogoFile = Path.Combine(GlobalCache.Instance.AppPath, "catalogs.list");
+            // If the setting is empty, Path.Combine returns AppPath unchanged, so the folder falls
+            // back to the app folder itself.
+            GlobalCache.Instance.FormatosPath = Path.Combine(GlobalCache.Instance.AppPath, GetAppSetting("FormatosPath"));
+            GlobalCache.Instance.CuentasPath = Path.Combine(GlobalCache.Instance.AppPath, GetAppSetting("CuentasPath"));
+            GlobalCache.Instance.CuentasDetallesPath = Path.Combine(GlobalCache.Instance.AppPath, GetAppSetting("CuentasDetallesPath"));
+            #endregion
+
+            #region Urls
+            GlobalCache.Instance.SyncServiceUrl = GetAppSetting("UrlSync");
+            GlobalCache.Instance.BusinessServiceUrl = GetAppSetting("UrlWebservice");
+            GlobalCache.Instance.CatalogoServiceUrl = GetAppSetting("CatWebservice");
+            GlobalCache.Instance.RegisterServiceUrl = GetAppSetting("UrlRegister");
+            #endregion
+
+            GlobalCache.Instance.AppName = GetAppSetting("AppName");
+            // The culture is fixed here and is not read from the config file.
+            GlobalCache.Instance.Culture = "es-MX";
+
+            GlobalCache.Instance.IsAdmin = Utils.TryToConvertToBoolean(GetAppSetting("IsAdmin"));
+            GlobalCache.Instance.ConnectionString = Path.Combine(GlobalCache.Instance.AppPath, GetAppSetting("DataBase"));
+            GlobalCache.Instance.DeviceSistema = (DeviceSistema)Utils.TryConvertToInt(GetAppSetting("SistemaDevice"));
+            GlobalCache.Instance.SistemaTipo = Utils.TryConvertToInt(GetAppSetting("SistemaTipo"));
+
+            GlobalCache.Instance.SyncFlags = (TablaEnum)Utils.TryConvertToLongFromHex(GetAppSetting("SyncFlags"));
+            GlobalCache.Instance.MenuFlags = (Enums.Menus)Utils.TryConvertToIntFromHex(GetAppSetting("MenuFlags"));
+        }
+
+        public void LoadUltimoEvento()
+        {
+            var eManager = new EventoManager(ConnectionStringManager.GetConnectionString());
+            // LoadLast must not return null, because its Id and Banderas are read right away.
+            var evento = eManager.LoadLast();
+            GlobalCache.Instance.CurrentEvento = evento;
+            GlobalCache.Instance.CurrentTipoEvento = GlobalCache.Instance.CurrentEvento.Id == -1
+                ? GlobalCache.Instance.CurrentEvento.Tipo : EventoTipo.ChecarPosicion;
+
+            var dbRuta = new RutaElementoManager(ConnectionStringManager.GetConnectionString());
+            RutaElemento ruta = dbRuta.Load(GlobalCache.Instance.CurrentEvento.Banderas);
+            // A missing route element, or one with Id -1, replaces the loaded event with a fresh
+            // one. This overrides the event type chosen above.
+            if (ruta == null || ruta.Id == -1)
+            {
+                GlobalCache.Instance.CurrentEvento = new Evento();
+                GlobalCache.Instance.CurrentTipoEvento = EventoTipo.ChecarPosicion;
+            }
+        }
+
+        /// <summary>
+        /// This never throws. An unreadable asset, a missing or duplicate key, or an element
+        /// without a "value" attribute all give an empty string.
+        /// </summary>
+        public string GetAppSetting(string appSettingName)
+        {
+            try
+            {
+                var node = GetAppSettingNode(appSettingName);
+                return node.Attribute("value").Value;
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+        }
+
+        public XElement GetAppSettingNode(string appSettingName)
+        {
+            // The config document is read from the app assets once per Services instance and
+            // reused by every later lookup. It needs GlobalCache.ConfigFile, which LoadDeviceData
+            // sets.
+            if (_configFile == null)
+                _configFile = XDocument.Load(_context.Assets.Open(GlobalCache.Instance.ConfigFile));
+
+            // Single() throws when no "add" element has this key or when two do. GetAppSetting
+            // turns either case into an empty string, so a duplicated key reads the same as a
+            // missing one.
+            var setting = _configFile.Descendants("add").Where(appSetting => appSetting.Attribute("key") != null
+                    && appSetting.Attribute("key").Value == appSettingName).Single();
+            return setting;
+        }
+    }
+}
