@@ -560,5 +560,101 @@ namespace Midazo.Mobile.Business.Data.Managers.Firebase
             else
                 return false;
         }
+
+        /// <summary>
+        /// Deletes the row with the token's Id. Returns true when the statement ran, even if no
+        /// row had that Id.
+        /// </summary>
+        public bool Borrar(FirebaseToken elemento)
+        {
+            var resultado = false;
+
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1}=@{1}", TABLE_NAME, "Id");
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
+                        command.ExecuteNonQuery();
+
+                        resultado = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(string.Format("{0} Borrar FirebaseToken {1}", DateTime.Now, ex.Message));
+                }
+            }
+            return resultado;
+        }
+
+        /// <summary>
+        /// Deletes each token by Id; true only when every delete ran.
+        /// </summary>
+        public bool Borrar(IList<FirebaseToken> elemento)
+        {
+            var resultado = true;
+            foreach (FirebaseToken token in elemento)
+                resultado &= Borrar(token);
+            return resultado;
+        }
+
+        /// <summary>
+        /// Loads the tokens whose Id is in the list; an empty list gives an empty result.
+        /// </summary>
+        public IList<FirebaseToken> Load(IList<int> ids)
+        {
+            var resultado = new List<FirebaseToken>();
+            if (ids == null || ids.Count == 0)
+                return resultado;
+
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        var nombres = new List<string>();
+                        for (int i = 0; i < ids.Count; i++)
+                        {
+                            nombres.Add("@Id" + i);
+                            command.Parameters.Add(new SqliteParameter("Id" + i, DbType.Int32) { Value = ids[i] });
+                        }
+                        command.CommandText = string.Format("SELECT * FROM {0} WHERE Id IN ({1})", TABLE_NAME, string.Join(",", nombres));
+
+                        var reader = command.ExecuteReader();
+                        while (reader.Read())
+                        {
+                            resultado.Add(GetFirebaseToken(reader));
+                        }
+                        reader.Dispose();
+                        reader.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(string.Format("{0} Load FirebaseToken {1}", DateTime.Now, ex.Message));
+                }
+            }
+            return resultado;
+        }
+
+        public FirebaseToken Load(int id)
+        {
+            return Load(new FirebaseToken { Id = id });
+        }
+
+        /// <summary>
+        /// Reloads the token by Id; when no row has that Id the given token is returned.
+        /// </summary>
+        public FirebaseToken Load(FirebaseToken elemento)
+        {
+            var lista = Load(new List<int> { elemento.Id });
+            return lista.Count > 0 ? lista[0] : elemento;
+        }
     }
 }
