@@ -319,7 +319,7 @@ namespace VELRENIA.Clases
 			List<int> opcionesId = respuesta.IdsRespuesta.ToList ();
 			opcionesId.Add (respuesta.RespuestaInt);
 			List<FormatoElementoFlujo> seleccion = new List<FormatoElementoFlujo> ();
-			seleccion = dictFlujo.Where(p => opcionesId.Contains(p.OpcionId) && p.IdPregunta==respuesta.IdFormatoElemento).ToList();
+			seleccion = dictFlujo.Where(p => opcionesId.Contains(p.IdRespuesta) && p.IdFormatoElemento==respuesta.IdFormatoElemento).ToList();
 			global::Android.Util.Log.Info ("DEBUGFLUJO", "--------------INICIO----------------");
 			global::Android.Util.Log.Info ("DEBUGFLUJO", "Respuesta IdFormatoElemento: " + respuesta.IdFormatoElemento);
 			global::Android.Util.Log.Info ("DEBUGFLUJO", "Flujos encontrados: " + seleccion.Count());
@@ -461,7 +461,7 @@ namespace VELRENIA.Clases
 				var dependientes = GetPreguntasDependientes (pregunta);
 				global::Android.Util.Log.Info ("DEBUGFLUJO", "Pregunta: " + pregunta.Etiqueta + " tiene dependientes: " + dependientes.Count.ToString());
 				var flujospreg = new List<FormatoElementoFlujo> ();
-				flujospreg = seleccion.Where (z => z.IdPreguntaAccion == pregunta.Id).ToList();
+				flujospreg = seleccion.Where (z => z.IdFormatoElementoAccion == pregunta.Id).ToList();
 				global::Android.Util.Log.Info ("DEBUGFLUJO", "FlujosEncontrados: " + flujospreg.Count);
 				if (flujospreg.Count > 0) {
 					var activar = flujospreg.Count (z => z.Accion == Accion.Activar);

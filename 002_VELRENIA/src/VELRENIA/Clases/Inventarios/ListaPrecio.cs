@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using VELRENIA.Business.CatalogoData;
+using Midazo.Mobile.Business.Clases.Polizas;
 using VELRENIA.Clases.Inventarios;
 
 namespace VELRENIA.Clases.Inventarios

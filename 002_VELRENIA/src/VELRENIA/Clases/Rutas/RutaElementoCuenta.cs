@@ -1334,7 +1334,7 @@ namespace VELRENIA.Clases.Cobranza
         #endregion Properties
     }
 
-    public class Cierre : Corte.CorteBase
+    public class Cierre : CorteBase
     {
         #region Fields (2)
 
@@ -1392,7 +1392,7 @@ namespace VELRENIA.Clases.Cobranza
             }
         }
 
-        public Clases.Rutas.RegistroGps RegistroGps { get; set; }
+        public Clases.RegistroGps RegistroGps { get; set; }
 
         #endregion Properties
     }

@@ -1,0 +1,28 @@
+namespace VELRENIA.Clases.Formatos
+{
+	/// <summary>
+	/// A template of a form (e.g. for printing what was captured). Modificadores holds the
+	/// modifier names separated by commas, e.g. "sadd,sml,med".
+	/// </summary>
+	public class FormatoPlantilla : BaseClase
+	{
+		#region Properties
+
+		public string Nombre { get; set; } = string.Empty;
+
+		public string Descripcion { get; set; } = string.Empty;
+
+		public int IdTipo { get; set; }
+
+		public int IdFormato { get; set; } = -1;
+
+		public string Modificadores { get; set; } = string.Empty;
+
+		/// <summary>
+		/// The template text itself.
+		/// </summary>
+		public string Plantilla { get; set; } = string.Empty;
+
+		#endregion Properties
+	}
+}
