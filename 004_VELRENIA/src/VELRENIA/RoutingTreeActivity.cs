@@ -21,7 +21,7 @@ using System.Globalization;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
 using Android.Gms.Common;
 using Android.Support.V4.App;
-using VELRENIA.WMBusiness.Cumplimientos;
+using VELRENIA.UI;
 using Android.Views;
 using VELRENIA.RoutingTree.Adapter;
 using VELRENIA.RoutingTree.Dialog;

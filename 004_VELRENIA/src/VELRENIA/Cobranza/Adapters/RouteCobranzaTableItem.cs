@@ -308,7 +308,7 @@ namespace VELRENIA.Cobranza.Adapters
         /// rutaElemento must not be null. Its boolean fields are stored as 0 or 1, so MasTarde true
         /// gives IdMasTarde 1.
         /// </summary>
-        public RouteCobranzaTableItem(Midazo.Mobile.Cobranza.Clases.Group.RutaElementoCuentaDisplay rutaElemento)
+        public RouteCobranzaTableItem(VELRENIA.Cobranza.RutaElementoCuentaDisplay rutaElemento)
             : base()
         {
             this.Header = rutaElemento.Nombre;
