@@ -1,8 +1,8 @@
 namespace VELRENIA.Clases.Formatos
 {
 	/// <summary>
-	/// A template of a form (e.g. for printing what was captured). Modificadores holds the
-	/// modifier names separated by commas, e.g. "sadd,sml,med".
+	/// A template of a form (e.g. for printing what was captured), with its modifiers
+	/// (Modificadores) held as a number, as CuentaPlantilla holds them.
 	/// </summary>
 	public class FormatoPlantilla : BaseClase
 	{
@@ -16,7 +16,7 @@ namespace VELRENIA.Clases.Formatos
 
 		public int IdFormato { get; set; } = -1;
 
-		public string Modificadores { get; set; } = string.Empty;
+		public int Modificadores { get; set; }
 
 		/// <summary>
 		/// The template text itself.
