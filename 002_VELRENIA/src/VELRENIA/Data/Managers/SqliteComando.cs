@@ -92,9 +92,10 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// Runs an INSERT and gives the rowid SQLite assigned to the new row, or -1 on error.
+        /// Runs an INSERT for one item, its parameters filled by <paramref name="llenar"/>, and
+        /// gives the rowid SQLite assigned to the new row, or -1 on error.
         /// </summary>
-        internal static int Insertar(string connectionString, string sql, out string error, params SqliteParameter[] parametros)
+        internal static int Insertar<T>(string connectionString, string sql, T elemento, Action<SqliteCommand, T> llenar, out string error)
         {
             error = null;
             using (var connection = new SqliteConnection(connectionString))
@@ -105,7 +106,7 @@ namespace VELRENIA.Data.Managers
                     {
                         connection.Open();
                         command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
+                        llenar(command, elemento);
                         command.ExecuteNonQuery();
                         command.Parameters.Clear();
                         command.CommandText = "SELECT last_insert_rowid()";
