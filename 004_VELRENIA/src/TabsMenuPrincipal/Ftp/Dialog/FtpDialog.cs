@@ -9,6 +9,7 @@ using System;
 using VELRENIA.TabsMenuPrincipal.Ftp.Async;
 using TabsMenuPrincipal.Ftp.Async;
 using Midazo.Mobile.Business;
+using Resource = VELRENIA.Resource;
 
 namespace TabsMenuPrincipal.Ftp.Dialog
 {

@@ -7,6 +7,7 @@ using Android.Widget;
 using VELRENIA;
 using VELRENIA.Main;
 using Midazo.Mobile.Business;
+using Resource = VELRENIA.Resource;
 using VELRENIA.Clases;
 using System.Linq;
 using VELRENIA.Data.Managers;

@@ -211,7 +211,7 @@ namespace VELRENIA.Envio.Cobranza.Fragments
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            v = inflater.Inflate(VELRENIA.Envio.Cobranza.Resource.Layout.envio_bandeja, container, false);
+            v = inflater.Inflate(Resource.Layout.envio_bandeja, container, false);
             // The cast fails with an exception if the fragment is hosted by an activity that is
             // not an EnvioBaseActivity.
             activity = (EnvioBaseActivity)this.Activity;
