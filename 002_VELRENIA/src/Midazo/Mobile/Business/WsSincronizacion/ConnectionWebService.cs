@@ -1,7 +1,6 @@
 using System;
 using Midazo.Mobile.Clases;
 using System.Security.Cryptography;
-using Ader.TemplateEngine;
 using System.Xml.Serialization;
 using SmartFormat;
 using Android.Content;
