@@ -1399,7 +1399,7 @@ namespace Midazo.Mobile.Business
             {
                 DateTime lastUpdate = _tablaUltimaSincronizacion[currentSync];
 
-                OperationParameterInfoStructOfRutaElementoStruct dataServer = webservice.ObtieneRutaElementos(this.UniqueId, lastUpdate);
+                WsSincronizacion.OperationParameterInfoStructOfRutaElementoStruct dataServer = webservice.ObtieneRutaElementos(this.UniqueId, lastUpdate);
 
                 // Unlike the other tables, a null Parameters is also treated as a service failure
                 // and nothing local is touched.
@@ -1562,7 +1562,7 @@ namespace Midazo.Mobile.Business
             {
                 DateTime lastUpdate = _tablaUltimaSincronizacion[currentSync];
 
-                OperationParameterInfoStructOfPremioStruct dataServer = webservice.ObtienePremios(this.UniqueId, lastUpdate);
+                WsSincronizacion.OperationParameterInfoStructOfPremioStruct dataServer = webservice.ObtienePremios(this.UniqueId, lastUpdate);
 
                 if (dataServer != null && dataServer.OpCode == (int)Midazo.WMobile.Estado.OK)
                 {
@@ -1603,7 +1603,7 @@ namespace Midazo.Mobile.Business
             {
                 DateTime lastUpdate = _tablaUltimaSincronizacion[currentSync];
 
-                OperationParameterInfoStructOfRutaElementoFormatoStruct dataServer = webservice.ObtieneRutaElementoFormatos(this.UniqueId, lastUpdate);
+                WsSincronizacion.OperationParameterInfoStructOfRutaElementoFormatoStruct dataServer = webservice.ObtieneRutaElementoFormatos(this.UniqueId, lastUpdate);
 
                 if (dataServer != null && dataServer.OpCode == (int)Midazo.WMobile.Estado.OK)
                 {
@@ -2237,7 +2237,7 @@ namespace Midazo.Mobile.Business
             {
                 DateTime lastUpdate = _tablaUltimaSincronizacion[currentSync];
 
-                OperationParameterInfoStructOfTaskStruct dataServer = webservice.ObtieneTareas(this.UniqueId, lastUpdate);
+                WsSincronizacion.OperationParameterInfoStructOfTaskStruct dataServer = webservice.ObtieneTareas(this.UniqueId, lastUpdate);
 
                 if (dataServer != null && dataServer.OpCode == (int)Midazo.WMobile.Estado.OK)
                 {
@@ -2326,7 +2326,7 @@ namespace Midazo.Mobile.Business
             {
                 DateTime lastUpdate = _tablaUltimaSincronizacion[currentSync];
 
-                OperationParameterInfoStructOfPolizaStruct dataServer = webservice.ObtienePoliza(this.UniqueId, lastUpdate, 0);
+                WsSincronizacion.OperationParameterInfoStructOfPolizaStruct dataServer = webservice.ObtienePoliza(this.UniqueId, lastUpdate, 0);
 
                 if (dataServer != null && dataServer.OpCode == (int)Midazo.WMobile.Estado.OK)
                 {
@@ -2380,7 +2380,7 @@ namespace Midazo.Mobile.Business
                     // which depends on Poliza coming before PolizaElemento in the list from
                     // GetValues. A null Parameters makes this loop throw, and the catch below
                     // reports it.
-                    foreach (PolizaElementoStruct _peserver in dataServer.Parameters)
+                    foreach (WsSincronizacion.PolizaElementoStruct _peserver in dataServer.Parameters)
                     {
                         Midazo.Mobile.Business.Clases.Polizas.PolizaElemento _pelc = EstructurasManager.GeneraEstructura(_peserver);
                         int idPolizaLocal = _polman.LoadByIdServer(_pelc.IdPoliza);
