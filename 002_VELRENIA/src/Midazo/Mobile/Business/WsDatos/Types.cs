@@ -6,7 +6,9 @@ namespace Midazo.Mobile.Business.WsDatos {
     using System.Xml.Serialization;
     using System.ComponentModel;
     
-    /// <remarks/>
+    /// <summary>
+    /// Same shape as the download service GenericoStruct; each service keeps its own copy, as generated proxies do.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -41,7 +43,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Totals shared by a day close (Cierre) and a partial close (Parcial); the members mirror the total columns both tables share.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -292,7 +296,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// A partial close sent by GuardaParcial; shaped as CierreStruct, plus IdCierre, with the Parcial table columns.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -409,7 +415,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// A working-day event sent by GuardaEvento; the members mirror the Evento table columns, EquipoUid being its UniqueId.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -550,7 +558,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// A collection visit sent by GuardaGestion, with its payments in Elementos; the members mirror the Gestion table columns, EquipoUid being its UniqueId.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -823,7 +833,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// One payment of a GestionStruct; the members mirror the GestionElemento table columns.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1000,7 +1012,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// A catalog answer of a RegistroDatosElementoStruct; the members mirror the RegistroDatosRespuestaCatalogo table columns.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1057,7 +1071,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists of this service; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1066,7 +1082,9 @@ namespace Midazo.Mobile.Business.WsDatos {
     public partial class RegistroDatosLogStruct : BaseStruct {
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists of this service; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1075,7 +1093,9 @@ namespace Midazo.Mobile.Business.WsDatos {
     public partial class RegistroPedidoStruct : BaseStruct {
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists of this service; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1084,7 +1104,9 @@ namespace Midazo.Mobile.Business.WsDatos {
     public partial class RegistroPedidoElementoStruct : BaseStruct {
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Base of the items learned on the device; the server answers with the EquipoUid of each item it stored.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1142,7 +1164,9 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists of this service; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1151,7 +1175,9 @@ namespace Midazo.Mobile.Business.WsDatos {
     public partial class ImpresionEventoStruct {
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Same shape as the download service Modelo_Devolucion_Producto; each service keeps its own copy, as generated proxies do.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -312,7 +312,9 @@ namespace Midazo.Mobile.Business.WsSincronizacion {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists and by the SyncDispositivoParametros result; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -321,7 +323,9 @@ namespace Midazo.Mobile.Business.WsSincronizacion {
     public partial class DispositivoParametrosStruct : BaseStruct {
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Named only by the XmlInclude lists and by the ObtieneEquipoParametros result; no caller reads a member.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -732,7 +736,9 @@ namespace Midazo.Mobile.Business.WsSincronizacion {
         }
     }
     
-    /// <remarks/>
+    /// <summary>
+    /// Same shape as the upload service PremioStruct; each service keeps its own copy, as generated proxies do.
+    /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3062.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
