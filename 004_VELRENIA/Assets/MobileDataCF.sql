@@ -1,5 +1,5 @@
 -- Routes, visits, companies, device, GPS and sync state; prizes, task log, push token
-CREATE TABLE Ruta (
+CREATE TABLE IF NOT EXISTS Ruta (
     Id INTEGER PRIMARY KEY,
     Nombre TEXT,
     Clave TEXT,
@@ -9,7 +9,7 @@ CREATE TABLE Ruta (
     Tipo INTEGER,
     IdCentroDistribucion INTEGER
 );
-CREATE TABLE RutaElemento (
+CREATE TABLE IF NOT EXISTS RutaElemento (
     Id INTEGER PRIMARY KEY,
     IdRuta INTEGER,
     Orden INTEGER,
@@ -33,7 +33,7 @@ CREATE TABLE RutaElemento (
     Encabezado3 TEXT,
     Encabezado4 TEXT
 );
-CREATE TABLE RutaElementoLocal (
+CREATE TABLE IF NOT EXISTS RutaElementoLocal (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     IdRuta INTEGER,
     Orden INTEGER,
@@ -56,7 +56,7 @@ CREATE TABLE RutaElementoLocal (
     IdServer INTEGER DEFAULT -1,
     IdRutaElementoOriginal INTEGER
 );
-CREATE TABLE RutaElementoFormato (
+CREATE TABLE IF NOT EXISTS RutaElementoFormato (
     Id INTEGER PRIMARY KEY,
     IdFormato INTEGER,
     IdRutaElemento INTEGER,
@@ -68,7 +68,7 @@ CREATE TABLE RutaElementoFormato (
     Descripcion TEXT,
     Modificadores INTEGER
 );
-CREATE TABLE RutaElementoFormatoLocal (
+CREATE TABLE IF NOT EXISTS RutaElementoFormatoLocal (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     IdFormato INTEGER,
     IdRutaElemento INTEGER,
@@ -82,7 +82,7 @@ CREATE TABLE RutaElementoFormatoLocal (
     Clave TEXT,
     Descripcion TEXT
 );
-CREATE TABLE Empresa (
+CREATE TABLE IF NOT EXISTS Empresa (
     Id INTEGER PRIMARY KEY,
     IdCliente INTEGER,
     Clave TEXT,
@@ -93,7 +93,7 @@ CREATE TABLE Empresa (
     Foto TEXT,
     ToSend INTEGER DEFAULT 0
 );
-CREATE TABLE Domicilio (
+CREATE TABLE IF NOT EXISTS Domicilio (
     Id INTEGER PRIMARY KEY,
     Clave TEXT,
     Observaciones TEXT,
@@ -115,7 +115,7 @@ CREATE TABLE Domicilio (
     CodigoPostal TEXT,
     Zona TEXT
 );
-CREATE TABLE Equipo (
+CREATE TABLE IF NOT EXISTS Equipo (
     Id INTEGER PRIMARY KEY,
     Imei TEXT,
     Imsi TEXT,
@@ -126,17 +126,17 @@ CREATE TABLE Equipo (
     Version TEXT,
     Estatus INTEGER
 );
-CREATE TABLE DispositivoParametros (
+CREATE TABLE IF NOT EXISTS DispositivoParametros (
     Id INTEGER PRIMARY KEY,
     Estatus INTEGER,
     Nombre TEXT,
     Valor TEXT
 );
-CREATE TABLE UltimaSincronizacion (
+CREATE TABLE IF NOT EXISTS UltimaSincronizacion (
     IdTabla INTEGER PRIMARY KEY,
     UltimaSincronizacion DATETIME
 );
-CREATE TABLE Evento (
+CREATE TABLE IF NOT EXISTS Evento (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     FechaCreacion DATETIME,
     FechaReferencia DATETIME,
@@ -150,7 +150,7 @@ CREATE TABLE Evento (
     IdRutaElementoCuenta INTEGER,
     IdTipoRutaElemento INTEGER
 );
-CREATE TABLE RegistroGps (
+CREATE TABLE IF NOT EXISTS RegistroGps (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     Latitud DOUBLE,
     Longitud DOUBLE,
@@ -166,7 +166,7 @@ CREATE TABLE RegistroGps (
     Banderas INTEGER,
     Bateria INTEGER
 );
-CREATE TABLE ArchivoDescarga (
+CREATE TABLE IF NOT EXISTS ArchivoDescarga (
     Id INTEGER PRIMARY KEY,
     NombreArchivo TEXT,
     Comentario TEXT,
@@ -181,7 +181,7 @@ CREATE TABLE ArchivoDescarga (
     FechaUltimaModificacion DATETIME,
     Descargado INTEGER DEFAULT 0
 );
-CREATE TABLE Premios (
+CREATE TABLE IF NOT EXISTS Premios (
     Id INTEGER PRIMARY KEY,
     IdRuta INTEGER NOT NULL DEFAULT 0,
     Folio INTEGER NOT NULL DEFAULT 0,
@@ -190,7 +190,7 @@ CREATE TABLE Premios (
     CantidadPremio DOUBLE NOT NULL DEFAULT 0,
     Enviado INTEGER NOT NULL DEFAULT 0
 );
-CREATE TABLE TaskLog (
+CREATE TABLE IF NOT EXISTS TaskLog (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     IdTask INTEGER NOT NULL DEFAULT 0,
     EventType INTEGER NOT NULL DEFAULT 0,
@@ -204,7 +204,7 @@ CREATE TABLE TaskLog (
     IsSend INTEGER NOT NULL DEFAULT 0,
     IdRegistroGps INTEGER NOT NULL DEFAULT 0
 );
-CREATE TABLE FireBaseToken (
+CREATE TABLE IF NOT EXISTS FireBaseToken (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     FireToken TEXT,
     FireRegID TEXT,
