@@ -7,6 +7,7 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Text;
 using Android.Util;
+using Log = Android.Util.Log;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;

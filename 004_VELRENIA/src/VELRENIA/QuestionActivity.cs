@@ -17,6 +17,7 @@ using Android.OS;
 using Android.Provider;
 using Android.Runtime;
 using Android.Util;
+using Log = Android.Util.Log;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Android.Util;
+using Log = Android.Util.Log;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
 using Midazo.Mobile.Business.Enums;

@@ -1,0 +1,239 @@
+// Stand-in for the Android runtime itself (the zygote, the activity manager, the main looper): the static
+// place where a host program plugs in the data folder, the app's folder, the UI loop pump, the layout
+// inflater, outside apps and the device's position, and where it finds the activity stack and open dialogs.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Android.Content;
+using Android.Views;
+
+namespace Android.App
+{
+    public static class AndroidHost
+    {
+        #region Folders and app
+        /// <summary>The device's data folder: preferences, personal and external storage live under it.</summary>
+        public static string DataFolder { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "data");
+
+        /// <summary>The app's project folder, holding Resources/ and Assets/.</summary>
+        public static string AppFolder { get; set; } = Directory.GetCurrentDirectory();
+
+        /// <summary>The app's package name (from the manifest).</summary>
+        public static string PackageName { get; set; } = "velrenia.app";
+
+        /// <summary>The app's version name (from the manifest).</summary>
+        public static string VersionName { get; set; } = "1.0";
+
+        private static Assembly appAssembly;
+
+        /// <summary>The app's assembly (where its Resource class lives); found among the loaded ones when not set.</summary>
+        public static Assembly AppAssembly
+        {
+            get
+            {
+                if (appAssembly == null)
+                    foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                        if (a.GetType("VELRENIA.Resource") != null) { appAssembly = a; break; }
+                return appAssembly;
+            }
+            set { appAssembly = value; }
+        }
+
+        /// <summary>The running Application object.</summary>
+        public static Application Application { get; set; }
+
+        /// <summary>Builds a layout's views: (context, layout id, parent, attach to parent). Replaceable by the host.</summary>
+        public static Func<Context, int, ViewGroup, bool, View> Inflater { get; set; } = LayoutInflation.Inflate;
+
+        /// <summary>Where Log and Toast print.</summary>
+        public static Action<string> Output { get; set; } = Console.WriteLine;
+
+        /// <summary>Ends the app; by default the process ends.</summary>
+        public static Action<int> ExitAction { get; set; } = Environment.Exit;
+
+        public static void Exit(int status) => ExitAction(status);
+        #endregion
+
+        #region Outside apps and device
+        /// <summary>Answers an intent no app activity handles (camera, gallery, dialer, maps, viewers):
+        /// returns the result data to hand back, or null when it was cancelled. Called with the intent and the request code.</summary>
+        public static Func<Intent, int, Intent> OutsideApp { get; set; } = AppsDeFuera;
+
+        /// <summary>The default outside apps: the camera writes the host's picture where the intent asks, the
+        /// gallery hands it back; every other app (dialer, maps, viewers, settings) is only reported and cancelled.</summary>
+        private static Intent AppsDeFuera(Intent intent, int requestCode)
+        {
+            Output("[intent] " + intent);
+            switch (intent.Action)
+            {
+                case Android.Provider.MediaStore.ActionImageCapture:
+                case Android.Provider.MediaStore.ActionVideoCapture:
+                    string foto = TakeCameraFile();
+                    var salida = intent.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) as Android.Net.Uri;
+                    string destino = Android.Support.V4.Content.FileProvider.PathOf(salida);
+                    if (foto == null || destino == null) return null;
+                    Directory.CreateDirectory(Path.GetDirectoryName(destino));
+                    File.Copy(foto, destino, true);
+                    return new Intent().SetData(salida);
+                case Intent.ActionGetContent:
+                case Intent.ActionPick:
+                    string elegido = TakeCameraFile();
+                    return elegido == null ? null : new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(elegido)));
+            }
+            return null;
+        }
+
+        /// <summary>The device's position, set by the host (null until known).</summary>
+        public static Android.Locations.Location Location { get; set; }
+
+        /// <summary>The file the next camera, gallery or scanner request gets.</summary>
+        public static string CameraFile { get; set; }
+
+        /// <summary>Hands out the camera file once.</summary>
+        public static string TakeCameraFile()
+        {
+            string f = CameraFile;
+            CameraFile = null;
+            return f;
+        }
+        #endregion
+
+        #region Screens
+        /// <summary>The activity stack, top last.</summary>
+        public static readonly List<Activity> Activities = new List<Activity>();
+
+        public static Activity CurrentActivity => Activities.Count > 0 ? Activities[Activities.Count - 1] : null;
+
+        /// <summary>Dialogs open over the activities, top last.</summary>
+        public static readonly List<Dialog> Dialogs = new List<Dialog>();
+
+        /// <summary>Toasts shown since the host last cleared the list.</summary>
+        public static readonly List<string> Toasts = new List<string>();
+
+        /// <summary>Starts an activity of the app for the intent, or hands the intent to an outside app.</summary>
+        public static void StartActivity(Context from, Intent intent, int requestCode)
+        {
+            var caller = from as Activity;
+            if (intent.ComponentType == null)
+            {
+                Post(() =>
+                {
+                    Intent data = OutsideApp(intent, requestCode);
+                    if (caller != null && requestCode >= 0)
+                        caller.DeliverResult(requestCode, data != null ? Result.Ok : Result.Canceled, data);
+                });
+                return;
+            }
+            var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
+            activity.Intent = intent;
+            activity.Caller = caller;
+            activity.RequestCode = requestCode;
+            Post(() => Launch(activity));
+        }
+
+        /// <summary>Creates, starts and resumes an activity over the current one (as the launcher does first).</summary>
+        public static void Launch(Activity activity)
+        {
+            Activity previous = CurrentActivity;
+            previous?.PerformPause();
+            Activities.Add(activity);
+            activity.PerformCreate(null);
+            if (activity.IsFinishing) return;
+            activity.PerformStart();
+            activity.PerformResume();
+            previous?.PerformStop();
+        }
+
+        /// <summary>Removes a finished activity, hands its result to its caller and brings back the one below.</summary>
+        internal static void Finished(Activity activity)
+        {
+            Post(() =>
+            {
+                int i = Activities.IndexOf(activity);
+                if (i < 0) return;
+                bool top = i == Activities.Count - 1;
+                if (activity.Started) { activity.PerformPause(); activity.PerformStop(); }
+                activity.PerformDestroy();
+                Activities.RemoveAt(i);
+                Dialogs.RemoveAll(d => d.Context == activity);
+                if (activity.Caller != null && activity.RequestCode >= 0)
+                    activity.Caller.DeliverResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+                if (top && CurrentActivity != null)
+                {
+                    CurrentActivity.PerformRestart();
+                    CurrentActivity.PerformStart();
+                    CurrentActivity.PerformResume();
+                }
+            });
+        }
+
+        /// <summary>The back key: cancels the top dialog, else goes back in the activity.</summary>
+        public static void Back()
+        {
+            if (Dialogs.Count > 0)
+            {
+                Dialog d = Dialogs[Dialogs.Count - 1];
+                if (d.Cancelable) d.Cancel();
+                return;
+            }
+            CurrentActivity?.PerformBackPressed();
+        }
+        #endregion
+
+        #region UI loop
+        private static readonly ConcurrentQueue<Action> cola = new ConcurrentQueue<Action>();
+        private static int enSegundoPlano;
+        private static int hiloUi = -1;
+
+        /// <summary>True on the thread that pumps the UI loop (or before any pump).</summary>
+        public static bool IsUiThread => hiloUi == -1 || hiloUi == Thread.CurrentThread.ManagedThreadId;
+
+        /// <summary>Queues work for the UI loop.</summary>
+        public static void Post(Action action) => cola.Enqueue(action);
+
+        /// <summary>Runs work in the background, counted until it ends.</summary>
+        public static void RunInBackground(Action action)
+        {
+            Interlocked.Increment(ref enSegundoPlano);
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                try { action(); }
+                catch (Exception ex) { Output("[background] " + ex); }
+                finally { Interlocked.Decrement(ref enSegundoPlano); }
+            });
+        }
+
+        /// <summary>Runs the work queued on the UI loop (and what that work queues); returns how many ran.</summary>
+        public static int Pump()
+        {
+            hiloUi = Thread.CurrentThread.ManagedThreadId;
+            int n = 0;
+            while (cola.TryDequeue(out Action a))
+            {
+                n++;
+                a();
+            }
+            return n;
+        }
+
+        /// <summary>True when nothing is queued and no background work runs.</summary>
+        public static bool Idle => cola.IsEmpty && Volatile.Read(ref enSegundoPlano) == 0;
+
+        /// <summary>Pumps the UI loop until queued and background work has finished, or the time is up.</summary>
+        public static bool WaitIdle(int timeoutMs)
+        {
+            var fin = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                Pump();
+                if (Idle) return true;
+                if (DateTime.UtcNow > fin) return false;
+                Thread.Sleep(10);
+            }
+        }
+        #endregion
+    }
+}

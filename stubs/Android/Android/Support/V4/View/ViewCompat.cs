@@ -1,0 +1,8 @@
+// Stand-in for Android.Support.V4.View.ViewCompat of Mono.Android and its bindings: the app names this namespace (a using) but calls
+// nothing in it, so the type is declared empty.
+namespace Android.Support.V4.View
+{
+    public class ViewCompat : Java.Lang.Object
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Java.Lang.Long of Mono.Android: a boxed long and its parser.
+using System.Globalization;
+
+namespace Java.Lang
+{
+    public sealed class Long : Object
+    {
+        public Long(long value) : base((object)value)
+        {
+        }
+
+        public long LongValue() => (long)Valor;
+
+        public static long ParseLong(string s) => long.Parse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
+    }
+}
