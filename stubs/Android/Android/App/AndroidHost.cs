@@ -86,8 +86,18 @@ namespace Android.App
             return null;
         }
 
-        /// <summary>The device's position, set by the host (null until known).</summary>
-        public static Android.Locations.Location Location { get; set; }
+        private static Android.Locations.Location posicion;
+
+        /// <summary>The device's position, set by the host (null until known); a new one reaches the location listeners.</summary>
+        public static Android.Locations.Location Location
+        {
+            get => posicion;
+            set
+            {
+                posicion = value;
+                if (value != null) Android.Locations.LocationManager.NuevaPosicion(value);
+            }
+        }
 
         /// <summary>The file the next camera, gallery or scanner request gets.</summary>
         public static string CameraFile { get; set; }

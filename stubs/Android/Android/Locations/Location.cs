@@ -25,14 +25,51 @@ namespace Android.Locations
         public long Time { get; set; }
     }
 
+    /// <summary>The device's position: the host's set position (AndroidHost.Location) is the last fix, and each new
+    /// one reaches the registered listeners on the UI loop.</summary>
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
 
+        private static readonly List<ILocationListener> oyentes = new List<ILocationListener>();
+
         public bool IsProviderEnabled(string provider) => Android.App.AndroidHost.Location != null;
 
         public Location GetLastKnownLocation(string provider) => Android.App.AndroidHost.Location;
+
+        public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
+        {
+            lock (oyentes) if (!oyentes.Contains(listener)) oyentes.Add(listener);
+        }
+
+        public void RemoveUpdates(ILocationListener listener)
+        {
+            lock (oyentes) oyentes.Remove(listener);
+        }
+
+        /// <summary>A new fix from the host: queued for every listener.</summary>
+        internal static void NuevaPosicion(Location location)
+        {
+            ILocationListener[] todos;
+            lock (oyentes) todos = oyentes.ToArray();
+            foreach (var o in todos) Android.App.AndroidHost.Post(() => o.OnLocationChanged(location));
+        }
+    }
+
+    public interface ILocationListener : Android.Runtime.IJavaObject
+    {
+        void OnLocationChanged(Location location);
+        void OnProviderDisabled(string provider);
+        void OnProviderEnabled(string provider);
+        void OnStatusChanged(string provider, Availability status, Android.OS.Bundle extras);
+    }
+
+    public enum Availability
+    {
+        OutOfService = 0,
+        TemporarilyUnavailable = 1,
+        Available = 2,
     }
 
     public class Address : Java.Lang.Object
