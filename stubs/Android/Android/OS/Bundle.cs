@@ -39,20 +39,7 @@ namespace Android.OS
 
         private T Leer<T>(string key, T def) => valores.TryGetValue(key, out var v) && v is T t ? t : def;
 
-        public Java.Lang.Object Get(string key)
-        {
-            if (!valores.TryGetValue(key, out var v) || v == null) return null;
-            switch (v)
-            {
-                case Java.Lang.Object o: return o;
-                case int i: return i;
-                case long l: return l;
-                case bool b: return b;
-                case double d: return d;
-                case string s: return s;
-                default: return new Java.Lang.Object(v);
-            }
-        }
+        public Java.Lang.Object Get(string key) => valores.TryGetValue(key, out var v) ? Java.Lang.Object.Envolver(v) : null;
 
         public void PutString(string key, string value) => valores[key] = value;
         public void PutInt(string key, int value) => valores[key] = value;

@@ -69,8 +69,7 @@ namespace Android.Widget
         /// <summary>The row's item (this[position]) as a Java object.</summary>
         public override Java.Lang.Object GetItem(int position)
         {
-            object o = this[position];
-            return o as Java.Lang.Object ?? (o == null ? null : new Java.Lang.Object(o));
+            return Java.Lang.Object.Envolver(this[position]);
         }
     }
 
@@ -95,8 +94,7 @@ namespace Android.Widget
 
         public override Java.Lang.Object GetItem(int position)
         {
-            object o = objetos[position];
-            return o as Java.Lang.Object ?? (o == null ? null : new Java.Lang.Object(o));
+            return Java.Lang.Object.Envolver(objetos[position]);
         }
 
         public override long GetItemId(int position) => position;

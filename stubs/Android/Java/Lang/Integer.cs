@@ -1,7 +1,7 @@
 // Stand-in for Java.Lang.Integer of Mono.Android: a boxed int.
 namespace Java.Lang
 {
-    public sealed class Integer : Object
+    public sealed class Integer : Number
     {
         public Integer(int value) : base((object)value)
         {

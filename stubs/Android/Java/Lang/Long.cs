@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Java.Lang
 {
-    public sealed class Long : Object
+    public sealed class Long : Number
     {
         public Long(long value) : base((object)value)
         {

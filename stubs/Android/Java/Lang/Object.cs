@@ -23,6 +23,20 @@ namespace Java.Lang
             Valor = valor;
         }
 
+        /// <summary>A .NET value as a Java object: itself when it is one, else a box.</summary>
+        internal static Object Envolver(object o)
+        {
+            switch (o)
+            {
+                case null: return null;
+                case Object j: return j;
+                case int i: return new Integer(i);
+                case long l: return new Long(l);
+                case IConvertible c: return new Caja(c);
+                default: return new Object(o);
+            }
+        }
+
         public IntPtr Handle => IntPtr.Zero;
 
         public void Dispose()
@@ -47,15 +61,18 @@ namespace Java.Lang
 
         public static implicit operator Object(int value) => new Integer(value);
         public static implicit operator Object(long value) => new Long(value);
-        public static implicit operator Object(bool value) => new Object((object)value);
-        public static implicit operator Object(double value) => new Object((object)value);
-        public static implicit operator Object(float value) => new Object((object)value);
-        public static implicit operator Object(string value) => value == null ? null : new Object((object)value);
+        public static implicit operator Object(bool value) => new Caja(value);
+        public static implicit operator Object(double value) => new Caja(value);
+        public static implicit operator Object(float value) => new Caja(value);
+        public static implicit operator Object(string value) => value == null ? null : new Caja(value);
 
-        public static explicit operator int(Object value) => Convert.ToInt32(value.Valor);
-        public static explicit operator long(Object value) => Convert.ToInt64(value.Valor);
-        public static explicit operator bool(Object value) => Convert.ToBoolean(value.Valor);
-        public static explicit operator double(Object value) => Convert.ToDouble(value.Valor);
+        public static explicit operator int(Object value) => Convert.ToInt32(Valor_(value));
+        public static explicit operator long(Object value) => Convert.ToInt64(Valor_(value));
+        public static explicit operator bool(Object value) => Convert.ToBoolean(Valor_(value));
+        public static explicit operator double(Object value) => Convert.ToDouble(Valor_(value));
+
+        /// <summary>The boxed value; a Java object that boxes none can't be cast to a value.</summary>
+        private static object Valor_(Object value) => value.Valor ?? throw new InvalidCastException("Specified cast is not valid.");
         public static explicit operator string(Object value) => value?.ToString();
     }
 }
