@@ -44,5 +44,9 @@ public enum TablaEnum : long
     /// </summary>
     RutaElementoCuenta = 1L << 31,
     PolizaTipoAsignacion = 1L << 32,
+    /// <summary>
+    /// Bank catalogue for payments (table CatalogoBanco).
+    /// </summary>
+    CatalogoBanco = 1L << 33,
     Todos = 0xFFFFFFFFFF
 }

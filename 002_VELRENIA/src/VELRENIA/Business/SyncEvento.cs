@@ -37,10 +37,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncEvento(string url, string appPath)
         {
-            this.hostUrl = url;
-            this.appPath = appPath;
+            this.fd = url;
+            this.ff = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.hostUrl;
+            webservice.Url = this.fd;
             this._registroManager = new EventoManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 

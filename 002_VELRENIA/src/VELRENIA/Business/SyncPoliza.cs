@@ -315,7 +315,7 @@ namespace VELRENIA.Business
                 #endregion
                 // Only OpCode Success counts. A null reply or any other code leaves the local
                 // record unchanged and resets _PolizaServerId to -1.
-                if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int id = dataServer.ScopeIdentity;
                     _PolizaServerId = id;

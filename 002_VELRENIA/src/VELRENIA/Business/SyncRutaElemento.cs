@@ -239,7 +239,7 @@ namespace VELRENIA.Business
                 OperationParameterInfoStructOfRutaElementoStruct dataServer = webservice.GuardaRutaElemento(UniqueId, datos);//Guardar el dato en el server
                 timer.Dispose();
 
-                if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     // Forms are looked up by the local element id but are sent with the server id
                     // just returned.
@@ -301,7 +301,7 @@ namespace VELRENIA.Business
                     OperationParameterInfoStructOfRutaElementoFormatoStruct dataServer = webservice.GuardaRutaElementoFormato(UniqueId, datos);//Guardar el dato en el server
                     timer.Dispose();
 
-                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         int id = dataServer.ScopeIdentity;
                         _rutaElementoFormatoManager.UpdateServerId(elemento.Id, id);

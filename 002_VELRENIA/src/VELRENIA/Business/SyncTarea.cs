@@ -281,7 +281,7 @@ namespace VELRENIA.Business
                 timer.Dispose();
                 // Only Success stores the server id. A null reply or any other code resets
                 // _TareaServerId to -1 and leaves local data unchanged.
-                if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int id = dataServer.ScopeIdentity;
                     _TareaServerId = id;

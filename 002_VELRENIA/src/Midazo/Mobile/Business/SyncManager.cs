@@ -1001,7 +1001,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1043,7 +1043,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1091,7 +1091,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1132,7 +1132,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1173,7 +1173,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1214,7 +1214,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1256,7 +1256,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1299,7 +1299,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1340,7 +1340,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1381,7 +1381,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1462,7 +1462,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1503,7 +1503,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1544,7 +1544,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1585,7 +1585,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1626,7 +1626,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1681,7 +1681,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1721,7 +1721,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1761,7 +1761,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1802,7 +1802,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1851,7 +1851,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1928,7 +1928,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -1969,7 +1969,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2011,7 +2011,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2052,7 +2052,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2082,7 +2082,7 @@ namespace Midazo.Mobile.Business
                     {
                         _tablaUltimaSincronizacion[currentSync] = new DateTime(dataServer.LastSyncTicks);
 
-                        _loadman.UpdateEstatus((int)CuentaEstatusEnum.Cargada);
+                        _loadman.UpdateEstatus((int)Midazo.Mobile.Business.Business.Enums.CuentaEstatus.Cargada);
                         
                         ReportProgress(currentSync, Midazo.WMobile.Estado.OK);
                         GeneraReporte(currentSync, SyncErrorLevel.Sucess, "Exitoso: " + parsedData.Count.ToString(), Midazo.WMobile.Estado.OK);
@@ -2095,7 +2095,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2136,7 +2136,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2177,7 +2177,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2219,7 +2219,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2264,7 +2264,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2307,7 +2307,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2349,7 +2349,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2380,7 +2380,7 @@ namespace Midazo.Mobile.Business
                     // which depends on Poliza coming before PolizaElemento in the list from
                     // GetValues. A null Parameters makes this loop throw, and the catch below
                     // reports it.
-                    foreach (PolizaElementoStruct _peserver in dataServer.Parameters)
+                    foreach (Midazo.Mobile.Business.WsSincronizacion.PolizaElementoStruct _peserver in dataServer.Parameters)
                     {
                         Midazo.Mobile.Business.Clases.Polizas.PolizaElemento _pelc = EstructurasManager.GeneraEstructura(_peserver);
                         int idPolizaLocal = _polman.LoadByIdServer(_pelc.IdPoliza);
@@ -2407,7 +2407,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2451,7 +2451,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2494,7 +2494,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2536,7 +2536,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2578,7 +2578,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)
@@ -2620,7 +2620,7 @@ namespace Midazo.Mobile.Business
                 else
                 {
                     ReportProgress(currentSync, Midazo.WMobile.Estado.Error);
-                    GeneraReporte(currentSync, SyncErrorLevel.Ws, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
+                    GeneraReporte(currentSync, SyncErrorLevel.WsResponse, (dataServer != null ? dataServer.Message : null) ?? STR_DataServerNULL, Midazo.WMobile.Estado.Error);
                 }
             }
             catch (Exception e)

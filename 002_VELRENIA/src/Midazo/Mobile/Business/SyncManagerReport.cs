@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Util;
 using Midazo.Mobile.Business;
 using VELRENIA.Clases;
-using TablaEnum = global::TablaEnum;
 namespace Midazo.Mobile.Business
 {
     /// <summary>

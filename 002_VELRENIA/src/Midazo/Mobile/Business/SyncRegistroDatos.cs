@@ -166,7 +166,7 @@ namespace Midazo.Mobile.Business
                 // Local route elements hold device-side ids. They are swapped for their server ids
                 // before conversion, so the server receives ids it knows.
                 registroDatos = _registroManager.LoadTotal(registroDatos);
-                if (registroDatos.IdTipoRutaElemento == (int)RutaElementoTipoEnum.Local)
+                if (registroDatos.IdTipoRutaElemento == (int)Midazo.Mobile.Business.Business.Enums.TipoRutaElemento.Local)
                 {
                     var rutaElementoLocal = _rutaElementoLocalManager.Load(registroDatos.IdRutaElemento);
                     registroDatos.IdRutaElemento = rutaElementoLocal.IdServer;
@@ -533,7 +533,7 @@ namespace Midazo.Mobile.Business
                     // counts as an image. Comprobante images and non-images are sent as raw bytes;
                     // other images go through ResizeBitmapAndLoad.
                     if (filePath.Contains(".png") || filePath.Contains(".jpg"))
-                        if (archivo.IdTipoImagen != ((int)TipoImagenEnum.Comprobante))
+                        if (archivo.IdTipoImagen != ((int)TipoImagen.Comprobante))
                             archivo.Archivo = Midazo.WMobile.FotoManager.ResizeBitmapAndLoad(filePath, 1333, INT_BASETIMEOUT);
                         else
                             archivo.Archivo = Midazo.WMobile.FotoManager.ArchivoToByteArray(filePath);
@@ -546,7 +546,7 @@ namespace Midazo.Mobile.Business
                         result = webservice.GuardaArchivo(deviceId, archivo.RegistroElemento.UniqueId.ToString(), archivoStruct);
                     else
                         result = webservice.GuardaArchivo(UniqueId, archivo.RegistroElemento.UniqueId.ToString(), archivoStruct);
-                    if (result != null && result.OpCode == (int)OperationCode.Success)
+                    if (result != null && result.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         RaiseOnFileProgressReported(cuenta, archivos.Count);
                         File.Delete(filePath);
@@ -616,10 +616,10 @@ namespace Midazo.Mobile.Business
                 Log.Warn("WEXA", "dataServer:" + result.OpCode.ToString());
                 if (result != null)
                 {
-                    if (result.OpCode == (int)OperationCode.Success)
+                    if (result.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         int idServer = result.ScopeIdentity;
-                        if (result.TagFlags == (int)OperationTag.ColorRutaElemento)
+                        if (result.TagFlags == (int)TagFlags.Color)
                         {
                             // In C#'s default unchecked context the int-to-uint-to-int casts keep
                             // the bits: a Tag of -16711936 is stored as 4278255360 and raised
@@ -630,7 +630,7 @@ namespace Midazo.Mobile.Business
                             int intcolor = (int)color;
                             RaiseOnColorChanged(intcolor, datos.IdRutaElemento);
                         }
-                        if (result.TagFlags == (int)OperationTag.EstatusRutaElemento)
+                        if (result.TagFlags == (int)TagFlags.ModificarCumplimiento)
                         {
                             var estatus = result.Tag;
                             var mgRutaElemento = new RutaElementoManager(ConnectionStringManager.GetConnectionString());

@@ -60,7 +60,15 @@ namespace Midazo.Mobile.Business.Business.Enums
     {
         NoIniciada = 1,
         Regular = 2,
-        Finalizada = 3
+        Finalizada = 3,
+        /// <summary>
+        /// Set on the accounts right after they are downloaded.
+        /// </summary>
+        Cargada = 4,
+        /// <summary>
+        /// Nothing is left to collect on the account.
+        /// </summary>
+        Cumplido = 5
     }
 
     /// <summary>
