@@ -6,7 +6,6 @@ using System.Threading;
 using System.Web.Services.Protocols;
 using Android.OS;
 using Android.Util;
-using Midazo.Interfaces;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.WsDatos;
 using Midazo.WMobile;

@@ -11,7 +11,6 @@ using VELRENIA.Data.Managers;
 using System.Xml;
 using VELRENIA.Clases;
 using Midazo.Mobile.Business.WsDatos;
-using Midazo.Mobile.Clases.QR;
 using System.IO;
 using VELRENIA.Data;
 using VELRENIA.Data.Managers.Cobranza;

@@ -9,7 +9,6 @@ using System.Threading;
 using Midazo.Mobile.Business.Enums;
 using System.Net;
 using Midazo.Mobile.Business.Clases.Polizas;
-using VELRENIA.Data.Domain;
 using VELRENIA.Business.Estructuras;
 
 namespace VELRENIA.Business

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Midazo.Mobile.Clases;
 using Midazo.Mobile.Business;
-using Midazo.Mobile.Managers;
 using VELRENIA.Clases.Formatos;
 using VELRENIA.Data.Managers;
-using VELRENIA.Clases.Reporteo;
 
 namespace VELRENIA.Clases
 {

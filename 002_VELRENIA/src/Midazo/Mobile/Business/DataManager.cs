@@ -1,5 +1,4 @@
 using VELRENIA.Data.Managers;
-using VELRENIA.Clases.Parametros;
 
 namespace Midazo.Mobile.Business
 {

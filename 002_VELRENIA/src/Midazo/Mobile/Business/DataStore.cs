@@ -1,6 +1,5 @@
 using VELRENIA.Clases;
 using VELRENIA.Clases.Mensajes;
-using VELRENIA.Clases.Personalizacion;
 using VELRENIA.Clases.Rutas;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Xml.Schema;
 using Newtonsoft.Json;
 
-using Midazo.Mobile.Business.WsHistory;
 using Midazo.Mobile.Clases;
 using Midazo.Mobile.Business.WsDatos;
 using Midazo.WMobile;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using VELRENIA.Clases.Catalogos;
 using Midazo.Mobile.Business.WsDatos;
 using VELRENIA.Business.Estructuras;
 using VELRENIA.Clases.Rutas;

@@ -1,6 +1,5 @@
 using System;
 
-using VELRENIA.Clases.Venta;
 
 namespace VELRENIA.Clases.Cobranza
 {

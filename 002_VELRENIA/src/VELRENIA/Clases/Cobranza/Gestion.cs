@@ -1,14 +1,4 @@
 using Android.Util;
-using VELRENIA.Converters.Cobranza;
-using VELRENIA.Converters.Cobranza.Server;
-using VELRENIA.DTO.Cobranza;
-using VELRENIA.DTO.Cobranza.Server;
-using VELRENIA.Factories.Cobranza;
-using VELRENIA.Factories.General;
-using VELRENIA.Repositorios.Cobranza;
-using VELRENIA.Repositorios.General;
-using VELRENIA.Services;
-using VELRENIA.Services.General;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using Mono.Data.Sqlite;
 using VELRENIA.Clases;
 using System.ComponentModel;
-using Midazo.Mobile.Business.Clases.Historicos;
 using System.Globalization;
 
 

@@ -1,6 +1,5 @@
 using VELRENIA.Clases;
 using VELRENIA.Atributos;
-using Mobile.Business.Clases;
 
 namespace Midazo.Mobile.Business.Clases.Link
 {

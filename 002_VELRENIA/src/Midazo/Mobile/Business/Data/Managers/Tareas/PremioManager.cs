@@ -8,7 +8,6 @@ using System.Collections;
 using Mono.Data.Sqlite;
 using System.Data;
 using VELRENIA.Clases;
-using Midazo.Mobile.Business.Clases.Administracion;
 using Midazo.Mobile.Business.Clases.Rutas;
 
 namespace Midazo.Mobile.Business.Data.Managers.Tareas
