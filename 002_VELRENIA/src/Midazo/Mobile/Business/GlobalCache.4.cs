@@ -25,8 +25,6 @@ namespace Midazo.Mobile.Business
 
         public SyncTarea SyncTarea { get; set; }
 
-        public SyncTareaLog SyncTareaLog { get; set; }
-
         public SyncPoliza SyncPoliza { get; set; }
 
         public SyncEmpresa SyncEmpresa { get; set; }

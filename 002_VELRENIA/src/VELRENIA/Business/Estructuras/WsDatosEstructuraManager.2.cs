@@ -102,7 +102,6 @@ namespace VELRENIA.Business.Estructuras
             }
             return elementos.Select(z => new FormatoCatalogoElementoAutoStruct
             {
-                Id = z.Id,
                 IdEstatus = z.Estatus,
                 EquipoUid = z.UniqueId,
                 Texto = z.Texto,
