@@ -134,7 +134,7 @@ namespace VELRENIA
                     // The N/A button is added only when every bit of PERMITIR_NA is set in the
                     // element's flags. One button instance is shared by all cases, so it is added
                     // at most once.
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         rowNA.AddView(NA);
                     }
@@ -149,7 +149,7 @@ namespace VELRENIA
                     {
                         txtMemo.SetText(element.ValorString.ToString(), TextView.BufferType.Normal);
                     }
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         rowNA.AddView(NA);
                     }
@@ -165,7 +165,7 @@ namespace VELRENIA
                     {
                         txtNumerico.SetText(element.ValorNumerico.ToString(), TextView.BufferType.Normal);
                     }
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         rowNA.AddView(NA);
                     }
@@ -184,7 +184,7 @@ namespace VELRENIA
                     radioGroup.AddView(rb_Si, 1);
                     // Here N/A is offered as a third radio button rather than the separate N/A
                     // button, so it ends up at index 2.
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         radioGroup.AddView(rb_NA, 2);
                     }
@@ -211,7 +211,7 @@ namespace VELRENIA
                 case TipoCampo.Fecha:
                     DatePicker Date_Picker = new DatePicker(this);
                     rowControl.AddView(Date_Picker);
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         rowNA.AddView(NA);
                     }
@@ -219,7 +219,7 @@ namespace VELRENIA
                 case TipoCampo.Hora:
                     TimePicker time_Picker = new TimePicker(this);
                     rowControl.AddView(time_Picker);
-                    if ((formatoelem.FlagsFormatoElemento & FlagsFormatoElemento.PERMITIR_NA) == FlagsFormatoElemento.PERMITIR_NA)
+                    if ((formatoelem.FlagsFormatoElemento & FormatoElementoFlags.NA) == FormatoElementoFlags.NA)
                     {
                         rowNA.AddView(NA);
                     }

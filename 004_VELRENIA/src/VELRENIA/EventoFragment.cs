@@ -267,7 +267,7 @@ namespace VELRENIA
 			parcialFormado.SaldoResultante = montoTotal;
 			parcialFormado.Eficiencia = (double)((double)numeroTotalCobros / (double)RutElemCuentasProgramadas);
 			// Marked as pending so the send step picks it up.
-			parcialFormado.Estatus = RegistroEstatus.PendienteAlta;
+			parcialFormado.Estatus = (int)RegistroEstatus.PendienteAlta;
 			parcialFormado.NumeroClienteSinGestion = numeroCliSinGest;
 			parcialFormado.NumeroRecibosCuentaNormalCobrados = numRecCuentaNormalCobrado;
 			parcialFormado.NumeroRecibosCuentaNuevaCobrados = numRecCuentaNuevaCobrado;

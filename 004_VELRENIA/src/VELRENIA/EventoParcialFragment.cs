@@ -176,7 +176,7 @@ namespace VELRENIA
 			// Divides by route elements, not by today's scheduled count: 5 collections over 20
 			// elements gives 0.25.
 			parcialFormado.Eficiencia = (double)((double)numeroTotalCobros / (double)RutElemCuentasProgramadas);
-			parcialFormado.Estatus = RegistroEstatus.PendienteAlta;
+			parcialFormado.Estatus = (int)RegistroEstatus.PendienteAlta;
 			parcialFormado.NumeroClienteSinGestion = numeroCliSinGest;
 			parcialFormado.NumeroRecibosCuentaNormalCobrados = numRecCuentaNormalCobrado;
 			parcialFormado.NumeroRecibosCuentaNuevaCobrados = numRecCuentaNuevaCobrado;

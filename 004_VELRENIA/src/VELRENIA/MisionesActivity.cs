@@ -131,7 +131,7 @@ namespace VELRENIA
 
                 if (formatoElemento != null && formatoElemento.Id > 0)
                 {
-                    if ((formatoElemento.FlagsFormatoElemento & FlagsFormatoElemento.ActualizaFechaProgramacion) == FlagsFormatoElemento.ActualizaFechaProgramacion)
+                    if ((formatoElemento.FlagsFormatoElemento & FormatoElementoFlags.ActualizaFechaProgramacion) == FormatoElementoFlags.ActualizaFechaProgramacion)
                     {
                         DateTime newValue = item.ValorFecha;
                         // Elements left at the default date are skipped, so an unanswered field

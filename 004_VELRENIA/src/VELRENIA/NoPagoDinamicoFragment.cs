@@ -133,7 +133,7 @@ namespace VELRENIA
                     IdRutaElementoCuenta = _rElemento.GetRutaElementoCuenta(_currentCuenta.Id)
                 };
 
-                gestion.Estatus = (int)Estatus.Pendiente;
+                gestion.Estatus = (int)GestionEstatus.Pendiente;
                 // Since an empty date already fails validation, this always yields the
                 // reprogramming flag on this path.
                 gestion.Banderas = verificaReprogramacion();
@@ -158,7 +158,7 @@ namespace VELRENIA
         {
             // Checks only for non-empty text, not a valid date.
             if (dtRepro.Text.Length > 0)
-                return (int)Banderas.TecnoReprogramacion;
+                return (int)GestionBanderas.TecnoReprogramacion;
             return 0;
         }
 

@@ -240,7 +240,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuenta = (int)TipoCuentaElemento.ReciboRegular,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -255,7 +255,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuenta = (int)TipoCuentaElemento.ReciboAtrasado,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -270,7 +270,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     Importe = _PagoAdicional,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -338,7 +338,7 @@ namespace VELRENIA
                     Importe = _pagoTotal,
                     FechaCreacion = DateTime.Now,
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Pago,
+                    IdTipo = (int)TipoGestionElemento.Pago,
                     IdTipoPago = (int)TipoMovimientoPago.Efectivo,
                     IdCuenta = _currentCuenta.Id
                 });

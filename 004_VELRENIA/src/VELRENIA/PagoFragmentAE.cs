@@ -211,7 +211,7 @@ namespace VELRENIA
                 IdCuenta = _currentCuenta.Id,
                 IdTipoCuentaRef = _currentCuenta.IdTipo,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
-                Estatus = (int) EstatusGestion.Pendiente,
+                Estatus = (int) GestionEstatus.Pendiente,
                 UniqueId = Guid.NewGuid(),
                 PagoTotal = _pagoTotal,
                 IdRutaElemento = _Elemento.Id,

@@ -259,7 +259,7 @@ namespace VELRENIA
                 IdRutaElementoCuenta = _rutaElementoCuenta                
             };
             // Created as pending; the insert and the send happen later in MenuItemRegistrar_Click.
-            gestion.Estatus = (int)Estatus.Pendiente;
+            gestion.Estatus = (int)GestionEstatus.Pendiente;
             return gestion;
         }
 
@@ -329,7 +329,7 @@ namespace VELRENIA
                 Importe = _pagoTotal,
                 FechaCreacion = DateTime.Now,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
-                IdTipo = (int)TipoGestionPago.PagoCobranza,
+                IdTipo = (int)TipoGestionElemento.Pago,
                 IdTipoPago = GetTipoPagoSeleccionado(),
                 IdCuenta = _currentCuenta.Id,
                 IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -359,7 +359,7 @@ namespace VELRENIA
 
                     CuentaElementoManager manager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
                     // Items are marked finished only after the Gestion insert returns.
-                    manager.UpdateEstatus(_ElementosAPagar, (int)Estatus.Terminado);
+                    manager.UpdateEstatus(_ElementosAPagar, (int)GestionEstatus.Terminado);
                     // Set before navigating away so OnDestroy runs the return flow for these
                     // items.
                     sendGestion = true;

@@ -25,7 +25,20 @@ namespace VELRENIA.Clases
         /// CatalogoShow is bit 16, already past a 16-bit range.
         /// </summary>
         Blank = 0x8000,
-        CatalogoShow = 0x10000
+        CatalogoShow = 0x10000,
+        /// <summary>
+        /// The bits from here on are read by the app's screens: always show the element, let its
+        /// answer move the stop's scheduled date, offer a blank choice, allow audio or picture
+        /// evidence, require a catalog choice, and the greater-than checks.
+        /// </summary>
+        MuestraSiempre = 0x20000,
+        ActualizaFechaProgramacion = 0x40000,
+        SeleccionarVacio = 0x80000,
+        AllowAudio = 0x100000,
+        AllowPictures = 0x200000,
+        CatalogoObligatorio = 0x400000,
+        GreaterThanItem = 0x800000,
+        ValidacionesGraterThat = 0x1000000
 
     }
 }

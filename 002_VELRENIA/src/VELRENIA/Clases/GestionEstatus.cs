@@ -8,6 +8,10 @@ namespace VELRENIA.Clases
         NoDefinido = 0,
         Creado = 1,
         Enviando = 2,
-        Terminado = 3
+        Terminado = 3,
+        /// <summary>
+        /// Saved on the device and waiting to be sent: the same state as Creado.
+        /// </summary>
+        Pendiente = Creado
     }
 }

@@ -162,7 +162,7 @@ namespace VELRENIA.Cuestionario
             bool Validado = true;
             string msg = "Favor de completar los campos con (*)";
 
-            if ((obj.FElemento.FlagsFormatoElemento & VELRENIA.Clases.FW.FormatoElementoNivel.MuestraSiempre) != VELRENIA.Clases.FW.FormatoElementoNivel.MuestraSiempre)
+            if ((obj.FElemento.FlagsFormatoElemento & VELRENIA.Clases.FormatoElementoFlags.MuestraSiempre) != VELRENIA.Clases.FormatoElementoFlags.MuestraSiempre)
             {
                 if (edt_calle.Text.Length > 0 && edt_num_ext.Text.Length > 0 && edt_colonia.Text.Length > 0 &&
                     edt_municipio.Text.Length > 0 && edt_estado.Text.Length > 0 && edt_cp.Text.Length > 0 && edt_pob.Text.Length > 0)

@@ -11,6 +11,10 @@ namespace VELRENIA.Clases.Cobranza
         Ninguno = 0,
         Cliente = 1,
         Aval = 2,
-        Referencia = 3
+        Referencia = 3,
+        /// <summary>
+        /// The visit was rescheduled by the collector.
+        /// </summary>
+        TecnoReprogramacion = 4
     }
 }

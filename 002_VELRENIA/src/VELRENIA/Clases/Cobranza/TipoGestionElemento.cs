@@ -6,6 +6,14 @@ namespace VELRENIA.Clases.Cobranza
     public enum TipoGestionElemento
     {
         Elemento,
-        Pago
+        Pago,
+        /// <summary>
+        /// A charge line of the visit: the default kind, Elemento.
+        /// </summary>
+        Cargo = Elemento,
+        /// <summary>
+        /// A line that is neither a charge nor a payment (a visit without payment).
+        /// </summary>
+        General = 2
     }
 }

@@ -20,7 +20,6 @@ using Firebase.Iid;
 using Android.Net;
 using VELRENIA.Clases;
 using Android.App;
-using VELRENIA.Constantes;
 using Android.Content.PM;
 
 

@@ -12,7 +12,6 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using VELRENIA.Clases;
-using VELRENIA.Constantes;
 using VELRENIA.Data.Managers;
 using VELRENIA.Mensaje;
 using VELRENIA.Mensaje.AsyncTasks;
