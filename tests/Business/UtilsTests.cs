@@ -85,7 +85,8 @@ namespace VELRENIA.Tests.Business
         {
             Uno = 1,
             Dos = 2,
-            Cuatro = 4
+            Cuatro = 4,
+            Two = Dos
         }
     }
 }

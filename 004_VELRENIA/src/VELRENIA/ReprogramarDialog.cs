@@ -80,7 +80,7 @@ namespace VELRENIA
                 FechaCreacion = DateTime.Now.ToUniversalTime(),
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
                 IdUsuario = GlobalCache.Instance.CurrentUser.IdUsuario,
-                Tipo = EventoTipo.ReprogramarCita,
+                Tipo = EventoTipo.Reprogramacion,
                 idRutaElementoCuenta = _idRutaElementoCuenta
             };
 

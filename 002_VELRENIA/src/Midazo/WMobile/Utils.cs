@@ -157,13 +157,19 @@ namespace Midazo.WMobile
         #region Enumeraciones y listas
 
         /// <summary>
-        /// Every value an enum declares, as 64-bit numbers, in the order Enum.GetValues gives them.
+        /// Every distinct value an enum declares, as 64-bit numbers, in the order Enum.GetValues
+        /// gives them (ascending). A value with two names comes once.
         /// </summary>
         public static IEnumerable<long> GetLongValues(Type tipoEnum)
         {
+            var vistos = new HashSet<long>();
             foreach (object valor in Enum.GetValues(tipoEnum))
             {
-                yield return Convert.ToInt64(valor, CultureInfo.InvariantCulture);
+                long numero = Convert.ToInt64(valor, CultureInfo.InvariantCulture);
+                if (vistos.Add(numero))
+                {
+                    yield return numero;
+                }
             }
         }
 

@@ -16,6 +16,25 @@ namespace VELRENIA.Clases
         CheckOut = 8,
         ReporteArchivos = 9,
         ObservacionesEmpresa = 10,
+        /// <summary>
+        /// No working-day event in course.
+        /// </summary>
+        Normal = 11,
+        /// <summary>
+        /// The visit was cancelled from the cancel dialog.
+        /// </summary>
+        CANCELAR = 12,
+        /// <summary>
+        /// A position check made without a current event.
+        /// </summary>
+        ChecarPosicion = 13,
+        /// <summary>
+        /// How a visit ended.
+        /// </summary>
+        VisitaCancelada = 14,
+        VisitaNoEfectiva = 15,
+        VisitaTerminada = 16,
+        VisitaTerminadaSinCita = 17,
         //Extendidos
         CambioHora = 400 + 1
     }

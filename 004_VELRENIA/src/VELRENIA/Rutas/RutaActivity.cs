@@ -156,7 +156,7 @@ namespace VELRENIA.Rutas
         {
             Evento evento = new Evento()
             {
-                Tipo = EventoTipo.Checkout,
+                Tipo = EventoTipo.CheckOut,
                 Banderas = idRutaElemento,
                 FechaCreacion = DateTime.Now,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
@@ -166,7 +166,7 @@ namespace VELRENIA.Rutas
             };
             evento = PersistirEvento(evento);
             GlobalCache.Instance.CurrentEvento = evento;
-            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Checkout;
+            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.CheckOut;
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace VELRENIA.Rutas
         {
             Evento evento = new Evento()
             {
-                Tipo = EventoTipo.Checkin,
+                Tipo = EventoTipo.CheckIn,
                 Banderas = idRutaElemento,
                 UniqueId = Guid.NewGuid(),
                 Estatus =0,
@@ -186,7 +186,7 @@ namespace VELRENIA.Rutas
             };
             evento = PersistirEvento(evento);
             GlobalCache.Instance.CurrentEvento = evento;
-            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Checkin;
+            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.CheckIn;
         }
     }
 }

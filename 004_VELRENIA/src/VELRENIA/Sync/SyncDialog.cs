@@ -123,7 +123,7 @@ namespace VELRENIA.Sync
         {
             // The sync is refused while the current event is a check-in. This reads CurrentEvento
             // directly, so it must not be null at this point.
-            if (GlobalCache.Instance.CurrentEvento.IdTipo == (int)EventoTipo.Checkin) {
+            if (GlobalCache.Instance.CurrentEvento.IdTipo == (int)EventoTipo.CheckIn) {
 
                 Toast.MakeText(ctx, Resources.GetString(Resource.String.actualiza_datoso), ToastLength.Short).Show();
                 return;

@@ -30,7 +30,39 @@ namespace Midazo.Mobile.Business
         LoadData = 2,
         CatalogosAprendidos = 3,
         EnvioHeader = 4,
-        EnvioImagenes = 5
+        EnvioImagenes = 5,
+
+        /// <summary>
+        /// The send screens name the five stages in their own words, one icon each, in this
+        /// order: service check, catalogs, data loading, record, files. Each name below is the
+        /// stage at the same place, so a screen lights the icon of the stage a worker reports.
+        /// </summary>
+        WebServicePing = WebService,
+        CatalogoCuentas = WebService,
+        Catalogo = CatalogosAprendidos,
+        Catalogos = CatalogosAprendidos,
+        WebServiceVersionCatalogos = CatalogosAprendidos,
+        CatalogoImagenes = CatalogosAprendidos,
+        CargaDatos = LoadData,
+        Cargando = LoadData,
+        WebServiceEnviarCuenta = LoadData,
+        DatosGenerales = LoadData,
+        Registro = EnvioHeader,
+        Registrando = EnvioHeader,
+        WebServiceEnviarRegistro = EnvioHeader,
+        RegistroCobranza = EnvioHeader,
+        Archivo = EnvioImagenes,
+        Archivos = EnvioImagenes,
+        WebServiceEnviarImagen = EnvioImagenes,
+
+        /// <summary>
+        /// Steps of the general send screen.
+        /// </summary>
+        Instalado = 10,
+        Envio = 11,
+        Multimedia = 12,
+        Terminado = 13,
+        Error = 14
     }
 
     /// <summary>

@@ -49,8 +49,8 @@ namespace Midazo.Mobile.Business
         {
             var dbSetting = new ParametroDispositivoManager(ConnectionStringManager.GetConnectionString());
             var parametros = dbSetting.Load();
-            GlobalCache.Instance.DispositivoUsuario = LoadParamById(parametros, DispositivoParametro.DeviceLogin);
-            GlobalCache.Instance.DispositivoNumEconomico = LoadParamById(parametros, DispositivoParametro.DeviceId);
+            GlobalCache.Instance.DispositivoUsuario = LoadParamById(parametros, DispositivoParametro.USUARIO_NOMBRE);
+            GlobalCache.Instance.DispositivoNumEconomico = LoadParamById(parametros, DispositivoParametro.DEVICE_NUM_ECONOMICO);
             // Only the first "botones" row is used. With none, the cached value from any earlier
             // load is kept.
             var DispositivoGeneralBotones = dbSetting.GetByLlave("botones").FirstOrDefault();
@@ -64,64 +64,64 @@ namespace Midazo.Mobile.Business
             }
             // An enum cast does not check the value, so any integer is stored even when it names
             // no member. The same holds for DeviceSistema.
-            GlobalCache.Instance.SyncImages = (ImagesSyncType)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SyncImages));
+            GlobalCache.Instance.SyncImages = (ImagesSyncType)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_SYNCIMAGES));
             // One variable serves every initializer. Each reads it right after its own
             // TryConvertToInt call, and the initializers run in order.
             int result;
             AppParameters parameters = new AppParameters
             {
-                WsUrlReportes = LoadParamById(parametros, DispositivoParametro.WsUrlReportes),
-                OcultarRutaElementoVencido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OcultarRutaElementoVencido)),
-                DesplegarSearchBox = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarSearchBox)),
-                ValidarVencimientoRutaElemento = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ValidarVencimientoRutaElemento)),
-                OrdenarIgnorandoEstatus = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OrdenarIgnorandoEstatus)),
-                OcultarCumplimientoRutaElementoFormato = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.OcultarCumplimientoRutaElementoFormato)),
-                EnvioAutomatico = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.EnvioAutomatico)),
-                DesplegarTituloPantalla = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarTituloPantalla)),
-                DesplegarProgresoPantallas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarProgresoPantallas)),
-                DesplegarNumeroPreguntas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DesplegarNumeroPreguntas)),
-                FormatoRapido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FormatoRapido)),
-                MostrarEnvio = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.MostrarEnvio)),
-                ConfigurarGpsWpl = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ConfigurarGpsWpl)),
+                WsUrlReportes = LoadParamById(parametros, DispositivoParametro.WEBSERVICE_WSREPORTES_URL),
+                OcultarRutaElementoVencido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.RUTA_OPTIONS_HIDE_DUE)),
+                DesplegarSearchBox = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.RUTA_OPTIONS_TREE_SEARCH)),
+                ValidarVencimientoRutaElemento = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.RUTA_OPTIONS_VALIDACION_FECHA)),
+                OrdenarIgnorandoEstatus = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.RUTA_OPTIONS_IGNORAR_ESTATUS)),
+                OcultarCumplimientoRutaElementoFormato = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.RUTA_OPTIONS_FORMATO_OCULTAR_CUMPLIMIENTO)),
+                EnvioAutomatico = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_ENVIO_AUTOMATICO)),
+                DesplegarTituloPantalla = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_DESPLEGAR_NOMBRE_PANTALLA)),
+                DesplegarProgresoPantallas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_DESPLEGAR_PROGRESO_PANTALLA)),
+                DesplegarNumeroPreguntas = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_DESPLEGAR_NUMERO_PREGUNTAS)),
+                FormatoRapido = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_RAPIDO)),
+                MostrarEnvio = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.FORMATO_MOSTRAR_ENVIO)),
+                ConfigurarGpsWpl = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_CONF_GPS)),
                 RegistroDatosTimer = (
-                    Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.RegistroDatosTimer), out result)
+                    Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SYNC_REGISTROS_TIMER), out result)
                     ? result : 25),
-                MensajesTimer = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.MensajesTimer), out result)
+                MensajesTimer = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SYNC_MENSAJES_TIMER), out result)
                     ? result : 15),
 
-                PinIsEnabled = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.PinIsEnabled)),
-                Pin = LoadParamById(parametros, DispositivoParametro.Pin),
-                VideoTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.VideoTime), out result)
+                PinIsEnabled = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_PIN_ENABLED)),
+                Pin = LoadParamById(parametros, DispositivoParametro.DEVICE_PIN),
+                VideoTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_VIDEO_TIMESPAN), out result)
                     ? result : 15),
-                AudioTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.AudioTime), out result)
+                AudioTime = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_AUDIO_TIMESPAN), out result)
                     ? result : 20),
 
-                BTPort = LoadParamById(parametros, DispositivoParametro.BTPort),
+                BTPort = LoadParamById(parametros, DispositivoParametro.DEVICE_BT_PORT),
 
                 //CleanUp
-                CleanUpOptions = (VELRENIA.Business.CleanUpOptions)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.RegistroDatosTimer)),
-                PhotoResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.PhotoResolution), out result)
+                CleanUpOptions = (VELRENIA.Business.CleanUpOptions)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SYNC_REGISTROS_TIMER)),
+                PhotoResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_RESOLUTION_PHOTO), out result)
                     ? result : -1),
-                ScanResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.ScanResolution), out result)
+                ScanResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_RESOLUTION_SCAN), out result)
                     ? result : -1),
 
-                CheckInRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckInRequired)),
-                CheckOutRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckOutRequired)),
-                CheckInEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckInEnforceGps)),
-                CheckInMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.CheckInMaxMeters), out result)
+                CheckInRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_IN_REQUIRED)),
+                CheckOutRequired = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_OUT_REQUIRED)),
+                CheckInEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_IN_ENFORCE_GPS)),
+                CheckInMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_IN_MAX_METERS), out result)
                     ? result : 50,
-                CheckOutEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.CheckOutEnforceGps)),
-                CheckOutMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.CheckOutMaxMeters), out result)
+                CheckOutEnforceGps = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_OUT_ENFORCE_GPS)),
+                CheckOutMaxMeters = Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_CHECK_OUT_MAX_METERS), out result)
                     ? result : 50
             };
             GlobalCache.Instance.Parameters = parameters;
 
-            string proxyUser = LoadParamById(parametros, DispositivoParametro.ProxyUser);
-            string proxyPass = LoadParamById(parametros, DispositivoParametro.ProxyPass);
-            string proxyDomain = LoadParamById(parametros, DispositivoParametro.ProxyDomain);
-            int proxyPort = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.ProxyPort)));
-            string proxyHost = LoadParamById(parametros, DispositivoParametro.ProxyHost);
-            bool proxyFlag = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.ProxyEnabled));
+            string proxyUser = LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY_USER);
+            string proxyPass = LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY_PASS);
+            string proxyDomain = LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY_DOMAIN);
+            int proxyPort = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY_PORT)));
+            string proxyHost = LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY_ADDRESS);
+            bool proxyFlag = Utils.TryToConvertToBoolean(LoadParamById(parametros, DispositivoParametro.SERVICE_PROXY));
             NetworkCredential myNetCred = new NetworkCredential(proxyUser, proxyPass, proxyDomain);
             WebProxy proxy;
             // A proxy with an address and credentials is built only when both host and a nonzero

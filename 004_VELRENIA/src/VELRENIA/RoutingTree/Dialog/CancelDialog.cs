@@ -155,7 +155,7 @@ namespace VELRENIA.RoutingTree.Dialog
             string msg = "";
             DateTime datef = GetDatePickerDate();
             EventoTipo tipoE = GetTypeEvent();
-            if (tipoE == EventoTipo.REPROGRAMAR)
+            if (tipoE == EventoTipo.Reprogramacion)
             {
                 if (ValidaFechaOverflow(datef, ref msg, tipoE))
                 {
@@ -216,7 +216,7 @@ namespace VELRENIA.RoutingTree.Dialog
         private bool ValidaFechaOverflow(DateTime fechaIngresada, ref string msg, EventoTipo ev)
         {
             bool resultado = false;
-            if(ev == EventoTipo.REPROGRAMAR)
+            if(ev == EventoTipo.Reprogramacion)
             {
                 DateTime fechaInicial = DateTime.Now;
                 DateTime fechaFinal = DateTime.Now;
@@ -342,7 +342,7 @@ namespace VELRENIA.RoutingTree.Dialog
         {
             if (isRepro.Checked)
             {
-                return EventoTipo.REPROGRAMAR;
+                return EventoTipo.Reprogramacion;
             }
             else
             {

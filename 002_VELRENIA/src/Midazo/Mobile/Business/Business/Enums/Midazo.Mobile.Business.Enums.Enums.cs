@@ -31,6 +31,13 @@ namespace Midazo.Mobile.Business.Business.Enums
         FormatoActualizarElementos = 1L << 8, //cargar las preguntas a la ultima version
         FormatoGpsObligatorio = 1L << 9,
         FormatoIncidenteSeguridad = 1L << 10,
+        SincronizaInicioFormato = 1L << 11,
+
+        /// <summary>
+        /// The names the form screens use for the special-form bits.
+        /// </summary>
+        FORMATO_FLAG_ACTION_BUSCAR = FormatoEspecialBuscar,
+        FORMATO_FLAG_ACTION_COMBOS = FormatoEspecialCombos,
     }
 
     [Flags]
@@ -51,6 +58,21 @@ namespace Midazo.Mobile.Business.Business.Enums
         TareaLog = 1L << 8,
         Poliza = 1L << 9,
         Empresa = 1L << 10,
+
+        /// <summary>
+        /// The empty mask the send tray starts from, before it adds the steps to skip.
+        /// </summary>
+        Init = 0,
+        /// <summary>
+        /// The names the send tray's screen uses for the same steps.
+        /// </summary>
+        None = Ninguno,
+        Ruta = RutaElemento,
+        RegistroDatos = Registro,
+        TareaSync = Tarea,
+        TareaLogSync = TareaLog,
+        PolizaSync = Poliza,
+        FotoEmpresaSync = Empresa,
     }
 
     /// <summary>
@@ -94,6 +116,23 @@ namespace Midazo.Mobile.Business.Business.Enums
         ITINERARIOSGUIADOS,
         REGISTROVISITA,
         RENMELIXREGISTROVISITA,
+
+        /// <summary>
+        /// The tiles of the main menu grid: the names it shares with the actions above stand for
+        /// them; the others are numbered after them.
+        /// </summary>
+        Sincronizar = SINCRONIZAR,
+        Chat = CHAT,
+        ReportesWeb = REPORTEWEB,
+        AtencionCliente = 16,
+        Autorizaciones = 17,
+        CheckOut = 18,
+        Chromatic = 19,
+        EnviarFacturas = 20,
+        GestorDocumentos = 21,
+        Herramienta = 22,
+        MainMenu = 23,
+        Rutas = 24,
     }
 
     [Flags]
@@ -102,6 +141,10 @@ namespace Midazo.Mobile.Business.Business.Enums
         Ninguno = 0,
         FotoEmpresa = 1 << 0,
         SaltarPreguntaEnvioFormato = 1 << 1,
+        /// <summary>
+        /// Show the send screen after a form is saved.
+        /// </summary>
+        PantallaEnvio = 1 << 2,
 
         Todos = 0xFF
     }
@@ -177,6 +220,28 @@ namespace Midazo.Mobile.Business.Business.Enums
         TipoSiNo = 1 << 8,
         PermitirNegativos = 1 << 9,
         ConvertirAMayusculas = 1 << 10,
+        MultiplicaAutomaticamenteCantidad1porPrecio1 = 1 << 11,
+        NoElegible = 1 << 12,
+        PideColor = 1 << 13,
+        SeleccionarTipoTexto = 1 << 14,
+        TeclearOpcional = 1 << 15,
+
+        /// <summary>
+        /// The names the policy screens use for the bits above.
+        /// </summary>
+        SeVisualiza = Visible,
+        EsObligatorio = Obligatorio,
+        Requerido = Obligatorio,
+        TOTALIZAR = MostrarTotal,
+        DECIMALES = PermitirDecimales,
+        Decimals = PermitirDecimales,
+        UsarDosDecimales = PermitirDecimales,
+        UnNumeroConDosDecimales = PermitirDecimales,
+        ListaOpciones = TipoLista,
+        Fecha = TipoFecha,
+        SeleccionarTipoFecha = TipoFecha,
+        MuestraEnUnCheckBox = TipoSiNo,
+        TextoMayusculas = ConvertirAMayusculas,
 
         Todos = 0xFFFF
     }
@@ -190,8 +255,12 @@ namespace Midazo.Mobile.Business.Business.Enums
         public const string No = "No";
     }
 
+    /// <summary>
+    /// Backed by long (PolizaTipo.Banderas is a long): the bits from 22 up are read by the
+    /// policy screens.
+    /// </summary>
     [Flags]
-    public enum PolizaFlags
+    public enum PolizaFlags : long
     {
         Ninguno = 0,
         MostrarClave = 1 << 0,
@@ -216,6 +285,46 @@ namespace Midazo.Mobile.Business.Business.Enums
         OrdenarPorOrdenProductoPrecio = 1 << 19,
         AutorellenarSiVacia = 1 << 20,
         BloquearEliminarProducto = 1 << 21,
+        CodigoB = 1L << 22,
+        ClaveEnEncabezado = 1L << 23,
+        Formulario = 1L << 24,
+        HideTextFields = 1L << 25,
+        IsReadOnly = 1L << 26,
+        JustLoad = 1L << 27,
+        MuestraPresentacionEnDetalle = 1L << 28,
+        Multilinea = 1L << 29,
+        NoListShow = 1L << 30,
+        NoTotales = 1L << 31,
+        ReferenciasEnEncabezado = 1L << 32,
+        SKUEnEncabezado = 1L << 33,
+        SUMMARY_NO_VISIBLE = 1L << 34,
+        SpecialTextFields = 1L << 35,
+        TextosCortos = 1L << 36,
+        pfRefacciones = 1L << 37,
+        OrdenarPorCodigoB = 1L << 38,
+
+        /// <summary>
+        /// The names the policy screens use for the bits above.
+        /// </summary>
+        ClaveActiva = MostrarClave,
+        SkuActivo = MostrarSku,
+        AUTO_RELLENADO = Autorellenar,
+        NoEditarElementos = NoEditable,
+        NoPermiteBorrarPolizaElemento = BloquearEliminarProducto,
+        OrdenPorClave = OrdenarPorClave,
+        OrdenPorNombre = OrdenarPorNombre,
+        OrdenPorDescripcion = OrdenarPorDescripcion,
+        OrdenPorReferencias = OrdenarPorReferencias,
+        OrdenPorSKU = OrdenarPorSku,
+        OrdenPorReferenciasProducto = OrdenarPorRefsProductoPrecio,
+        OrdenPorOrden = OrdenarPorOrdenProductoPrecio,
+        SortClave = OrdenarPorClave,
+        SortNombre = OrdenarPorNombre,
+        SortDescripcion = OrdenarPorDescripcion,
+        SortReferencias = OrdenarPorReferencias,
+        SortSku = OrdenarPorSku,
+        SortOrden = OrdenarPorOrdenProductoPrecio,
+        SortCodigoB = OrdenarPorCodigoB,
         Todos = 0xFFFFF
     }
 
@@ -226,6 +335,16 @@ namespace Midazo.Mobile.Business.Business.Enums
         AgruparPorTipo = 1 << 0,
         BloquearNuevaPoliza = 1 << 1,
         LetraGrande = 1 << 2,
+        OcultarHoras = 1 << 3,
+        TAMANIO_TOTALES_GRANDE = 1 << 4,
+        Tabletas = 1 << 5,
+
+        /// <summary>
+        /// The names the policy screens use for the bits above.
+        /// </summary>
+        AumentaTamletra = LetraGrande,
+        BigFonts = LetraGrande,
+        MostrarPolizaTipo_Agrupando_ContraPorTipo = AgruparPorTipo,
         Todos = 0xFFFF
     }
 
@@ -294,7 +413,14 @@ namespace Midazo.Mobile.Business.Business.Enums
         /// </summary>
         Inicio = 0,
         Enviando,
-        Fin
+        Fin,
+        /// <summary>
+        /// The names the send tray uses for the same three steps.
+        /// </summary>
+        Init = Inicio,
+        Starting = Inicio,
+        Running = Enviando,
+        Done = Fin
     }
 
     public enum TipoRuta
@@ -321,7 +447,14 @@ namespace Midazo.Mobile.Business.Business.Enums
 
         HELP = 1,
 
-        REGISTRY = 2
+        REGISTRY = 2,
+
+        /// <summary>
+        /// The names the help screen uses for the same tools.
+        /// </summary>
+        ProbarConexion = WIFITEST,
+        Soporte = HELP,
+        RegistroEquipo = REGISTRY
     }
 
     public enum VisitBotonesKey
