@@ -14,6 +14,8 @@ namespace Midazo.Mobile.Controles
         /// value.
         /// </summary>
         NA = -1,
+        Vacio = -2,
+        SinDato = -3,
 		    /// <summary>
 		    /// No and Si keep the values 0 and 1.
 		    /// </summary>

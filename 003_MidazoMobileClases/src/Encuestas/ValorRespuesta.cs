@@ -12,5 +12,7 @@ namespace Midazo.Mobile.Clases.Encuestas
 		Si = 1,
 		No = 0,
 		NA = -1,
+        SI = Si,
+        NO = No,
 	}
 }

@@ -237,7 +237,7 @@ namespace VELRENIA
             }
             Intent intent = new Intent(this, typeof(EnvioBaseActivity));
             intent.PutExtra("syncTipo", (int)SyncOption.ENVIA);
-            intent.PutExtra("envioTipo", (int)Envio.Cobranza.EnvioTipo.Gestion);
+            intent.PutExtra("envioTipo", (int)EnvioTipo.Gestion);
             intent.PutExtra("envioId", gestion.Id);
             if (forResult)
             {
@@ -256,7 +256,7 @@ namespace VELRENIA
             }
             Intent intent = new Intent(this, typeof(EnvioBaseActivity));
             intent.PutExtra("syncTipo", (int)SyncOption.ENVIA);
-            intent.PutExtra("envioTipo", (int)Envio.Cobranza.EnvioTipo.Evento);
+            intent.PutExtra("envioTipo", (int)EnvioTipo.Evento);
             intent.PutExtra("envioId", evento.Id);
             if (forResult)
             {
@@ -720,9 +720,9 @@ namespace VELRENIA
             // can show it.
             if (_cuentasDisponibles.Count == 0)
             {
-                cuentaManager.UpdateEstatus((int)CuentaEstatus.Cumplido, _currentCuenta.Id);
-                rutaElementoCuentaManager.UpdateCumplimientoByCuenta((int)CuentaEstatus.Cumplido, _currentCuenta.Id);
-                _currentCuenta.Estatus = (int)CuentaEstatus.Cumplido;
+                cuentaManager.UpdateEstatus((int)Midazo.Mobile.Business.Business.Enums.CuentaEstatus.Cumplido, _currentCuenta.Id);
+                rutaElementoCuentaManager.UpdateCumplimientoByCuenta((int)Midazo.Mobile.Business.Business.Enums.CuentaEstatus.Cumplido, _currentCuenta.Id);
+                _currentCuenta.Estatus = (int)Midazo.Mobile.Business.Business.Enums.CuentaEstatus.Cumplido;
             }
         }
 

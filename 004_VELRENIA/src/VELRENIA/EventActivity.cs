@@ -135,7 +135,7 @@ namespace VELRENIA
 
         internal void GenerarEvento(EventoTipo tipo)
         {
-            _currentEvento = EventoFactory.GeneraEvento(tipo, (int)EstatusEvento.Iniciado);
+            _currentEvento = EventoFactory.GeneraEvento(tipo, (int)EventoEstatus.Creado);
             EventoManager manager = new EventoManager(ConnectionStringManager.GetConnectionString());
             // The event is replaced by the stored copy, so OpenEnvio sends the Id assigned when it
             // was saved.

@@ -103,7 +103,7 @@ namespace VELRENIA
             }
 
             var itemClickado = e.ClickedView;
-            Log.Info("Seleccionado", itemClickado.Tag.ToString());
+            Android.Util.Log.Info("Seleccionado", itemClickado.Tag.ToString());
             var as_Object = itemClickado.Tag;
 
             // Only rows whose Tag is a RouteCobranzaTableItem are handled; GetChildView in

@@ -61,7 +61,7 @@ namespace VELRENIA
                     Console.WriteLine("******AGRUPADOR DUPLICADO>>>>" + key);
                 }
 
-                if(item.TipoRuta != (int)TipoRuta.Ensamble)
+                if(item.TipoRuta != (int)Midazo.Mobile.Business.Business.Enums.TipoRuta.Ensamble)
                 {
                     Console.WriteLine(">>>>>>HIJO>>>>" + item.Label);
                     SortedData[key].Add(item);

@@ -339,7 +339,7 @@ namespace VELRENIA
                     FechaCreacion = DateTime.Now,
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
                     IdTipo = (int)TipoGestionElemento.Pago,
-                    IdTipoPago = (int)TipoMovimientoPago.Efectivo,
+                    IdTipoPago = (int)TipoPago.Efectivo,
                     IdCuenta = _currentCuenta.Id
                 });
             }
@@ -373,7 +373,7 @@ namespace VELRENIA
             _currentGestion = gestionManager.InsertarRecursivo(_currentGestion);
             CuentaElementoManager cuentaElementoManager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
             // Every element passed in is marked paid, including those with zero amounts.
-            cuentaElementoManager.UpdateEstatus(_ElementosAPagar, (int)TipoCuentaElementoEstatus.Pagado);
+            cuentaElementoManager.UpdateEstatus(_ElementosAPagar, (int)VELRENIA.UI.Cobranza.CuentaElementoEstatus.Pagado);
         }
 
         void LoadUltimoSaldo()

@@ -461,7 +461,7 @@ namespace VELRENIA
 				// The sync runs on a thread-pool thread with the Formatos table as its state. Its
 				// progress and completion handlers marshal back to the UI thread.
 				WaitCallback waitCallback = sMan.Start;
-				ThreadPool.QueueUserWorkItem(waitCallback, TablaEnum.Formatos);
+				ThreadPool.QueueUserWorkItem(waitCallback, TablaEnum.Formato);
 			}
 			else
 			{
@@ -1005,7 +1005,7 @@ namespace VELRENIA
 							}
 							catch (Exception e)
 							{
-								Log.Error("QuestionActivity.ValidaRespuestas", "{0}", e);
+								Android.Util.Log.Error("QuestionActivity.ValidaRespuestas", "{0}", e);
 							}
 
 							// GreaterThanItem compares against the answer stored for the parent
@@ -1665,7 +1665,7 @@ namespace VELRENIA
 			}
 			catch (Exception ex)
 			{
-				Log.Error("QuestionActivity.NavegacionAdelante", "{0}", ex);
+				Android.Util.Log.Error("QuestionActivity.NavegacionAdelante", "{0}", ex);
 			}
 
 			//éValida las respuestas recibidas?
@@ -1982,10 +1982,10 @@ namespace VELRENIA
 		{
 			RegistroDatosManager registroManager = new RegistroDatosManager(ConnectionStringManager.GetConnectionString());
 
-			Log.Info("REGISTRO_DATOS", "--------------INICIO DE INSERCIÓN RECURSIVA");
+			Android.Util.Log.Info("REGISTRO_DATOS", "--------------INICIO DE INSERCIÓN RECURSIVA");
 			var resultado = registroManager.InsertarRecursivo(registro);
 			e.Result = resultado;
-			Log.Info("REGISTRO_DATOS", "--------------FIN DE INSERCIÓN RECURSIVA");
+			Android.Util.Log.Info("REGISTRO_DATOS", "--------------FIN DE INSERCIÓN RECURSIVA");
 		}
 
 		public override void Finish()
@@ -2174,7 +2174,7 @@ namespace VELRENIA
 			if (p.IsSuccessful)
 			{
 				dResult = p.Resultado;
-				Log.Info("PARSE SUCESS SET RESPUESTA", string.Format("Evaluar {0} Resultado {1}", dFormula, dResult));
+				Android.Util.Log.Info("PARSE SUCESS SET RESPUESTA", string.Format("Evaluar {0} Resultado {1}", dFormula, dResult));
 			}
 			var registroDatosElemento = new RegistroDatosElemento();
 			registroDatosElemento.IdFormatoElemento = fElemento.Id;

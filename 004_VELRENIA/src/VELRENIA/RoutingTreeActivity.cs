@@ -444,8 +444,8 @@ namespace VELRENIA
             // coords must be "lat,lng"; a string without a comma makes coordenadas[1] throw
             // IndexOutOfRangeException.
             var coordenadas = coords.Split(new char[] { ',' });
-            double latitud = Utils.TryConvertToDouble(coordenadas[0]);
-            double longitud = Utils.TryConvertToDouble(coordenadas[1]);
+            double latitud = Midazo.WMobile.Utils.TryConvertToDouble(coordenadas[0]);
+            double longitud = Midazo.WMobile.Utils.TryConvertToDouble(coordenadas[1]);
             // 0,0 is taken to mean no stored coordinates, so the maps query uses the address text
             // instead of a labelled point.
             if (latitud == 0 && longitud == 0)

@@ -10,5 +10,12 @@ namespace VELRENIA.Business
         Envio_Manual,
         Envio_Automatico,
         Envio_Pendientes,
+        /// <summary>
+        /// Actions the collection screens log.
+        /// </summary>
+        Agregar,
+        Enviar,
+        Envio,
+        Transmitir,
     }
 }

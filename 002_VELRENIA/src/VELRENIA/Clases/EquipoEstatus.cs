@@ -10,5 +10,6 @@ namespace VELRENIA.Clases
         Activo,
         Inactivo,
         FueraDeLinea = 5,
+        Registered = Registrado,
     }
 }

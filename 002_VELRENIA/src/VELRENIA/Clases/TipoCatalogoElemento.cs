@@ -7,6 +7,11 @@ namespace VELRENIA.Clases
     {
         Desconocido = 0,
         Normal,
-        Learned
+        Learned,
+        /// <summary>
+        /// A server catalog entry is Normal; Campo takes the value typed in the field.
+        /// </summary>
+        Midazo = Normal,
+        Campo = 3
     }
 }

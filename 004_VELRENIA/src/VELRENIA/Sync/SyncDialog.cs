@@ -42,7 +42,7 @@ namespace VELRENIA.Sync
         /// </summary>
         bool syncStart = false;
         TextView lbl_estatus, lbl_error;
-        public global::TablaEnum value = global::TablaEnum.All;
+        public global::TablaEnum value = global::TablaEnum.Todos;
         Estado estadoSync;
         /// <summary>
         /// Must be set through setIdPushMensaje before the view is created, because ScreenControl
@@ -132,7 +132,7 @@ namespace VELRENIA.Sync
 
             if (DetectNetwork())
             {
-                value = global::TablaEnum.All;
+                value = global::TablaEnum.Todos;
                 estadoSync = Estado.Ok;
                 // Sync is disabled before StartSync so the user cannot queue a second run.
                 Activity.RunOnUiThread(() =>
@@ -177,7 +177,7 @@ namespace VELRENIA.Sync
             System.Threading.WaitCallback wc = new System.Threading.WaitCallback(syncManager.Start);
 
             // value is passed as the WaitCallback state, so SyncManager.Start gets the
-            // TablaEnum.All set in btnSyncClick.
+            // TablaEnum.Todos set in btnSyncClick.
             System.Threading.ThreadPool.QueueUserWorkItem(wc, value);
         }
 

@@ -134,7 +134,7 @@ namespace VELRENIA.ZonaMain
                     services.SwithCurrentRutaZona(idRutaSeleccionada, selectedZona);
                 }
             }
-            var intent = new Android.Content.Intent(this, typeof(RutaElementos.RoutingTree.RoutingTreeActivity));
+            var intent = new Android.Content.Intent(this, typeof(RoutingTreeActivity));
             // The "i" extra now carries the selected zone or date, not the route id.
             intent.PutExtra("i", selectedZona);
             intent.PutExtra("t", tipoRuta);

@@ -79,7 +79,18 @@ namespace Midazo.Mobile.Business
         Incompleta = 1,
         Terminada = 2,
         Enviada = 3,
-        Vencida = 4 // cuando se baja la ruta del servidor y no tiene las validaciones correctas de fecha
+        Vencida = 4, // cuando se baja la ruta del servidor y no tiene las validaciones correctas de fecha
+        /// <summary>
+        /// The names the route screens use for the states above, and three more outcomes of a form.
+        /// </summary>
+        NoVisitado = NoIniciada,
+        Pendiente = NoIniciada,
+        EnProceso = Incompleta,
+        Cumplido = Terminada,
+        Vencido = Vencida,
+        Cancelado = 5,
+        Incumplido = 6,
+        Omitido = 7
     }
 
     /// <summary>
@@ -93,6 +104,15 @@ namespace Midazo.Mobile.Business
         Vencida = 3,
         Cancelada = 4,
         Reprogramada = 5,
+        /// <summary>
+        /// The names the route screens use for the states above.
+        /// </summary>
+        NoVisitado = NoIniciada,
+        Pendiente = NoIniciada,
+        Visitado = EnProceso,
+        Cumplido = Completa,
+        Vencido = Vencida,
+        Cancelado = Cancelada,
     }
 
     /// <summary>
@@ -132,6 +152,7 @@ namespace Midazo.Mobile.Business
         NoDefinido = 0,
         Creado = 1,
         Enviando = 2,
-        Terminado = 3
+        Terminado = 3,
+        Terminada = Terminado
     }
 }

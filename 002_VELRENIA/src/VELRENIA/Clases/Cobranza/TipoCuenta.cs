@@ -7,6 +7,12 @@ namespace VELRENIA.Clases.Cobranza
     {
         Normal,
         Nueva,
-        PrimerPago
+        PrimerPago,
+        /// <summary>
+        /// Which amount an account's summary shows.
+        /// </summary>
+        CantidadRestante = 3,
+        DeudaTotal = 4,
+        Semanal = 5
     }
 }

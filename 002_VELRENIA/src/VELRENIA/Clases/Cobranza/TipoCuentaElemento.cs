@@ -8,6 +8,13 @@ namespace VELRENIA.Clases.Cobranza
         Desconocido = 0,
         Regular,
         Atrasado,
-        Adicional
+        Adicional,
+        /// <summary>
+        /// Receipt names the payment screens use, and the account balance line.
+        /// </summary>
+        ReciboRegular = Regular,
+        TipoReciboRegular = Regular,
+        ReciboAtrasado = Atrasado,
+        Saldo = 4
     }
 }

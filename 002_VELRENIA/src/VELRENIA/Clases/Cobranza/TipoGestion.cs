@@ -7,6 +7,13 @@ namespace VELRENIA.Clases.Cobranza
     {
         NoPago = 0,
         Pago = 1,
-        Revision = 2
+        Revision = 2,
+        /// <summary>
+        /// Refused payment is NoPago; the other kinds of visit the collection screens record.
+        /// </summary>
+        PagoNegado = NoPago,
+        Cliente = 3,
+        Cobranza = 4,
+        Regular = 5
     }
 }

@@ -9,6 +9,7 @@ namespace VELRENIA.Clases.Cobranza
         Firma = 1,
         Folio = 2,
         SN=3,
+        SinNumero = SN,
         NoAplica = 4
     }
 }

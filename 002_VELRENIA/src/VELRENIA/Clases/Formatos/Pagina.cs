@@ -8,6 +8,16 @@ namespace VELRENIA.Clases.Formatos
         Inicial,
         Intermedia,
         Final,
-        Unica
+        Unica,
+        /// <summary>
+        /// The names the form screens use: the first page, a middle one, and a page that is first
+        /// and last at once.
+        /// </summary>
+        Inicio = Inicial,
+        Home = Inicial,
+        Contenido = Intermedia,
+        Enmedio = Intermedia,
+        Derivada = Unica,
+        Sindescendencia = Unica
     }
 }

@@ -7,6 +7,12 @@ namespace VELRENIA.UI.Cobranza
     {
         //No confundir con PagoCuenta
         Incompleto=1,
-        Completo=2
+        Completo=2,
+        /// <summary>
+        /// Paid is complete; the visit closed without payment, or with a visit only.
+        /// </summary>
+        Pagado = Completo,
+        NoPago = 3,
+        Visita = 4
     }
 }

@@ -328,7 +328,7 @@ namespace Midazo.Mobile.Business
             GlobalCache.Instance.SistemaTipo = Utils.TryConvertToInt(GetAppSetting("SistemaTipo"));
 
             GlobalCache.Instance.SyncFlags = (TablaEnum)Utils.TryConvertToLongFromHex(GetAppSetting("SyncFlags"));
-            GlobalCache.Instance.MenuFlags = (Enums.Menus)Utils.TryConvertToIntFromHex(GetAppSetting("MenuFlags"));
+            GlobalCache.Instance.MenuFlags = (Menus)Utils.TryConvertToIntFromHex(GetAppSetting("MenuFlags"));
         }
 
         public void LoadUltimoEvento()

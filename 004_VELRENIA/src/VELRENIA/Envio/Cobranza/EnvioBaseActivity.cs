@@ -56,7 +56,7 @@ namespace VELRENIA.Envio.Cobranza {
             screenControl();
             // Missing extras become -1; an envioTipo of -1 matches no case and leaves the content
             // area empty.
-            _SyncType = (Midazo.Mobile.Business.SyncType)Intent.GetIntExtra("syncTipo", -1);
+            _SyncType = (SyncType)Intent.GetIntExtra("syncTipo", -1);
             _SendType = (EnvioTipo)Intent.GetIntExtra("envioTipo", -1);
             _IdReferencia = Intent.GetIntExtra("envioId", -1);
             // Each send type replaces the content area with its own fragment; General, Parcial and

@@ -52,7 +52,7 @@ namespace VELRENIA.FormatosEspeciales.Fragments
             base.OnActivityCreated(savedInstanceState);
 
             //Load formatos
-            FormatoManager manager = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            FormatoManager manager = new FormatoManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
             formatos = manager.LoadEspeciales(activity.CurrentRutaElemento.Id);
             // Keeps only formats carrying the search or the combos flag, so the list shows just
             // types that one of the two filters can open.
@@ -80,7 +80,7 @@ namespace VELRENIA.FormatosEspeciales.Fragments
             // Position indexes formatos directly, which relies on the adapter showing the same
             // list in the same order.
             Formato current = formatos[position];
-            FormatoManager manager = new FormatoManager(ConnectionStringManager.GetConnectionString());
+            FormatoManager manager = new FormatoManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
             // The selected format is reloaded in full before it becomes CurrentFormato; the filter
             // screens read it from there.
             current = manager.LeerFormatoTotal(current.Id);

@@ -37,10 +37,10 @@ namespace VELRENIA.ItinerariosGuiados.AsyncTasks
         /// </summary>
         private Dictionary<TablaEnum, DateTime> _tablaUltimaSincronizacion = new Dictionary<TablaEnum, DateTime>();
 
-        TablaEnum currentSync = TablaEnum.RUTA_ELEMENTO;
-        TablaEnum currentSyncEmpresa = TablaEnum.EMPRESA;
-        TablaEnum currentSyncDomicilio = TablaEnum.DOMICILIO;
-        TablaEnum currentSyncRutaElementoFormato = TablaEnum.RUTA_ELEMENTO_FORMATO;
+        TablaEnum currentSync = TablaEnum.RutaElemento;
+        TablaEnum currentSyncEmpresa = TablaEnum.Empresa;
+        TablaEnum currentSyncDomicilio = TablaEnum.Domicilio;
+        TablaEnum currentSyncRutaElementoFormato = TablaEnum.RutaElementoFormato;
         public string descargando;
         private readonly bool IsArchivos;
         private List<VELRENIA.Clases.Rutas.RutaElemento> lista;

@@ -9,6 +9,8 @@ namespace VELRENIA.ItinerariosGuiados.Enums
 
         NOMINAS = 22,
 
-        RONDINES = 23
+        RONDINES = 23,
+        MisAsignaciones = 24,
+        Regular = 25
     }
 }

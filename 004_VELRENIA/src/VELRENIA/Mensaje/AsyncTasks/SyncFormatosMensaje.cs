@@ -107,7 +107,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
       idFormato = idFormatos.FirstOrDefault();
       VELRENIA.Clases.Formato formatoLocal = fManager.Load(idFormatos.FirstOrDefault());
 
-      DateTime lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATO);
+      DateTime lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.Formato);
       DateTime lastModifServer = new DateTime();
       long ticksServer;
       try {
@@ -147,43 +147,43 @@ namespace VELRENIA.Mensaje.AsyncTasks
                     // server's LastSyncTicks. The value kept afterwards is never written back to
                     // the sync table here. Each query is sent with the FORMATO sync date read at
                     // the start.
-                    lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTO);
+                    lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElemento);
                     List<VELRENIA.Clases.FormatoElemento> wsFormatoElemento = ObtenerWsFormatoElementos(idFormato, lastModif, ref lastModifServer);
 
                     feManager.Borrar(wsFormatoElemento);
                     feManager.Insertar(wsFormatoElemento);
                     try {
-                      lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTOCATALOGO);
+                      lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoCatalogo);
                       List<VELRENIA.Clases.FormatoElementoCatalogo> wsFormatoElementoCatalogo = ObtenerWsFormatoElementoCatalogos(idFormato, lastModif, ref lastModifServer);
 
                       fecManager.Borrar(wsFormatoElementoCatalogo);
                       fecManager.Insertar(wsFormatoElementoCatalogo);
                       try {
-                        lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOAGRUPACIONCAPTURA);
+                        lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoAgrupacionCaptura);
                         List<VELRENIA.Clases.Formatos.FormatoAgrupacionCaptura> wsFormatoAgrupacionCaptura = ObtenerWsFormatoAgrupacionCapturas(idFormato, lastModif, ref lastModifServer);
 
                         facManager.Borrar(wsFormatoAgrupacionCaptura);
                         facManager.Insertar(wsFormatoAgrupacionCaptura);
                         try {
-                          lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTOFLUJO);
+                          lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoFlujo);
                           List<VELRENIA.Clases.Formatos.FormatoElementoFlujo> wsFormatoElementoFlujo = ObtenerWsFormatoElementoFlujos(idFormato, lastModif, ref lastModifServer);
 
                           fefManager.Borrar(wsFormatoElementoFlujo);
                           fefManager.Insertar(wsFormatoElementoFlujo);
                           try {
-                            lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOS);
+                            lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.Catalogo);
                             List<VELRENIA.Clases.Catalogo> wsCatalogo = ObtenerWsCatalogo(idFormato, lastModif, ref lastModifServer);
 
                             cManager.Borrar(wsCatalogo);
                             cManager.Insertar(wsCatalogo);
                             try {
-                              lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOGRUPOS);
+                              lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoGruposElementos);
                               List<VELRENIA.Clases.CatalogoGruposElementos> wsCatalogoGruposElementos = ObtenerWsCatalogoGruposElementos(idFormato, lastModif, ref lastModifServer);
 
                               cgeManager.Borrar(wsCatalogoGruposElementos);
                               cgeManager.Insertar(wsCatalogoGruposElementos);
                               try {
-                                lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOELEMENTOS);
+                                lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoElemento);
                                 List<VELRENIA.Clases.CatalogoElemento> wsCatalogoElementos = ObtenerWsCatalogoElementos(idFormato, lastModif, ref lastModifServer);
 
                                 ceManager.Borrar(wsCatalogoElementos);
@@ -248,37 +248,37 @@ namespace VELRENIA.Mensaje.AsyncTasks
               // On this branch the table's own last sync date is read into lastModif and passed to
               // the web method as the cutoff. This differs from the update branch, which always
               // sends the FORMATO date.
-              lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTO);
+              lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElemento);
               List<VELRENIA.Clases.FormatoElemento> wsFormatoElemento2 = ObtenerWsFormatoElementos(idFormato, lastModif, ref lastModifServer);
 
               feManager.Insertar(wsFormatoElemento2);
               try {
-                lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTOCATALOGO);
+                lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoCatalogo);
                 List<VELRENIA.Clases.FormatoElementoCatalogo> wsFormatoElementoCatalogo = ObtenerWsFormatoElementoCatalogos(idFormato, lastModif, ref lastModifServer);
 
                 fecManager.Insertar(wsFormatoElementoCatalogo);
                 try {
-                  lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOAGRUPACIONCAPTURA);
+                  lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoAgrupacionCaptura);
                   List<VELRENIA.Clases.Formatos.FormatoAgrupacionCaptura> wsFormatoAgrupacionCaptura = ObtenerWsFormatoAgrupacionCapturas(idFormato, lastModif, ref lastModifServer);
 
                   facManager.Insertar(wsFormatoAgrupacionCaptura);
                   try {
-                    lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FORMATOELEMENTOFLUJO);
+                    lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoFlujo);
                     List<VELRENIA.Clases.Formatos.FormatoElementoFlujo> wsFormatoElementoFlujo = ObtenerWsFormatoElementoFlujos(idFormato, lastModif, ref lastModifServer);
 
                     fefManager.Insertar(wsFormatoElementoFlujo);
                     try {
-                      lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOS);
+                      lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.Catalogo);
                       List<VELRENIA.Clases.Catalogo> wsCatalogo = ObtenerWsCatalogo(idFormato, lastModif, ref lastModifServer);
 
                       cManager.Insertar(wsCatalogo);
                       try {
-                        lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOGRUPOS);
+                        lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoGruposElementos);
                         List<VELRENIA.Clases.CatalogoGruposElementos> wsCatalogoGruposElementos = ObtenerWsCatalogoGruposElementos(idFormato, lastModif, ref lastModifServer);
 
                         cgeManager.Insertar(wsCatalogoGruposElementos);
                         try {
-                          lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CATALOGOELEMENTOS);
+                          lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoElemento);
                           List<VELRENIA.Clases.CatalogoElemento> wsCatalogoElementos = ObtenerWsCatalogoElementos(idFormato, lastModif, ref lastModifServer);
 
                           ceManager.Insertar(wsCatalogoElementos);

@@ -429,7 +429,11 @@ namespace Midazo.Mobile.Business.Business.Enums
         /// Only 1 and 5 have names. Any other stored number casts to an unnamed value.
         /// </summary>
         AutoServicios = 1,
-        Detalle = 0x05
+        Detalle = 0x05,
+        /// <summary>
+        /// An assembly route; its stops are left out of the plain route list.
+        /// </summary>
+        Ensamble = 0x06
     }
     /// <summary>
     /// Here Local is 0 and Server is 1. TipoRutaElementoFormato uses the reverse numbering, so

@@ -11,5 +11,10 @@ namespace Midazo.Mobile.Business.Clases.Tareas
         /// </summary>
         DeCeroACien = 1L << 1,
         EvidenciaObligatoria = 1L << 2,
+        /// <summary>
+        /// The names the task screen uses for the same bits.
+        /// </summary>
+        PermiteRangos = DeCeroACien,
+        RequiereEvidencia = EvidenciaObligatoria,
     }
 }
