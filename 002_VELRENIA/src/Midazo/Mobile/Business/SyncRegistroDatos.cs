@@ -6,7 +6,6 @@ using Android.Media;
 using Android.Provider;
 using Android.Runtime;
 using Android.Util;
-using Ader.ObjectExtensions;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Enums;
 using Midazo.Mobile.Business.WsDatos;
