@@ -30,7 +30,39 @@ namespace Midazo.Mobile.Business
         LoadData = 2,
         CatalogosAprendidos = 3,
         EnvioHeader = 4,
-        EnvioImagenes = 5
+        EnvioImagenes = 5,
+
+        /// <summary>
+        /// The send screens name the five stages in their own words, one icon each, in this
+        /// order: service check, catalogs, data loading, record, files. Each name below is the
+        /// stage at the same place, so a screen lights the icon of the stage a worker reports.
+        /// </summary>
+        WebServicePing = WebService,
+        CatalogoCuentas = WebService,
+        Catalogo = CatalogosAprendidos,
+        Catalogos = CatalogosAprendidos,
+        WebServiceVersionCatalogos = CatalogosAprendidos,
+        CatalogoImagenes = CatalogosAprendidos,
+        CargaDatos = LoadData,
+        Cargando = LoadData,
+        WebServiceEnviarCuenta = LoadData,
+        DatosGenerales = LoadData,
+        Registro = EnvioHeader,
+        Registrando = EnvioHeader,
+        WebServiceEnviarRegistro = EnvioHeader,
+        RegistroCobranza = EnvioHeader,
+        Archivo = EnvioImagenes,
+        Archivos = EnvioImagenes,
+        WebServiceEnviarImagen = EnvioImagenes,
+
+        /// <summary>
+        /// Steps of the general send screen.
+        /// </summary>
+        Instalado = 10,
+        Envio = 11,
+        Multimedia = 12,
+        Terminado = 13,
+        Error = 14
     }
 
     /// <summary>
@@ -47,7 +79,18 @@ namespace Midazo.Mobile.Business
         Incompleta = 1,
         Terminada = 2,
         Enviada = 3,
-        Vencida = 4 // cuando se baja la ruta del servidor y no tiene las validaciones correctas de fecha
+        Vencida = 4, // cuando se baja la ruta del servidor y no tiene las validaciones correctas de fecha
+        /// <summary>
+        /// The names the route screens use for the states above, and three more outcomes of a form.
+        /// </summary>
+        NoVisitado = NoIniciada,
+        Pendiente = NoIniciada,
+        EnProceso = Incompleta,
+        Cumplido = Terminada,
+        Vencido = Vencida,
+        Cancelado = 5,
+        Incumplido = 6,
+        Omitido = 7
     }
 
     /// <summary>
@@ -61,6 +104,15 @@ namespace Midazo.Mobile.Business
         Vencida = 3,
         Cancelada = 4,
         Reprogramada = 5,
+        /// <summary>
+        /// The names the route screens use for the states above.
+        /// </summary>
+        NoVisitado = NoIniciada,
+        Pendiente = NoIniciada,
+        Visitado = EnProceso,
+        Cumplido = Completa,
+        Vencido = Vencida,
+        Cancelado = Cancelada,
     }
 
     /// <summary>
@@ -100,6 +152,7 @@ namespace Midazo.Mobile.Business
         NoDefinido = 0,
         Creado = 1,
         Enviando = 2,
-        Terminado = 3
+        Terminado = 3,
+        Terminada = Terminado
     }
 }
