@@ -167,7 +167,7 @@ CREATE TABLE IF NOT EXISTS FormatoPlantilla (
     Nombre TEXT NOT NULL DEFAULT '',
     IdTipo INTEGER NOT NULL DEFAULT 0,
     IdFormato INTEGER NOT NULL DEFAULT 0,
-    Modificadores TEXT NOT NULL DEFAULT ''
+    Modificadores INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS FormatoPrecargado (

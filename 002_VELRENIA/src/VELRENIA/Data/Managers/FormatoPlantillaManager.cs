@@ -43,7 +43,7 @@ namespace VELRENIA.Data.Managers
                 Nombre = reader[FormatoPlantillaFields.Nombre].ToString(),
                 IdTipo = Convert.ToInt32(reader[FormatoPlantillaFields.IdTipo]),
                 IdFormato = Convert.ToInt32(reader[FormatoPlantillaFields.IdFormato]),
-                Modificadores = reader[FormatoPlantillaFields.Modificadores].ToString()
+                Modificadores = Convert.ToInt32(reader[FormatoPlantillaFields.Modificadores])
             };
             return elemento;
         }
@@ -60,7 +60,7 @@ namespace VELRENIA.Data.Managers
             command.Parameters.Add(new SqliteParameter(FormatoPlantillaFields.Nombre, DbType.String) { Value = elemento.Nombre ?? string.Empty });
             command.Parameters.Add(new SqliteParameter(FormatoPlantillaFields.IdTipo, DbType.Int32) { Value = elemento.IdTipo });
             command.Parameters.Add(new SqliteParameter(FormatoPlantillaFields.IdFormato, DbType.Int32) { Value = elemento.IdFormato });
-            command.Parameters.Add(new SqliteParameter(FormatoPlantillaFields.Modificadores, DbType.String) { Value = elemento.Modificadores ?? string.Empty });
+            command.Parameters.Add(new SqliteParameter(FormatoPlantillaFields.Modificadores, DbType.Int32) { Value = elemento.Modificadores });
         }
 
         #region IDataManager impl
