@@ -453,13 +453,20 @@ namespace VELRENIA.Data.Managers
         private static readonly CultureInfo Cultura = CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime);
 
         /// <summary>
-        /// Stores a record whole in one transaction: the header, each answer, each answer's catalog
-        /// choices and files. The new ids are written back on the objects (SetId passes them down).
+        /// Stores a record whole: first the GPS readings of the header and answers (through
+        /// RegistroGpsManager), then in one transaction the header, each answer, each answer's
+        /// catalog choices and files. The new ids are written back on the objects (SetId passes them down).
         /// Returns the record; when the transaction fails nothing is kept, the record comes back as
         /// it was and UltimoError says why.
         /// </summary>
         public RegistroDatos InsertarRecursivo(RegistroDatos registro)
         {
+            var gpsManager = new RegistroGpsManager(_connectionString);
+            foreach (var gps in new[] { registro.RegistroGPS }.Concat(registro.Elementos.Select(z => z.RegistroGPS)))
+            {
+                if (gps != null && gps.Id <= 0)
+                    gpsManager.InsertarRefetch(gps);
+            }
             using (var connection = new SqliteConnection(_connectionString))
             {
                 try
