@@ -438,7 +438,7 @@ namespace VELRENIA.Data.Managers.Cobranza
         {
             var cuenta = Load(idCuenta);
             if (cuenta != null)
-                cuenta.Elementos = new CuentaElementoManager(_connectionString).LoadByCuenta(idCuenta).ToList();
+                cuenta.SetElementos(new CuentaElementoManager(_connectionString).LoadByCuenta(idCuenta).ToList());
             return cuenta;
         }
 

@@ -52,7 +52,6 @@ namespace VELRENIA.Data.Managers.Cobranza
                 UniqueId = new Guid(reader[GestionFields.UniqueId].ToString()),
                 IdServer = Convert.ToInt32(reader[GestionFields.IdServer]),
                 IdCuenta = Convert.ToInt32(reader[GestionFields.IdCuenta]),
-                IdUsuario = Convert.ToInt32(reader[GestionFields.IdUsuario]),
                 IdRutaElementoCuenta = Convert.ToInt32(reader[GestionFields.IdRutaElementoCuenta]),
                 SaldoResultado = Convert.ToDouble(reader[GestionFields.SaldoResultante]),
                 Banderas = Convert.ToInt32(reader[GestionFields.Banderas]),
