@@ -14,8 +14,9 @@ namespace VELRENIA.Data.Managers
     /// <summary>
     /// Data access for the captured records: the RegistroDatos header with its answers
     /// (RegistroDatosElemento), their catalog choices (RegistroDatosRespuestaCatalogo) and files
-    /// (RegistroArchivo). IdEstatus follows the send: below 2 the header is still to send, 2 sent
-    /// with files pending, 3 done. Each call opens its own connection; errors are kept in UltimoError.
+    /// (RegistroArchivo). A record is pending until the server gives it its ServerId; IdEstatus
+    /// then goes to 2 (files pending) and 3 (done). Each call opens its own connection; errors
+    /// are kept in UltimoError.
     /// </summary>
     public class RegistroDatosManager : IDataManager<RegistroDatos>
     {
@@ -640,19 +641,19 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// Records whose header the server has not taken yet (IdEstatus below 2), oldest first.
+        /// Records the server has not taken yet (no server id), oldest first.
         /// </summary>
         public IList<RegistroDatos> LoadNotSync()
         {
-            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} < 2 ORDER BY {2}", RegistroDatosFields.TableName, RegistroDatosFields.IdEstatus, RegistroDatosFields.Id));
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} <= 0 ORDER BY {2}", RegistroDatosFields.TableName, RegistroDatosFields.ServerId, RegistroDatosFields.Id));
         }
 
         /// <summary>
-        /// How many records still have their header to send.
+        /// How many records the server has not taken yet (no server id).
         /// </summary>
         public int CuentaPendientes()
         {
-            return (int)Contar(string.Format("SELECT COUNT(*) FROM {0} WHERE {1} < 2", RegistroDatosFields.TableName, RegistroDatosFields.IdEstatus));
+            return (int)Contar(string.Format("SELECT COUNT(*) FROM {0} WHERE {1} <= 0", RegistroDatosFields.TableName, RegistroDatosFields.ServerId));
         }
 
         public bool HayPendientes()
@@ -661,7 +662,7 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// True when a record whose header was sent still has a file not sent.
+        /// True when a record the server took (state 2) still has a file not sent.
         /// </summary>
         public bool HayPendientesFotos()
         {
