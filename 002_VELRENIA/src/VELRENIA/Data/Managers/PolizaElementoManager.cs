@@ -414,6 +414,30 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
+        /// The sum of one numeric column (Cantidad1-3, Precio1-3) over the elements of a póliza; 0
+        /// for any other name.
+        /// </summary>
+        public double CalculateTotalCampo(int idPoliza, string campo)
+        {
+            var campos = new[] { "Cantidad1", "Cantidad2", "Cantidad3", "Precio1", "Precio2", "Precio3" };
+            if (!campos.Contains(campo))
+                return 0;
+            var elementos = LoadByIdPoliza(idPoliza);
+            var propiedad = typeof(PolizaElemento).GetProperty(campo);
+            return elementos.Sum(z => (double)propiedad.GetValue(z, null));
+        }
+
+        /// <summary>
+        /// Attaches to the element its price row and that row's product.
+        /// </summary>
+        public void FillPolizaElemento(PolizaElemento elemento)
+        {
+            elemento.ProductoPrecio = new ProductoPrecioManager(_connectionString).Load(elemento.IdProductoPrecio);
+            if (elemento.ProductoPrecio != null)
+                elemento.ProductoPrecio.Producto = new ProductoManager(_connectionString).Load(elemento.ProductoPrecio.IdProducto);
+        }
+
+        /// <summary>
         /// The elements of a póliza.
         /// </summary>
         public List<PolizaElemento> LoadByIdPoliza(int idPoliza)

@@ -494,6 +494,67 @@ namespace VELRENIA.Data.Managers
             return total;
         }
 
+        /// <summary>
+        /// The pólizas of a route element.
+        /// </summary>
+        public List<Poliza> LoadByIdRutaElemento(int idRutaElemento)
+        {
+            return Consultar("SELECT * FROM Poliza WHERE IdRutaElemento = @IdRutaElemento ORDER BY Id",
+                new SqliteParameter("IdRutaElemento", DbType.Int32) { Value = idRutaElemento });
+        }
+
+        /// <summary>
+        /// Fills a póliza with one element per product of its company's price lists (of its kind's
+        /// product group), each with the product's default values; stored when guardar.
+        /// </summary>
+        public void AutoRellenado(Poliza poliza, bool guardar)
+        {
+            var tipo = new PolizaTipoManager(_connectionString).Load(poliza.IdPolizaTipo);
+            var precios = new ProductoPrecioManager(_connectionString).LoadByIdEmpresa(poliza.IdEmpresa, tipo != null ? tipo.IdProductoGrupo : 0);
+            var elementoManager = new PolizaElementoManager(_connectionString);
+            if (poliza.PolizaElementos == null)
+                poliza.PolizaElementos = new List<PolizaElemento>();
+            foreach (var precio in precios)
+            {
+                var elemento = new PolizaElemento
+                {
+                    IdServer = 0,
+                    Guid = Guid.NewGuid(),
+                    Estatus = 1,
+                    IdPoliza = poliza.Id,
+                    IdProductoPrecio = precio.Id,
+                    FechaCreacionEquipo = DateTime.Now,
+                    Cantidad1 = precio.Cantidad1Default,
+                    Cantidad2 = precio.Cantidad2Default,
+                    Cantidad3 = precio.Cantidad3Default,
+                    Precio1 = precio.Precio1Default,
+                    Precio2 = precio.Precio2Default,
+                    Precio3 = precio.Precio3Default,
+                    Texto1 = precio.Texto1Default,
+                    Texto2 = precio.Texto2Default,
+                    Texto3 = precio.Texto3Default,
+                    Referencias = precio.Referencias,
+                    ProductoPrecio = precio
+                };
+                if (guardar)
+                    elementoManager.Insertar(elemento);
+                poliza.PolizaElementos.Add(elemento);
+            }
+            poliza.CantidadPolizaElementos = poliza.PolizaElementos.Count;
+        }
+
+        /// <summary>
+        /// Stores a new póliza (as InsertarRecursivo) and fills it with its products
+        /// (AutoRellenado).
+        /// </summary>
+        public Poliza InsertarAutoRellenado(Poliza poliza)
+        {
+            poliza = InsertarRecursivo(poliza);
+            if (poliza.Id > 0)
+                AutoRellenado(poliza, true);
+            return poliza;
+        }
+
         public int NumeroPolizasPendientes()
         {
             return (int)Contar("SELECT COUNT(*) FROM Poliza WHERE IsPendiente = 1");

@@ -40,7 +40,9 @@ namespace VELRENIA.Data.Managers
                 Descripcion = reader[ProductoFields.Descripcion].ToString(),
                 Clave = reader[ProductoFields.Clave].ToString(),
                 Sku = reader[ProductoFields.SKU].ToString(),
-                Nombre = reader[ProductoFields.Nombre].ToString()
+                Nombre = reader[ProductoFields.Nombre].ToString(),
+                IdProductoGrupo = Convert.ToInt32(reader["IdProductoGrupo"]),
+                Referencias = reader["Referencias"].ToString()
             };
             return elemento;
         }
@@ -57,6 +59,8 @@ namespace VELRENIA.Data.Managers
             command.Parameters.Add(new SqliteParameter(ProductoFields.Clave, DbType.String) { Value = elemento.Clave ?? string.Empty });
             command.Parameters.Add(new SqliteParameter(ProductoFields.SKU, DbType.String) { Value = elemento.Sku ?? string.Empty });
             command.Parameters.Add(new SqliteParameter(ProductoFields.Nombre, DbType.String) { Value = elemento.Nombre ?? string.Empty });
+            command.Parameters.Add(new SqliteParameter("IdProductoGrupo", DbType.Int32) { Value = elemento.IdProductoGrupo });
+            command.Parameters.Add(new SqliteParameter("Referencias", DbType.String) { Value = elemento.Referencias ?? string.Empty });
         }
 
         #region IDataManager impl
@@ -75,7 +79,7 @@ namespace VELRENIA.Data.Managers
                     connection.Open();
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5}) VALUES (@{1},@{2},@{3},@{4},@{5})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre);
+                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre, "IdProductoGrupo", "Referencias");
                         SetParametros(command, elemento, true);
                         command.ExecuteNonQuery();
                         ret = true;
@@ -105,7 +109,7 @@ namespace VELRENIA.Data.Managers
                     {
                         using (var transaction = connection.BeginTransaction())
                         {
-                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5}) VALUES (@{1},@{2},@{3},@{4},@{5})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre);
+                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre, "IdProductoGrupo", "Referencias");
                             foreach (var item in elemento)
                             {
                                 SetParametros(command, item, true);
@@ -138,7 +142,7 @@ namespace VELRENIA.Data.Managers
                     connection.Open();
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5} WHERE {1} = @{1}", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre);
+                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7} WHERE {1} = @{1}", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre, "IdProductoGrupo", "Referencias");
                         SetParametros(command, elemento, true);
                         ret = command.ExecuteNonQuery() > 0;
                     }
@@ -168,7 +172,7 @@ namespace VELRENIA.Data.Managers
                     {
                         using (var transaction = connection.BeginTransaction())
                         {
-                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5}) VALUES (@{1},@{2},@{3},@{4},@{5})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre);
+                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", ProductoFields.TableName, ProductoFields.Id, ProductoFields.Descripcion, ProductoFields.Clave, ProductoFields.SKU, ProductoFields.Nombre, "IdProductoGrupo", "Referencias");
                             foreach (var item in elemento)
                             {
                                 SetParametros(command, item, true);

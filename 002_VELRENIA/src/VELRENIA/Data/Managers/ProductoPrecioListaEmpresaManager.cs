@@ -257,6 +257,34 @@ namespace VELRENIA.Data.Managers
             return listado;
         }
 
+        /// <summary>
+        /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
+        /// error gives an empty list and is kept in UltimoError.
+        /// </summary>
+        private List<ProductoPrecioListaEmpresa> Consultar(string sql, params SqliteParameter[] parametros)
+        {
+            List<ProductoPrecioListaEmpresa> ret = new List<ProductoPrecioListaEmpresa>();
+
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    connection.Open();
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = sql;
+                        command.Parameters.AddRange(parametros);
+                        ret = Leer(command);
+                    }
+                }
+                catch (Exception e)
+                {
+                    UltimoError = e.Message;
+                }
+            }
+            return ret;
+        }
+
         public IList<ProductoPrecioListaEmpresa> Load()
         {
             List<ProductoPrecioListaEmpresa> ret = new List<ProductoPrecioListaEmpresa>();
@@ -325,6 +353,19 @@ namespace VELRENIA.Data.Managers
         public ProductoPrecioListaEmpresa Load(ProductoPrecioListaEmpresa elemento)
         {
             return Load(elemento.Id) ?? elemento;
+        }
+
+        #endregion
+
+        #region metodos propios
+
+        /// <summary>
+        /// The price list of a company; null when it has none.
+        /// </summary>
+        public ProductoPrecioListaEmpresa LoadByIdEmpresa(int idEmpresa)
+        {
+            return Consultar("SELECT * FROM ProductoPrecioListaEmpresa WHERE IdEmpresa = @IdEmpresa LIMIT 1",
+                new SqliteParameter("IdEmpresa", DbType.Int32) { Value = idEmpresa }).FirstOrDefault();
         }
 
         #endregion

@@ -279,6 +279,34 @@ namespace VELRENIA.Data.Managers
             return listado;
         }
 
+        /// <summary>
+        /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
+        /// error gives an empty list and is kept in UltimoError.
+        /// </summary>
+        private List<ProductoPrecio> Consultar(string sql, params SqliteParameter[] parametros)
+        {
+            List<ProductoPrecio> ret = new List<ProductoPrecio>();
+
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    connection.Open();
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = sql;
+                        command.Parameters.AddRange(parametros);
+                        ret = Leer(command);
+                    }
+                }
+                catch (Exception e)
+                {
+                    UltimoError = e.Message;
+                }
+            }
+            return ret;
+        }
+
         public IList<ProductoPrecio> Load()
         {
             List<ProductoPrecio> ret = new List<ProductoPrecio>();
@@ -347,6 +375,26 @@ namespace VELRENIA.Data.Managers
         public ProductoPrecio Load(ProductoPrecio elemento)
         {
             return Load(elemento.Id) ?? elemento;
+        }
+
+        #endregion
+
+        #region metodos propios
+
+        /// <summary>
+        /// The prices of the price lists a company uses, each with its product; only the products
+        /// of the given group when it is above 0.
+        /// </summary>
+        public IList<ProductoPrecio> LoadByIdEmpresa(int idEmpresa, int idProductoGrupo)
+        {
+            var precios = Consultar("SELECT pp.* FROM ProductoPrecio pp INNER JOIN ProductoPrecioListaEmpresa l ON l.IdProductoPrecioLista = pp.IdProductoPrecioLista " +
+                "INNER JOIN Producto p ON p.Id = pp.IdProducto WHERE l.IdEmpresa = @IdEmpresa AND (@IdProductoGrupo <= 0 OR p.IdProductoGrupo = @IdProductoGrupo) ORDER BY pp.Orden",
+                new SqliteParameter("IdEmpresa", DbType.Int32) { Value = idEmpresa },
+                new SqliteParameter("IdProductoGrupo", DbType.Int32) { Value = idProductoGrupo });
+            var productoManager = new ProductoManager(_connectionString);
+            foreach (var precio in precios)
+                precio.Producto = productoManager.Load(precio.IdProducto);
+            return precios;
         }
 
         #endregion
