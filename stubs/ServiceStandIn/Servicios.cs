@@ -237,7 +237,7 @@ namespace ServiceStandIn
         {
             foreach (JProperty p in fila.Properties())
             {
-                if (p.Name.Length <= 2 || !p.Name.StartsWith("Id", StringComparison.Ordinal))
+                if (p.Name.Length <= 2 || !p.Name.StartsWith("Id", StringComparison.OrdinalIgnoreCase))
                     continue;
                 string otra = p.Name.Substring(2);
                 if (otra.Equals(tabla, StringComparison.OrdinalIgnoreCase) || !_datos.Existe(otra))
@@ -338,8 +338,12 @@ namespace ServiceStandIn
             {
                 JObject fila = registro as JObject ?? AlmacenDatos.ComoFila(registro);
                 fila.Merge(escalares);
-                if (equipo != null && AlmacenDatos.Miembro(fila, "IdEquipo") == null && AlmacenDatos.Miembro(fila, "EquipoId") == null)
-                    fila["IdEquipo"] = AlmacenDatos.Entero(equipo, "Id");
+                if (equipo != null && AlmacenDatos.Entero(fila, "IdEquipo") == 0 && AlmacenDatos.Entero(fila, "EquipoId") == 0)
+                {
+                    // The sending device, in the member the structure has (IdEquipo when it has none).
+                    JProperty miembro = fila.Properties().FirstOrDefault(p => p.Name.Equals("IdEquipo", StringComparison.OrdinalIgnoreCase) || p.Name == "EquipoId");
+                    fila[miembro != null ? miembro.Name : "IdEquipo"] = AlmacenDatos.Entero(equipo, "Id");
+                }
                 JObject guardada = _datos.Guardar(tabla, fila);
                 if (AlmacenDatos.Miembro(guardada, "Id_CatalogoElemento") != null)
                 {
@@ -377,7 +381,7 @@ namespace ServiceStandIn
                 return Respuesta(tipoRespuesta, ErrorEquipo, "Equipo no registrado.");
             int idEmpresa = Argumento<int>(metodo, argumentos, "idEmpresa");
             string foto = Argumento<string>(metodo, argumentos, "foto");
-            byte[] imagen = argumentos.OfType<byte[]>().FirstOrDefault();
+            byte[] imagen = Argumento<byte[]>(metodo, argumentos, "imagen", "image");
             if (_datos.Fila("Empresa", idEmpresa) == null || imagen == null || !_datos.EscribirArchivo(foto, imagen))
                 return Respuesta(tipoRespuesta, ErrorParametros, "Empresa o imagen no válida.");
             _datos.Actualizar("Empresa", idEmpresa, new JObject { ["Foto"] = foto });
@@ -430,7 +434,7 @@ namespace ServiceStandIn
         private object ActivarEquipo(MethodInfo metodo, object[] argumentos)
         {
             Type tipoRespuesta = metodo.ReturnType;
-            string serie = Argumento<string>(metodo, argumentos, "serial");
+            string serie = Argumento<string>(metodo, argumentos, "numeroSerie", "serial");
             string clave = Argumento<string>(metodo, argumentos, "claveActivacion");
             JObject registroClave = _datos.Filas(TablaClave).FirstOrDefault(c =>
                 string.Equals((string)AlmacenDatos.Miembro(c, "Clave"), clave, StringComparison.Ordinal));
@@ -443,10 +447,11 @@ namespace ServiceStandIn
                 ?? new JObject { ["DeviceId"] = Guid.NewGuid().ToString(), ["NumeroSerie"] = serie, ["IdEstatus"] = 1 };
             equipo["Imei"] = serie;
             equipo["Imsi"] = Argumento<string>(metodo, argumentos, "subscriberId");
-            equipo["Version"] = Argumento<string>(metodo, argumentos, "appVersion");
+            equipo["Version"] = Argumento<string>(metodo, argumentos, "version", "appVersion");
             equipo["Telefono"] = Argumento<string>(metodo, argumentos, "telefono");
             equipo["Modelo"] = Argumento<string>(metodo, argumentos, "modelo");
             equipo["Fabricante"] = Argumento<string>(metodo, argumentos, "fabricante");
+            equipo["SistemaOperativo"] = Argumento<string>(metodo, argumentos, "versionSistemaOperativo");
             equipo["ClaveActivacion"] = clave;
             foreach (string miembro in new[] { "IdCliente", "Rutas" })
             {
@@ -582,13 +587,17 @@ namespace ServiceStandIn
             return arreglo;
         }
 
-        private static T Argumento<T>(MethodInfo metodo, object[] argumentos, string nombre)
+        /// <summary>The argument of the parameter with the first of these names the method has.</summary>
+        private static T Argumento<T>(MethodInfo metodo, object[] argumentos, params string[] nombres)
         {
             ParameterInfo[] parametros = metodo.GetParameters();
-            for (int i = 0; i < parametros.Length; i++)
+            foreach (string nombre in nombres)
             {
-                if (parametros[i].Name.Equals(nombre, StringComparison.OrdinalIgnoreCase) && argumentos[i] is T)
-                    return (T)argumentos[i];
+                for (int i = 0; i < parametros.Length; i++)
+                {
+                    if (parametros[i].Name.Equals(nombre, StringComparison.OrdinalIgnoreCase) && argumentos[i] is T)
+                        return (T)argumentos[i];
+                }
             }
             return default(T);
         }
