@@ -21,7 +21,7 @@ namespace TabsMenuPrincipal.Ftp
         {
             urlpath = "http://files.example/respaldos/";
 
-            Ftp = "ftp://files.example:2500/";
+            Ftp = new Midazo.Mobile.Business.Services(Android.App.Application.Context).GetAppSetting("UrlFtp");
             user = "<FTP_USER>";
             pass = "<FTP_PASSWORD>";
             // yyyyMM groups archives into one folder per month.

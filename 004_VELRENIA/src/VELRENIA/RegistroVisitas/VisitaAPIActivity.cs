@@ -72,7 +72,7 @@ namespace VELRENIA.RegistroVisitas
                 // The header is in RFC 1123 form, for example "Sun, 06 Nov 1994 08:49:37 GMT".
                 // AssumeUniversal turns it into local time, so it can be compared with the pass
                 // dates.
-                using (var response = WebRequest.Create("http://www.google.com").GetResponse())
+                using (var response = WebRequest.Create(new Services(this).GetAppSetting("UrlHora")).GetResponse())
                     return DateTime.ParseExact(response.Headers["date"],
                         "ddd, dd MMM yyyy HH:mm:ss 'GMT'",
                         System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat,
@@ -120,7 +120,7 @@ namespace VELRENIA.RegistroVisitas
             string jsonString = String.Empty;
             // Id is inserted as is, without URL encoding, so scanned text containing '&' or '#'
             // changes the query.
-            string url = string.Format("https://access.example/api/mob/access/get?codeId={0}", Id);
+            string url = string.Format(new Services(this).GetAppSetting("UrlAccesos"), Id);
 
             HttpWebRequest r = (HttpWebRequest)WebRequest.Create(url);
             r.ContentType = "application/json";

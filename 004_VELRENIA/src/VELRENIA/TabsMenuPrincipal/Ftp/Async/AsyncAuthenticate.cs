@@ -29,7 +29,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
         /// <returns>als siguiente instrucción a realizarse una vez finalice la secuencia actual.</returns>
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params)
         {
-            WsTickets ws = new WsTickets();
+            WsTickets ws = new WsTickets() { Url = new Services(ownContext).GetAppSetting("UrlTickets") };
             // The device Guid is sent in "N" format: 32 hex digits without hyphens.
             int resp = ws.AccessTicketCode(GlobalCache.Instance.DeviceId.ToString("N"));
             return resp; 

@@ -36,7 +36,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
         /// <returns>als siguiente instrucción a realizarse una vez finalice la secuencia actual.</returns>
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params)
         {
-            WsArchivos ws = new WsArchivos();
+            WsArchivos ws = new WsArchivos() { Url = new Services(ownContext).GetAppSetting("UrlArchivos") };
             ArchivoDO dataIn = new ArchivoDO();
 
             CompleteDataIn(dataIn);
