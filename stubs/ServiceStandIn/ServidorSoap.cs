@@ -139,7 +139,7 @@ namespace ServiceStandIn
             List<OperacionSoap> operaciones;
             if (!_servicios.TryGetValue(servicio, out operaciones))
             {
-                EscribirFalla(respuesta, 404, "soap:Client", "No hay servicio en " + peticion.Url.AbsolutePath);
+                EscribirFalla(respuesta, 500, "soap:Client", "No hay servicio en " + peticion.Url.AbsolutePath);
                 return;
             }
 
