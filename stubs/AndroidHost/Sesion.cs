@@ -1,0 +1,403 @@
+// Stand-in for the device's user and its input (touch screen, keyboard, back key, GPS, camera): reads one
+// command a line from standard input, does it on the app's UI loop, and prints the screen after it. Between
+// commands the host keeps pumping the UI loop, as the device's main looper runs on its own.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using Host = Android.App.AndroidHost;
+
+namespace Anfitrion
+{
+    /// <summary>The command loop over the running app.</summary>
+    public sealed class Sesion
+    {
+        #region Fields
+        private const string Ayuda =
+            "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
+            "          | wait [SECONDS] | gps LAT LON | camera FILE | quit\n" +
+            "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, or else a visible view's text.";
+
+        /// <summary>How long "wait" lets queued and background work run when no time is given.</summary>
+        private const int EsperaPorDefecto = 120;
+
+        private readonly Ids ids;
+        private readonly Pantalla pantalla;
+        #endregion
+
+        public Sesion(Assembly app)
+        {
+            ids = new Ids(app);
+            pantalla = new Pantalla(ids);
+        }
+
+        #region Loop
+        /// <summary>Runs app work on the UI loop, then the work it queued; false when the app crashed (reported).</summary>
+        public bool Ejecutar(string que, Action accion)
+        {
+            try
+            {
+                accion();
+                Host.Pump();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                while (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
+                Console.WriteLine("[host] the app stopped (" + que + "): " + ex);
+                Console.Out.Flush();
+                return false;
+            }
+        }
+
+        /// <summary>Prints the first screen, then reads and does commands until "quit" or the end of the input.</summary>
+        public int Bucle()
+        {
+            var lineas = new BlockingCollection<string>();
+            var lector = new Thread(() =>
+            {
+                string l;
+                while ((l = Console.In.ReadLine()) != null) lineas.Add(l);
+                lineas.CompleteAdding();
+            }) { IsBackground = true, Name = "stdin" };
+            lector.Start();
+            Imprimir();
+
+            while (true)
+            {
+                if (!lineas.TryTake(out string linea, 20))
+                {
+                    if (lineas.IsCompleted) return 0;
+                    if (!Ejecutar("UI loop", () => { })) return 1;
+                    continue;
+                }
+                linea = linea.Trim();
+                if (linea.Length == 0 || linea.StartsWith("#")) continue;
+                Console.WriteLine("> " + linea);
+                int esp = linea.IndexOf(' ');
+                string orden = (esp < 0 ? linea : linea.Substring(0, esp)).ToLowerInvariant();
+                string resto = esp < 0 ? "" : linea.Substring(esp + 1).Trim();
+                if (orden == "quit" || orden == "exit")
+                {
+                    Console.WriteLine("[host] bye");
+                    return 0;
+                }
+                string aviso = null;
+                if (!Ejecutar(orden, () => aviso = Hacer(orden, resto))) return 1;
+                if (aviso != null) Console.WriteLine("[host] " + aviso);
+                Imprimir();
+            }
+        }
+
+        private void Imprimir()
+        {
+            Console.Write(pantalla.Dibujar());
+            Console.WriteLine();
+            Console.Out.Flush();
+        }
+        #endregion
+
+        #region Commands
+        /// <summary>Does one command; returns a note for the user (what could not be done), or null.</summary>
+        private string Hacer(string orden, string resto)
+        {
+            switch (orden)
+            {
+                case "screen":
+                    return null;
+                case "click":
+                    return Click(resto, false);
+                case "longclick":
+                    return Click(resto, true);
+                case "type":
+                    return Escribir(resto);
+                case "check":
+                    return Marcar(resto);
+                case "select":
+                    return Seleccionar(resto);
+                case "dialog":
+                    return Dialogo(resto);
+                case "back":
+                    return Atras();
+                case "tab":
+                    return Pestana(resto);
+                case "wait":
+                    return Esperar(resto);
+                case "gps":
+                    return Gps(resto);
+                case "camera":
+                    return Camara(resto);
+                default:
+                    return "unknown command '" + orden + "'\n" + Ayuda;
+            }
+        }
+
+        private string Click(string clave, bool largo)
+        {
+            View v = Buscar(clave, out string error);
+            if (v == null) return error;
+            if (!v.Enabled) return clave + " is disabled";
+            if (largo ? v.PerformLongClick() : v.PerformClick()) return null;
+            // A tap on a list row's text (not on a button of the row) is a tap on the row.
+            if (!v.Clickable && FilaDe(v, out AdapterView lista, out int posicion))
+            {
+                if (largo ? lista.PerformItemLongClick(posicion) : lista.PerformItemClick(posicion)) return null;
+            }
+            return (largo ? "long click" : "click") + " on " + clave + ": nothing listens to it";
+        }
+
+        private string Escribir(string resto)
+        {
+            int esp = resto.IndexOf(' ');
+            string clave = esp < 0 ? resto : resto.Substring(0, esp);
+            string texto = esp < 0 ? "" : resto.Substring(esp + 1);
+            View v = Buscar(clave, out string error);
+            if (v == null) return error;
+            if (!(v is TextView t)) return clave + " is a " + v.GetType().Name + ", not a text field";
+            if (!v.Enabled) return clave + " is disabled";
+            v.RequestFocus();
+            t.Text = texto;
+            (t as EditText)?.SetSelection(texto.Length);
+            return null;
+        }
+
+        private string Marcar(string clave)
+        {
+            View v = Buscar(clave, out string error);
+            if (v == null) return error;
+            if (!v.Enabled) return clave + " is disabled";
+            switch (v)
+            {
+                case CompoundButton c:
+                    c.PerformClick();
+                    return null;
+                case CheckedTextView ct:
+                    ct.Checked = !ct.Checked;
+                    ct.PerformClick();
+                    return null;
+                default:
+                    return clave + " is a " + v.GetType().Name + ", not a check box";
+            }
+        }
+
+        private string Seleccionar(string resto)
+        {
+            string[] p = resto.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length != 2 || !int.TryParse(p[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int n))
+                return "usage: select ID N";
+            View v = Buscar(p[0], out string error);
+            if (v == null) return error;
+            if (!v.Enabled) return p[0] + " is disabled";
+            switch (v)
+            {
+                case AbsSpinner s:
+                    if (n < 0 || n >= s.Count) return p[0] + " has " + s.Count + " choices (0 to " + (s.Count - 1) + ")";
+                    s.SetSelection(n);
+                    return null;
+                case AdapterView a:
+                    if (n < 0 || n >= a.Rows.Count) return p[0] + " has " + a.Rows.Count + " rows (0 to " + (a.Rows.Count - 1) + ")";
+                    return a.PerformItemClick(n) ? null : "row " + n + " of " + p[0] + ": nothing listens to it";
+                case RadioGroup g:
+                    var botones = Todas(g).OfType<RadioButton>().ToList();
+                    if (n < 0 || n >= botones.Count) return p[0] + " has " + botones.Count + " choices (0 to " + (botones.Count - 1) + ")";
+                    botones[n].PerformClick();
+                    return null;
+                default:
+                    return p[0] + " is a " + v.GetType().Name + ", not a list or spinner";
+            }
+        }
+
+        private string Dialogo(string clave)
+        {
+            Dialog d;
+            lock (Host.Dialogs) d = Host.Dialogs.LastOrDefault();
+            if (d == null) return "no dialog is open";
+            bool numero = int.TryParse(clave, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n);
+            if (d is AlertDialog a)
+            {
+                int items = a.Items?.Length ?? 0;
+                List<Button> botones = a.Buttons.Where(b => b.Visibility == ViewStates.Visible).ToList();
+                if (!numero)
+                {
+                    n = -1;
+                    for (int i = 0; i < items && n < 0; i++)
+                        if (Igual(a.Items[i], clave)) n = i;
+                    for (int i = 0; i < botones.Count && n < 0; i++)
+                        if (Igual(botones[i].Text, clave)) n = items + i;
+                }
+                if (n >= 0 && n < items)
+                {
+                    a.ClickItem(n);
+                    return null;
+                }
+                if (n >= items && n < items + botones.Count)
+                {
+                    Button b = botones[n - items];
+                    return b.Enabled ? (b.PerformClick() ? null : "the button does nothing") : "the button is disabled";
+                }
+            }
+            // The dialog's own buttons (a custom layout): by text, id name or position among them.
+            List<Button> propios = Raices(d).SelectMany(Todas).OfType<Button>().Where(b => !(b is CompoundButton)).ToList();
+            Button elegido = numero ? (n >= 0 && n < propios.Count ? propios[n] : null)
+                : propios.FirstOrDefault(b => Igual(b.Text, clave)) ?? propios.FirstOrDefault(b => Igual(ids.Nombre(b.Id), clave));
+            if (elegido == null) return "the dialog has no button '" + clave + "'";
+            if (!elegido.Enabled) return "the button is disabled";
+            return elegido.PerformClick() ? null : "the button does nothing";
+        }
+
+        private string Atras()
+        {
+            bool hayDialogo;
+            lock (Host.Dialogs) hayDialogo = Host.Dialogs.Count > 0;
+            // The back key goes to the focused window: the top dialog, else the activity of the current tab, else the activity.
+            if (!hayDialogo)
+            {
+                TabHost th = Host.CurrentActivity == null ? null : Todas(Host.CurrentActivity.DecorView).OfType<TabHost>().FirstOrDefault();
+                Activity deLaPestana = th != null && th.CurrentTab >= 0 ? th.Tabs[th.CurrentTab].Activity : null;
+                if (deLaPestana != null)
+                {
+                    deLaPestana.PerformBackPressed();
+                    return null;
+                }
+            }
+            if (Host.CurrentActivity == null && !hayDialogo) return "nothing to go back from";
+            Host.Back();
+            return null;
+        }
+
+        private string Pestana(string clave)
+        {
+            TabHost th = Host.CurrentActivity == null ? null : Todas(Host.CurrentActivity.DecorView).OfType<TabHost>().FirstOrDefault();
+            if (th == null) return "the screen has no tabs";
+            int i = th.Tabs.ToList().FindIndex(t => Igual(t.Tag, clave));
+            if (i < 0) i = th.Tabs.ToList().FindIndex(t => Igual(t.Label, clave));
+            if (i < 0 && int.TryParse(clave, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n) && n >= 0 && n < th.Tabs.Count) i = n;
+            if (i < 0) return "no tab '" + clave + "' (tabs: " + string.Join(", ", th.Tabs.Select(t => t.Tag)) + ")";
+            // A tap on the tab's indicator.
+            View indicador = th.TabWidget.GetChildAt(i);
+            if (indicador == null || !indicador.PerformClick()) th.CurrentTab = i;
+            return null;
+        }
+
+        private string Esperar(string resto)
+        {
+            int segundos = EsperaPorDefecto;
+            if (resto.Length > 0 && !int.TryParse(resto, NumberStyles.Integer, CultureInfo.InvariantCulture, out segundos))
+                return "usage: wait [SECONDS]";
+            return Host.WaitIdle(segundos * 1000) ? null : "still busy after " + segundos + " s";
+        }
+
+        private string Gps(string resto)
+        {
+            string[] p = resto.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length != 2
+                || !double.TryParse(p[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double lat)
+                || !double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double lon))
+                return "usage: gps LAT LON (decimal degrees, '.' as the decimal point)";
+            Host.Location = new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider) { Latitude = lat, Longitude = lon, Accuracy = 5 };
+            return null;
+        }
+
+        private string Camara(string resto)
+        {
+            if (resto.Length == 0) return "usage: camera FILE";
+            string f = Path.GetFullPath(resto);
+            if (!File.Exists(f)) return "no such file: " + f;
+            Host.CameraFile = f;
+            return null;
+        }
+        #endregion
+
+        #region Finding views
+        /// <summary>What takes input now: the top dialog's views, else the top activity's.</summary>
+        private static IEnumerable<View> Raices()
+        {
+            Dialog d;
+            lock (Host.Dialogs) d = Host.Dialogs.LastOrDefault();
+            if (d != null) return Raices(d);
+            return Host.CurrentActivity == null ? Enumerable.Empty<View>() : new View[] { Host.CurrentActivity.DecorView };
+        }
+
+        private static IEnumerable<View> Raices(Dialog d)
+        {
+            var r = new List<View> { d.ContentView };
+            if (d is AlertDialog a)
+            {
+                if (a.View != null) r.Add(a.View);
+                r.AddRange(a.Buttons);
+            }
+            return r;
+        }
+
+        /// <summary>The visible views under a root, depth first (list rows included).</summary>
+        private static IEnumerable<View> Todas(View v)
+        {
+            if (v == null || v.Visibility != ViewStates.Visible) yield break;
+            yield return v;
+            if (v is ViewGroup g)
+                for (int i = 0; i < g.ChildCount; i++)
+                    foreach (View h in Todas(g.GetChildAt(i)))
+                        yield return h;
+        }
+
+        /// <summary>A visible view by id name (ID or ID:N for the N-th), else by its text.</summary>
+        private View Buscar(string clave, out string error)
+        {
+            error = null;
+            if (clave.Length == 0)
+            {
+                error = "which view? (an id name or a text)";
+                return null;
+            }
+            List<View> vistas = Raices().SelectMany(Todas).ToList();
+            string nombre = clave;
+            int n = 0;
+            int dos = clave.LastIndexOf(':');
+            if (dos > 0 && int.TryParse(clave.Substring(dos + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out int k))
+            {
+                nombre = clave.Substring(0, dos);
+                n = k;
+            }
+            int? id = ids.Valor(nombre);
+            if (id != null)
+            {
+                List<View> conId = vistas.Where(v => v.Id == id.Value).ToList();
+                if (n < conId.Count) return conId[n];
+                error = conId.Count == 0 ? "no visible view " + nombre + " on the screen" : nombre + " is on the screen " + conId.Count + " time(s)";
+                return null;
+            }
+            List<View> conTexto = vistas.Where(v => v is TextView t && Igual(t.Text, clave)).ToList();
+            if (conTexto.Count > 0) return conTexto[0];
+            error = "no view with id or text '" + clave + "' on the screen";
+            return null;
+        }
+
+        /// <summary>The list row a view is in, and its position.</summary>
+        private static bool FilaDe(View v, out AdapterView lista, out int posicion)
+        {
+            for (View hijo = v, padre = v.Parent as View; padre != null; hijo = padre, padre = padre.Parent as View)
+            {
+                if (padre is AdapterView a)
+                {
+                    lista = a;
+                    posicion = a.Rows.IndexOf(hijo);
+                    if (posicion >= 0) return true;
+                }
+            }
+            lista = null;
+            posicion = -1;
+            return false;
+        }
+
+        private static bool Igual(string a, string b) =>
+            a != null && b != null && string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
+        #endregion
+    }
+}
