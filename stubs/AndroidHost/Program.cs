@@ -121,14 +121,13 @@ namespace Anfitrion
             Host.Output = linea => Console.Error.WriteLine(linea);
             Host.ExitAction = Terminar;
             Host.OutsideApp = AppsExternas.Responder;
-            AppDomain.CurrentDomain.FirstChanceException += (s, e) => ultimaExcepcion = e.Exception;
 
             var sesion = new Sesion(app);
             Console.WriteLine("[host] " + manifiesto.Paquete + " " + (manifiesto.Version ?? "") + " from " + ensamblado);
             Console.WriteLine("[host] data folder " + datos + "; personal folder " + Environment.GetFolderPath(Environment.SpecialFolder.Personal));
 
             // The process starts: the Application first, then the launcher's intent.
-            if (!sesion.Ejecutar("start", () =>
+            sesion.Ejecutar("start", () =>
             {
                 Application aplicacion = tipoApp == null ? new Application() : CrearAplicacion(tipoApp);
                 Host.Application = aplicacion;
@@ -140,7 +139,7 @@ namespace Anfitrion
                 var actividad = (Activity)Activator.CreateInstance(lanzador);
                 actividad.Intent = intent;
                 Host.Launch(actividad);
-            })) return 1;
+            });
             return sesion.Bucle();
         }
 
@@ -172,22 +171,12 @@ namespace Anfitrion
         #endregion
 
         #region Process
-        private static Exception ultimaExcepcion;
-
         /// <summary>The app ended its process (Java.Lang.JavaSystem.Exit): the host says so and ends too.</summary>
         private static void Terminar(int estado)
         {
-            Console.WriteLine("[host] the app ended its process (exit " + estado + ")"
-                + (ultimaExcepcion != null ? "; last exception thrown: " + ultimaExcepcion.GetType().FullName + ": " + ultimaExcepcion.Message
-                    + Primera(ultimaExcepcion.StackTrace) : ""));
+            Console.WriteLine("[host] the app ended its process (exit " + estado + ")");
             Console.Out.Flush();
             Environment.Exit(estado);
-        }
-
-        private static string Primera(string traza)
-        {
-            string l = traza?.Split('\n').Select(x => x.Trim()).FirstOrDefault(x => x.Length > 0);
-            return l == null ? "" : " (" + l + ")";
         }
 
         /// <summary>Runs the host again with HOME set to the app's personal folder, handing it the console.</summary>

@@ -39,21 +39,23 @@ namespace Anfitrion
         }
 
         #region Loop
-        /// <summary>Runs app work on the UI loop, then the work it queued; false when the app crashed (reported).</summary>
-        public bool Ejecutar(string que, Action accion)
+        /// <summary>Runs app work on the UI loop, then the work it queued. An exception the app lets out stops the
+        /// app as on a device: the host says so and lets it go on unhandled (the app's UnhandledException handlers run,
+        /// then the process ends).</summary>
+        public void Ejecutar(string que, Action accion)
         {
             try
             {
                 accion();
                 Host.Pump();
-                return true;
             }
             catch (Exception ex)
             {
-                while (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
-                Console.WriteLine("[host] the app stopped (" + que + "): " + ex);
+                Exception causa = ex;
+                while (causa is TargetInvocationException && causa.InnerException != null) causa = causa.InnerException;
+                Console.WriteLine("[host] the app stopped (" + que + "): " + causa.GetType().FullName + ": " + causa.Message);
                 Console.Out.Flush();
-                return false;
+                throw;
             }
         }
 
@@ -75,7 +77,7 @@ namespace Anfitrion
                 if (!lineas.TryTake(out string linea, 20))
                 {
                     if (lineas.IsCompleted) return 0;
-                    if (!Ejecutar("UI loop", () => { })) return 1;
+                    Ejecutar("UI loop", () => { });
                     continue;
                 }
                 linea = linea.Trim();
@@ -90,7 +92,7 @@ namespace Anfitrion
                     return 0;
                 }
                 string aviso = null;
-                if (!Ejecutar(orden, () => aviso = Hacer(orden, resto))) return 1;
+                Ejecutar(orden, () => aviso = Hacer(orden, resto));
                 if (aviso != null) Console.WriteLine("[host] " + aviso);
                 Imprimir();
             }
