@@ -23,7 +23,8 @@ namespace Anfitrion
         private const string Ayuda =
             "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
             "          | wait [SECONDS] | gps LAT LON | camera FILE | quit\n" +
-            "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, or else a visible view's text.";
+            "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, else a visible view's text,\n" +
+            "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker.";
 
         /// <summary>How long "wait" lets queued and background work run when no time is given.</summary>
         private const int EsperaPorDefecto = 120;
@@ -162,6 +163,21 @@ namespace Anfitrion
             string texto = esp < 0 ? "" : resto.Substring(esp + 1);
             View v = Buscar(clave, out string error);
             if (v == null) return error;
+            if (v is DatePicker dp)
+            {
+                if (!DateTime.TryParseExact(texto.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime fecha))
+                    return "a date picker takes a date as yyyy-MM-dd";
+                dp.UpdateDate(fecha.Year, fecha.Month - 1, fecha.Day);
+                return null;
+            }
+            if (v is TimePicker tp)
+            {
+                if (!DateTime.TryParseExact(texto.Trim(), "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime hora))
+                    return "a time picker takes a time as HH:mm";
+                tp.CurrentHour = new Java.Lang.Integer(hora.Hour);
+                tp.CurrentMinute = new Java.Lang.Integer(hora.Minute);
+                return null;
+            }
             if (!(v is TextView t)) return clave + " is a " + v.GetType().Name + ", not a text field";
             if (!v.Enabled) return clave + " is disabled";
             v.RequestFocus();
@@ -377,7 +393,10 @@ namespace Anfitrion
             }
             List<View> conTexto = vistas.Where(v => v is TextView t && Igual(t.Text, clave)).ToList();
             if (conTexto.Count > 0) return conTexto[0];
-            error = "no view with id or text '" + clave + "' on the screen";
+            // Last, a view by its type (a dialog's date picker has no id).
+            List<View> deTipo = vistas.Where(v => Igual(v.GetType().Name, nombre)).ToList();
+            if (n < deTipo.Count) return deTipo[n];
+            error = "no view with id, text or type '" + clave + "' on the screen";
             return null;
         }
 
