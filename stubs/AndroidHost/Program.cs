@@ -120,7 +120,8 @@ namespace Anfitrion
             if (!string.IsNullOrEmpty(manifiesto.Version)) Host.VersionName = manifiesto.Version;
             Host.Output = linea => Console.Error.WriteLine(linea);
             Host.ExitAction = Terminar;
-            Host.OutsideApp = AppsExternas.Responder;
+            Func<Intent, int, Intent> deFuera = Host.OutsideApp;
+            Host.OutsideApp = (intent, codigo) => AppDeFuera(deFuera, intent, codigo);
 
             var sesion = new Sesion(app);
             Console.WriteLine("[host] " + manifiesto.Paquete + " " + (manifiesto.Version ?? "") + " from " + ensamblado);
@@ -141,6 +142,19 @@ namespace Anfitrion
                 Host.Launch(actividad);
             });
             return sesion.Bucle();
+        }
+
+        /// <summary>The device's other apps (the stand-in's camera, gallery and the rest), the chooser first showing its
+        /// first choice; the user sees which app opened and whether it answered.</summary>
+        private static Intent AppDeFuera(Func<Intent, int, Intent> deFuera, Intent intent, int codigo)
+        {
+            if (intent.Action == Intent.ActionChooser && intent.GetParcelableExtra(Intent.ExtraIntent) is Intent elegido)
+                intent = elegido;
+            Intent respuesta = deFuera(intent, codigo);
+            Console.WriteLine("[host] outside app for " + intent + (respuesta != null ? ": answered" : ": back with no answer")
+                + ((intent.Action == Android.Provider.MediaStore.ActionImageCapture || intent.Action == Intent.ActionPick || intent.Action == Intent.ActionGetContent)
+                    && respuesta == null ? " (give it a file first: camera FILE)" : ""));
+            return respuesta;
         }
 
         /// <summary>Creates the app's Application as Xamarin does: through its (IntPtr, JniHandleOwnership) constructor when it has one.</summary>
