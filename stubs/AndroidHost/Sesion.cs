@@ -99,9 +99,12 @@ namespace Anfitrion
             }
         }
 
+        /// <summary>Prints the screen and an empty line (its end). Drawing lays out lists, which runs the app's adapters.</summary>
         private void Imprimir()
         {
-            Console.Write(pantalla.Dibujar());
+            string texto = null;
+            Ejecutar("layout", () => texto = pantalla.Dibujar());
+            Console.Write(texto);
             Console.WriteLine();
             Console.Out.Flush();
         }
