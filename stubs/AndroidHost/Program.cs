@@ -65,6 +65,7 @@ namespace Anfitrion
                 && !MismaCarpeta(Environment.GetFolderPath(Environment.SpecialFolder.Personal), personal))
                 return ArrancarProceso(args, personal);
 
+            VigilarPadre(Environment.GetEnvironmentVariable(VariableProceso));
             return Arrancar(datos, ensamblado, carpetaApp, manifiesto);
         }
         #endregion
@@ -203,12 +204,23 @@ namespace Anfitrion
                 UseShellExecute = false,
             };
             inicio.EnvironmentVariables["HOME"] = personal;
-            inicio.EnvironmentVariables[VariableProceso] = "1";
+            inicio.EnvironmentVariables[VariableProceso] = Process.GetCurrentProcess().Id.ToString(System.Globalization.CultureInfo.InvariantCulture);
             using (Process p = Process.Start(inicio))
             {
                 p.WaitForExit();
                 return p.ExitCode;
             }
+        }
+
+        /// <summary>In the app's process: ends it when the host that started it is gone (killed), so none is left behind.</summary>
+        private static void VigilarPadre(string pid)
+        {
+            if (string.IsNullOrEmpty(pid) || !Directory.Exists("/proc/" + pid)) return;
+            new System.Threading.Thread(() =>
+            {
+                while (Directory.Exists("/proc/" + pid)) System.Threading.Thread.Sleep(500);
+                Environment.Exit(137);
+            }) { IsBackground = true, Name = "host" }.Start();
         }
 
         private static string Citar(string a) => a.Length > 0 && a.IndexOfAny(new[] { ' ', '"', '\'', '\\' }) < 0 ? a : "\"" + a.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
