@@ -172,6 +172,58 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
+        /// Inserts one prize with its own Id; false when it could not be written.
+        /// </summary>
+        public bool Insertar(Premio elemento)
+        {
+            return Insertar(new List<Premio> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the prize with the element's Id; true when a row was deleted.
+        /// </summary>
+        public bool Borrar(Premio elemento)
+        {
+            return Borrar(new List<Premio> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the prizes with the elements' ids with one prepared command; true when every
+        /// statement ran and at least one row was deleted.
+        /// </summary>
+        public bool Borrar(IList<Premio> elemento)
+        {
+            bool ret = false;
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+
+                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", Premio.NOMBRE_TABLA, Premio.COLUMN_ID);
+                        command.Parameters.Add(new SqliteParameter(Premio.COLUMN_ID, DbType.Int32));
+                        command.Prepare();
+
+                        int borrados = 0;
+                        foreach (Premio premio in elemento)
+                        {
+                            command.Parameters[Premio.COLUMN_ID].Value = premio.Id;
+                            borrados += command.ExecuteNonQuery();
+                        }
+                        ret = borrados > 0;
+                    }
+                }
+                catch (Exception e)
+                {
+                }
+            }
+
+            return ret;
+        }
+
+        /// <summary>
         /// Returns the prize seeded at the given route element; with no match a new empty Premio is
         /// returned, never null.
         /// </summary>

@@ -520,6 +520,153 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             return Load(elemento2).FirstOrDefault() ?? elemento;
         }
 
+        /// <summary>
+        /// Rewrites every column of the entry with this Id. It returns true only when exactly one
+        /// row changed.
+        /// </summary>
+        public bool Update(TareaLog elemento)
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+
+                        command.CommandText = string.Format(
+                            "UPDATE {0} SET {1} = @{1}, {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7}, {8} = @{8}, {9} = @{9}, {10} = @{10}, {11} = @{11} WHERE {12} = @{12}",
+                            "TaskLog",
+                            "IdTask",
+                            "EventType",
+                            "EventDate",
+                            "Comments",
+                            "IdUser",
+                            "IdFile",
+                            "IdSource",
+                            "SourceObject",
+                            "IdTaskLocal",
+                            "IsSend",
+                            "IdRegistroGps",
+                            "Id"
+                        );
+
+                        command.Parameters.Add(new SqliteParameter("IdTask", DbType.Int32) { Value = elemento.IdTask });
+                        command.Parameters.Add(new SqliteParameter("EventType", DbType.Int32) { Value = elemento.EventType });
+                        // Same text format as Insertar, so Get can read it back.
+                        command.Parameters.Add(new SqliteParameter("EventDate", DbType.String) { Value = elemento.EventDate.ToString(VELRENIA.Clases.Constantes.Formato_Datetime) });
+                        command.Parameters.Add(new SqliteParameter("Comments", DbType.String) { Value = elemento.Comments });
+                        command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = elemento.IdUser });
+                        command.Parameters.Add(new SqliteParameter("IdFile", DbType.String) { Value = elemento.IdFile });
+                        command.Parameters.Add(new SqliteParameter("IdSource", DbType.Int32) { Value = elemento.IdSource });
+                        command.Parameters.Add(new SqliteParameter("SourceObject", DbType.String) { Value = elemento.SourceObject });
+                        command.Parameters.Add(new SqliteParameter("IdTaskLocal", DbType.Int32) { Value = elemento.IdTaskLocal });
+                        command.Parameters.Add(new SqliteParameter("IsSend", DbType.Int32) { Value = elemento.IsSend });
+                        command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.IdRegistroGps });
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
+
+                        res = command.ExecuteNonQuery() == 1;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+
+            return res;
+        }
+
+        /// <summary>
+        /// Replaces the whole table with the given list. The delete is not undone if the insert
+        /// fails, so a failure can leave the table empty.
+        /// </summary>
+        public bool UpdateFromServer(IList<TareaLog> elemento)
+        {
+            var res = false;
+            try
+            {
+                Borrar();
+                res = Insertar(elemento);
+            }
+            catch (Exception ex)
+            {
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// Deletes every entry; true when the statement ran.
+        /// </summary>
+        public bool Borrar()
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        command.CommandText = string.Format("DELETE FROM {0}", "TaskLog");
+                        command.ExecuteNonQuery();
+                        res = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+
+            return res;
+        }
+
+        /// <summary>
+        /// Deletes the entry with the element's Id; true when a row was deleted.
+        /// </summary>
+        public bool Borrar(TareaLog elemento)
+        {
+            return Borrar(new List<TareaLog> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the entries with the elements' ids with one prepared command; true when every
+        /// statement ran and at least one row was deleted.
+        /// </summary>
+        public bool Borrar(IList<TareaLog> elemento)
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", "TaskLog", "Id");
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32));
+                        command.Prepare();
+
+                        int borrados = 0;
+                        foreach (TareaLog item in elemento)
+                        {
+                            command.Parameters["Id"].Value = item.Id;
+                            borrados += command.ExecuteNonQuery();
+                        }
+                        res = borrados > 0;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+
+            return res;
+        }
+
         #endregion
         #region metodos propios
 
