@@ -17,10 +17,6 @@ using Thread = System.Threading.Thread;
 using VELRENIA.Clases;
 using Midazo.WMobile;
 using Midazo.Mobile;
-using VELRENIA.Utilidades;
-using Midazo.Formulario;
-using Midazo.Mobile.Plugin;
-using Midazo.Mobile.Core.Models;
 using VELRENIA.Data.Managers;
 
 using System.Threading;

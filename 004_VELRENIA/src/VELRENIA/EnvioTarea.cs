@@ -10,9 +10,6 @@ using Midazo.WMobile;
 using VELRENIA.Clases.Cobranza;
 using VELRENIA.Clases.Rutas;
 using VELRENIA.Envio.Cobranza;
-using VELRENIA.Interfaces;
-using VELRENIA.Logger;
-using VELRENIA.Other;
 using Midazo.Mobile.Business.Clases.Tareas;
 
 namespace VELRENIA

@@ -7,7 +7,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using Midazo.Mobile.Business;
-using Midazo.Mobile.Client;
 using VELRENIA.Clases;
 using VELRENIA.Clases.Cobranza;
 using VELRENIA.Clases.Rutas;

@@ -4,8 +4,6 @@ using Android.Preferences;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
-using Midazo.Mobile.Client;
-using Midazo.Mobile.Client.Cobranza;
 
 namespace VELRENIA
 {

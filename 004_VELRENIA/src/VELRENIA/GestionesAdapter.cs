@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using VELRENIA.Cobranza;
 using VELRENIA.Cobranza.Adapters;
-using VELRENIA.Utils;
 using Math = System.Math;
 
 namespace VELRENIA

@@ -11,18 +11,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using VELRENIA.Clases.Cobranza;
-using VELRENIA.Clases.Dispositivo;
-using VELRENIA.Clases.Geo;
-using VELRENIA.Clases.Parametrizacion;
-using VELRENIA.Clases.Retenciones;
 using VELRENIA.Clases.Rutas;
-using VELRENIA.Clases.Tareas;
-using VELRENIA.Clases.Usuarios;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers.Cobranza;
-using VELRENIA.Data.Managers.Dispositivo;
-using VELRENIA.Data.Managers.Geo;
-using VELRENIA.Data.Managers.Parametrizacion;
 
 
 namespace VELRENIA

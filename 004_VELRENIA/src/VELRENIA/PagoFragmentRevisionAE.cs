@@ -12,16 +12,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using VELRENIA.Clases.Cobranza;
-using VELRENIA.Clases.Dispositivo;
 using VELRENIA.Clases.Rutas;
-using VELRENIA.Clases.Tareas;
-using VELRENIA.Clases.Usuarios;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers.Cobranza;
-using VELRENIA.Data.Managers.Dispositivo;
 using VELRENIA.Data;
-using VELRENIA.Clases.Folios;
-using VELRENIA.Data.Managers.Base;
 
 namespace VELRENIA
 {

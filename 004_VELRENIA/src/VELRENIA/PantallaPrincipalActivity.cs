@@ -15,7 +15,6 @@ using VELRENIA.Data.Managers;
 using Android.Telephony;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Clases;
-using Midazo.Mobile.Business.Sync;
 using Android.Locations;
 using Android.Database.Sqlite;
 using Firebase.Messaging;

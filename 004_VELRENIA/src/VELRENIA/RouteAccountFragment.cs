@@ -12,7 +12,6 @@ using VELRENIA.Business.Log;
 using VELRENIA.Clases.Cobranza;
 using VELRENIA.Cobranza.Adapters;
 using VELRENIA.UI.Cobranza;
-using VELRENIA.Utils;
 using Newtonsoft.Json;
 
 namespace VELRENIA

@@ -10,9 +10,7 @@ using Midazo.WMobile;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using EntregasTY.Clases;
 using Java.Lang;
-using EntregasTY.utilities;
 using Android.Icu.Text;
 using Midazo.Mobile.Business;
 

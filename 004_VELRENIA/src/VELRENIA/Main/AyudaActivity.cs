@@ -10,7 +10,6 @@ using Java.Net;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.WsEquipo;
 using VELRENIA.Main.Adapters;
-using VELRENIA.Main.Dialog;
 using Midazo.Mobile.Clases;
 using Android.Support.V4.App;
 using Android.Content;

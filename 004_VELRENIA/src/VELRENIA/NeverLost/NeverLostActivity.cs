@@ -13,7 +13,6 @@ using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Business.Enums;
 
 using Midazo.WMobile;
-using Midazo.WMobile.Controller;
 
 using VELRENIA.Data.Managers;
 using VELRENIA.Clases;
@@ -21,8 +20,6 @@ using Android.Content;
 
 using Android.Util;
 using VELRENIA.NeverLost;
-using Midazo.Mobile.Business.Clases.Finanzas;
-using Midazo.Mobile.Business.Data.Managers.Finanzas;
 
 namespace VELRENIA.NeverLost {
     /// <summary>

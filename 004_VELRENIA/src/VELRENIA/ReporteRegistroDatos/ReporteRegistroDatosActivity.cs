@@ -9,7 +9,6 @@ using Android.Support.V4.App;
 using Android.Text;
 using Android.Widget;
 
-using VELRENIA.Base;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers;
 

@@ -11,7 +11,6 @@ using Android.Content;
 using Midazo.Mobile.Business;
 using Midazo.WMobile;
 using VELRENIA.Clases;
-using VELRENIA.Estimaciones;
 using VELRENIA.Main;
 using VELRENIA.Mensaje;
 

@@ -5,7 +5,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using Midazo.Mobile.Business;
-using Midazo.Mobile.Controles.Camera;
 using VELRENIA.ZonaMain.Adapter;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Content;
 
-using VELRENIA.RoutingTree.Adapters;
-using VELRENIA.RoutingTree.Interfaces;
-using VELRENIA.Cobranza.Selectors;
 using VELRENIA.Cobranza.Variables;
 
 namespace VELRENIA.Cobranza.Adapters

@@ -11,7 +11,6 @@ using Android;
 using Android.Net;
 using Android.Content;
 using VELRENIA.Envio.Cobranza.Fragments;
-using VELRENIA.Framework.Fragments;
 using Midazo.Mobile.Business;
 using Android.Support.V4.App;
 
