@@ -1,0 +1,24 @@
+using System.Threading;
+using VELRENIA.Business;
+
+namespace VELRENIA
+{
+    public partial class EnvioEvento
+    {
+        #region Envio general
+
+        /// <summary>
+        /// Sends all pending events through the shared service on a worker thread; the
+        /// registered handlers show each record's steps and the overall count.
+        /// </summary>
+        private void StartGeneralSync()
+        {
+            enableBack = true;
+            servicio.Accion = LogAccion.Transmitir;
+            servicio.IsOnWiFi = activity.DetectNetwork();
+            ThreadPool.QueueUserWorkItem(new WaitCallback(servicio.StartGeneralSync));
+        }
+
+        #endregion
+    }
+}

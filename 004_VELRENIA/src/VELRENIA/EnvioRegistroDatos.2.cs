@@ -1,0 +1,24 @@
+using System.Threading;
+using VELRENIA.Business;
+
+namespace VELRENIA
+{
+	public partial class EnvioRegistroDatos
+	{
+		#region Envio general
+
+		/// <summary>
+		/// Sends every pending captured record (form) through the shared service on a worker
+		/// thread; the registered handlers show each record's steps and the overall count.
+		/// </summary>
+		private void StartGeneralSync()
+		{
+			enableBack = true;
+			servicio.Accion = LogAccion.Enviar;
+			servicio.IsOnWiFi = activity.DetectNetwork();
+			ThreadPool.QueueUserWorkItem(new WaitCallback(servicio.StartGeneralSync));
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,23 @@
+using System.Threading;
+
+namespace VELRENIA
+{
+    public partial class EnvioTarea
+    {
+        #region Envio general
+
+        /// <summary>
+        /// Sends all pending tasks through the shared service on a worker thread; the
+        /// registered handlers show each record's steps and the overall count.
+        /// </summary>
+        private void StartGeneralSync()
+        {
+            enableBack = true;
+            servicio.Accion = Business.LogAccion.Agregar;
+            servicio.IsOnWiFi = activity.DetectNetwork();
+            ThreadPool.QueueUserWorkItem(new WaitCallback(servicio.StartGeneralSync));
+        }
+
+        #endregion
+    }
+}
