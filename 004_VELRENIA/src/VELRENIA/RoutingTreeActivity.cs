@@ -7,15 +7,12 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Widget;
-using VELRENIA.Chequeo;
 using Midazo.WMobile;
 using VELRENIA.Clases.Rutas;
 using Midazo.Mobile.Business.Data;
 using Midazo.Mobile.Business;
 using Newtonsoft.Json;
-using Midazo.Mobile.Business.Converter;
 using VELRENIA.Data.Managers;
-using Midazo.Mobile.Clases.Preferencias;
 using System.IO;
 using System.Globalization;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
@@ -26,17 +23,13 @@ using Android.Views;
 using VELRENIA.RoutingTree.Adapter;
 using VELRENIA.RoutingTree.Dialog;
 using Android.Runtime;
-using VELRENIA.Services;
-using VELRENIA.WMBusiness.Database.Managers.Tareas;
 using System.Diagnostics;
 using Android.Support.V4.View;
 using Android.Locations;
 using Android.Net;
 using Midazo.Mobile.Clases;
-using Midazo.Mobile.Business.MobileModel;
 using Midazo.Mobile.Business.Clases.Archivo;
 using Android.Support.V4.Content;
-using VELRENIA.Alertas;
 using VELRENIA.Clases;
 
 
@@ -734,6 +727,21 @@ namespace VELRENIA
 
             OpenEnvioEvento();
         }
+
+        /// <summary>
+        /// Opens the send screen for the event just stored (GlobalCache.Instance.CurrentEvento),
+        /// which uploads it through the event sync worker.
+        /// </summary>
+        public void OpenEnvioEvento()
+        {
+            GlobalCache.Instance.SyncEventoManager.ClearError();
+            var intent = new Intent(this, typeof(VELRENIA.Envio.Cobranza.EnvioBaseActivity));
+            intent.PutExtra("syncTipo", (int)SyncTipo.Automatico);
+            intent.PutExtra("envioTipo", (int)EnvioTipo.Evento);
+            intent.PutExtra("envioId", GlobalCache.Instance.CurrentEvento.Id);
+            StartActivity(intent);
+        }
+
         public void SuperRegeneraRutaElementos()
         {
             // Reloads route, type and zone from DataStore before rebuilding, and drops the

@@ -10,9 +10,7 @@ using Midazo.WMobile;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using EntregasTY.Clases;
 using Java.Lang;
-using EntregasTY.utilities;
 using Android.Icu.Text;
 using Midazo.Mobile.Business;
 
@@ -21,7 +19,7 @@ namespace VELRENIA
     public class RoutingTreeAdapter : BaseAdapter
     {
         RoutingTreeActivity activity;
-        List<Models.RoutingTreeTableItem> items;
+        List<RoutingTreeTableItem> items;
 
         /// <summary>
         /// Gets the data.
@@ -33,7 +31,7 @@ namespace VELRENIA
 
         public SectionDataRoutingTree sectionData;
 
-        public RoutingTreeAdapter(RoutingTreeActivity ctx, List<Models.RoutingTreeTableItem> lista)
+        public RoutingTreeAdapter(RoutingTreeActivity ctx, List<RoutingTreeTableItem> lista)
         {
             items = lista;
             activity = ctx;
@@ -136,7 +134,7 @@ namespace VELRENIA
         /// <summary>
         /// Same index rules as the list: a position outside 0..Count-1 throws.
         /// </summary>
-        public Models.RoutingTreeTableItem GetItemAtPosition(int position)
+        public RoutingTreeTableItem GetItemAtPosition(int position)
         {
             return items[position];
         }
@@ -152,13 +150,13 @@ namespace VELRENIA
         {
             public string Title { get; set; }
             public string CellId { get; set; }
-            public IList<Models.RoutingTreeTableItem> Data { get; set; }
+            public IList<RoutingTreeTableItem> Data { get; set; }
 
             public SectionDataRoutingTree(string cellId)
             {
                 Title = string.Empty;
                 CellId = cellId;
-                Data = new List<Models.RoutingTreeTableItem>();
+                Data = new List<RoutingTreeTableItem>();
             }
             /// <summary>
             /// Writes the enum's integer value to every stop in the section; an empty section
@@ -166,7 +164,7 @@ namespace VELRENIA
             /// </summary>
             public void SetEstatus(Estado estado)
             {
-                foreach (Models.RoutingTreeTableItem tableItem in Data)
+                foreach (RoutingTreeTableItem tableItem in Data)
                 {
                     tableItem.Estatus = (int)estado;
                 }

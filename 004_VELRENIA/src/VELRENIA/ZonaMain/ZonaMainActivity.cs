@@ -5,7 +5,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using Midazo.Mobile.Business;
-using Midazo.Mobile.Controles.Camera;
 using VELRENIA.ZonaMain.Adapter;
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +133,7 @@ namespace VELRENIA.ZonaMain
                     services.SwithCurrentRutaZona(idRutaSeleccionada, selectedZona);
                 }
             }
-            var intent = new Android.Content.Intent(this, typeof(RutaElementos.RoutingTree.RoutingTreeActivity));
+            var intent = new Android.Content.Intent(this, typeof(RoutingTreeActivity));
             // The "i" extra now carries the selected zone or date, not the route id.
             intent.PutExtra("i", selectedZona);
             intent.PutExtra("t", tipoRuta);

@@ -29,10 +29,8 @@ using VELRENIA.Clases;
 using VELRENIA.Data.Managers;
 using VELRENIA.Clases.Rutas;
 using VELRENIA.Business;
-using VELRENIA.RoutingTree.Adapters;
 
 using Microsoft.WindowsAzure.Messaging;
-using Midazo.Mobile.Business.Business.ConcurrentRequest;
 
 
 

@@ -3,7 +3,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using Activity = Android.App.Activity;
-using Midazo.Mobile.Controles.Properties;
 
 namespace VELRENIA.ZonaMain.Adapter
 {
