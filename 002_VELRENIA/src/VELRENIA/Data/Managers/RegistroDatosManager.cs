@@ -14,8 +14,9 @@ namespace VELRENIA.Data.Managers
     /// <summary>
     /// Data access for the captured records: the RegistroDatos header with its answers
     /// (RegistroDatosElemento), their catalog choices (RegistroDatosRespuestaCatalogo) and files
-    /// (RegistroArchivo). IdEstatus follows the send: below 2 the header is still to send, 2 sent
-    /// with files pending, 3 done. Each call opens its own connection; errors are kept in UltimoError.
+    /// (RegistroArchivo). A record is pending until the server gives it its ServerId; IdEstatus
+    /// then goes to 2 (files pending) and 3 (done). Each call opens its own connection; errors
+    /// are kept in UltimoError.
     /// </summary>
     public class RegistroDatosManager : IDataManager<RegistroDatos>
     {
@@ -453,13 +454,20 @@ namespace VELRENIA.Data.Managers
         private static readonly CultureInfo Cultura = CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime);
 
         /// <summary>
-        /// Stores a record whole in one transaction: the header, each answer, each answer's catalog
-        /// choices and files. The new ids are written back on the objects (SetId passes them down).
+        /// Stores a record whole: first the GPS readings of the header and answers (through
+        /// RegistroGpsManager), then in one transaction the header, each answer, each answer's
+        /// catalog choices and files. The new ids are written back on the objects (SetId passes them down).
         /// Returns the record; when the transaction fails nothing is kept, the record comes back as
         /// it was and UltimoError says why.
         /// </summary>
         public RegistroDatos InsertarRecursivo(RegistroDatos registro)
         {
+            var gpsManager = new RegistroGpsManager(_connectionString);
+            foreach (var gps in new[] { registro.RegistroGPS }.Concat(registro.Elementos.Select(z => z.RegistroGPS)))
+            {
+                if (gps != null && gps.Id <= 0)
+                    gpsManager.InsertarRefetch(gps);
+            }
             using (var connection = new SqliteConnection(_connectionString))
             {
                 try
@@ -633,19 +641,19 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// Records whose header the server has not taken yet (IdEstatus below 2), oldest first.
+        /// Records the server has not taken yet (no server id), oldest first.
         /// </summary>
         public IList<RegistroDatos> LoadNotSync()
         {
-            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} < 2 ORDER BY {2}", RegistroDatosFields.TableName, RegistroDatosFields.IdEstatus, RegistroDatosFields.Id));
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} <= 0 ORDER BY {2}", RegistroDatosFields.TableName, RegistroDatosFields.ServerId, RegistroDatosFields.Id));
         }
 
         /// <summary>
-        /// How many records still have their header to send.
+        /// How many records the server has not taken yet (no server id).
         /// </summary>
         public int CuentaPendientes()
         {
-            return (int)Contar(string.Format("SELECT COUNT(*) FROM {0} WHERE {1} < 2", RegistroDatosFields.TableName, RegistroDatosFields.IdEstatus));
+            return (int)Contar(string.Format("SELECT COUNT(*) FROM {0} WHERE {1} <= 0", RegistroDatosFields.TableName, RegistroDatosFields.ServerId));
         }
 
         public bool HayPendientes()
@@ -654,7 +662,7 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// True when a record whose header was sent still has a file not sent.
+        /// True when a record the server took (state 2) still has a file not sent.
         /// </summary>
         public bool HayPendientesFotos()
         {
