@@ -212,6 +212,7 @@ CREATE TABLE IF NOT EXISTS FireBaseToken (
     Estatus INTEGER NOT NULL DEFAULT 0
 );
 -- end of routes, visits, companies, device, GPS and sync state
+
 -- Formats, catalogs, records, collections, pólizas, tasks, messages
 CREATE TABLE IF NOT EXISTS Formato (
     Id INTEGER PRIMARY KEY,

@@ -727,6 +727,21 @@ namespace VELRENIA
 
             OpenEnvioEvento();
         }
+
+        /// <summary>
+        /// Opens the send screen for the event just stored (GlobalCache.Instance.CurrentEvento),
+        /// which uploads it through the event sync worker.
+        /// </summary>
+        public void OpenEnvioEvento()
+        {
+            GlobalCache.Instance.SyncEventoManager.ClearError();
+            var intent = new Intent(this, typeof(VELRENIA.Envio.Cobranza.EnvioBaseActivity));
+            intent.PutExtra("syncTipo", (int)SyncTipo.Automatico);
+            intent.PutExtra("envioTipo", (int)EnvioTipo.Evento);
+            intent.PutExtra("envioId", GlobalCache.Instance.CurrentEvento.Id);
+            StartActivity(intent);
+        }
+
         public void SuperRegeneraRutaElementos()
         {
             // Reloads route, type and zone from DataStore before rebuilding, and drops the
