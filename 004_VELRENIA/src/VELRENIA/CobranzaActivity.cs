@@ -361,6 +361,15 @@ namespace VELRENIA
             
         }
 
+        /// <summary>
+        /// A payment screen closed without registering: back to the account, nothing saved.
+        /// </summary>
+        public void PagoCancelado()
+        {
+            isPago = false;
+            OpenAccount();
+        }
+
         public void OpenPagos(List<CuentaElemento> elementosAPagar, bool tipoRosa)
         {
             // For the tipoRosa variant no payment screen is opened, so the flag is reset at once.

@@ -85,7 +85,7 @@ namespace VELRENIA
         }
         #endregion
 
-        void GeneraAccionInicio(EventoTipo eventoTipo)
+        internal void GeneraAccionInicio(EventoTipo eventoTipo)
         {
             switch (eventoTipo)
             {

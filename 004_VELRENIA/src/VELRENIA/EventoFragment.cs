@@ -34,7 +34,7 @@ namespace VELRENIA
 		private const int ACTIVO = 2;
 		private const int PAUSA = 1;
 		private const int DESACTIVO = 0; 
-        private readonly Ruta _Ruta;
+        private readonly Ruta _Ruta = DataStore.Instance.CurrentRuta;
         private Cierre _CurrentCierre;
         private Button _btnRegistrar;
         private Button _btnSalir;
@@ -64,6 +64,7 @@ namespace VELRENIA
 			stop = v.FindViewById<LinearLayout>(Resource.Id.event_btnStop);
 
 			play.Click += play_Click;
+			partial.Click += (sender, e) => activity.OpenParcial();
 			pause.Click += pause_Click;
 			stop.Click += stop_Click;
 
@@ -82,6 +83,7 @@ namespace VELRENIA
 			editor.Apply ();
 
 			screenButtonControl (0);
+			screenControl ();
 		}
 
 		private void pause_Click(object sender, EventArgs e)
@@ -92,16 +94,23 @@ namespace VELRENIA
 			editor.Apply ();
 
 			screenButtonControl (1);
+			activity.GenerarEvento (EventoTipo.Pausa);
+			GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Pausa;
 		}
 
 		private void play_Click(object sender, EventArgs e)
 		{
 			ISharedPreferences settings =  PreferenceManager.GetDefaultSharedPreferences (activity);
+			bool enPausa = settings.GetInt ("Actividad", 0) == PAUSA;
 			ISharedPreferencesEditor editor = settings.Edit ();
 			editor.PutInt ("Actividad", 2);
 			editor.Apply ();
 
 			screenButtonControl (2);
+			if (enPausa)
+				activity.GeneraFinPausa ();
+			else
+				activity.GeneraAccionInicio (EventoTipo.Inicio);
 		}
 			
 

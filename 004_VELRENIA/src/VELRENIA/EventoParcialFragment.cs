@@ -29,7 +29,7 @@ namespace VELRENIA
 		Button _btnSalir;
 		Parcial _CurrentParcial;
 		IList<Gestion> _Listado;
-		private readonly Ruta _Ruta;
+		private readonly Ruta _Ruta = DataStore.Instance.CurrentRuta;
 		EventActivity activity;
 		View v;
 

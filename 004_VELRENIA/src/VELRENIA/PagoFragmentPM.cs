@@ -289,7 +289,7 @@ namespace VELRENIA
         {
             _pagosRegistrar.Add(new GestionElemento()
             {
-                Importe = importe.Text.TryConvertToDouble(),
+                Importe = Utils.TryConvertToDouble(importe.Text),
                 FechaCreacion = DateTime.Now,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
                 IdTipo = 1,

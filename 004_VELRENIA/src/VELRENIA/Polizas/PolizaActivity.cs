@@ -10,6 +10,7 @@ using Android.Widget;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Business.Enums;
 using Midazo.Mobile.Business.Clases.Polizas;
+using VELRENIA.Business;
 using VELRENIA.Data.Managers;
 using VELRENIA.Polizas.Adapters;
 using VELRENIA.Polizas.Dialog;

@@ -257,7 +257,7 @@ namespace VELRENIA.Cobranza.Fragments
             GestionManager gestionManager = new GestionManager(ConnectionStringManager.GetConnectionString());
             _currentGestion = gestionManager.InsertarRecursivo(_currentGestion);
             CuentaElementoManager cuentaElementoManager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
-            cuentaElementoManager.UpdateEstatus(_ElementosAPagar, 2);
+            cuentaElementoManager.UpdateEstatus(new List<CuentaElemento> { _ElementosAPagar }, 2);
         }
 
         #endregion

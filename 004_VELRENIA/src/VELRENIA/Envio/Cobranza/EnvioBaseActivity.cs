@@ -124,6 +124,9 @@ namespace VELRENIA.Envio.Cobranza {
             EnvioCierre envioCierre = new EnvioCierre(GlobalCache.Instance.SyncCierreManager);
             fragmentTx.Replace(Resource.Id.contenidoDia, envioCierre);
             fragmentTx.Commit();
+            // The send starts once the fragment's view exists: the transaction runs first on the UI loop.
+            var cierre = new VELRENIA.Data.Managers.Cobranza.CierreManager(ConnectionStringManager.GetConnectionString()).Load(_IdReferencia);
+            FindViewById(Resource.Id.contenidoDia).Post(() => envioCierre.StartEnvio(cierre));
         }
 
         public void openEventoEnvio() {
@@ -138,6 +141,8 @@ namespace VELRENIA.Envio.Cobranza {
             EnvioParcial envioParcial = new EnvioParcial(GlobalCache.Instance.SyncParcialManager);
             fragmentTx.Replace(Resource.Id.contenidoDia, envioParcial);
             fragmentTx.Commit();
+            var parcial = new VELRENIA.Data.Managers.Cobranza.ParcialManager(ConnectionStringManager.GetConnectionString()).Load(_IdReferencia);
+            FindViewById(Resource.Id.contenidoDia).Post(() => envioParcial.StartEnvio(parcial));
         }
 
         public void openTareaEnvio() {

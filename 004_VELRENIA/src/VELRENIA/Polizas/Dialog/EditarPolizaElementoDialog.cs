@@ -55,7 +55,7 @@ namespace VELRENIA.Polizas.Dialog
 
             // The two layouts must define the same view ids, because every FindViewById below
             // assumes either one.
-            if (activity.currentPolizaTipo.Banderas.HasFlag(PolizaFlags.MuestraPresentacionEnDetalle))
+            if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.MuestraPresentacionEnDetalle))
             {
                 view = inflater.Inflate(Resource.Layout.dialog_editPolizaElemento_growth, null);
             }

@@ -254,7 +254,7 @@ namespace VELRENIA.Polizas.Fragments
                     // The alias holds the field name followed by its options, so index 1 is the
                     // first option. For "Color|Rojo|Azul" the default becomes "Rojo"; an alias
                     // with no '|' keeps the product default.
-                    List<string> ops = nombreCampo.Split('|', StringSplitOptions.None).ToList();
+                    List<string> ops = nombreCampo.Split(new[] { '|' }, StringSplitOptions.None).ToList();
 
                     if (ops.Count > 1)
                     {

@@ -1,4 +1,5 @@
 using System.Threading;
+using VELRENIA.Business;
 using Midazo.Mobile.Business;
 
 namespace VELRENIA.Envio.Cobranza.Fragments
