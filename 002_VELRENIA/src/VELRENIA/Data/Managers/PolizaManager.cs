@@ -482,13 +482,15 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// The póliza with its elements; the given one when it is not stored.
+        /// The póliza with its GPS reading (through RegistroGpsManager) and its elements; the given
+        /// one when it is not stored.
         /// </summary>
         public Poliza LoadTotal(Poliza poliza)
         {
             var total = Load(poliza.Id);
             if (total == null)
                 return poliza;
+            total.RegistroGps = new RegistroGpsManager(_connectionString).Load(total.IdRegistroGps) ?? total.RegistroGps;
             total.PolizaElementos = new PolizaElementoManager(_connectionString).LoadByIdPoliza(total.Id);
             total.CantidadPolizaElementos = total.PolizaElementos.Count;
             return total;

@@ -562,8 +562,9 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// Reloads a record by its Id with its answers, their catalog choices and files. When the
-        /// record is not stored the given object comes back.
+        /// Reloads a record by its Id with its GPS reading (through RegistroGpsManager), its
+        /// answers, their catalog choices and files. When the record is not stored the given object
+        /// comes back.
         /// </summary>
         public RegistroDatos LoadTotal(RegistroDatos registro)
         {
@@ -631,6 +632,7 @@ namespace VELRENIA.Data.Managers
                 }
             }
 
+            total.RegistroGPS = new RegistroGpsManager(_connectionString).Load(total.RegistroGPS.Id) ?? total.RegistroGPS;
             var archivoManager = new RegistroArchivoManager(_connectionString);
             foreach (var elemento in total.Elementos)
             {

@@ -512,14 +512,15 @@ namespace VELRENIA.Data.Managers.Cobranza
         }
 
         /// <summary>
-        /// Reloads a gestión by its Id with its elements (Elementos) and payments (Pagos); the
-        /// given one comes back when it is not stored.
+        /// Reloads a gestión by its Id with its GPS reading (through RegistroGpsManager), elements
+        /// (Elementos) and payments (Pagos); the given one comes back when it is not stored.
         /// </summary>
         public Gestion LoadTotal(Gestion gestion)
         {
             var total = Load(gestion.Id);
             if (total == null)
                 return gestion;
+            total.RegistroGps = new RegistroGpsManager(_connectionString).Load(total.RegistroGps.Id) ?? total.RegistroGps;
             var elementoManager = new GestionElementoManager(_connectionString);
             total.SetElementos(elementoManager.LeerElementos(total.Id, TipoGestionElemento.Elemento).ToList());
             total.SetPagos(elementoManager.LeerElementos(total.Id, TipoGestionElemento.Pago).ToList());
