@@ -415,6 +415,15 @@ namespace VELRENIA.Data.Managers.Cobranza
         }
 
         /// <summary>
+        /// All the elements of a gestión.
+        /// </summary>
+        internal List<GestionElemento> LeerElementos(int idGestion)
+        {
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} = @{1} ORDER BY {2}", GestionElementoFields.TableName, GestionElementoFields.IdGestion, GestionElementoFields.Id),
+                new SqliteParameter(GestionElementoFields.IdGestion, DbType.Int32) { Value = idGestion });
+        }
+
+        /// <summary>
         /// The elements of a gestión of one kind (IdTipo).
         /// </summary>
         public IList<GestionElemento> LeerElementos(int idGestion, TipoGestionElemento tipo)

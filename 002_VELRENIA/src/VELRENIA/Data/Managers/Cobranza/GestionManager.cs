@@ -512,8 +512,9 @@ namespace VELRENIA.Data.Managers.Cobranza
         }
 
         /// <summary>
-        /// Reloads a gestión by its Id with its GPS reading (through RegistroGpsManager), elements
-        /// (Elementos) and payments (Pagos); the given one comes back when it is not stored.
+        /// Reloads a gestión by its Id with its GPS reading (through RegistroGpsManager), its
+        /// payments (Pagos: elements of kind Pago) and other elements (Elementos); the given one
+        /// comes back when it is not stored.
         /// </summary>
         public Gestion LoadTotal(Gestion gestion)
         {
@@ -522,8 +523,9 @@ namespace VELRENIA.Data.Managers.Cobranza
                 return gestion;
             total.RegistroGps = new RegistroGpsManager(_connectionString).Load(total.RegistroGps.Id) ?? total.RegistroGps;
             var elementoManager = new GestionElementoManager(_connectionString);
-            total.SetElementos(elementoManager.LeerElementos(total.Id, TipoGestionElemento.Elemento).ToList());
-            total.SetPagos(elementoManager.LeerElementos(total.Id, TipoGestionElemento.Pago).ToList());
+            var elementos = elementoManager.LeerElementos(total.Id);
+            total.SetElementos(elementos.Where(z => z.IdTipo != (int)TipoGestionElemento.Pago).ToList());
+            total.SetPagos(elementos.Where(z => z.IdTipo == (int)TipoGestionElemento.Pago).ToList());
             return total;
         }
 
