@@ -4,8 +4,9 @@ namespace Midazo.WMobile
     /// Outcome of an operation or of a sync step, as reported to the progress callbacks.
     /// OK is 0, the OpCode the web services return on success, so the code compares
     /// <c>OpCode == (int)Estado.OK</c>. The success spellings the callers use (Ok, Exito,
-    /// Exitoso, Hecho, Correcto, Valido, COMPLETED) all name that same value, and ERROR names
-    /// Error, so a screen that checks for Ok accepts a step reported as Hecho.
+    /// Exitoso, Hecho, Correcto, Valido, COMPLETED, and Procesando, which the event, visit and
+    /// cut workers report for a step that went through) all name that same value, and ERROR
+    /// names Error, so a screen that checks for Ok accepts a step reported as Hecho.
     /// </summary>
     public enum Estado
     {
@@ -17,14 +18,10 @@ namespace Midazo.WMobile
         Correcto = OK,
         Valido = OK,
         COMPLETED = OK,
+        Procesando = OK,
 
         Error = 1,
         ERROR = Error,
-
-        /// <summary>
-        /// A step has started and has not finished yet.
-        /// </summary>
-        Procesando = 2,
 
         /// <summary>
         /// A table is being downloaded again from the server.
