@@ -143,7 +143,7 @@ namespace VELRENIA.Rutas
         internal Evento PersistirEvento(Evento evento)
         {
 
-            var manager = new VELRENIA.Data.Managers.EventoManager(ConnectionStringManager.GetConnectionString());
+            var manager = new Data.Managers.EventoManager(ConnectionStringManager.GetConnectionString());
             evento = manager.InsertarRefetch(evento);
             return evento;
         }
