@@ -7,15 +7,12 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Widget;
-using VELRENIA.Chequeo;
 using Midazo.WMobile;
 using VELRENIA.Clases.Rutas;
 using Midazo.Mobile.Business.Data;
 using Midazo.Mobile.Business;
 using Newtonsoft.Json;
-using Midazo.Mobile.Business.Converter;
 using VELRENIA.Data.Managers;
-using Midazo.Mobile.Clases.Preferencias;
 using System.IO;
 using System.Globalization;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
@@ -26,17 +23,13 @@ using Android.Views;
 using VELRENIA.RoutingTree.Adapter;
 using VELRENIA.RoutingTree.Dialog;
 using Android.Runtime;
-using VELRENIA.Services;
-using VELRENIA.WMBusiness.Database.Managers.Tareas;
 using System.Diagnostics;
 using Android.Support.V4.View;
 using Android.Locations;
 using Android.Net;
 using Midazo.Mobile.Clases;
-using Midazo.Mobile.Business.MobileModel;
 using Midazo.Mobile.Business.Clases.Archivo;
 using Android.Support.V4.Content;
-using VELRENIA.Alertas;
 using VELRENIA.Clases;
 
 
@@ -444,8 +437,8 @@ namespace VELRENIA
             // coords must be "lat,lng"; a string without a comma makes coordenadas[1] throw
             // IndexOutOfRangeException.
             var coordenadas = coords.Split(new char[] { ',' });
-            double latitud = Utils.TryConvertToDouble(coordenadas[0]);
-            double longitud = Utils.TryConvertToDouble(coordenadas[1]);
+            double latitud = Midazo.WMobile.Utils.TryConvertToDouble(coordenadas[0]);
+            double longitud = Midazo.WMobile.Utils.TryConvertToDouble(coordenadas[1]);
             // 0,0 is taken to mean no stored coordinates, so the maps query uses the address text
             // instead of a labelled point.
             if (latitud == 0 && longitud == 0)
