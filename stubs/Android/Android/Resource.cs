@@ -18,7 +18,6 @@ namespace Android
         public sealed class Id
         {
             public const int Text1 = 16908308;
-            public const int Text2 = 16908309;
             public const int Content = 16908290;
             public const int Empty = 16908292;
             public const int List = 16908298;

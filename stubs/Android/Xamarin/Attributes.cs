@@ -1,5 +1,5 @@
 // Stand-in for the Xamarin.Android attributes that generate AndroidManifest.xml entries ([Activity],
-// [Application], [Service] in Android.App; [BroadcastReceiver], [IntentFilter] in Android.Content): the host
+// [Application] in Android.App; [BroadcastReceiver], [IntentFilter] in Android.Content): the host
 // reads them to find the app's Application and launcher activity.
 using System;
 using Android.Content.PM;
@@ -30,16 +30,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool Debuggable { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
-    public sealed class ServiceAttribute : Attribute
-    {
-        public string Name { get; set; }
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
     }
 }
 
@@ -64,8 +54,6 @@ namespace Android.Content
 
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataMimeType { get; set; }
         public int Priority { get; set; }
     }
 }

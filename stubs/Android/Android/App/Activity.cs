@@ -135,11 +135,6 @@ namespace Android.App
             return true;
         }
 
-        public void DismissDialog(int id)
-        {
-            if (dialogos.TryGetValue(id, out var d)) d.Dismiss();
-        }
-
         protected virtual Dialog OnCreateDialog(int id) => null;
 
         protected virtual Dialog OnCreateDialog(int id, Bundle args) => OnCreateDialog(id);
@@ -230,16 +225,12 @@ namespace Android.App
 
         /// <summary>The back key: OnKeyDown(Back), which by default goes to OnBackPressed.</summary>
         public void PerformBackPressed() => OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back));
-
-        /// <summary>A touch on the screen the views did not take.</summary>
-        public bool PerformTouch(MotionEvent e) => OnTouchEvent(e);
         #endregion
     }
 
     public enum Result
     {
         Canceled = 0,
-        FirstUser = 1,
         Ok = -1,
     }
 }

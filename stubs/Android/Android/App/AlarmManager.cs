@@ -25,10 +25,7 @@ namespace Android.App
 
     public enum AlarmType
     {
-        RtcWakeup = 0,
         Rtc = 1,
-        ElapsedRealtimeWakeup = 2,
-        ElapsedRealtime = 3,
     }
 
     public sealed class PendingIntent : Java.Lang.Object
@@ -52,9 +49,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        OneShot = 1073741824,
-        NoCreate = 536870912,
-        CancelCurrent = 268435456,
         UpdateCurrent = 134217728,
     }
 }

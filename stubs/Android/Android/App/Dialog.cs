@@ -59,7 +59,6 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => ContentView.FindViewById<T>(id);
 
-        public bool RequestWindowFeature(int featureId) => Window.RequestFeature((WindowFeatures)featureId);
 
         public void SetCancelable(bool flag) => Cancelable = flag;
 

@@ -77,11 +77,6 @@ namespace Android.Content
             return null;
         }
 
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver)
-        {
-            lock (Receptores) Receptores.RemoveAll(p => p.Key == receiver);
-        }
-
         /// <summary>Delivers the intent, on the UI loop, to the registered receivers whose filter has its action.</summary>
         public virtual void SendBroadcast(Intent intent)
         {

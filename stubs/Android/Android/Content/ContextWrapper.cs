@@ -1,23 +1,9 @@
-// Stand-in for Android.Content.ContextWrapper and Android.Views.ContextThemeWrapper of Mono.Android:
-// contexts that hand their calls to a base context (the application's when none is attached).
+// Stand-in for Android.Content.ContextWrapper and Android.Views.ContextThemeWrapper of Mono.Android: the
+// bases of Application and Activity. Every context here is answered by AndroidHost, so they add nothing.
 namespace Android.Content
 {
     public class ContextWrapper : Context
     {
-        private Context baseContext;
-
-        public ContextWrapper()
-        {
-        }
-
-        public ContextWrapper(Context baseContext)
-        {
-            this.baseContext = baseContext;
-        }
-
-        public Context BaseContext => baseContext;
-
-        protected void AttachBaseContext(Context context) => baseContext = context;
     }
 }
 
@@ -25,12 +11,5 @@ namespace Android.Views
 {
     public class ContextThemeWrapper : Android.Content.ContextWrapper
     {
-        public ContextThemeWrapper()
-        {
-        }
-
-        public ContextThemeWrapper(Android.Content.Context baseContext) : base(baseContext)
-        {
-        }
     }
 }

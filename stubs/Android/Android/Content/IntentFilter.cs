@@ -16,8 +16,6 @@ namespace Android.Content
             acciones.Add(action);
         }
 
-        public void AddAction(string action) => acciones.Add(action);
-
         public bool HasAction(string action) => acciones.Contains(action);
     }
 }

@@ -18,8 +18,6 @@ namespace Android.Graphics
 
         public int Height => Imagen.Height;
 
-        public bool IsRecycled => Imagen == null;
-
         public void Recycle()
         {
             Imagen?.Dispose();
@@ -118,17 +116,5 @@ namespace Android.Graphics
         public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
 
         public static Task<Bitmap> DecodeFileAsync(string pathName, Options opts) => Task.Run(() => DecodeFile(pathName, opts));
-
-        public static Bitmap DecodeStream(Stream stream)
-        {
-            using (var img = System.Drawing.Image.FromStream(stream))
-                return new Bitmap(new System.Drawing.Bitmap(img));
-        }
-
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
-        {
-            using (var ms = new MemoryStream(data, offset, length))
-                return DecodeStream(ms);
-        }
     }
 }

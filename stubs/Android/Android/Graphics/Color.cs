@@ -31,11 +31,8 @@ namespace Android.Graphics
         public static Color Green => new Color(unchecked((int)0xFF008000));
         public static Color Orange => new Color(unchecked((int)0xFFFFA500));
         public static Color Yellow => new Color(unchecked((int)0xFFFFFF00));
-        public static Color Transparent => new Color(0);
 
         public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue, 255);
 
         public static int GetAlphaComponent(int color) => (color >> 24) & 0xFF;
         public static int GetRedComponent(int color) => (color >> 16) & 0xFF;

@@ -30,11 +30,8 @@ namespace Android.Locations
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
-        public const string NetworkProvider = "network";
 
         private static readonly List<ILocationListener> oyentes = new List<ILocationListener>();
-
-        public bool IsProviderEnabled(string provider) => Android.App.AndroidHost.Location != null;
 
         public Location GetLastKnownLocation(string provider) => Android.App.AndroidHost.Location;
 
@@ -67,8 +64,6 @@ namespace Android.Locations
 
     public enum Availability
     {
-        OutOfService = 0,
-        TemporarilyUnavailable = 1,
         Available = 2,
     }
 
@@ -81,7 +76,6 @@ namespace Android.Locations
         public string Thoroughfare { get; set; }
         public string SubThoroughfare { get; set; }
         public string PostalCode { get; set; }
-        public string CountryName { get; set; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
     }
@@ -95,7 +89,6 @@ namespace Android.Locations
         {
         }
 
-        public static bool IsPresent => true;
 
         public IList<Address> GetFromLocation(double latitude, double longitude, int maxResults) => Servicio(latitude, longitude, maxResults);
 

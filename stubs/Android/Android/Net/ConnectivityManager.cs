@@ -33,7 +33,6 @@ namespace Android.Net
 
         public bool IsConnected { get; }
 
-        public bool IsAvailable => true;
 
         public State GetState() => IsConnected ? State.Connected : State.Disconnected;
 

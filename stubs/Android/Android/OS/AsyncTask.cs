@@ -23,8 +23,6 @@ namespace Android.OS
 
         private volatile Status estado = Status.Pending;
 
-        public bool IsCancelled => cancelado;
-
         public AsyncTask Execute(params Java.Lang.Object[] @params)
         {
             if (estado != Status.Pending) throw new System.InvalidOperationException("Cannot execute task: the task is already running or has been executed.");

@@ -62,7 +62,6 @@ namespace Android.OS
         public double GetDouble(string key) => Leer(key, 0d);
         public double GetDouble(string key, double defaultValue) => Leer(key, defaultValue);
         public string[] GetStringArray(string key) => Leer<string[]>(key, null);
-        public Bundle GetBundle(string key) => Leer<Bundle>(key, null);
         public Java.Lang.Object GetParcelable(string key) => Leer<Java.Lang.Object>(key, null);
     }
 }

@@ -9,9 +9,6 @@ namespace Android.OS
     {
         public const string DirectoryDownloads = "Download";
         public const string DirectoryPictures = "Pictures";
-        public const string DirectoryDcim = "DCIM";
-        public const string DirectoryDocuments = "Documents";
-        public const string MediaMounted = "mounted";
 
         private static Java.IO.File Carpeta(string nombre)
         {
@@ -23,8 +20,6 @@ namespace Android.OS
         public static Java.IO.File DataDirectory => Carpeta("data");
 
         public static Java.IO.File ExternalStorageDirectory => Carpeta("sdcard");
-
-        public static string ExternalStorageState => MediaMounted;
 
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => Carpeta(Path.Combine("sdcard", type));
     }

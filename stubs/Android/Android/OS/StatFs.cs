@@ -14,8 +14,6 @@ namespace Android.OS
         }
 
         public int BlockSize => Bloque;
-        public long BlockSizeLong => Bloque;
         public int AvailableBlocks => (int)System.Math.Min(int.MaxValue, libres / Bloque);
-        public long AvailableBlocksLong => libres / Bloque;
     }
 }

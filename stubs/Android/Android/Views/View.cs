@@ -15,7 +15,6 @@ namespace Android.Views
         private ViewStates visibility = ViewStates.Visible;
         private bool enabled = true;
         private IOnTouchListener touchListener;
-        private IOnClickListener clickListener;
 
         public View(Context context)
         {
@@ -54,10 +53,7 @@ namespace Android.Views
         }
 
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
         public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
-        public bool Selected { get; set; }
         public string ContentDescription { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public int NextFocusDownId { get; set; }
@@ -134,21 +130,14 @@ namespace Android.Views
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
 
-        public void SetOnClickListener(IOnClickListener l)
-        {
-            clickListener = l;
-            Clickable = true;
-        }
-
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
 
         /// <summary>Raises Click (the host's "click ID"); false when nothing listens.</summary>
         public virtual bool PerformClick()
         {
             if (!Enabled) return false;
-            bool hay = Click != null || clickListener != null;
+            bool hay = Click != null;
             Click?.Invoke(this, EventArgs.Empty);
-            clickListener?.OnClick(this);
             return hay;
         }
 
@@ -160,8 +149,8 @@ namespace Android.Views
             return e.Handled;
         }
 
-        /// <summary>Hands a touch to the touch listener, the Touch event and then OnTouchEvent, as Android does.</summary>
-        public virtual bool DispatchTouchEvent(MotionEvent e)
+        /// <summary>A touch on the view (the host's): the touch listener, the Touch event, then OnTouchEvent, as Android does.</summary>
+        public bool DispatchTouchEvent(MotionEvent e)
         {
             if (touchListener != null && touchListener.OnTouch(this, e)) return true;
             if (Touch != null)
@@ -180,16 +169,6 @@ namespace Android.Views
         public void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
 
         public void SetBackgroundResource(int resid) => BackgroundResource = resid;
-
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d)
-        {
-        }
-
-        public Android.Graphics.Drawables.Drawable Background { get; set; }
-
-        public void SetPadding(int left, int top, int right, int bottom)
-        {
-        }
 
         /// <summary>Redraws: calls OnDraw on a canvas of the view's size.</summary>
         public void Invalidate()
@@ -234,19 +213,11 @@ namespace Android.Views
             return v as T ?? throw new InvalidCastException("Unable to convert instance of type '" + v.GetType().FullName + "' to type '" + typeof(T).FullName + "'.");
         }
 
-        public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
-
         protected internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
 
-        protected internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag != null && tag.Equals(Tag) ? this : null;
         #endregion
 
         #region Nested types
-        public interface IOnClickListener : Android.Runtime.IJavaObject
-        {
-            void OnClick(View v);
-        }
-
         public interface IOnTouchListener : Android.Runtime.IJavaObject
         {
             bool OnTouch(View v, MotionEvent e);

@@ -6,7 +6,7 @@ using Android.Util;
 
 namespace Android.Views
 {
-    public class ViewGroup : View, IViewParent, IViewManager
+    public class ViewGroup : View, IViewParent
     {
         private readonly List<View> hijos = new List<View>();
 
@@ -27,8 +27,6 @@ namespace Android.Views
         public virtual int ChildCount => hijos.Count;
 
         public virtual View GetChildAt(int index) => index >= 0 && index < hijos.Count ? hijos[index] : null;
-
-        public int IndexOfChild(View child) => hijos.IndexOf(child);
 
         public virtual void AddView(View child) => AddView(child, -1);
 
@@ -58,8 +56,6 @@ namespace Android.Views
             if (hijos.Remove(view)) view.Parent = null;
         }
 
-        public virtual void RemoveViewAt(int index) => RemoveView(hijos[index]);
-
         public virtual void RemoveAllViews()
         {
             foreach (var h in hijos) h.Parent = null;
@@ -77,19 +73,9 @@ namespace Android.Views
             return null;
         }
 
-        protected internal override View FindViewWithTagTraversal(Java.Lang.Object tag)
-        {
-            var v = base.FindViewWithTagTraversal(tag);
-            if (v != null) return v;
-            foreach (var h in hijos.ToArray())
-                if ((v = h.FindViewWithTagTraversal(tag)) != null) return v;
-            return null;
-        }
-
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
@@ -105,39 +91,10 @@ namespace Android.Views
             public int Width { get; set; }
             public int Height { get; set; }
         }
-
-        public class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public int LeftMargin { get; set; }
-            public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
-
-            public void SetMargins(int left, int top, int right, int bottom)
-            {
-                LeftMargin = left;
-                TopMargin = top;
-                RightMargin = right;
-                BottomMargin = bottom;
-            }
-        }
-    }
-
-    /// <summary>Stand-in for Android.Views.IViewManager.</summary>
-    public interface IViewManager : Android.Runtime.IJavaObject
-    {
-        void AddView(View view, ViewGroup.LayoutParams @params);
-        void RemoveView(View view);
     }
 
     public enum DescendantFocusability
     {
-        BeforeDescendants = 131072,
-        AfterDescendants = 262144,
         BlockDescendants = 393216,
     }
 }

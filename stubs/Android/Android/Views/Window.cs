@@ -28,16 +28,13 @@ namespace Android.Views
     [System.Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0,
         StateAlwaysHidden = 3,
-        AdjustResize = 16,
         AdjustPan = 32,
     }
 
     [System.Flags]
     public enum GravityFlags
     {
-        NoGravity = 0,
         CenterHorizontal = 1,
         Left = 3,
         Right = 5,

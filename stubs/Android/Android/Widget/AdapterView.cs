@@ -133,8 +133,6 @@ namespace Android.Widget
 
         public int FirstVisiblePosition => 0;
 
-        public int LastVisiblePosition => Count - 1;
-
         public virtual void SetSelection(int position)
         {
             SelectedItemPosition = position;

@@ -136,8 +136,6 @@ namespace Android.Widget
         }
 
         public new T GetItem(int position) => lista[position];
-
-        public int GetPosition(T item) => lista.IndexOf(item);
     }
 
     public interface IExpandableListAdapter : Android.Runtime.IJavaObject

@@ -41,8 +41,6 @@ namespace Android.Widget
             return true;
         }
 
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 

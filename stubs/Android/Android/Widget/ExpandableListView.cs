@@ -21,8 +21,6 @@ namespace Android.Widget
         {
         }
 
-        public IExpandableListAdapter ExpandableListAdapter => fuente;
-
         public void SetAdapter(IExpandableListAdapter adapter)
         {
             fuente?.UnregisterDataSetObserver(DataChanged);
@@ -34,8 +32,6 @@ namespace Android.Widget
         public void SetGroupIndicator(Android.Graphics.Drawables.Drawable groupIndicator)
         {
         }
-
-        public bool IsGroupExpanded(int groupPosition) => abiertos.Contains(groupPosition);
 
         public bool ExpandGroup(int groupPosition)
         {

@@ -63,8 +63,6 @@ namespace Android.Widget
             }
 
             public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
-            public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
 
             public override string ToString() => nombre;
         }

@@ -25,19 +25,11 @@ namespace Android.Widget
 
         public Orientation Orientation { get; set; } = Orientation.Horizontal;
 
-        public new class LayoutParams : ViewGroup.MarginLayoutParams
+        public new class LayoutParams : ViewGroup.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
-            public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
         }
     }
 
@@ -72,18 +64,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public int ScrollY { get; private set; }
-
-        public void ScrollTo(int x, int y) => ScrollY = y;
-
-        public bool FullScroll(FocusSearchDirection direction) => true;
-    }
-
-    public enum FocusSearchDirection
-    {
-        Up = 33,
-        Down = 130,
     }
 
     public class HorizontalScrollView : FrameLayout

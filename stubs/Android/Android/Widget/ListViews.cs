@@ -80,13 +80,6 @@ namespace Android.Widget
             pies.Add(v);
             DataChanged();
         }
-
-        public bool RemoveFooterView(View v)
-        {
-            bool r = pies.Remove(v);
-            DataChanged();
-            return r;
-        }
     }
 
     public enum ChoiceMode
@@ -105,7 +98,5 @@ namespace Android.Widget
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public int NumColumns { get; set; } = 1;
     }
 }

@@ -50,8 +50,6 @@ namespace Android.Widget
         {
         }
 
-        public string Prompt { get; set; }
-
         /// <summary>A choice in the spinner's drop-down dialog: selects it and closes the dialog.</summary>
         public virtual void OnClick(IDialogInterface dialog, int which)
         {

@@ -65,8 +65,6 @@ namespace Android.Widget
             if (actual < 0) CurrentTab = 0;
         }
 
-        public string CurrentTabTag => actual >= 0 ? tabs[actual].Tag : null;
-
         public int CurrentTab
         {
             get => actual;
@@ -80,8 +78,6 @@ namespace Android.Widget
                 if (anterior >= 0) TabChanged?.Invoke(this, new TabChangeEventArgs(tabs[value].Tag));
             }
         }
-
-        public void SetCurrentTabByTag(string tag) => CurrentTab = tabs.FindIndex(t => t.Tag == tag);
 
         public event EventHandler<TabChangeEventArgs> TabChanged;
 

@@ -76,8 +76,6 @@ namespace Android.Widget
 
         public void SetRawInputType(InputTypes type) => InputType = type;
 
-        public ImeAction ImeOptions { get; set; }
-
         /// <summary>The drawables set around the text (left, top, right, bottom resource ids).</summary>
         public int[] CompoundDrawables { get; private set; } = new int[4];
 
@@ -115,7 +113,6 @@ namespace Android.Widget
         public enum BufferType
         {
             Normal = 0,
-            Spannable = 1,
             Editable = 2,
         }
     }

@@ -24,8 +24,6 @@ namespace Android.Widget
 
         public void SetVideoURI(Android.Net.Uri uri) => VideoUri = uri;
 
-        public void SetVideoPath(string path) => VideoUri = Android.Net.Uri.Parse(path);
-
         public void Start()
         {
             if (VideoUri == null) return;

@@ -33,8 +33,6 @@ namespace Java.IO
 
         public bool Exists() => System.IO.File.Exists(ruta) || Directory.Exists(ruta);
 
-        public bool IsDirectory => Directory.Exists(ruta);
-
         public long Length() => System.IO.File.Exists(ruta) ? new FileInfo(ruta).Length : 0;
 
         public bool Mkdirs()

@@ -9,8 +9,6 @@ namespace Java.Lang
         {
         }
 
-        public long LongValue() => (long)Valor;
-
         public static long ParseLong(string s) => long.Parse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
     }
 }

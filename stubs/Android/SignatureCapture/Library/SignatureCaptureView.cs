@@ -27,8 +27,6 @@ namespace SignatureCapture.Library
 
         public Color StrokeColor { get; set; } = Color.Black;
 
-        public int StrokeCount => trazos.Count;
-
         public void ClearCanvas()
         {
             trazos.Clear();

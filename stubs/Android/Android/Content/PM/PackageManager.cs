@@ -48,14 +48,11 @@ namespace Android.Content.PM
 
     public enum Permission
     {
-        Denied = -1,
         Granted = 0,
     }
 
     public enum ScreenOrientation
     {
-        Unspecified = -1,
-        Landscape = 0,
         Portrait = 1,
     }
 
@@ -63,8 +60,6 @@ namespace Android.Content.PM
     {
         Multiple = 0,
         SingleTop = 1,
-        SingleTask = 2,
-        SingleInstance = 3,
     }
 
     [Flags]
@@ -72,6 +67,5 @@ namespace Android.Content.PM
     {
         KeyboardHidden = 32,
         Orientation = 128,
-        ScreenSize = 1024,
     }
 }

@@ -30,8 +30,6 @@ namespace Android.Support.V4.App
             }
         }
 
-        public bool ShowsDialog { get; set; } = true;
-
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
         public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
@@ -43,8 +41,6 @@ namespace Android.Support.V4.App
             if (Dialog != null && Dialog.IsShowing) Dialog.Dismiss();
             else Cerrar();
         }
-
-        public void DismissAllowingStateLoss() => Dismiss();
 
         public virtual void OnCancel(IDialogInterface dialog)
         {

@@ -1,5 +1,5 @@
 // Stand-in for Android.Support.V4.App.FragmentActivity of the Xamarin support library: an activity with a
-// fragment manager whose fragments follow its lifecycle, and whose back key first pops the fragment back stack.
+// fragment manager whose fragments follow its lifecycle and get the results they asked for.
 using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
@@ -41,12 +41,6 @@ namespace Android.Support.V4.App
         {
             manager?.Despachar("destroy");
             base.OnDestroy();
-        }
-
-        public override void OnBackPressed()
-        {
-            if (manager != null && manager.PopBackStackImmediate()) return;
-            base.OnBackPressed();
         }
 
         internal void StartActivityFromFragment(Fragment fragment, Intent intent, int requestCode)

@@ -1,6 +1,6 @@
 // Stand-in for Android.Support.V4.App.FragmentManager and FragmentTransaction of the Xamarin support
 // library: transactions run on the UI loop after Commit, adding a fragment's view to its container (or
-// replacing the fragments there) and bringing it up to its activity's state; back-stack entries undo them.
+// replacing the fragments there) and bringing it up to its activity's state.
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -14,7 +14,6 @@ namespace Android.Support.V4.App
     {
         private readonly FragmentActivity actividad;
         private readonly List<Fragment> agregados = new List<Fragment>();
-        private readonly List<List<Accion>> pila = new List<List<Accion>>();
 
         internal FragmentManager(FragmentActivity actividad)
         {
@@ -23,13 +22,7 @@ namespace Android.Support.V4.App
 
         public IList<Fragment> Fragments => agregados.ToArray();
 
-        public int BackStackEntryCount => pila.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment FindFragmentByTag(string tag) => agregados.Find(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => agregados.FindLast(f => f.Id == id);
 
         #region Running transactions
         internal sealed class Accion
@@ -40,34 +33,14 @@ namespace Android.Support.V4.App
             public string Etiqueta;
         }
 
-        internal void Ejecutar(List<Accion> acciones, bool apilar)
+        internal void Ejecutar(List<Accion> acciones)
         {
-            var hechas = new List<Accion>();
             foreach (var a in acciones)
             {
                 if (a.Agregar) Agregar(a.Fragmento, a.Contenedor, a.Etiqueta);
                 else Quitar(a.Fragmento);
-                hechas.Add(a);
             }
-            if (apilar) pila.Add(hechas);
         }
-
-        /// <summary>Undoes the last back-stack entry; false when there is none.</summary>
-        public bool PopBackStackImmediate()
-        {
-            if (pila.Count == 0) return false;
-            var ultima = pila[pila.Count - 1];
-            pila.RemoveAt(pila.Count - 1);
-            for (int i = ultima.Count - 1; i >= 0; i--)
-            {
-                var a = ultima[i];
-                if (a.Agregar) Quitar(a.Fragmento);
-                else Agregar(a.Fragmento, a.Contenedor, a.Etiqueta);
-            }
-            return true;
-        }
-
-        public void PopBackStack() => AndroidHost.Post(() => PopBackStackImmediate());
 
         /// <summary>The fragments now in a container.</summary>
         internal List<Fragment> En(int contenedor) => agregados.FindAll(f => f.Id == contenedor && contenedor != 0);
@@ -158,7 +131,6 @@ namespace Android.Support.V4.App
     {
         private readonly FragmentManager manager;
         private readonly List<FragmentManager.Accion> acciones = new List<FragmentManager.Accion>();
-        private bool apilar;
         private bool hecha;
 
         internal FragmentTransaction(FragmentManager manager)
@@ -191,12 +163,6 @@ namespace Android.Support.V4.App
             return this;
         }
 
-        public FragmentTransaction AddToBackStack(string name)
-        {
-            apilar = true;
-            return this;
-        }
-
         public int Commit()
         {
             if (hecha) throw new InvalidOperationException("commit already called");
@@ -204,8 +170,6 @@ namespace Android.Support.V4.App
             AndroidHost.Post(Ejecutar);
             return 0;
         }
-
-        public int CommitAllowingStateLoss() => Commit();
 
         private void Ejecutar()
         {
@@ -220,7 +184,7 @@ namespace Android.Support.V4.App
                 }
                 else reales.Add(a);
             }
-            manager.Ejecutar(reales, apilar);
+            manager.Ejecutar(reales);
         }
     }
 }
