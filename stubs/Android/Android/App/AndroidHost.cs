@@ -131,22 +131,43 @@ namespace Android.App
             {
                 Post(() =>
                 {
+                    // The outside app covers the caller while it runs, as on a device.
+                    bool cubre = caller != null && caller.Resumed;
+                    if (cubre) { caller.PerformPause(); caller.PerformStop(); }
                     Intent data = OutsideApp(intent, requestCode);
+                    if (cubre) { caller.PerformRestart(); caller.PerformStart(); }
                     if (caller != null && requestCode >= 0)
                         caller.DeliverResult(requestCode, data != null ? Result.Ok : Result.Canceled, data);
+                    if (cubre) caller.PerformResume();
                 });
                 return;
             }
-            var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
-            activity.Intent = intent;
-            activity.Caller = caller;
-            activity.RequestCode = requestCode;
-            Post(() => Launch(activity));
+            Post(() =>
+            {
+                // A single-top activity already on top is not made again: it only pauses and resumes.
+                Activity top = CurrentActivity;
+                if (top != null && top.GetType() == intent.ComponentType && Atributo(top)?.LaunchMode == Android.Content.PM.LaunchMode.SingleTop)
+                {
+                    top.PerformPause();
+                    top.PerformResume();
+                    return;
+                }
+                var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
+                activity.Intent = intent;
+                activity.Caller = caller;
+                activity.RequestCode = requestCode;
+                Launch(activity);
+            });
         }
 
-        /// <summary>Creates, starts and resumes an activity over the current one (as the launcher does first).</summary>
+        private static ActivityAttribute Atributo(Activity a) =>
+            (ActivityAttribute)Attribute.GetCustomAttribute(a.GetType(), typeof(ActivityAttribute));
+
+        /// <summary>Creates, starts and resumes an activity over the current one (as the launcher does first);
+        /// a no-history activity left behind is finished.</summary>
         public static void Launch(Activity activity)
         {
+            hiloUi = Thread.CurrentThread.ManagedThreadId;
             Activity previous = CurrentActivity;
             previous?.PerformPause();
             Activities.Add(activity);
@@ -155,6 +176,7 @@ namespace Android.App
             activity.PerformStart();
             activity.PerformResume();
             previous?.PerformStop();
+            if (previous != null && Atributo(previous)?.NoHistory == true) previous.Finish();
         }
 
         /// <summary>Removes a finished activity, hands its result to its caller and brings back the one below.</summary>
@@ -165,18 +187,21 @@ namespace Android.App
                 int i = Activities.IndexOf(activity);
                 if (i < 0) return;
                 bool top = i == Activities.Count - 1;
-                if (activity.Started) { activity.PerformPause(); activity.PerformStop(); }
+                if (activity.Resumed) activity.PerformPause();
+                if (activity.Started) activity.PerformStop();
                 activity.PerformDestroy();
                 Activities.RemoveAt(i);
                 Dialogs.RemoveAll(d => d.Context == activity);
+                // The one below comes back as Android brings it: restart and start, the result, then resume.
+                Activity abajo = top ? CurrentActivity : null;
+                if (abajo != null && !abajo.Started)
+                {
+                    abajo.PerformRestart();
+                    abajo.PerformStart();
+                }
                 if (activity.Caller != null && activity.RequestCode >= 0)
                     activity.Caller.DeliverResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
-                if (top && CurrentActivity != null)
-                {
-                    CurrentActivity.PerformRestart();
-                    CurrentActivity.PerformStart();
-                    CurrentActivity.PerformResume();
-                }
+                abajo?.PerformResume();
             });
         }
 
