@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using VELRENIA.Data.DataAccess;
 using VELRENIA.Data.Managers;
 
 using Midazo.Mobile.Controles;
@@ -18,7 +17,6 @@ using Midazo.Mobile.Business;
 using VELRENIA.Clases;
 
 using Midazo.WMobile;
-using VELRENIA.Utilidades;
 
 
 namespace VELRENIA

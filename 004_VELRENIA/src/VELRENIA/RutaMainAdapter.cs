@@ -67,7 +67,7 @@ namespace VELRENIA
             View view = convertView;
             // Recycled rows are reused as is; a new row is inflated only when convertView is null.
             // Heading and SubHeading must be non-null or ToString throws.
-            LinearLayout RootLinearLayout = view ?? context.LayoutInflater.Inflate(Resource.Layout.lytItemRutaMain, parent, false) as LinearLayout;
+            LinearLayout RootLinearLayout = (view ?? context.LayoutInflater.Inflate(Resource.Layout.lytItemRutaMain, parent, false)) as LinearLayout;
             TextView txtHeading = RootLinearLayout.FindViewById(Resource.Id.txtRutaMainHeading) as TextView;
             txtHeading.SetText(item.Heading.ToString(), TextView.BufferType.Normal);
             TextView txtSubHeading = RootLinearLayout.FindViewById(Resource.Id.txtRutaMainSubHeading) as TextView;

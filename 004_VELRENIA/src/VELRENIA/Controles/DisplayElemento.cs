@@ -9,7 +9,7 @@ namespace VELRENIA.Controles
     /// Holds one form element's display state and answers in separate typed slots. Deriving from
     /// Java.Lang.Object lets instances pass into Java APIs.
     /// </summary>
-    public class DisplayElemento : Java.Lang.Object, VELRENIA.Clases.IDisplayElemento, IControlRespuesta
+    public partial class DisplayElemento : Java.Lang.Object, VELRENIA.Clases.IDisplayElemento, IControlRespuesta
     {
         private String _nombre = string.Empty;
         private VELRENIA.Clases.FormatoElemento _fElemento = new VELRENIA.Clases.FormatoElemento();

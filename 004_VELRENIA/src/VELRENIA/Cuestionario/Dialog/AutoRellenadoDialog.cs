@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using Companion;
 using Android.App;
 using Android.Util;
 using Android.Support.V4.App;
@@ -14,7 +13,6 @@ using Midazo.Mobile.Business;
 using VELRENIA.Controles;
 using Midazo.Mobile;
 using VELRENIA.Clases;
-using VELRENIA.SharePointWS;
 
 namespace VELRENIA.Cuestionario.Dialog
 {

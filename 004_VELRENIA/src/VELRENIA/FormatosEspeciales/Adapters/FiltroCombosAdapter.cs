@@ -14,7 +14,6 @@ using VELRENIA.Cobranza;
 using VELRENIA.FormatosEspeciales.Fragments;
 using Midazo.Mobile.Clases;
 using Java.Util;
-using Midazo.Mobile.Notificaciones;
 
 namespace VELRENIA.FormatosEspeciales.Adapters
 {

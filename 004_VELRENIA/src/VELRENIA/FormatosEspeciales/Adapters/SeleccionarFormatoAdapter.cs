@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using VELRENIA.Clases;
-using VELRENIA.BusinessObjects;
 using VELRENIA.Business;
 using VELRENIA.Cobranza;
 

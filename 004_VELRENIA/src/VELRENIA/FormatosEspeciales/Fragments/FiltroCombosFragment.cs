@@ -6,7 +6,6 @@ using Android.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VELRENIA.Clases.FormatosEspeciales;
 using Midazo.Mobile.Business;
 using VELRENIA.FormatosEspeciales.TableItems;
 using VELRENIA.FormatosEspeciales.Adapters;

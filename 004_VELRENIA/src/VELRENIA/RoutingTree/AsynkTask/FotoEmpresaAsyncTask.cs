@@ -5,7 +5,6 @@ using Android.Widget;
 using Android.Content;
 using VELRENIA.Data;
 using VELRENIA.Data.Managers;
-using VELRENIA.Data.BaseClases;
 
 
 

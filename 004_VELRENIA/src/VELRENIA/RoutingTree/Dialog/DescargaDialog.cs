@@ -11,9 +11,7 @@ namespace VELRENIA.RoutingTree.Dialog
     using Midazo.Mobile.Business;
     using Midazo.Mobile.Business.Clases.Archivo;
     using Midazo.Mobile.Clases;
-    using Midazo.Mobile.Clases.AppClasses;
-    using Midazo.Mobile.Clases.AppClasses.Accesos;
-    using Midazo.Mobile.Clases.AppClasses.AppPantallas;
+    using Resource = VELRENIA.Resource;
     using VELRENIA.Clases;
     using VELRENIA.Clases.Rutas;
     using VELRENIA.Data.Managers;

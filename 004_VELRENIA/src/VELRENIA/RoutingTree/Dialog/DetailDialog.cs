@@ -10,12 +10,9 @@ namespace VELRENIA.RoutingTree.Dialog
     using Android.Widget;
     using Midazo.Mobile.Business;
     using Midazo.Mobile.Business.Clases.Archivo;
-    using Midazo.Mobile.Business.Data.DAO.Archivo;
     using Midazo.Mobile.Business.Data.Managers.Archivo;
     using Midazo.Mobile.Clases;
-    using Midazo.Mobile.Clases.AppClasses;
-    using Midazo.Mobile.Clases.AppClasses.Accesos;
-    using Midazo.Mobile.Clases.AppClasses.AppPantallas;
+    using Resource = VELRENIA.Resource;
     using VELRENIA.Clases;
     using VELRENIA.Clases.Rutas;
     using VELRENIA.Data.Managers;
@@ -27,16 +24,11 @@ namespace VELRENIA.RoutingTree.Dialog
     using Android.Content;
     using Android.Graphics;
     using Android.Util;
-    using Midazo.Mobile.Business.Data.Managers.Catalogo;
     using Midazo.Mobile.Controles;
     using Newtonsoft.Json;
-    using Midazo.Mobile.Business.Clases.Catalogo;
-    using VELRENIA.Clases.Web;
-    using VELRENIA.Data.Managers.CanalVenta;
     using VELRENIA.Main;
     using System.IO;
     using Console = System.Console;
-    using VELRENIA.Data.Managers.RutasAutorizadas;
     using Java.IO;
 
     #endregion

@@ -13,9 +13,7 @@ namespace VELRENIA.RoutingTree.Dialog
     using Midazo.Mobile.Business;
     using Midazo.Mobile.Business.Clases.Archivo;
     using Midazo.Mobile.Clases;
-    using Midazo.Mobile.Clases.AppClasses;
-    using Midazo.Mobile.Clases.AppClasses.Accesos;
-    using Midazo.Mobile.Clases.AppClasses.AppPantallas;
+    using Resource = VELRENIA.Resource;
     using VELRENIA.Clases;
     using VELRENIA.Clases.Rutas;
     using VELRENIA.Data.Managers;
@@ -24,12 +22,9 @@ namespace VELRENIA.RoutingTree.Dialog
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using VELRENIA.Clases.Web;
-    using VELRENIA.Data.DAO.Ruta;
     using Android.Content.Res;
     using Android.Content;
     using Android.Util;
-    using VELRENIA.Data.Managers.RutasAutorizadas;
 
     #endregion
 

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Widget;
 using Android.Support.V4.App;
 
-using VELRENIA.Base.Activity;
 using VELRENIA.Rutas.Adapters;
 
 namespace VELRENIA.Rutas.Fragments

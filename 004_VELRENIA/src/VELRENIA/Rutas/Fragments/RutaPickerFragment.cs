@@ -8,7 +8,6 @@ using Android.Support.V4.App;
 
 using Midazo.Mobile.Business;
 using VELRENIA.Clases.Rutas;
-using VELRENIA.Base.Activity;
 using VELRENIA.Rutas;
 using Android.Content;
 

@@ -9,7 +9,6 @@ using Android.Widget;
 using VELRENIA.Rutas.Adapters;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Clases;
-using VELRENIA.Base.Activity;
 using VELRENIA.Clases;
 using VELRENIA.Clases.Rutas;
 using VELRENIA.UI;
