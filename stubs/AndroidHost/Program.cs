@@ -65,6 +65,7 @@ namespace Anfitrion
                 && !MismaCarpeta(Environment.GetFolderPath(Environment.SpecialFolder.Personal), personal))
                 return ArrancarProceso(args, personal);
 
+            VigilarPadre(Environment.GetEnvironmentVariable(VariableProceso));
             return Arrancar(datos, ensamblado, carpetaApp, manifiesto);
         }
         #endregion
@@ -120,7 +121,8 @@ namespace Anfitrion
             if (!string.IsNullOrEmpty(manifiesto.Version)) Host.VersionName = manifiesto.Version;
             Host.Output = linea => Console.Error.WriteLine(linea);
             Host.ExitAction = Terminar;
-            Host.OutsideApp = AppsExternas.Responder;
+            Func<Intent, int, Intent> deFuera = Host.OutsideApp;
+            Host.OutsideApp = (intent, codigo) => AppDeFuera(deFuera, intent, codigo);
 
             var sesion = new Sesion(app);
             Console.WriteLine("[host] " + manifiesto.Paquete + " " + (manifiesto.Version ?? "") + " from " + ensamblado);
@@ -141,6 +143,19 @@ namespace Anfitrion
                 Host.Launch(actividad);
             });
             return sesion.Bucle();
+        }
+
+        /// <summary>The device's other apps (the stand-in's camera, gallery and the rest), the chooser first showing its
+        /// first choice; the user sees which app opened and whether it answered.</summary>
+        private static Intent AppDeFuera(Func<Intent, int, Intent> deFuera, Intent intent, int codigo)
+        {
+            if (intent.Action == Intent.ActionChooser && intent.GetParcelableExtra(Intent.ExtraIntent) is Intent elegido)
+                intent = elegido;
+            Intent respuesta = deFuera(intent, codigo);
+            Console.WriteLine("[host] outside app for " + intent + (respuesta != null ? ": answered" : ": back with no answer")
+                + ((intent.Action == Android.Provider.MediaStore.ActionImageCapture || intent.Action == Intent.ActionPick || intent.Action == Intent.ActionGetContent)
+                    && respuesta == null ? " (give it a file first: camera FILE)" : ""));
+            return respuesta;
         }
 
         /// <summary>Creates the app's Application as Xamarin does: through its (IntPtr, JniHandleOwnership) constructor when it has one.</summary>
@@ -189,12 +204,23 @@ namespace Anfitrion
                 UseShellExecute = false,
             };
             inicio.EnvironmentVariables["HOME"] = personal;
-            inicio.EnvironmentVariables[VariableProceso] = "1";
+            inicio.EnvironmentVariables[VariableProceso] = Process.GetCurrentProcess().Id.ToString(System.Globalization.CultureInfo.InvariantCulture);
             using (Process p = Process.Start(inicio))
             {
                 p.WaitForExit();
                 return p.ExitCode;
             }
+        }
+
+        /// <summary>In the app's process: ends it when the host that started it is gone (killed), so none is left behind.</summary>
+        private static void VigilarPadre(string pid)
+        {
+            if (string.IsNullOrEmpty(pid) || !Directory.Exists("/proc/" + pid)) return;
+            new System.Threading.Thread(() =>
+            {
+                while (Directory.Exists("/proc/" + pid)) System.Threading.Thread.Sleep(500);
+                Environment.Exit(137);
+            }) { IsBackground = true, Name = "host" }.Start();
         }
 
         private static string Citar(string a) => a.Length > 0 && a.IndexOfAny(new[] { ' ', '"', '\'', '\\' }) < 0 ? a : "\"" + a.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
