@@ -11,6 +11,7 @@ namespace VELRENIA.RoutingTree.Dialog
     using Midazo.Mobile.Business;
     using Midazo.Mobile.Business.Clases.Archivo;
     using Midazo.Mobile.Clases;
+    using Resource = VELRENIA.Resource;
     using VELRENIA.Clases;
     using VELRENIA.Clases.Rutas;
     using VELRENIA.Data.Managers;
