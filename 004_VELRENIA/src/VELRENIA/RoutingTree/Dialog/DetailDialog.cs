@@ -12,6 +12,7 @@ namespace VELRENIA.RoutingTree.Dialog
     using Midazo.Mobile.Business.Clases.Archivo;
     using Midazo.Mobile.Business.Data.Managers.Archivo;
     using Midazo.Mobile.Clases;
+    using Resource = VELRENIA.Resource;
     using VELRENIA.Clases;
     using VELRENIA.Clases.Rutas;
     using VELRENIA.Data.Managers;
