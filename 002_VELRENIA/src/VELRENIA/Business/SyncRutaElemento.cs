@@ -9,7 +9,6 @@ using System.Threading;
 using Midazo.Mobile.Business.Enums;
 using System.Net;
 using Midazo.Mobile.Business.Clases.Polizas;
-using VELRENIA.Data.Domain;
 using VELRENIA.Business.Estructuras;
 
 namespace VELRENIA.Business
@@ -239,7 +238,7 @@ namespace VELRENIA.Business
                 OperationParameterInfoStructOfRutaElementoStruct dataServer = webservice.GuardaRutaElemento(UniqueId, datos);//Guardar el dato en el server
                 timer.Dispose();
 
-                if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     // Forms are looked up by the local element id but are sent with the server id
                     // just returned.
@@ -301,7 +300,7 @@ namespace VELRENIA.Business
                     OperationParameterInfoStructOfRutaElementoFormatoStruct dataServer = webservice.GuardaRutaElementoFormato(UniqueId, datos);//Guardar el dato en el server
                     timer.Dispose();
 
-                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.Success)
+                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         int id = dataServer.ScopeIdentity;
                         _rutaElementoFormatoManager.UpdateServerId(elemento.Id, id);
