@@ -786,3 +786,17 @@ CREATE TABLE IF NOT EXISTS PushMensajeLog (
     FechaCreacionEquipo TEXT NOT NULL DEFAULT '0001-01-01 00:00:00',
     UniqueId TEXT NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
 );
+
+-- Messages and the orders linked to route stops (emptied by the clean-up)
+CREATE TABLE IF NOT EXISTS Mensaje (
+    Id INTEGER PRIMARY KEY,
+    Texto TEXT NOT NULL DEFAULT '',
+    IdTipo INTEGER NOT NULL DEFAULT 0,
+    FechaCreacion DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS RutaElementoPedido (
+    Id INTEGER PRIMARY KEY,
+    IdPedido INTEGER NOT NULL DEFAULT 0,
+    IdRutaElemento INTEGER NOT NULL DEFAULT 0
+);

@@ -171,6 +171,15 @@ namespace Midazo.Mobile.Business.WsDatos {
         }
         
         /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://mdcroute.example/GuardaTareaLog", RequestNamespace="http://mdcroute.example/", ResponseNamespace="http://mdcroute.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public OperationParameterInfoStructOfTaskLogStruct GuardaTareaLog(string deviceId, TaskLogStruct tareaLog) {
+            object[] results = this.Invoke("GuardaTareaLog", new object[] {
+                        deviceId,
+                        tareaLog});
+            return ((OperationParameterInfoStructOfTaskLogStruct)(results[0]));
+        }
+        
+        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://mdcroute.example/GuardaArchivoEmpresa", RequestNamespace="http://mdcroute.example/", ResponseNamespace="http://mdcroute.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public OperationInfoStruct GuardaArchivoEmpresa(string deviceId, int idEmpresa, string foto, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] imagen) {
             object[] results = this.Invoke("GuardaArchivoEmpresa", new object[] {

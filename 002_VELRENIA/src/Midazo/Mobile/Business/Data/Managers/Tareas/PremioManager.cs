@@ -172,6 +172,55 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
+        /// Inserts one prize, as the list overload does.
+        /// </summary>
+        public bool Insertar(Premio elemento)
+        {
+            return Insertar(new List<Premio> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the prize with the same Id; returns true when the statement ran.
+        /// </summary>
+        public bool Borrar(Premio elemento)
+        {
+            bool ret = false;
+            using (var connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+
+                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", Premio.NOMBRE_TABLA, Premio.COLUMN_ID);
+                        command.Parameters.Add(new SqliteParameter(Premio.COLUMN_ID, DbType.Int32));
+                        command.Parameters[Premio.COLUMN_ID].Value = elemento.Id;
+                        command.ExecuteNonQuery();
+
+                        ret = true;
+                    }
+                }
+                catch (Exception e)
+                {
+                }
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Deletes each prize by Id; true only when every delete ran.
+        /// </summary>
+        public bool Borrar(IList<Premio> elemento)
+        {
+            bool ret = true;
+            foreach (Premio premio in elemento)
+                ret &= Borrar(premio);
+            return ret;
+        }
+
+        /// <summary>
         /// Returns the prize seeded at the given route element; with no match a new empty Premio is
         /// returned, never null.
         /// </summary>

@@ -520,6 +520,130 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             return Load(elemento2).FirstOrDefault() ?? elemento;
         }
 
+        /// <summary>
+        /// Rewrites every column of the entry with the same Id; true when one row changed.
+        /// </summary>
+        public bool Update(TareaLog item)
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+
+                        command.CommandText = string.Format(
+                            "UPDATE {0} SET {1}=@{1},{2}=@{2},{3}=@{3},{4}=@{4},{5}=@{5},{6}=@{6},{7}=@{7},{8}=@{8},{9}=@{9},{10}=@{10},{11}=@{11} WHERE {12}=@{12}",
+                            "TaskLog",
+                            "IdTask",
+                            "EventType",
+                            "EventDate",
+                            "Comments",
+                            "IdUser",
+                            "IdFile",
+                            "IdSource",
+                            "SourceObject",
+                            "IdTaskLocal",
+                            "IsSend",
+                            "IdRegistroGps",
+                            "Id"
+                        );
+
+                        command.Parameters.Add(new SqliteParameter("IdTask", DbType.Int32) { Value = item.IdTask });
+                        command.Parameters.Add(new SqliteParameter("EventType", DbType.Int32) { Value = item.EventType });
+                        command.Parameters.Add(new SqliteParameter("EventDate", DbType.String) { Value = item.EventDate.ToString(VELRENIA.Clases.Constantes.Formato_Datetime) });
+                        command.Parameters.Add(new SqliteParameter("Comments", DbType.String) { Value = item.Comments });
+                        command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = item.IdUser });
+                        command.Parameters.Add(new SqliteParameter("IdFile", DbType.String) { Value = item.IdFile });
+                        command.Parameters.Add(new SqliteParameter("IdSource", DbType.Int32) { Value = item.IdSource });
+                        command.Parameters.Add(new SqliteParameter("SourceObject", DbType.String) { Value = item.SourceObject });
+                        command.Parameters.Add(new SqliteParameter("IdTaskLocal", DbType.Int32) { Value = item.IdTaskLocal });
+                        command.Parameters.Add(new SqliteParameter("IsSend", DbType.Int32) { Value = item.IsSend });
+                        command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = item.IdRegistroGps });
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = item.Id });
+
+                        res = command.ExecuteNonQuery() == 1;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+
+                connection.Dispose();
+                connection.Close();
+            }
+
+            return res;
+        }
+
+        /// <summary>
+        /// Replaces the whole table with the given entries, as PremioManager does. The delete is
+        /// not undone if the insert fails.
+        /// </summary>
+        public bool UpdateFromServer(IList<TareaLog> elemento)
+        {
+            return Borrar() && Insertar(elemento);
+        }
+
+        /// <summary>
+        /// Deletes every entry; true when the statement ran.
+        /// </summary>
+        public bool Borrar()
+        {
+            return Borrar(string.Format("DELETE FROM {0}", "TaskLog"), null);
+        }
+
+        /// <summary>
+        /// Deletes the entry with the same Id; true when the statement ran.
+        /// </summary>
+        public bool Borrar(TareaLog elemento)
+        {
+            return Borrar(string.Format("DELETE FROM {0} WHERE {1}=@{1}", "TaskLog", "Id"), new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
+        }
+
+        /// <summary>
+        /// Deletes each entry by Id; true only when every delete ran.
+        /// </summary>
+        public bool Borrar(IList<TareaLog> elemento)
+        {
+            var res = true;
+            foreach (TareaLog item in elemento)
+                res &= Borrar(item);
+            return res;
+        }
+
+        private bool Borrar(string sql, SqliteParameter param)
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        command.CommandText = sql;
+                        if (param != null)
+                            command.Parameters.Add(param);
+                        command.ExecuteNonQuery();
+                        res = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+
+                connection.Dispose();
+                connection.Close();
+            }
+
+            return res;
+        }
+
         #endregion
         #region metodos propios
 
