@@ -3,13 +3,11 @@ using System.Globalization;
 
 namespace Java.Lang
 {
-    public sealed class Long : Object
+    public sealed class Long : Number
     {
         public Long(long value) : base((object)value)
         {
         }
-
-        public long LongValue() => (long)Valor;
 
         public static long ParseLong(string s) => long.Parse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
     }
