@@ -172,7 +172,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
-        /// Inserts one prize, as the list overload does.
+        /// Inserts one prize with its own Id; false when it could not be written.
         /// </summary>
         public bool Insertar(Premio elemento)
         {
@@ -180,9 +180,18 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
-        /// Deletes the prize with the same Id; returns true when the statement ran.
+        /// Deletes the prize with the element's Id; true when a row was deleted.
         /// </summary>
         public bool Borrar(Premio elemento)
+        {
+            return Borrar(new List<Premio> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the prizes with the elements' ids with one prepared command; true when every
+        /// statement ran and at least one row was deleted.
+        /// </summary>
+        public bool Borrar(IList<Premio> elemento)
         {
             bool ret = false;
             using (var connection = new SqliteConnection(_connectionString))
@@ -195,10 +204,15 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
 
                         command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", Premio.NOMBRE_TABLA, Premio.COLUMN_ID);
                         command.Parameters.Add(new SqliteParameter(Premio.COLUMN_ID, DbType.Int32));
-                        command.Parameters[Premio.COLUMN_ID].Value = elemento.Id;
-                        command.ExecuteNonQuery();
+                        command.Prepare();
 
-                        ret = true;
+                        int borrados = 0;
+                        foreach (Premio premio in elemento)
+                        {
+                            command.Parameters[Premio.COLUMN_ID].Value = premio.Id;
+                            borrados += command.ExecuteNonQuery();
+                        }
+                        ret = borrados > 0;
                     }
                 }
                 catch (Exception e)
@@ -206,17 +220,6 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                 }
             }
 
-            return ret;
-        }
-
-        /// <summary>
-        /// Deletes each prize by Id; true only when every delete ran.
-        /// </summary>
-        public bool Borrar(IList<Premio> elemento)
-        {
-            bool ret = true;
-            foreach (Premio premio in elemento)
-                ret &= Borrar(premio);
             return ret;
         }
 

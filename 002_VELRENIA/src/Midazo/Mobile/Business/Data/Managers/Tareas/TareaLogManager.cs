@@ -521,9 +521,10 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
-        /// Rewrites every column of the entry with the same Id; true when one row changed.
+        /// Rewrites every column of the entry with this Id. It returns true only when exactly one
+        /// row changed.
         /// </summary>
-        public bool Update(TareaLog item)
+        public bool Update(TareaLog elemento)
         {
             var res = false;
 
@@ -536,7 +537,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                         connection.Open();
 
                         command.CommandText = string.Format(
-                            "UPDATE {0} SET {1}=@{1},{2}=@{2},{3}=@{3},{4}=@{4},{5}=@{5},{6}=@{6},{7}=@{7},{8}=@{8},{9}=@{9},{10}=@{10},{11}=@{11} WHERE {12}=@{12}",
+                            "UPDATE {0} SET {1} = @{1}, {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7}, {8} = @{8}, {9} = @{9}, {10} = @{10}, {11} = @{11} WHERE {12} = @{12}",
                             "TaskLog",
                             "IdTask",
                             "EventType",
@@ -552,18 +553,19 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                             "Id"
                         );
 
-                        command.Parameters.Add(new SqliteParameter("IdTask", DbType.Int32) { Value = item.IdTask });
-                        command.Parameters.Add(new SqliteParameter("EventType", DbType.Int32) { Value = item.EventType });
-                        command.Parameters.Add(new SqliteParameter("EventDate", DbType.String) { Value = item.EventDate.ToString(VELRENIA.Clases.Constantes.Formato_Datetime) });
-                        command.Parameters.Add(new SqliteParameter("Comments", DbType.String) { Value = item.Comments });
-                        command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = item.IdUser });
-                        command.Parameters.Add(new SqliteParameter("IdFile", DbType.String) { Value = item.IdFile });
-                        command.Parameters.Add(new SqliteParameter("IdSource", DbType.Int32) { Value = item.IdSource });
-                        command.Parameters.Add(new SqliteParameter("SourceObject", DbType.String) { Value = item.SourceObject });
-                        command.Parameters.Add(new SqliteParameter("IdTaskLocal", DbType.Int32) { Value = item.IdTaskLocal });
-                        command.Parameters.Add(new SqliteParameter("IsSend", DbType.Int32) { Value = item.IsSend });
-                        command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = item.IdRegistroGps });
-                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = item.Id });
+                        command.Parameters.Add(new SqliteParameter("IdTask", DbType.Int32) { Value = elemento.IdTask });
+                        command.Parameters.Add(new SqliteParameter("EventType", DbType.Int32) { Value = elemento.EventType });
+                        // Same text format as Insertar, so Get can read it back.
+                        command.Parameters.Add(new SqliteParameter("EventDate", DbType.String) { Value = elemento.EventDate.ToString(VELRENIA.Clases.Constantes.Formato_Datetime) });
+                        command.Parameters.Add(new SqliteParameter("Comments", DbType.String) { Value = elemento.Comments });
+                        command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = elemento.IdUser });
+                        command.Parameters.Add(new SqliteParameter("IdFile", DbType.String) { Value = elemento.IdFile });
+                        command.Parameters.Add(new SqliteParameter("IdSource", DbType.Int32) { Value = elemento.IdSource });
+                        command.Parameters.Add(new SqliteParameter("SourceObject", DbType.String) { Value = elemento.SourceObject });
+                        command.Parameters.Add(new SqliteParameter("IdTaskLocal", DbType.Int32) { Value = elemento.IdTaskLocal });
+                        command.Parameters.Add(new SqliteParameter("IsSend", DbType.Int32) { Value = elemento.IsSend });
+                        command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.IdRegistroGps });
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
 
                         res = command.ExecuteNonQuery() == 1;
                     }
@@ -571,51 +573,33 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                 catch (Exception ex)
                 {
                 }
-
-                connection.Dispose();
-                connection.Close();
             }
 
             return res;
         }
 
         /// <summary>
-        /// Replaces the whole table with the given entries, as PremioManager does. The delete is
-        /// not undone if the insert fails.
+        /// Replaces the whole table with the given list. The delete is not undone if the insert
+        /// fails, so a failure can leave the table empty.
         /// </summary>
         public bool UpdateFromServer(IList<TareaLog> elemento)
         {
-            return Borrar() && Insertar(elemento);
+            var res = false;
+            try
+            {
+                Borrar();
+                res = Insertar(elemento);
+            }
+            catch (Exception ex)
+            {
+            }
+            return res;
         }
 
         /// <summary>
         /// Deletes every entry; true when the statement ran.
         /// </summary>
         public bool Borrar()
-        {
-            return Borrar(string.Format("DELETE FROM {0}", "TaskLog"), null);
-        }
-
-        /// <summary>
-        /// Deletes the entry with the same Id; true when the statement ran.
-        /// </summary>
-        public bool Borrar(TareaLog elemento)
-        {
-            return Borrar(string.Format("DELETE FROM {0} WHERE {1}=@{1}", "TaskLog", "Id"), new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-        }
-
-        /// <summary>
-        /// Deletes each entry by Id; true only when every delete ran.
-        /// </summary>
-        public bool Borrar(IList<TareaLog> elemento)
-        {
-            var res = true;
-            foreach (TareaLog item in elemento)
-                res &= Borrar(item);
-            return res;
-        }
-
-        private bool Borrar(string sql, SqliteParameter param)
         {
             var res = false;
 
@@ -626,9 +610,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                     using (var command = connection.CreateCommand())
                     {
                         connection.Open();
-                        command.CommandText = sql;
-                        if (param != null)
-                            command.Parameters.Add(param);
+                        command.CommandText = string.Format("DELETE FROM {0}", "TaskLog");
                         command.ExecuteNonQuery();
                         res = true;
                     }
@@ -636,9 +618,50 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                 catch (Exception ex)
                 {
                 }
+            }
 
-                connection.Dispose();
-                connection.Close();
+            return res;
+        }
+
+        /// <summary>
+        /// Deletes the entry with the element's Id; true when a row was deleted.
+        /// </summary>
+        public bool Borrar(TareaLog elemento)
+        {
+            return Borrar(new List<TareaLog> { elemento });
+        }
+
+        /// <summary>
+        /// Deletes the entries with the elements' ids with one prepared command; true when every
+        /// statement ran and at least one row was deleted.
+        /// </summary>
+        public bool Borrar(IList<TareaLog> elemento)
+        {
+            var res = false;
+
+            using (SqliteConnection connection = new SqliteConnection(_connectionString))
+            {
+                try
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        connection.Open();
+                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", "TaskLog", "Id");
+                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32));
+                        command.Prepare();
+
+                        int borrados = 0;
+                        foreach (TareaLog item in elemento)
+                        {
+                            command.Parameters["Id"].Value = item.Id;
+                            borrados += command.ExecuteNonQuery();
+                        }
+                        res = borrados > 0;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
             }
 
             return res;
