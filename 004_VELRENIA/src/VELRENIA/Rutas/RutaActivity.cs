@@ -156,7 +156,7 @@ namespace VELRENIA.Rutas
         {
             Evento evento = new Evento()
             {
-                Tipo = EventoTipo.CheckOut,
+                Tipo = EventoTipo.Checkout,
                 Banderas = idRutaElemento,
                 FechaCreacion = DateTime.Now,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
@@ -166,7 +166,7 @@ namespace VELRENIA.Rutas
             };
             evento = PersistirEvento(evento);
             GlobalCache.Instance.CurrentEvento = evento;
-            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.CheckOut;
+            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Checkout;
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace VELRENIA.Rutas
         {
             Evento evento = new Evento()
             {
-                Tipo = EventoTipo.CheckIn,
+                Tipo = EventoTipo.Checkin,
                 Banderas = idRutaElemento,
                 UniqueId = Guid.NewGuid(),
                 Estatus =0,
@@ -186,7 +186,7 @@ namespace VELRENIA.Rutas
             };
             evento = PersistirEvento(evento);
             GlobalCache.Instance.CurrentEvento = evento;
-            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.CheckIn;
+            GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Checkin;
         }
     }
 }
