@@ -58,10 +58,6 @@ namespace VELRENIA
 			{
 				Android.Util.Log.Error("MyApp.CurrentDomain_FirstChanceException", ex.ToString());
 			}
-
-			AlarmManager mgr = (AlarmManager)Android.App.Application.Context.GetSystemService(Context.AlarmService);
-			mgr.Set(AlarmType.Rtc, Java.Lang.JavaSystem.CurrentTimeMillis() + 2000, restartInfo);
-			Java.Lang.JavaSystem.Exit(2);
 		}
 
 		public void LogToTxt(string msg)
