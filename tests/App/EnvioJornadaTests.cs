@@ -11,6 +11,7 @@ using VELRENIA.Business;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers;
 using VELRENIA.Envio.Cobranza;
+using VELRENIA.Tests.Servicios;
 using VELRENIA.Tests.Sync;
 using Xunit;
 
@@ -21,14 +22,31 @@ namespace VELRENIA.Tests.App
     /// their screens on the sample data downloaded from the stand-in server.
     /// </summary>
     [Collection("BaseLocal")]
-    public class EnvioJornadaTests
+    public class EnvioJornadaTests : IDisposable
     {
         private readonly BaseLocalFixture _base;
+
+        /// <summary>
+        /// A server of its own (over a fresh copy of the sample data), so what these tests upload
+        /// and download does not reach the other tests' shared server.
+        /// </summary>
+        private readonly ServidorSoapFixture _servidor = new ServidorSoapFixture();
 
         public EnvioJornadaTests(BaseLocalFixture baseLocal)
         {
             _base = baseLocal;
             _base.NuevaBase();
+        }
+
+        public void Dispose()
+        {
+            _servidor.Dispose();
+        }
+
+        private string TablaServidor(string tabla)
+        {
+            string archivo = Path.Combine(_servidor.Carpeta, tabla + ".json");
+            return File.Exists(archivo) ? File.ReadAllText(archivo) : string.Empty;
         }
 
         private static string Conexion { get { return ConnectionStringManager.GetConnectionString(); } }
@@ -67,8 +85,8 @@ namespace VELRENIA.Tests.App
             pantalla.FindViewById<Button>(Resource.Id.btnStart).PerformClick();
             Esperar(() => new EventoManager(Conexion).CuentaPendientesEnvio() == 0 && new PolizaManager(Conexion).NumeroPolizasPendientes() == 0);
 
-            Assert.Contains(evento.UniqueId.ToString(), _base.TablaServidor("Evento"), StringComparison.OrdinalIgnoreCase);
-            Assert.Contains(poliza.Guid.ToString(), _base.TablaServidor("Poliza"), StringComparison.OrdinalIgnoreCase);
+            Assert.Contains(evento.UniqueId.ToString(), TablaServidor("Evento"), StringComparison.OrdinalIgnoreCase);
+            Assert.Contains(poliza.Guid.ToString(), TablaServidor("Poliza"), StringComparison.OrdinalIgnoreCase);
             Esperar(() => pantalla.FindViewById<TextView>(Resource.Id.txtViewPolizaEstatus).Text == "Fin - Exito");
         }
 
@@ -88,7 +106,7 @@ namespace VELRENIA.Tests.App
             Evento inicio = new EventoManager(Conexion).Load().Single();
             Assert.Equal(EventoTipo.Inicio, inicio.Tipo);
             Assert.Equal(EventoTipo.Inicio, GlobalCache.Instance.CurrentTipoEvento);
-            Assert.Contains(inicio.UniqueId.ToString(), _base.TablaServidor("Evento"), StringComparison.OrdinalIgnoreCase);
+            Assert.Contains(inicio.UniqueId.ToString(), TablaServidor("Evento"), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -107,14 +125,14 @@ namespace VELRENIA.Tests.App
             AndroidHost.Activities.Clear();
             AndroidHost.Dialogs.Clear();
             new UltimaSincronizacionManager(Conexion).GenerarRegistrosIniciales(TablaEnum.Todos);
-            new SyncManager(_base.Servidor.Url("WsSincronizacion"), Application.Context)
+            new SyncManager(_servidor.Url("WsSincronizacion"), Application.Context)
             {
                 GuidDevice = GlobalCache.Instance.DeviceId,
                 descargando = "Sincronizando",
                 archivoslbl = "Archivos"
             }.Start(TablaEnum.Todos);
 
-            string url = _base.UrlDatos;
+            string url = _servidor.Url("WsDatos");
             string archivos = _base.Archivos;
             Guid equipo = GlobalCache.Instance.DeviceId;
             GlobalCache.Instance.SyncRegistroManager = new SyncRegistroDatos(url, archivos) { DeviceId = equipo };

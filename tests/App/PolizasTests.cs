@@ -13,6 +13,7 @@ using VELRENIA.Clases;
 using VELRENIA.Data.Managers;
 using VELRENIA.Polizas;
 using VELRENIA.Polizas.Adapters;
+using VELRENIA.Tests.Servicios;
 using VELRENIA.Tests.Sync;
 using Xunit;
 
@@ -24,14 +25,31 @@ namespace VELRENIA.Tests.App
     /// then sent, until the server holds it.
     /// </summary>
     [Collection("BaseLocal")]
-    public class PolizasTests
+    public class PolizasTests : IDisposable
     {
         private readonly BaseLocalFixture _base;
+
+        /// <summary>
+        /// A server of its own (over a fresh copy of the sample data), so what these tests upload
+        /// and download does not reach the other tests' shared server.
+        /// </summary>
+        private readonly ServidorSoapFixture _servidor = new ServidorSoapFixture();
 
         public PolizasTests(BaseLocalFixture baseLocal)
         {
             _base = baseLocal;
             _base.NuevaBase();
+        }
+
+        public void Dispose()
+        {
+            _servidor.Dispose();
+        }
+
+        private string TablaServidor(string tabla)
+        {
+            string archivo = Path.Combine(_servidor.Carpeta, tabla + ".json");
+            return File.Exists(archivo) ? File.ReadAllText(archivo) : string.Empty;
         }
 
         private static string Conexion { get { return ConnectionStringManager.GetConnectionString(); } }
@@ -43,7 +61,7 @@ namespace VELRENIA.Tests.App
             AndroidHost.AppFolder = CarpetaApp();
             AndroidHost.Activities.Clear();
             AndroidHost.Dialogs.Clear();
-            GlobalCache.Instance.SyncPoliza = new SyncPoliza(_base.UrlDatos, _base.Archivos) { DeviceId = GlobalCache.Instance.DeviceId };
+            GlobalCache.Instance.SyncPoliza = new SyncPoliza(_servidor.Url("WsDatos"), _base.Archivos) { DeviceId = GlobalCache.Instance.DeviceId };
 
             int idParada = new RutaElementoManager(Conexion).Load().First(z => z.IdRuta == 1).Id;
             var intent = new Intent(Application.Context, typeof(PolizaActivity));
@@ -87,7 +105,7 @@ namespace VELRENIA.Tests.App
             Esperar(() => new PolizaManager(Conexion).Load(poliza.Id).IsPendiente == 2);
 
             Assert.Equal(2, new PolizaManager(Conexion).Load(poliza.Id).IsPendiente);
-            Assert.Contains(poliza.Guid.ToString(), _base.TablaServidor("Poliza"), StringComparison.OrdinalIgnoreCase);
+            Assert.Contains(poliza.Guid.ToString(), TablaServidor("Poliza"), StringComparison.OrdinalIgnoreCase);
             Assert.Equal(0, new PolizaManager(Conexion).NumeroPolizasPendientes());
         }
 
@@ -100,7 +118,7 @@ namespace VELRENIA.Tests.App
             GlobalCache.Instance.CuentasDetallesPath = Directory.CreateDirectory(Path.Combine(_base.Archivos, "detalles")).FullName;
             AndroidHost.DataFolder = Path.Combine(_base.Archivos, "android");
             new UltimaSincronizacionManager(Conexion).GenerarRegistrosIniciales(TablaEnum.Todos);
-            var sync = new SyncManager(_base.Servidor.Url("WsSincronizacion"), Application.Context)
+            var sync = new SyncManager(_servidor.Url("WsSincronizacion"), Application.Context)
             {
                 GuidDevice = GlobalCache.Instance.DeviceId,
                 descargando = "Sincronizando",
