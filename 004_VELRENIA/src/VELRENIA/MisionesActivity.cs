@@ -16,9 +16,6 @@ using VELRENIA.Clases.Formatos;
 using System.ComponentModel;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Clases;
-using VELRENIA.Clases.Calculadora.Modo;
-using VELRENIA.Clases.Calculadora.Entrada;
-using VELRENIA.Clases.Calculadora.Salida;
 using VELRENIA.Business.Expresiones;
 using Java.IO;
 using Android.Net;
@@ -27,9 +24,6 @@ using System.Threading.Tasks;
 using ZXing;
 using VELRENIA.Data.Managers;
 using Midazo.WMobile;
-using VELRENIA.Data.Managers.Calculadora;
-using VELRENIA.Clases.Formularios.DTO;
-using VELRENIA.Data.Managers.Formularios;
 using VELRENIA.Clases.FormatoPrecargado;
 using VELRENIA.Data.Managers.FormatoPrecargado;
 using VELRENIA.Clases.Rutas;
@@ -131,7 +125,7 @@ namespace VELRENIA
 
                 if (formatoElemento != null && formatoElemento.Id > 0)
                 {
-                    if ((formatoElemento.FlagsFormatoElemento & FlagsFormatoElemento.ActualizaFechaProgramacion) == FlagsFormatoElemento.ActualizaFechaProgramacion)
+                    if ((formatoElemento.FlagsFormatoElemento & FormatoElementoFlags.ActualizaFechaProgramacion) == FormatoElementoFlags.ActualizaFechaProgramacion)
                     {
                         DateTime newValue = item.ValorFecha;
                         // Elements left at the default date are skipped, so an unanswered field

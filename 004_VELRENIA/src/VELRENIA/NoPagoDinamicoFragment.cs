@@ -11,18 +11,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using VELRENIA.Clases.Cobranza;
-using VELRENIA.Clases.Dispositivo;
-using VELRENIA.Clases.Geo;
-using VELRENIA.Clases.Parametrizacion;
-using VELRENIA.Clases.Retenciones;
 using VELRENIA.Clases.Rutas;
-using VELRENIA.Clases.Tareas;
-using VELRENIA.Clases.Usuarios;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers.Cobranza;
-using VELRENIA.Data.Managers.Dispositivo;
-using VELRENIA.Data.Managers.Geo;
-using VELRENIA.Data.Managers.Parametrizacion;
 
 
 namespace VELRENIA
@@ -133,7 +124,7 @@ namespace VELRENIA
                     IdRutaElementoCuenta = _rElemento.GetRutaElementoCuenta(_currentCuenta.Id)
                 };
 
-                gestion.Estatus = (int)Estatus.Pendiente;
+                gestion.Estatus = (int)GestionEstatus.Pendiente;
                 // Since an empty date already fails validation, this always yields the
                 // reprogramming flag on this path.
                 gestion.Banderas = verificaReprogramacion();
@@ -158,7 +149,7 @@ namespace VELRENIA
         {
             // Checks only for non-empty text, not a valid date.
             if (dtRepro.Text.Length > 0)
-                return (int)Banderas.TecnoReprogramacion;
+                return (int)GestionBanderas.TecnoReprogramacion;
             return 0;
         }
 

@@ -240,7 +240,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuenta = (int)TipoCuentaElemento.ReciboRegular,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -255,7 +255,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuenta = (int)TipoCuentaElemento.ReciboAtrasado,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -270,7 +270,7 @@ namespace VELRENIA
                 {
                     FechaCreacion = DateTime.Now.ToUniversalTime(),
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Compra,
+                    IdTipo = (int)TipoGestionElemento.Cargo,
                     Importe = _PagoAdicional,
                     IdCuenta = _currentCuenta.Id,
                     IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -338,8 +338,8 @@ namespace VELRENIA
                     Importe = _pagoTotal,
                     FechaCreacion = DateTime.Now,
                     RegistroGps = new Clases.RegistroGps(GlobalCache.Instance.GpsEstado),
-                    IdTipo = (int)MovimientoTipo.Pago,
-                    IdTipoPago = (int)TipoMovimientoPago.Efectivo,
+                    IdTipo = (int)TipoGestionElemento.Pago,
+                    IdTipoPago = (int)TipoPago.Efectivo,
                     IdCuenta = _currentCuenta.Id
                 });
             }
@@ -373,7 +373,7 @@ namespace VELRENIA
             _currentGestion = gestionManager.InsertarRecursivo(_currentGestion);
             CuentaElementoManager cuentaElementoManager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
             // Every element passed in is marked paid, including those with zero amounts.
-            cuentaElementoManager.UpdateEstatus(_ElementosAPagar, (int)TipoCuentaElementoEstatus.Pagado);
+            cuentaElementoManager.UpdateEstatus(_ElementosAPagar, (int)VELRENIA.UI.Cobranza.CuentaElementoEstatus.Pagado);
         }
 
         void LoadUltimoSaldo()

@@ -12,16 +12,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using VELRENIA.Clases.Cobranza;
-using VELRENIA.Clases.Dispositivo;
 using VELRENIA.Clases.Rutas;
-using VELRENIA.Clases.Tareas;
-using VELRENIA.Clases.Usuarios;
 using VELRENIA.Clases;
 using VELRENIA.Data.Managers.Cobranza;
-using VELRENIA.Data.Managers.Dispositivo;
 using VELRENIA.Data;
-using VELRENIA.Clases.Folios;
-using VELRENIA.Data.Managers.Base;
 
 namespace VELRENIA
 {
@@ -259,7 +253,7 @@ namespace VELRENIA
                 IdRutaElementoCuenta = _rutaElementoCuenta                
             };
             // Created as pending; the insert and the send happen later in MenuItemRegistrar_Click.
-            gestion.Estatus = (int)Estatus.Pendiente;
+            gestion.Estatus = (int)GestionEstatus.Pendiente;
             return gestion;
         }
 
@@ -329,7 +323,7 @@ namespace VELRENIA
                 Importe = _pagoTotal,
                 FechaCreacion = DateTime.Now,
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
-                IdTipo = (int)TipoGestionPago.PagoCobranza,
+                IdTipo = (int)TipoGestionElemento.Pago,
                 IdTipoPago = GetTipoPagoSeleccionado(),
                 IdCuenta = _currentCuenta.Id,
                 IdTipoCuentaRef = _currentCuenta.IdTipo,
@@ -359,7 +353,7 @@ namespace VELRENIA
 
                     CuentaElementoManager manager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
                     // Items are marked finished only after the Gestion insert returns.
-                    manager.UpdateEstatus(_ElementosAPagar, (int)Estatus.Terminado);
+                    manager.UpdateEstatus(_ElementosAPagar, (int)GestionEstatus.Terminado);
                     // Set before navigating away so OnDestroy runs the return flow for these
                     // items.
                     sendGestion = true;

@@ -11,7 +11,6 @@ using Android.Content;
 using Midazo.Mobile.Business;
 using Midazo.WMobile;
 using VELRENIA.Clases;
-using VELRENIA.Estimaciones;
 using VELRENIA.Main;
 using VELRENIA.Mensaje;
 
@@ -42,7 +41,7 @@ namespace VELRENIA.Sync
         /// </summary>
         bool syncStart = false;
         TextView lbl_estatus, lbl_error;
-        public global::TablaEnum value = global::TablaEnum.All;
+        public global::TablaEnum value = global::TablaEnum.Todos;
         Estado estadoSync;
         /// <summary>
         /// Must be set through setIdPushMensaje before the view is created, because ScreenControl
@@ -123,7 +122,7 @@ namespace VELRENIA.Sync
         {
             // The sync is refused while the current event is a check-in. This reads CurrentEvento
             // directly, so it must not be null at this point.
-            if (GlobalCache.Instance.CurrentEvento.IdTipo == (int)EventoTipo.Checkin) {
+            if (GlobalCache.Instance.CurrentEvento.IdTipo == (int)EventoTipo.CheckIn) {
 
                 Toast.MakeText(ctx, Resources.GetString(Resource.String.actualiza_datoso), ToastLength.Short).Show();
                 return;
@@ -132,7 +131,7 @@ namespace VELRENIA.Sync
 
             if (DetectNetwork())
             {
-                value = global::TablaEnum.All;
+                value = global::TablaEnum.Todos;
                 estadoSync = Estado.Ok;
                 // Sync is disabled before StartSync so the user cannot queue a second run.
                 Activity.RunOnUiThread(() =>
@@ -177,7 +176,7 @@ namespace VELRENIA.Sync
             System.Threading.WaitCallback wc = new System.Threading.WaitCallback(syncManager.Start);
 
             // value is passed as the WaitCallback state, so SyncManager.Start gets the
-            // TablaEnum.All set in btnSyncClick.
+            // TablaEnum.Todos set in btnSyncClick.
             System.Threading.ThreadPool.QueueUserWorkItem(wc, value);
         }
 

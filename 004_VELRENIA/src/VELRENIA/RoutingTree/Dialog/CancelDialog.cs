@@ -20,7 +20,6 @@ using Firebase.Iid;
 using Android.Net;
 using VELRENIA.Clases;
 using Android.App;
-using VELRENIA.Constantes;
 using Android.Content.PM;
 
 
@@ -156,7 +155,7 @@ namespace VELRENIA.RoutingTree.Dialog
             string msg = "";
             DateTime datef = GetDatePickerDate();
             EventoTipo tipoE = GetTypeEvent();
-            if (tipoE == EventoTipo.REPROGRAMAR)
+            if (tipoE == EventoTipo.Reprogramacion)
             {
                 if (ValidaFechaOverflow(datef, ref msg, tipoE))
                 {
@@ -217,7 +216,7 @@ namespace VELRENIA.RoutingTree.Dialog
         private bool ValidaFechaOverflow(DateTime fechaIngresada, ref string msg, EventoTipo ev)
         {
             bool resultado = false;
-            if(ev == EventoTipo.REPROGRAMAR)
+            if(ev == EventoTipo.Reprogramacion)
             {
                 DateTime fechaInicial = DateTime.Now;
                 DateTime fechaFinal = DateTime.Now;
@@ -343,7 +342,7 @@ namespace VELRENIA.RoutingTree.Dialog
         {
             if (isRepro.Checked)
             {
-                return EventoTipo.REPROGRAMAR;
+                return EventoTipo.Reprogramacion;
             }
             else
             {
