@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Midazo.Mobile.Clases;
 using VELRENIA.Clases;
 using VELRENIA.Clases.FormatoPrecargado;
 using Precargado = VELRENIA.Clases.FormatoPrecargado.FormatoPrecargado;
