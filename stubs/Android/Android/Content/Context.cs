@@ -29,6 +29,8 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.Instance;
 
+        public string GetString(int resId) => Resources.GetString(resId);
+
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 
         public virtual PackageManager PackageManager => PackageManager.Instance;
