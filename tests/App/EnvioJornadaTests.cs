@@ -109,6 +109,33 @@ namespace VELRENIA.Tests.App
             Assert.Contains(inicio.UniqueId.ToString(), TablaServidor("Evento"), StringComparison.OrdinalIgnoreCase);
         }
 
+        [Fact]
+        public void EnvioBaseActivity_Parcial_SendsThePartialOnceItsScreenIsUp()
+        {
+            Preparar();
+            var manager = new VELRENIA.Data.Managers.Cobranza.ParcialManager(Conexion);
+            VELRENIA.Clases.Cobranza.Parcial parcial = manager.InsertarRecursivo(new VELRENIA.Clases.Cobranza.Parcial
+            {
+                FechaCreacion = DateTime.Now,
+                FechaInicio = DateTime.Now,
+                RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
+                IdUsuario = GlobalCache.Instance.CurrentUser.IdUsuario,
+                UniqueId = Guid.NewGuid(),
+                RutaNombre = "R1",
+                IdRuta = 1,
+                Estatus = (int)VELRENIA.Clases.Cobranza.RegistroEstatus.PendienteAlta
+            });
+            Assert.Equal(1, manager.CuentaPendientesEnvio());
+
+            var intent = new Intent(Application.Context, typeof(EnvioBaseActivity));
+            intent.PutExtra("envioTipo", (int)EnvioTipo.Parcial);
+            intent.PutExtra("envioId", parcial.Id);
+            AndroidHost.StartActivity(null, intent, -1);
+            Esperar(() => manager.CuentaPendientesEnvio() == 0);
+
+            Assert.Contains(parcial.UniqueId.ToString(), TablaServidor("Parcial"), StringComparison.OrdinalIgnoreCase);
+        }
+
         /// <summary>
         /// The sample data downloaded as the sync dialog does it, the upload workers as Activity1
         /// makes them, a user and a GPS reading.
