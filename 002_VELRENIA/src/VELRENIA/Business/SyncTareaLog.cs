@@ -137,8 +137,6 @@ namespace VELRENIA.Business
                 if (sucess && !this.IsGralBusy)
                     this.RaiseOnSuccesfulSend();
 
-                // A single send does not stop the next one.
-                this.ErrorReported = false;
                 this.Accion = LogAccion.Unkwown;
                 this.RaiseOnWorkDone();
             }
