@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Clases.Tareas;
@@ -15,18 +16,17 @@ using VELRENIA.Data.Managers;
 namespace VELRENIA.Business
 {
     /// <summary>
-    /// Uploads the task log (the events recorded on each task: progress, comments, evidence
-    /// photos) kept in TaskLog, the way SyncTarea uploads the tasks. Each entry goes with its GPS
-    /// record and its photo files; an entry of a task created on the device waits until that task
-    /// has its server id. Every failed step sets ErrorReported, which also ends a general sync.
+    /// Uploads the task log (the progress events recorded on tasks, table TaskLog) together with
+    /// its GPS record and its evidence files. An entry goes once its task has a server id: an
+    /// entry of a task created on the device takes that id when the task itself has been sent
+    /// (SyncTarea). Every failed step sets ErrorReported, which also ends a general sync.
     /// </summary>
     public class SyncTareaLog : SyncBase, IDisposable
     {
         TareaLogManager _TareaLogManager;
         TareaLocalManager _TareaLocalManager;
-        RegistroArchivoManager _archivoManager;
-        RegistroGpsManager _gpsManager;
         WsDatos webservice;
+        RegistroGpsManager _gpsManager;
         LogAccion accion;
 
         public SyncTareaLog(string url, string appPath)
@@ -37,7 +37,6 @@ namespace VELRENIA.Business
             webservice.Url = fd;
             _TareaLogManager = new TareaLogManager(ConnectionStringManager.GetConnectionString());
             _TareaLocalManager = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
-            _archivoManager = new RegistroArchivoManager(ConnectionStringManager.GetConnectionString());
             _gpsManager = new RegistroGpsManager(ConnectionStringManager.GetConnectionString());
         }
 
@@ -50,81 +49,79 @@ namespace VELRENIA.Business
 
         public LogAccion Accion
         {
-            get { return accion; }
-            set { accion = value; }
+            get
+            {
+                return accion;
+            }
+            set
+            {
+                accion = value;
+            }
         }
 
         #endregion
 
         #region Functions
 
-        public void ClearProxy()
-        {
-            if (webservice != null)
-            {
-                webservice.Proxy = null;
-            }
-        }
-
-        public void SetProxy(System.Net.IWebProxy proxy)
-        {
-            if (webservice != null)
-            {
-                webservice.Proxy = proxy;
-            }
-        }
-
         /// <summary>
-        /// Sends one entry: service check, reload with its GPS record and photos, then the upload.
-        /// The first failing step sets ErrorReported, reports that stage as Error and returns
-        /// false.
+        /// Sends one entry: the service check, the entry (reloaded by its Id), then its files. The
+        /// first failing step sets ErrorReported, reports that stage as Error and returns false.
         /// </summary>
-        public bool ComenzarEnvio(TareaLog registro)
+        public bool ComenzarEnvio(TareaLog log)
         {
+            bool Resultado = false;
+
             if (!WebServiceAvailable())
             {
                 this.ErrorReported = true;
                 this.RaiseOnProgressReported(EstadoEnvio.WebService, Estado.Error);
-                return false;
+                return Resultado;
             }
+
             this.RaiseOnProgressReported(EstadoEnvio.WebService, Estado.Ok);
 
-            registro = _TareaLogManager.Load(registro.Id);
-            registro.RegistroGps = _gpsManager.Load(registro.IdRegistroGps);
-
-            // An entry of a task created on the device carries that task's server id once the
-            // task itself has been sent; until then the entry cannot be linked and waits.
-            if (registro.IdTask <= 0)
+            // Only log.Id is taken from the argument; the entry and its GPS record are reloaded
+            // from local storage.
+            log = _TareaLogManager.Load(log.Id);
+            if (log == null || log.Id <= 0 || !AsignarTareaServidor(log))
             {
-                TareaLocal tarea = _TareaLocalManager.Load(registro.IdTaskLocal);
-                if (tarea == null || tarea.IdServer <= 0)
-                {
-                    this.ErrorReported = true;
-                    this.RaiseOnProgressReported(EstadoEnvio.LoadData, Estado.Error);
-                    return false;
-                }
-                _TareaLogManager.UpdateIdTask(registro.Id, tarea.IdServer);
-                registro.IdTask = tarea.IdServer;
+                // Not stored, or its task has no server id yet: nothing can be sent.
+                this.ErrorReported = true;
+                this.RaiseOnProgressReported(EstadoEnvio.LoadData, Estado.Error);
+                return Resultado;
             }
-
-            List<RegistroArchivo> archivos = CargaArchivos(registro);
-            TaskLogStruct datos = WsDatosEstructuraManager.Convertir(registro);
-            datos.Archivos = archivos.Select(z => z.Convertir()).ToArray();
+            log.RegistroGps = _gpsManager.Load(log.IdRegistroGps);
+            TaskLogStruct datos = WsDatosEstructuraManager.Convertir(log);
             this.RaiseOnProgressReported(EstadoEnvio.LoadData, Estado.Ok);
 
-            if (!this.EnvioHeader(datos, registro, archivos))
+            int idServidor;
+            if (!this.EnvioHeader(datos, out idServidor))
             {
                 this.ErrorReported = true;
                 this.RaiseOnProgressReported(EstadoEnvio.EnvioHeader, Estado.Error);
-                return false;
+                return Resultado;
             }
+
             this.RaiseOnProgressReported(EstadoEnvio.EnvioHeader, Estado.Ok);
+
+            if (!this.EnviarArchivos(log, idServidor))
+            {
+                this.ErrorReported = true;
+                this.RaiseOnProgressReported(EstadoEnvio.EnvioImagenes, Estado.Error);
+                return Resultado;
+            }
+
+            // Marked sent only once its files are up, so an entry whose files failed is sent
+            // again (the server keeps one row per entry) with the files still pending.
+            _TareaLogManager.UpdateSendId(log.Id);
             this.RaiseOnProgressReported(EstadoEnvio.EnvioImagenes, Estado.Ok);
-            return true;
+            Resultado = true;
+            return Resultado;
         }
 
         /// <summary>
-        /// Arguments that are not a TareaLog raise no events. Only Accion is reset.
+        /// Sends the TareaLog given (only its Id is used). Arguments that are not a TareaLog
+        /// raise no events.
         /// </summary>
         public void Enviar(object o)
         {
@@ -140,6 +137,8 @@ namespace VELRENIA.Business
                 if (sucess && !this.IsGralBusy)
                     this.RaiseOnSuccesfulSend();
 
+                // A single send does not stop the next one.
+                this.ErrorReported = false;
                 this.Accion = LogAccion.Unkwown;
                 this.RaiseOnWorkDone();
             }
@@ -147,19 +146,29 @@ namespace VELRENIA.Business
         }
 
         /// <summary>
-        /// Sends every pending entry, one pass over the list; it stops at the first error.
+        /// One pass over the entries not yet sent whose task has a server id, oldest first; it
+        /// stops at the first failure. Entries whose task is still only on the device wait for a
+        /// later run.
         /// </summary>
         public override void StartGeneralSync(object state)
         {
             this.RaiseOnWorkStart();
             IsGralBusy = true;
-            List<TareaLog> lista = _TareaLogManager.TareasLogPendientes();
+            List<TareaLog> lista = _TareaLogManager.TareasLogPendientes()
+                .Where(AsignarTareaServidor)
+                .OrderBy(z => z.Id)
+                .ToList();
             int total = lista.Count;
-            for (int i = 0; i < total && !ErrorReported; i++)
+            for (int i = 0; i < total; i++)
             {
+                if (ErrorReported)
+                {
+                    break;
+                }
                 this.ComenzarEnvio(lista[i]);
                 this.RaiseOnGeneralProgress(i + 1, total);
             }
+            // Cleared so that this run's error, or a Stop, does not block the next run.
             ErrorReported = false;
             IsGralBusy = false;
             this.RaiseOnWorkDone();
@@ -174,6 +183,7 @@ namespace VELRENIA.Business
                 timer = new Timer(TimeoutHandler, null, timeOut, timeOut);
                 int dataServer = webservice.EstaDisponible();
                 timer.Dispose();
+
                 return dataServer == 1;
             }
             catch (Exception)
@@ -221,47 +231,44 @@ namespace VELRENIA.Business
         #region Private Methods
 
         /// <summary>
-        /// The entry's photos not yet sent, with their bytes loaded; a file missing from disk is
-        /// marked sent and left out, since it can never be uploaded.
+        /// True when the entry's task has a server id. An entry written on a task created on the
+        /// device carries IdTask -1; once that task has been sent, its server id is stored in
+        /// the entry (UpdateIdTask) and in the object given.
         /// </summary>
-        private List<RegistroArchivo> CargaArchivos(TareaLog registro)
+        private bool AsignarTareaServidor(TareaLog log)
         {
-            var archivos = new List<RegistroArchivo>();
-            var delRegistro = _archivoManager.LoadByIdTask(new List<int> { registro.IdTask }, new List<int> { registro.IdTaskLocal })
-                .Where(z => z.IdTaskLog == registro.Id && z.Estatus != (int)ArchivoEstatus.Enviado);
-            foreach (RegistroArchivo archivo in delRegistro)
+            if (log.IdTask > 0)
             {
-                string ruta = Path.Combine(this.ff, archivo.RutaArchivo ?? string.Empty);
-                if (!File.Exists(ruta))
-                {
-                    _archivoManager.UpdateEstatus(archivo.Id);
-                    continue;
-                }
-                archivo.Archivo = FotoManager.ArchivoToByteArray(ruta);
-                archivos.Add(archivo);
+                return true;
             }
-            return archivos;
+            TareaLocal tarea = log.IdTaskLocal > 0 ? _TareaLocalManager.Load(log.IdTaskLocal) : null;
+            if (tarea == null || tarea.IdServer <= 0)
+            {
+                return false;
+            }
+            _TareaLogManager.UpdateIdTask(log.Id, tarea.IdServer);
+            log.IdTask = tarea.IdServer;
+            return true;
         }
 
-        private bool EnvioHeader(TaskLogStruct datos, TareaLog registro, List<RegistroArchivo> archivos)
+        private bool EnvioHeader(TaskLogStruct datos, out int idServidor)
         {
+            idServidor = -1;
             bool Resultado = false;
             try
             {
                 this.SetTimeOut(150000);
                 timer = new Timer(TimeoutHandler, null, timeOut, timeOut);
-                // The entry is sent as a one-element array; ScopeIdentity in the reply is its
-                // server id.
-                OperationParameterInfoStructOfTaskLogStruct dataServer = webservice.GuardaTareaLog(UniqueId, new TaskLogStruct[] { datos }, false);
+                OperationParameterInfoStructOfTaskLogStruct dataServer = webservice.GuardaTareaLog(UniqueId, datos);
                 timer.Dispose();
+                if (dataServer != null)
+                {
+                    Android.Util.Log.Info("SyncTareaLog.EnvioHeader", "msg: {0}, code: {1}", dataServer.Message, dataServer.OpCode);
+                }
                 if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
-                    _TareaLogManager.UpdateSendId(registro.Id);
-                    foreach (RegistroArchivo archivo in archivos)
-                    {
-                        _archivoManager.UpdateEstatus(archivo.Id);
-                    }
-                    this.RaiseOnIdReceived(dataServer.ScopeIdentity);
+                    idServidor = dataServer.ScopeIdentity;
+                    this.RaiseOnIdReceived(idServidor);
                     Resultado = true;
                 }
             }
@@ -271,7 +278,76 @@ namespace VELRENIA.Business
                 timer.Dispose();
                 Android.Util.Log.Error("SyncTareaLog.EnvioHeader", "ex: {0}", ex);
             }
+
             return Resultado;
+        }
+
+        /// <summary>
+        /// Uploads the entry's files not yet sent (RegistroArchivo rows whose IdTaskLog is the
+        /// entry's Id), keyed by the entry's IdFile and carrying the server id of the entry. A
+        /// file missing from disk is marked sent and skipped; an uploaded one is deleted and
+        /// marked sent. The first rejected upload stops the rest.
+        /// </summary>
+        private bool EnviarArchivos(TareaLog registro, int idServidor)
+        {
+            var dbMngr = new RegistroArchivoManager(ConnectionStringManager.GetConnectionString());
+            var archivosAEnviar = dbMngr.LoadByIdTask(new List<int> { registro.IdTask }, new List<int> { registro.IdTaskLocal })
+                .Where(z => z.IdTaskLog == registro.Id && z.Estatus != (int)ArchivoEstatus.Enviado)
+                .ToList();
+            if (archivosAEnviar.Count == 0)
+            {
+                return true;
+            }
+
+            var gpsDatos = _gpsManager.Load(archivosAEnviar.Select(z => z.IdRegistroGps).ToList()).ToList();
+            foreach (var archivo in archivosAEnviar)
+            {
+                archivo.RegistroGps = gpsDatos.FirstOrDefault(z => z.Id == archivo.IdRegistroGps);
+            }
+
+            bool sendResult = true;
+            SetTimeOut(300000);
+            this.timer = new Timer(new TimerCallback(TimeoutHandler), null, this.timeOut, this.timeOut);
+            int currentProgress = 1;
+            try
+            {
+                foreach (var archivo in archivosAEnviar)
+                {
+                    string filePath = Path.Combine(this.ff, archivo.RutaArchivo);
+                    if (!File.Exists(filePath))
+                    {
+                        dbMngr.UpdateEstatus(archivo.Id);
+                        continue;
+                    }
+
+                    archivo.Archivo = FotoManager.ArchivoToByteArray(filePath);
+                    ArchivoStruct archivoStruct = WsDatosEstructuraManager.Convertir(archivo);
+                    archivoStruct.IdTaskLog = idServidor;
+
+                    var respuesta = this.webservice.GuardaArchivo(this.UniqueId, registro.IdFile, archivoStruct);
+                    if (respuesta != null && respuesta.OpCode == (int)OperationCode.OperacionCorrecta)
+                    {
+                        RaiseOnFileProgressReported(currentProgress, archivosAEnviar.Count);
+                        File.Delete(filePath);
+                        dbMngr.UpdateEstatus(archivo.Id);
+                        currentProgress++;
+                    }
+                    else
+                    {
+                        sendResult = false;
+                        break;
+                    }
+                }
+                this.timer.Dispose();
+            }
+            catch (Exception exc)
+            {
+                this.ErrorReported = true;
+                this.timer.Dispose();
+                sendResult = false;
+                Android.Util.Log.Error("SyncTareaLog.EnviarArchivos", "ex: {0}", exc);
+            }
+            return sendResult;
         }
 
         private void TimeoutHandler(object obj)

@@ -1,40 +1,45 @@
 using System;
-using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Clases.Tareas;
 using Midazo.Mobile.Business.WsDatos;
 
 namespace VELRENIA.Business.Estructuras
 {
     /// <summary>
-    /// Mapper for a task-log entry. Its photo files are attached by the sender.
+    /// Mapper for the task log: the progress events recorded on a task, sent by SyncTareaLog.
     /// </summary>
     public static partial class WsDatosEstructuraManager
     {
-        #region Bitacora de tareas
+        #region Tareas
 
         /// <summary>
-        /// The entry's author (IdUser) travels as IdAuthor and this device's id as IdEquipoUid.
+        /// A task log entry; its evidence files go apart (GuardaArchivo). IdTask must be the
+        /// task's server id. The entry's IdFile, its unique key (the one its files are uploaded under),
+        /// travels as IdEquipoUid, as a record's UniqueId travels as EquipoUid; IdUser (the device
+        /// id as text) as IdAuthor.
         /// </summary>
-        public static TaskLogStruct Convertir(TareaLog registro)
+        public static TaskLogStruct Convertir(TareaLog log)
         {
-            if (registro == null)
+            if (log == null)
             {
                 return null;
             }
-            Guid autor;
-            Guid.TryParse(registro.IdUser, out autor);
+            Guid idAutor;
+            Guid.TryParse(log.IdUser, out idAutor);
+            Guid idUnico;
+            Guid.TryParse(log.IdFile, out idUnico);
             return new TaskLogStruct
             {
-                IdTask = registro.IdTask,
-                EventType = registro.EventType,
-                EventDate = registro.EventDate,
-                Comments = registro.Comments,
-                IdAuthor = autor,
-                IdEquipoUid = GlobalCache.Instance.DeviceId,
-                IdSource = registro.IdSource,
-                SourceObject = registro.SourceObject,
-                IdRegistroGps = registro.IdRegistroGps,
-                RegistroGps = Convertir(registro.RegistroGps)
+                Id = log.Id,
+                IdTask = log.IdTask,
+                EventType = log.EventType,
+                EventDate = log.EventDate,
+                Comments = log.Comments,
+                IdAuthor = idAutor,
+                IdEquipoUid = idUnico,
+                IdSource = log.IdSource,
+                SourceObject = log.SourceObject,
+                IdRegistroGps = log.IdRegistroGps,
+                RegistroGps = Convertir(log.RegistroGps)
             };
         }
 
