@@ -24,8 +24,8 @@ namespace VELRENIA
 			// the process.
 			AppDomain.CurrentDomain.UnhandledException +=
 				new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
-			// FirstChanceException fires for every thrown exception, even one caught later, so any
-			// throw, including ones handled in try blocks, logs, schedules a restart and exits.
+			// FirstChanceException fires for every thrown exception, even one caught later, so it
+			// only logs; the restart and exit belong to unhandled exceptions.
 			AppDomain.CurrentDomain.FirstChanceException +=
 				new EventHandler<FirstChanceExceptionEventArgs>(CurrentDomain_FirstChanceException);
 		}
