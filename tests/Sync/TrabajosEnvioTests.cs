@@ -135,15 +135,15 @@ namespace VELRENIA.Tests.Sync
             Assert.Equal(1, registros.CuentaPendientes());
 
             var sync = new SyncRegistroDatos(_base.UrlDatos, _base.Archivos) { DeviceId = GlobalCache.Instance.DeviceId };
+            var terminado = new ManualResetEventSlim();
+            sync.OnWorkDone += () => terminado.Set();
             var scheduler = new SchedulerSyncRegistrosDatos(sync);
             scheduler.SetTimeOut(1);
             scheduler.Start();
             try
             {
                 // The period is in minutes: the first send comes one minute after Start.
-                DateTime limite = DateTime.Now.AddSeconds(100);
-                while (registros.CuentaPendientes() > 0 && DateTime.Now < limite)
-                    Thread.Sleep(1000);
+                Assert.True(terminado.Wait(TimeSpan.FromSeconds(100)), "no send within 100 s");
             }
             finally
             {
