@@ -70,7 +70,7 @@ namespace VELRENIA
                 catch (Exception ex)
                 {
                     res = 0;
-                    Android.Util.Log.Error("HerramientasTabActivity.ProbarConexion", ex.ToString());
+                    Android.Util.Log.Error("HerramientasTabActivity.ProbarConexion", ex.Message);
                 }
             }
 
