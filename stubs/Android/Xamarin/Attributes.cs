@@ -1,5 +1,5 @@
 // Stand-in for the Xamarin.Android attributes that generate AndroidManifest.xml entries ([Activity],
-// [Application] in Android.App; [BroadcastReceiver], [IntentFilter] in Android.Content): the host
+// [Application], [Service] in Android.App; [BroadcastReceiver], [IntentFilter] in Android.Content): the host
 // reads them to find the app's Application and launcher activity.
 using System;
 using Android.Content.PM;
@@ -30,6 +30,12 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public bool Exported { get; set; }
     }
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Android runtime itself (the zygote, the activity manager, the main looper): the static
 // place where a host program plugs in the data folder, the app's folder, the UI loop pump, the layout
-// inflater, outside apps and the device's position, and where it finds the activity stack and open dialogs.
+// inflater, outside apps and the device's position, and where it finds the activity stack, open dialogs
+// and running services.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -215,6 +216,47 @@ namespace Android.App
                 return;
             }
             CurrentActivity?.PerformBackPressed();
+        }
+        #endregion
+
+        #region Services
+        /// <summary>The app services running, by class.</summary>
+        public static readonly Dictionary<Type, Service> Services = new Dictionary<Type, Service>();
+
+        private static int ultimoInicio;
+
+        /// <summary>Starts the intent's service: created (and its OnCreate run) when not running, then its
+        /// OnStartCommand, on the UI loop as Android runs them.</summary>
+        public static void StartService(Intent intent)
+        {
+            Service servicio;
+            bool nuevo = false;
+            int inicio;
+            lock (Services)
+            {
+                if (!Services.TryGetValue(intent.ComponentType, out servicio))
+                {
+                    servicio = (Service)Activator.CreateInstance(intent.ComponentType);
+                    Services[intent.ComponentType] = servicio;
+                    nuevo = true;
+                }
+                inicio = ++ultimoInicio;
+            }
+            if (nuevo) Post(servicio.OnCreate);
+            Post(() => servicio.OnStartCommand(intent, 0, inicio));
+        }
+
+        /// <summary>Stops the intent's service when it runs: its OnDestroy follows on the UI loop. False when it was not running.</summary>
+        public static bool StopService(Intent intent)
+        {
+            Service servicio;
+            lock (Services)
+            {
+                if (intent.ComponentType == null || !Services.TryGetValue(intent.ComponentType, out servicio)) return false;
+                Services.Remove(intent.ComponentType);
+            }
+            Post(servicio.OnDestroy);
+            return true;
         }
         #endregion
 

@@ -94,12 +94,17 @@ namespace Android.Content
 
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
-        /// <summary>Starts a service; the app declares none the stand-in can run, so the host is told.</summary>
+        /// <summary>Starts an app service (created once, then given each start on the UI loop); a service of
+        /// another app is only reported to the host.</summary>
         public virtual ComponentName StartService(Intent service)
         {
-            AndroidHost.Output("[service] " + service);
+            if (service.ComponentType != null) AndroidHost.StartService(service);
+            else AndroidHost.Output("[service] " + service);
             return new ComponentName(PackageName, service.ComponentType?.FullName ?? service.Action);
         }
+
+        /// <summary>Stops a running app service; false when it was not running.</summary>
+        public virtual bool StopService(Intent service) => AndroidHost.StopService(service);
 
         public virtual ComponentName StartForegroundService(Intent service) => StartService(service);
     }
