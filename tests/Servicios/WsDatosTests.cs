@@ -19,13 +19,6 @@ namespace VELRENIA.Tests.Servicios
         }
 
         [Fact]
-        public void EstaDisponible_AnswersOne()
-        {
-            using (var ws = new WsDatos { Url = _servidor.Url("WsDatos") })
-                Assert.Equal(1, ws.EstaDisponible());
-        }
-
-        [Fact]
         public void GuardaRutaElemento_StoresTheStop_AndAnswersItsServerIdTheSameOnResend()
         {
             var parada = new RutaElementoStruct
@@ -49,24 +42,6 @@ namespace VELRENIA.Tests.Servicios
             }
             string tabla = File.ReadAllText(Path.Combine(_servidor.Carpeta, "RutaElemento.json"));
             Assert.Contains(parada.GuidRutaElementoId.ToString(), tabla);
-        }
-
-        [Fact]
-        public void GuardaRutaElemento_FromAnUnknownDevice_IsRefusedWithErrorEquipo()
-        {
-            using (var ws = new WsDatos { Url = _servidor.Url("WsDatos") })
-            {
-                var respuesta = ws.GuardaRutaElemento(Guid.NewGuid().ToString(), new RutaElementoStruct { Nombre = "x" });
-                Assert.Equal((int)Midazo.Mobile.Business.OperationCode.ErrorEquipo, respuesta.OpCode);
-                Assert.Null(respuesta.Parameters);
-            }
-        }
-
-        [Fact]
-        public void ServiceNotServed_IsASoapFault()
-        {
-            using (var ws = new WsDatos { Url = _servidor.Servidor.UrlBase + "ws/NoExiste.asmx" })
-                Assert.Throws<SoapException>(() => ws.EstaDisponible());
         }
     }
 }

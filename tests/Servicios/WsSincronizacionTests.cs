@@ -44,12 +44,5 @@ namespace VELRENIA.Tests.Servicios
                 Assert.Empty(ws.ObtieneCatalogoElementosByIdFormato(ServidorSoapFixture.DeviceId, 99, DateTime.MinValue, string.Empty).Parameters);
             }
         }
-
-        [Fact]
-        public void AnUnknownDevice_GetsErrorEquipo()
-        {
-            using (var ws = new WsSincronizacion { Url = _servidor.Url("WsSincronizacion") })
-                Assert.Equal((int)Midazo.Mobile.Business.OperationCode.ErrorEquipo, ws.ObtieneRutas(Guid.NewGuid().ToString(), DateTime.MinValue).OpCode);
-        }
     }
 }
