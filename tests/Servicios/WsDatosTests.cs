@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Web.Services.Protocols;
 using Midazo.Mobile.Business.WsDatos;
 using Xunit;
 
