@@ -16,6 +16,7 @@ namespace VELRENIA.Tests.App
             {
                 Assert.Contains("== activity VELRENIA.Activity1", app.PrimeraPantalla);
                 Assert.Contains("tabs: *home \"Inicio\" menu \"Menú\" tools \"Herramientas\"", app.PrimeraPantalla);
+                Assert.Contains("lblCoordenadas  TextView  \"19.432600, -99.133200\"", app.Orden("gps 19.4326 -99.1332"));
 
                 string herramientas = app.Orden("tab tools");
                 Assert.Contains("btnRegistroEquipo  Button", herramientas);

@@ -60,7 +60,7 @@ namespace Midazo.Mobile.Business
         /// <summary>
         /// Speed is kept as the GPS gives it (m/s); the GPS time arrives in milliseconds since
         /// 1970 (UTC) and is kept as local time. The fix also renews the state's age, so it counts
-        /// as valid (GpsValido) for the next minutes.
+        /// as valid (GpsValido) for the next minutes, and is shown on the home panel's label.
         /// </summary>
         public void OnLocationChanged(Location location)
         {
@@ -72,6 +72,11 @@ namespace Midazo.Mobile.Business
             _gpsEstado.FechaGPS = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(location.Time).ToLocalTime();
             _gpsEstado.FechaSistema = DateTime.Now;
             _gpsEstado.fechaActualizacion = DateTime.Now;
+            var etiqueta = _gpsEstado.getLabelCoordenadas();
+            if (etiqueta != null)
+            {
+                etiqueta.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000000}, {1:0.000000}", location.Latitude, location.Longitude);
+            }
 
             var handler = OnPositionChanged;
             if (handler != null)
