@@ -24,7 +24,7 @@ namespace Midazo.Mobile.Business
         /// <summary>
         /// The buttons of the visit summary and their order, from the device parameters.
         /// </summary>
-        public VisitBotones DispositivoVisitBotones { get; set; }
+        public VisitBotones DispositivoVisitBotones { get; set; } = new VisitBotones();
 
         #endregion
     }
