@@ -138,6 +138,20 @@ namespace VELRENIA.Tests.App
             return EsperarPantalla(p => p.Contains("lnImageStatus  ImageView  @drawable/icn_exito")
                 && !p.Contains("ProgressDialog"), 60);
         }
+
+        /// <summary>Registers the device, then syncs from the menu as a new user does; returns the
+        /// sync dialog once it ends, closed with back, so the menu is on screen.</summary>
+        public string Sincronizar()
+        {
+            Registrar();
+            Orden("back");
+            Orden("tab menu");
+            Orden("click Sincronizar");
+            Orden("click btnSync");
+            string dialogo = EsperarPantalla(p => p.Contains("\"Sincronización terminada\""), 120);
+            Orden("back");
+            return dialogo;
+        }
         #endregion
 
         public void Dispose()

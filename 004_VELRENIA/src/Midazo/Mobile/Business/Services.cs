@@ -62,6 +62,11 @@ namespace Midazo.Mobile.Business
                 var val = long.Parse(DispositivoGeneralBotones.Valor, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowThousands);
                 GlobalCache.Instance.DispositivoGeneralBotones = val;
             }
+            // The visit card's buttons in their order: JSON of VisitBotones, e.g.
+            // {"orden":[{"Posicion":"CH","Etiquetas":["Entrada","Salida"]}]}.
+            var DispositivoVisitBotones = dbSetting.GetByLlave("botonesvisita").FirstOrDefault();
+            if (DispositivoVisitBotones != null)
+                GlobalCache.Instance.DispositivoVisitBotones = Newtonsoft.Json.JsonConvert.DeserializeObject<Clases.VisitBotones>(DispositivoVisitBotones.Valor);
             // An enum cast does not check the value, so any integer is stored even when it names
             // no member. The same holds for DeviceSistema.
             GlobalCache.Instance.SyncImages = (ImagesSyncType)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_SYNCIMAGES));
