@@ -1,5 +1,5 @@
 // Stand-in for the device's display: what a user would see, as text. The top activity (and the activity of
-// its current tab), each visible view with its id name, type, text and state, list and spinner rows, the open
+// its current tab), each visible view with its id name, type, text, state and set colour, list and spinner rows, the open
 // dialogs over it, and the toasts shown since the last screen.
 using System;
 using System.Collections.Generic;
@@ -139,6 +139,8 @@ namespace Anfitrion
         {
             sb.Append(' ', nivel * 2).Append(id ?? "-").Append("  ").Append(v.GetType().Name);
             if (estado.Length > 0) sb.Append("  ").Append(estado);
+            // A colour the app set in code (a state shown by colour, e.g. a pass's validity).
+            if (v.BackgroundColor != 0) sb.Append("  background #").Append((v.BackgroundColor & 0xFFFFFF).ToString("X6"));
             sb.AppendLine();
         }
 

@@ -133,6 +133,7 @@ namespace Anfitrion
             {
                 Application aplicacion = tipoApp == null ? new Application() : CrearAplicacion(tipoApp);
                 Host.Application = aplicacion;
+                sesion.RegistrarReceptores(aplicacion, tipos);
                 aplicacion.OnCreate();
                 Host.Pump();
                 var intent = new Intent(aplicacion, lanzador) { Action = Intent.ActionMain };

@@ -1,4 +1,5 @@
-// Stand-in for the device's user and its input (touch screen, keyboard, back key, GPS, camera): reads one
+// Stand-in for the device's user and its input (touch screen, keyboard, back key, GPS, camera) and for the
+// system's broadcasts to the app's receivers (boot, clock set by hand): reads one
 // command a line from standard input, does it on the app's UI loop, and prints the screen after it. Between
 // commands the host keeps pumping the UI loop, as the device's main looper runs on its own.
 using System;
@@ -10,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.App;
+using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Host = Android.App.AndroidHost;
@@ -22,7 +24,7 @@ namespace Anfitrion
         #region Fields
         private const string Ayuda =
             "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
-            "          | wait [SECONDS] | gps LAT LON | camera FILE | quit\n" +
+            "          | wait [SECONDS] | gps LAT LON | camera FILE | broadcast ACTION | quit\n" +
             "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, else a visible view's text,\n" +
             "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker.";
 
@@ -31,6 +33,9 @@ namespace Anfitrion
 
         private readonly Ids ids;
         private readonly Pantalla pantalla;
+
+        /// <summary>The receivers the app declares for system broadcasts, with their actions.</summary>
+        private readonly List<KeyValuePair<Type, string[]>> receptores = new List<KeyValuePair<Type, string[]>>();
         #endregion
 
         public Sesion(Assembly app)
@@ -140,6 +145,8 @@ namespace Anfitrion
                     return Gps(resto);
                 case "camera":
                     return Camara(resto);
+                case "broadcast":
+                    return Difundir(resto);
                 default:
                     return "unknown command '" + orden + "'\n" + Ayuda;
             }
@@ -333,6 +340,34 @@ namespace Anfitrion
             if (!File.Exists(f)) return "no such file: " + f;
             Host.CameraFile = f;
             return null;
+        }
+
+        /// <summary>The system sends a broadcast (the device booted, the clock was set by hand): every receiver with
+        /// that action gets it, the app's declared ones and those it registered.</summary>
+        private string Difundir(string accion)
+        {
+            if (accion.Length == 0) return "usage: broadcast ACTION (e.g. android.intent.action.TIME_SET)";
+            List<string> declarados = receptores.Where(r => r.Value.Contains(accion)).Select(r => r.Key.FullName).ToList();
+            Host.Output("[broadcast] " + accion + (declarados.Count > 0 ? " to " + string.Join(", ", declarados) : ""));
+            Host.Application.SendBroadcast(new Intent(accion));
+            return null;
+        }
+
+        /// <summary>Registers the receivers the app declares with their actions ([BroadcastReceiver] with [IntentFilter],
+        /// which Xamarin's build writes into the manifest), as Android does when the app is installed; one with no
+        /// action only gets intents that name it.</summary>
+        public void RegistrarReceptores(Context contexto, IEnumerable<Type> tipos)
+        {
+            foreach (Type t in tipos.Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract
+                && t.IsDefined(typeof(BroadcastReceiverAttribute), false)))
+            {
+                string[] acciones = t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>()
+                    .SelectMany(f => f.Actions ?? new string[0]).ToArray();
+                if (acciones.Length == 0) continue;
+                var receptor = (BroadcastReceiver)Activator.CreateInstance(t);
+                foreach (string accion in acciones) contexto.RegisterReceiver(receptor, new IntentFilter(accion));
+                receptores.Add(new KeyValuePair<Type, string[]>(t, acciones));
+            }
         }
         #endregion
 
