@@ -27,7 +27,7 @@ namespace VELRENIA.ReportesWeb.Async
 
 		protected override Java.Lang.Object DoInBackground (params Java.Lang.Object[] @params)
 		{
-			WsSincronizacion query = new WsSincronizacion ();
+			WsSincronizacion query = new WsSincronizacion () { Url = GlobalCache.Instance.SyncServiceUrl };
 			// The device id is sent as its string form; a null response is reported as opcode -1.
 			OperationParameterInfoStructOfReporteStruct response = query.ObtieneReportes (GlobalCache.Instance.DeviceId.ToString ());
 
