@@ -58,9 +58,9 @@ namespace VELRENIA.Tests.Sync
             Assert.NotEmpty(paradas);
             Assert.All(paradas, z => Assert.Equal(1, z.IdRuta));
             Assert.NotEmpty(new RutaElementoFormatoManager(Conexion).Load());
-            Assert.Equal(1, new FormatoManager(Conexion).Load().Count);
-            Assert.Equal(5, new FormatoElementoManager(Conexion).Load().Count);
-            Assert.Equal(3, new CatalogoElementosManager(Conexion).Load().Count);
+            Assert.Equal(3, new FormatoManager(Conexion).Load().Count);
+            Assert.Equal(8, new FormatoElementoManager(Conexion).Load().Count);
+            Assert.Equal(5, new CatalogoElementosManager(Conexion).Load().Count);
             Assert.NotEmpty(new EmpresaManager(Conexion).Load());
             Assert.NotEmpty(new DomicilioManager(Conexion).Load());
             Assert.NotEmpty(new ParametroDispositivoManager(Conexion).Load());
