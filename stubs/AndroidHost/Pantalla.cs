@@ -154,7 +154,7 @@ namespace Anfitrion
                 return;
             }
             for (int i = 0; i < filas.Count && i < MaxFilas; i++)
-                sb.Append(' ', nivel * 2).Append('[').Append(i).Append("] ").AppendLine(Fila(filas[i], true));
+                sb.Append(' ', nivel * 2).Append('[').Append(i).Append("] ").AppendLine(Fila(filas[i], true) + Fondo(filas[i]));
             if (filas.Count > MaxFilas) sb.Append(' ', nivel * 2).Append("... ").Append(filas.Count - MaxFilas).AppendLine(" more rows");
         }
 
@@ -164,6 +164,28 @@ namespace Anfitrion
             var partes = new List<string>();
             Partes(fila, partes, conIds);
             return partes.Count == 0 ? "(" + fila.GetType().Name + ")" : string.Join(" | ", partes);
+        }
+
+        /// <summary>
+        /// The colour a row is painted with (as a card or a compliance colour is), after the row:
+        /// the first visible view of the row, the row itself first, whose background colour the app
+        /// set; empty when none.
+        /// </summary>
+        private static string Fondo(View v)
+        {
+            if (v == null || v.Visibility != ViewStates.Visible) return "";
+            if (v.BackgroundColor != 0)
+            {
+                uint argb = unchecked((uint)v.BackgroundColor);
+                return "  (background #" + ((argb >> 24) == 0xFF ? (argb & 0xFFFFFF).ToString("X6") : argb.ToString("X8")) + ")";
+            }
+            if (v is ViewGroup g && !(v is AdapterView))
+                for (int i = 0; i < g.ChildCount; i++)
+                {
+                    string fondo = Fondo(g.GetChildAt(i));
+                    if (fondo.Length > 0) return fondo;
+                }
+            return "";
         }
 
         private void Partes(View v, List<string> partes, bool conIds)
