@@ -47,6 +47,9 @@ namespace ServiceStandIn
 
         /// <summary>Where each call is reported (one line per call); null for none.</summary>
         public TextWriter Bitacora { get; set; }
+
+        /// <summary>The data folder's tables, as the office would change them between calls.</summary>
+        public AlmacenDatos Datos { get { return _datos; } }
         #endregion
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace VELRENIA.Tests.Servicios
                     Servidor = servidor;
                     break;
                 }
-                catch (System.Net.HttpListenerException) when (intento < 10)
+                catch (Exception e) when ((e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException) && intento < 10)
                 {
                     servidor.Dispose();
                 }
