@@ -16,7 +16,7 @@ namespace VELRENIA.Tests.App
     public class EspecialesTests
     {
         [Fact]
-        public void FormatosEspeciales_ByKeyAndByFilters_OpenTheItemsQuestionnaire()
+        public void FormatosEspeciales_ByKeyPendingListAndFilters_FindTheItemAndOpenItsQuestionnaire()
         {
             using (var app = new AnfitrionApp())
             {
@@ -50,8 +50,18 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("textViewTexto \"Piezas contadas\"", cuestionario);
                 SalirDelCuestionario(app);
 
+                // The items still to answer, narrowed by the box.
+                app.Orden("click btnNoContestados");
+                string pendientes = app.EsperarPantalla(p => p.Contains("lstContestados"), 30);
+                Assert.Contains("txtTitle  TextView  \"No contestados (3)\"", pendientes);
+                Assert.Contains("[1] txtInfo \"7501000000024 - Agua natural 1 L\"", pendientes);
+                pendientes = app.Orden("type edtBuscarContestado jugo");
+                Assert.Contains("lstContestados  ListView  1 rows", pendientes);
+                Assert.Contains("[0] txtInfo \"7501000000031 - Jugo de naranja 1 L\"", pendientes);
+
                 // By filters: each level offers only what the earlier ones leave (Familia Bebidas,
                 // then Línea Refrescos, then its second Marca), and the last choice opens the item.
+                app.Orden("back");
                 app.Orden("back");
                 string combos = app.Orden("select list 1");
                 Assert.Contains("txtTitle  TextView  \"Exhibición por familia, línea y marca\"", combos);
