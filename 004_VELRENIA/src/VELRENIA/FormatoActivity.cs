@@ -106,10 +106,8 @@ namespace VELRENIA
         /// </summary>
         private void AbrirFormato(Formato formato)
         {
-            if (DataStore.Instance.CurrentFormato == null || DataStore.Instance.CurrentFormato.Id != formato.Id)
-            {
-                new Services(this.ApplicationContext).SwithCurrentFormato(formato.Id);
-            }
+            // Read again for each new record: the form last answered keeps its page and its flow's state.
+            new Services(this.ApplicationContext).SwithCurrentFormato(formato.Id);
             if (DataStore.Instance.CurrentFormato.Elementos.Count == 0)
             {
                 Toast.MakeText(this, "El formato no tiene preguntas.", ToastLength.Short).Show();

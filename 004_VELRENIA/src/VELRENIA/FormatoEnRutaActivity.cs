@@ -152,10 +152,8 @@ namespace VELRENIA
         /// </summary>
         private void AbrirCuestionario(int idFormato, int idRutaElementoFormato, string subtitulo)
         {
-            if (DataStore.Instance.CurrentFormato == null || DataStore.Instance.CurrentFormato.Id != idFormato)
-            {
-                new Services(this.ApplicationContext).SwithCurrentFormato(idFormato);
-            }
+            // Read again for each new record: the form last answered keeps its page and its flow's state.
+            new Services(this.ApplicationContext).SwithCurrentFormato(idFormato);
             if (DataStore.Instance.CurrentFormato.Elementos.Count == 0)
             {
                 Toast.MakeText(this, "El formato no tiene preguntas.", ToastLength.Short).Show();

@@ -1396,6 +1396,7 @@ namespace VELRENIA
 					case TipoCampo.Foto:
 					case TipoCampo.Firma:
 						registroElemento.ValorRespuesta = pregunta.ObtenInt;
+						registroElemento.Archivos = pregunta.Archivos;
 						toReturn &= pregunta.Contestada;
 						break;
 					case TipoCampo.FotoGaleria:

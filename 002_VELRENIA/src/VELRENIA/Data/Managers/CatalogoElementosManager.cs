@@ -369,7 +369,7 @@ namespace VELRENIA.Data.Managers
         /// </summary>
         internal List<CatalogoElemento> LoadByFormatoElemento(int idFormatoElemento)
         {
-            return Consultar(string.Format("SELECT e.* FROM {0} e INNER JOIN {1} g ON g.{2} = e.{3} INNER JOIN {4} f ON f.{5} = g.{6} WHERE f.{7} = @{7} ORDER BY g.{8}",
+            return Consultar(string.Format("SELECT DISTINCT e.* FROM {0} e INNER JOIN {1} g ON g.{2} = e.{3} INNER JOIN {4} f ON f.{5} = g.{6} WHERE f.{7} = @{7} ORDER BY g.{8}",
                 CatalogoElementoFields.TableName, CatalogoGruposElementosFields.TableName, CatalogoGruposElementosFields.IdCatalogoElemento, CatalogoElementoFields.Id,
                 FormatoElementoCatalogoFields.TableName, FormatoElementoCatalogoFields.IdCatalogo, CatalogoGruposElementosFields.IdCatalogo,
                 FormatoElementoCatalogoFields.IdFormatoElemento, CatalogoGruposElementosFields.Orden),
