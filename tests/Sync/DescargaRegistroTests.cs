@@ -59,7 +59,7 @@ namespace VELRENIA.Tests.Sync
             Assert.All(paradas, z => Assert.Equal(1, z.IdRuta));
             Assert.NotEmpty(new RutaElementoFormatoManager(Conexion).Load());
             Assert.Equal(1, new FormatoManager(Conexion).Load().Count);
-            Assert.Equal(5, new FormatoElementoManager(Conexion).Load().Count);
+            Assert.Equal(8, new FormatoElementoManager(Conexion).Load().Count);
             Assert.Equal(3, new CatalogoElementosManager(Conexion).Load().Count);
             Assert.NotEmpty(new EmpresaManager(Conexion).Load());
             Assert.NotEmpty(new DomicilioManager(Conexion).Load());
