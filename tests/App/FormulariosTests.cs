@@ -129,8 +129,11 @@ namespace VELRENIA.Tests.App
         private static void AbrirTarjetaDeParada(AnfitrionApp app)
         {
             app.Orden("click Itinerarios");
+            app.EsperarPantalla(p => p.Contains("label \"Norte\""), 30);
             app.Orden("select zonaMainList 1");
+            app.EsperarPantalla(p => p.Contains("listTitle \"2026/12/14\""), 30);
             app.Orden("select expListView 0");
+            app.EsperarPantalla(p => p.Contains("ListItemHeading \"Clave: EMP-001\""), 30);
             Assert.Contains("btnSegundo  Button  \"Actividades\"", app.Orden("select expListView 1"));
         }
 
