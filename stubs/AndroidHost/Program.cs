@@ -27,16 +27,22 @@ namespace Anfitrion
             "  Properties/AndroidManifest.xml) is found above the assembly unless --app-folder names it.";
         #endregion
 
+        /// <summary>Standard output, where the screens go; what the app itself writes to the console
+        /// goes to standard error with the log, so it never lands inside a screen.</summary>
+        public static TextWriter Salida { get; private set; }
+
         #region Entry point
         public static int Main(string[] args)
         {
             Console.OutputEncoding = new UTF8Encoding(false);
+            Salida = Console.Out;
+            Console.SetOut(Console.Error);
             string datos = null, ensamblado = null, carpetaApp = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--app" && i + 1 < args.Length) ensamblado = args[++i];
                 else if (args[i] == "--app-folder" && i + 1 < args.Length) carpetaApp = args[++i];
-                else if (args[i] == "-h" || args[i] == "--help") { Console.WriteLine(Uso); return 0; }
+                else if (args[i] == "-h" || args[i] == "--help") { Salida.WriteLine(Uso); return 0; }
                 else if (datos == null && !args[i].StartsWith("--")) datos = args[i];
                 else { Console.Error.WriteLine("unknown argument: " + args[i]); Console.Error.WriteLine(Uso); return 64; }
             }
@@ -125,8 +131,8 @@ namespace Anfitrion
             Host.OutsideApp = (intent, codigo) => AppDeFuera(deFuera, intent, codigo);
 
             var sesion = new Sesion(app);
-            Console.WriteLine("[host] " + manifiesto.Paquete + " " + (manifiesto.Version ?? "") + " from " + ensamblado);
-            Console.WriteLine("[host] data folder " + datos + "; personal folder " + Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+            Salida.WriteLine("[host] " + manifiesto.Paquete + " " + (manifiesto.Version ?? "") + " from " + ensamblado);
+            Salida.WriteLine("[host] data folder " + datos + "; personal folder " + Environment.GetFolderPath(Environment.SpecialFolder.Personal));
 
             // The process starts: the Application first, then the launcher's intent.
             sesion.Ejecutar("start", () =>
@@ -153,7 +159,7 @@ namespace Anfitrion
             if (intent.Action == Intent.ActionChooser && intent.GetParcelableExtra(Intent.ExtraIntent) is Intent elegido)
                 intent = elegido;
             Intent respuesta = deFuera(intent, codigo);
-            Console.WriteLine("[host] outside app for " + intent + (respuesta != null ? ": answered" : ": back with no answer")
+            Salida.WriteLine("[host] outside app for " + intent + (respuesta != null ? ": answered" : ": back with no answer")
                 + ((intent.Action == Android.Provider.MediaStore.ActionImageCapture || intent.Action == Intent.ActionPick || intent.Action == Intent.ActionGetContent)
                     && respuesta == null ? " (give it a file first: camera FILE)" : ""));
             return respuesta;
@@ -190,8 +196,8 @@ namespace Anfitrion
         /// <summary>The app ended its process (Java.Lang.JavaSystem.Exit): the host says so and ends too.</summary>
         private static void Terminar(int estado)
         {
-            Console.WriteLine("[host] the app ended its process (exit " + estado + ")");
-            Console.Out.Flush();
+            Salida.WriteLine("[host] the app ended its process (exit " + estado + ")");
+            Salida.Flush();
             Environment.Exit(estado);
         }
 
@@ -232,7 +238,7 @@ namespace Anfitrion
         /// <summary>Says plainly why the app can't start, and ends with status 1.</summary>
         private static int NoArranca(string porque)
         {
-            Console.WriteLine("[host] the app can't start: " + porque);
+            Salida.WriteLine("[host] the app can't start: " + porque);
             return 1;
         }
         #endregion

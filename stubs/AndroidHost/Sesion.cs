@@ -59,8 +59,8 @@ namespace Anfitrion
             {
                 Exception causa = ex;
                 while (causa is TargetInvocationException && causa.InnerException != null) causa = causa.InnerException;
-                Console.WriteLine("[host] the app stopped (" + que + "): " + causa.GetType().FullName + ": " + causa.Message);
-                Console.Out.Flush();
+                Program.Salida.WriteLine("[host] the app stopped (" + que + "): " + causa.GetType().FullName + ": " + causa.Message);
+                Program.Salida.Flush();
                 throw;
             }
         }
@@ -88,18 +88,18 @@ namespace Anfitrion
                 }
                 linea = linea.Trim();
                 if (linea.Length == 0 || linea.StartsWith("#")) continue;
-                Console.WriteLine("> " + linea);
+                Program.Salida.WriteLine("> " + linea);
                 int esp = linea.IndexOf(' ');
                 string orden = (esp < 0 ? linea : linea.Substring(0, esp)).ToLowerInvariant();
                 string resto = esp < 0 ? "" : linea.Substring(esp + 1).Trim();
                 if (orden == "quit" || orden == "exit")
                 {
-                    Console.WriteLine("[host] bye");
+                    Program.Salida.WriteLine("[host] bye");
                     return 0;
                 }
                 string aviso = null;
                 Ejecutar(orden, () => aviso = Hacer(orden, resto));
-                if (aviso != null) Console.WriteLine("[host] " + aviso);
+                if (aviso != null) Program.Salida.WriteLine("[host] " + aviso);
                 Imprimir();
             }
         }
@@ -109,9 +109,9 @@ namespace Anfitrion
         {
             string texto = null;
             Ejecutar("layout", () => texto = pantalla.Dibujar());
-            Console.Write(texto);
-            Console.WriteLine();
-            Console.Out.Flush();
+            Program.Salida.Write(texto);
+            Program.Salida.WriteLine();
+            Program.Salida.Flush();
         }
         #endregion
 
