@@ -145,6 +145,10 @@ namespace ServiceStandIn
             }
         }
 
+        /// <summary>
+        /// The stored row this one re-sends: same Guid and, where both have one, same IdTipo
+        /// (a visit's check-in and check-out events share their pair's Guid).
+        /// </summary>
         private static JObject BuscarPorGuid(List<JObject> filas, JObject fila)
         {
             foreach (JProperty p in fila.Properties())
@@ -159,7 +163,8 @@ namespace ServiceStandIn
                 {
                     Guid otro;
                     JToken t = f[p.Name];
-                    return t != null && t.Type != JTokenType.Null && Guid.TryParse(t.ToString(), out otro) && otro == valor;
+                    return t != null && t.Type != JTokenType.Null && Guid.TryParse(t.ToString(), out otro) && otro == valor
+                        && (f["IdTipo"] == null || fila["IdTipo"] == null || Entero(f, "IdTipo") == Entero(fila, "IdTipo"));
                 });
                 if (existente != null)
                     return existente;

@@ -29,11 +29,12 @@ namespace VELRENIA.Clases
         /// </summary>
         ChecarPosicion = 13,
         /// <summary>
-        /// How a visit ended.
+        /// How a visit ended: a cancelled visit is the cancel dialog's event and a finished one
+        /// its check-out, so the visit card offers a new check-in after either.
         /// </summary>
-        VisitaCancelada = 14,
+        VisitaCancelada = CANCELAR,
         VisitaNoEfectiva = 15,
-        VisitaTerminada = 16,
+        VisitaTerminada = CheckOut,
         VisitaTerminadaSinCita = 17,
         //Extendidos
         CambioHora = 400 + 1

@@ -26,5 +26,18 @@ namespace Android.App
         }
 
         public TabWidget TabWidget => TabHost.TabWidget;
+
+        /// <summary>As ActivityGroup does, the shown tab's activity resumes and pauses with this one.</summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+            tabHost?.ReanudarActual();
+        }
+
+        protected override void OnPause()
+        {
+            tabHost?.PausarActual();
+            base.OnPause();
+        }
     }
 }

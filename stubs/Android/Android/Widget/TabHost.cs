@@ -81,6 +81,18 @@ namespace Android.Widget
 
         public event EventHandler<TabChangeEventArgs> TabChanged;
 
+        /// <summary>The shown tab's activity, when its TabActivity resumes (if it is not resumed already).</summary>
+        internal void ReanudarActual()
+        {
+            if (actual >= 0) tabs[actual].Reanudar();
+        }
+
+        /// <summary>The shown tab's activity, when its TabActivity pauses.</summary>
+        internal void PausarActual()
+        {
+            if (actual >= 0) tabs[actual].Pausar();
+        }
+
         public class TabChangeEventArgs : EventArgs
         {
             public TabChangeEventArgs(string tabId)
@@ -163,6 +175,16 @@ namespace Android.Widget
                     var v = host.FindViewById(vistaId);
                     if (v != null) v.Visibility = ViewStates.Visible;
                 }
+            }
+
+            internal void Reanudar()
+            {
+                if (actividad != null && !actividad.Resumed) actividad.PerformResume();
+            }
+
+            internal void Pausar()
+            {
+                if (actividad != null && actividad.Resumed) actividad.PerformPause();
             }
 
             internal void Ocultar()

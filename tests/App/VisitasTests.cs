@@ -1,0 +1,305 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace VELRENIA.Tests.App
+{
+    /// <summary>
+    /// Routes and the visit card (issue 12, jobs C1–C5, C8–C10), run in the host from the app's
+    /// start on the sample data after registration and sync: the menu's Itinerarios tile, the
+    /// zones, the stops by day, and the card's buttons (check in/out, cancel and reschedule, files,
+    /// facade photo, notes, web report), plus a new visit from the menu's Visitas tile.
+    /// </summary>
+    public class VisitasTests
+    {
+        /// <summary>Stop 1000 of route 1 (zone Norte, 2026/12/14): GPS and geofence required.</summary>
+        private const string Geocerca = "Cliente: Farmacia San Rafael";
+
+        [Fact]
+        public void Itinerarios_RutaYZona_MuestraLasParadasPorDia()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+
+                string zonas = AbrirItinerarios(app);
+                Assert.Contains("== activity VELRENIA.ZonaMain.ZonaMainActivity", zonas);
+                Assert.Contains("[1] label \"Norte\"", zonas);
+                Assert.Contains("[2] label \"Sur\"", zonas);
+
+                string dias = app.Orden("select zonaMainList 1");
+                Assert.Contains("== activity VELRENIA.RoutingTreeActivity", dias);
+                Assert.Contains("[0] listTitle \"2026/12/14\"", dias);
+                Assert.Contains("[1] listTitle \"2026/12/15\"", dias);
+
+                string paradas = app.Orden("select expListView 0");
+                Assert.Contains("[1] ListItemSubHeading \"Cliente: Abarrotes La Esperanza\" | ListItemHeading \"Clave: EMP-001\"", paradas);
+                Assert.Contains("[2] ListItemSubHeading \"" + Geocerca + "\"", paradas);
+                Assert.Contains("[3] listTitle \"2026/12/15\"", paradas);
+            }
+        }
+
+        [Fact]
+        public void CheckIn_FueraDeLaGeocercaSeRechaza_DentroYCheckOutLleganAlServidor()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                AbrirTarjeta(app, 1, 0, 2);
+
+                app.Orden("gps 19.5 -99.3");
+                Assert.Contains("toast: \"Se encuentra fuera del área permitida.\"", app.Orden("click Entrada"));
+                Assert.DoesNotContain("GuardaEvento", app.BitacoraServidor);
+
+                app.Orden("gps 19.3885 -99.1705");
+                Assert.Contains("EnvioBaseActivity", app.Orden("click Entrada"));
+                EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 1);
+                string tarjeta = app.Orden("back");
+                Assert.Contains("btnPrimero  Button  \"Salida\"", tarjeta);
+
+                // The card's forms button opens the stop's forms while the visit is open.
+                Assert.Contains("== activity VELRENIA.FormatoEnRutaActivity", app.Orden("click Actividades"));
+                app.Orden("back");
+
+                Assert.Contains("EnvioBaseActivity", app.Orden("click Salida"));
+                EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 2);
+                Assert.Contains("btnPrimero  Button  \"Entrada\"", app.Orden("back"));
+
+                string eventos = TablaServidor(app, "Evento");
+                Assert.Matches("\"IdTipo\": 7,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
+                Assert.Matches("\"IdTipo\": 8,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
+                Assert.Equal(1L, Escalar(app, "SELECT EstatusCumplimiento FROM RutaElemento WHERE Id = 1000"));
+            }
+        }
+
+        [Fact]
+        public void CancelarYReprogramar_LosEventosLleganAlServidor()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                DateTime nueva = DateTime.Today.AddDays(30);
+
+                // Cancel the stop of Abarrotes La Esperanza with the second reason.
+                AbrirTarjeta(app, 1, 0, 1);
+                Assert.Contains("CPspinnerOpciones  Spinner", app.Orden("click Cancelar"));
+                app.Orden("select CPspinnerOpciones 1");
+                app.Orden("click CPbtnSend");
+                Assert.Contains("EnvioBaseActivity", app.Orden("click CPbtnOpcionSi"));
+                EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 1);
+                app.Orden("back");
+
+                // Reschedule the geofenced stop; its card may cancel again once the other visit is cancelled.
+                app.Orden("select expListView 2");
+                app.Orden("click Cancelar");
+                app.Orden("check CPcheckRepro");
+                app.Orden("type CPdatePicker " + nueva.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                Assert.Contains("EnvioBaseActivity", app.Orden("click CPbtnSend"));
+                EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 2);
+                Assert.Contains("listTitle \"" + nueva.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", app.Orden("back"));
+
+                string eventos = TablaServidor(app, "Evento");
+                Assert.Matches("\"Banderas\": 1,[^}]*\"IdTipo\": 12,[^}]*\"IdRutaElementoCuenta\": 1,", eventos);
+                Assert.Matches("\"IdTipo\": 6,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
+                Assert.Equal(nueva.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                    Escalar(app, "SELECT date(FechaProgramada) FROM RutaElemento WHERE Id = 1000"));
+            }
+        }
+
+        [Fact]
+        public void ProgramarVisita_DesdeElMenu_CreaUnaParadaLocal()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                DateTime dia = DateTime.Today.AddDays(40);
+
+                app.Orden("click Visitas");
+                app.Orden("type txt_buscar Farmacia");
+                app.Orden("click btn_buscarEmpresa");
+                string empresas = app.EsperarPantalla(p => p.Contains("lvw_empresas  ListView  1 rows"), 20);
+                Assert.Contains("item_textview_nombre \"Farmacia San Rafael\"", empresas);
+                Assert.Contains("txtClienteSelected  TextView  \"EMP-002 - Farmacia San Rafael\"", app.Orden("select lvw_empresas 0"));
+                app.Orden("type edtObservaciones Llevar muestras");
+                app.Orden("type datePicker1 " + dia.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                Assert.Contains("toast: \"Visita programada para el " + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + ".\"",
+                    app.Orden("click btnConfirmarFecha"));
+
+                Assert.Equal("EMP-002|Llevar muestras|Sur|3", Escalar(app,
+                    "SELECT Clave || '|' || Observaciones || '|' || Zona || '|' || IdDomicilio FROM RutaElementoLocal"));
+                app.Orden("back");
+                AbrirItinerarios(app);
+                Assert.Contains("listTitle \"" + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", app.Orden("select zonaMainList 2"));
+            }
+        }
+
+        [Fact]
+        public void ArchivosDeLaParada_SeDescarganYSeAbren()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                AbrirTarjeta(app, 1, 0, 2);
+
+                string lista = app.Orden("click Archivos");
+                Assert.Contains("[0] txt_details \"Lista de precios del cliente\"", lista);
+                Assert.Contains("txt_location \"SERVIDOR\"", lista);
+                app.Orden("click btn_download");
+                app.Orden("click btnSync");
+                app.EsperarPantalla(p => p.Contains("\"Fin de Descarga.\""), 30);
+                Assert.Contains("txt_location \"LOCAL\"", app.Orden("click btnClose"));
+
+                string archivo = Path.Combine(Path.GetDirectoryName(app.BaseDeDatos), "PADS", "lista-precios-farmacia.txt");
+                Assert.StartsWith("Lista de precios - Farmacia San Rafael", File.ReadAllText(archivo));
+                Assert.Contains("WsSincronizacion.ObtieneArchivoEspecifico → OpCode=0", app.BitacoraServidor);
+                Assert.Contains("act=android.intent.action.VIEW dat=file://", app.Orden("click btn_open"));
+            }
+        }
+
+        [Fact]
+        public void FotoDeFachada_SeTomaYLaBandejaLaEnvia()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                AbrirTarjeta(app, 1, 0, 2);
+
+                Assert.Contains("\"El cliente no tiene foto de fachada.\"", app.Orden("click Foto"));
+                app.Orden("camera " + Path.Combine(Muestra(), "archivos", "empresa1.png"));
+                string foto = app.Orden("click btnTomarFotoEmpresa");
+                Assert.Contains("toast: \"Foto guardada, queda pendiente de envío.\"", foto);
+                Assert.Matches("txtEstatusFotoEmpresa  TextView  \"2_[0-9]{14}\\.jpg\"", foto);
+
+                app.Orden("click btnCerrarFotoEmpresa");
+                VolverAlMenu(app);
+                app.Orden("click Atención a clientes");
+                app.Orden("click btnStart");
+                EsperarEnvios(app, "WsDatos.GuardaArchivoEmpresa → OpCode=0", 1);
+                Assert.Single(Directory.GetFiles(Path.Combine(app.Servidor.Carpeta, "archivos"), "2_*.jpg"));
+            }
+        }
+
+        [Fact]
+        public void Observaciones_MuestraLasDeLaVisitaYDelCliente()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                AbrirTarjeta(app, 1, 0, 2);
+
+                string notas = app.Orden("click Observaciones");
+                Assert.Contains("txtClienteObservacion  TextView  \"EMP-002 - Farmacia San Rafael\"", notas);
+                Assert.Contains("txtObservacionVisita  TextView  \"Entregar por el acceso lateral\"", notas);
+                Assert.Contains("txtObservacionEmpresa  TextView  \"Sin observaciones del cliente.\"", notas);
+            }
+        }
+
+        [Fact]
+        public void ReporteWeb_AbreElReporteDeLaParada()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                // Stop 1001 (zone Sur, 2026/12/16) is a fixed point: no check button, so the
+                // eighth configured button (the web report) takes the seventh place.
+                string tarjeta = AbrirTarjeta(app, 2, 2, 3);
+                Assert.Contains("btnSeptimo  Button  \"Reporte\"", tarjeta);
+
+                string reporte = app.Orden("click Reporte");
+                Assert.Contains("== activity VELRENIA.ReportesWeb.ReportesWebActivity", reporte);
+                Assert.Matches("webview  WebView  url http://127\\.0\\.0\\.1:18080/reportes/visita\\?equipo=[0-9]+&parada=1001", reporte);
+            }
+        }
+
+        #region Steps
+        /// <summary>Registers and syncs; the sync dialog (not cancelable) is closed with its button.</summary>
+        private static void Preparar(AnfitrionApp app)
+        {
+            app.Sincronizar();
+            if (app.Orden("screen").Contains("btnCancelar  Button"))
+                app.Orden("click btnCancelar");
+        }
+
+        /// <summary>Menu → Itinerarios → the zone's row → the day's group → the stop's row: its card.</summary>
+        private static string AbrirTarjeta(AnfitrionApp app, int zona, int grupo, int fila)
+        {
+            AbrirItinerarios(app);
+            app.Orden("select zonaMainList " + zona);
+            app.EsperarPantalla(p => p.Contains("listTitle"), 20);
+            app.Orden("select expListView " + grupo);
+            string tarjeta = app.Orden("select expListView " + fila);
+            Assert.Contains("btnlayout  LinearLayout", tarjeta);
+            return tarjeta;
+        }
+
+        /// <summary>
+        /// The menu's Itinerarios tile: the zones of the device's one route. The sync dialog shows
+        /// its end before its thread reloads the routes, so an empty route list is left and
+        /// tapped again.
+        /// </summary>
+        private static string AbrirItinerarios(AnfitrionApp app)
+        {
+            string pantalla = app.Orden("click Itinerarios");
+            for (int i = 0; i < 10 && pantalla.Contains("listViewRutaMain  ListView  0 rows"); i++)
+            {
+                app.Orden("back");
+                Thread.Sleep(500);
+                pantalla = app.Orden("click Itinerarios");
+            }
+            return pantalla;
+        }
+
+        /// <summary>Back until the menu shows with nothing over it.</summary>
+        private static void VolverAlMenu(AnfitrionApp app)
+        {
+            for (int i = 0; i < 6; i++)
+            {
+                string pantalla = app.Orden("screen");
+                if (pantalla.Contains("== activity VELRENIA.Activity1") && !pantalla.Contains("-- dialog"))
+                    return;
+                app.Orden("back");
+            }
+        }
+
+        /// <summary>Waits until the server's log holds the call this many times.</summary>
+        private static void EsperarEnvios(AnfitrionApp app, string llamada, int veces)
+        {
+            app.EsperarPantalla(_ => Regex.Matches(app.BitacoraServidor, Regex.Escape(llamada)).Count >= veces, 60);
+            Assert.Equal(veces, Regex.Matches(app.BitacoraServidor, Regex.Escape(llamada)).Count);
+        }
+
+        private static string TablaServidor(AnfitrionApp app, string tabla)
+        {
+            string archivo = Path.Combine(app.Servidor.Carpeta, tabla + ".json");
+            return File.Exists(archivo) ? File.ReadAllText(archivo) : string.Empty;
+        }
+
+        private static object Escalar(AnfitrionApp app, string sql)
+        {
+            using (var conexion = new SqliteConnection("Data Source=" + app.BaseDeDatos))
+            {
+                conexion.Open();
+                using (var comando = new SqliteCommand(sql, conexion))
+                    return comando.ExecuteScalar();
+            }
+        }
+
+        /// <summary>tests/data/servicios, the sample data.</summary>
+        private static string Muestra()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string muestra = Path.Combine(dir.FullName, "data", "servicios");
+                if (Directory.Exists(muestra))
+                    return muestra;
+            }
+            throw new DirectoryNotFoundException("tests/data/servicios");
+        }
+        #endregion
+    }
+}
