@@ -139,6 +139,40 @@ namespace VELRENIA.Tests.App
         }
 
         [Fact]
+        public void ReglasDeFecha_FueraDelPeriodoPasadaOYaProgramada_SeRechazan()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                string ayer = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+
+                // Reschedule: the stop's window ends on 2027/12/31 and starts today.
+                AbrirTarjeta(app, 1, 0, 2);
+                app.Orden("click Cancelar");
+                app.Orden("check CPcheckRepro");
+                app.Orden("type CPdatePicker 2028-01-10");
+                Assert.Contains("toast: \" Fecha ingresada fuera del periodo\"", app.Orden("click CPbtnSend"));
+                app.Orden("type CPdatePicker " + ayer);
+                Assert.Contains("toast: \"Fecha ingresada invalida\"", app.Orden("click CPbtnSend"));
+                VolverAlMenu(app);
+
+                // New visit: not on a past day, nor on a day the address already has a visit.
+                app.Orden("click Visitas");
+                app.Orden("type txt_buscar Farmacia");
+                app.Orden("click btn_buscarEmpresa");
+                app.EsperarPantalla(p => p.Contains("lvw_empresas  ListView  1 rows"), 20);
+                app.Orden("select lvw_empresas 0");
+                app.Orden("type datePicker1 " + ayer);
+                Assert.Contains("toast: \"Fecha de programación invalida o fuera del periodo.\"", app.Orden("click btnConfirmarFecha"));
+                app.Orden("type datePicker1 2026-12-15");
+                Assert.Contains("toast: \"Visita ya programada.\"", app.Orden("click btnConfirmarFecha"));
+
+                Assert.DoesNotContain("GuardaEvento", app.BitacoraServidor);
+                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM RutaElementoLocal"));
+            }
+        }
+
+        [Fact]
         public void ArchivosDeLaParada_SeDescarganYSeAbren()
         {
             using (var app = new AnfitrionApp())
