@@ -112,7 +112,7 @@ namespace VELRENIA.Tests.App
         }
 
         [Fact]
-        public void ProgramarVisita_DesdeElMenu_CreaUnaParadaLocal()
+        public void ProgramarVisita_DesdeElMenu_CreaUnaParadaLocalQueLaBandejaEnvia()
         {
             using (var app = new AnfitrionApp())
             {
@@ -133,6 +133,10 @@ namespace VELRENIA.Tests.App
                 Assert.Equal("EMP-002|Llevar muestras|Sur|3", Escalar(app,
                     "SELECT Clave || '|' || Observaciones || '|' || Zona || '|' || IdDomicilio FROM RutaElementoLocal"));
                 app.Orden("back");
+                app.Orden("click Atención a clientes");
+                app.Orden("click btnStart");
+                EsperarEnvios(app, "WsDatos.GuardaRutaElemento → OpCode=0", 1);
+                VolverAlMenu(app);
                 AbrirItinerarios(app);
                 Assert.Contains("listTitle \"" + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", app.Orden("select zonaMainList 2"));
             }
