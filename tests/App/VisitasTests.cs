@@ -87,9 +87,11 @@ namespace VELRENIA.Tests.App
 
                 // Cancel the stop of Abarrotes La Esperanza with the second reason.
                 AbrirTarjeta(app, 1, 0, 1);
-                Assert.Contains("CPspinnerOpciones  Spinner", app.Orden("click Cancelar"));
+                string motivos = app.Orden("click Cancelar");
+                Assert.Contains("CPspinnerOpciones  Spinner", motivos);
+                Assert.DoesNotContain("CPbtnOpcionSi", motivos);
                 app.Orden("select CPspinnerOpciones 1");
-                app.Orden("click CPbtnSend");
+                Assert.Contains("CPbtnOpcionSi  Button  \"Sí\"", app.Orden("click CPbtnSend"));
                 Assert.Contains("EnvioBaseActivity", app.Orden("click CPbtnOpcionSi"));
                 EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 1);
                 app.Orden("back");
