@@ -29,6 +29,7 @@ namespace VELRENIA.Tests.App
 
                 string zonas = AbrirItinerarios(app);
                 Assert.Contains("== activity VELRENIA.ZonaMain.ZonaMainActivity", zonas);
+                Assert.Contains("[0] Zomachange_NoPedido \"Zona\"", zonas);
                 Assert.Contains("[1] label \"Norte\"", zonas);
                 Assert.Contains("[2] label \"Sur\"", zonas);
 
