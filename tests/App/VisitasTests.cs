@@ -5,6 +5,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Mono.Data.Sqlite;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace VELRENIA.Tests.App
@@ -27,7 +29,11 @@ namespace VELRENIA.Tests.App
             {
                 Preparar(app);
 
-                string zonas = AbrirItinerarios(app);
+                string rutas = AbrirItinerarios(app);
+                Assert.Contains("== activity VELRENIA.RutaMainActivity", rutas);
+                Assert.Contains("txtRutaMainHeading \"Ruta Centro\"", rutas);
+
+                string zonas = app.Orden("select listViewRutaMain " + Renglon(rutas, "txtRutaMainHeading \"Ruta Centro\""));
                 Assert.Contains("== activity VELRENIA.ZonaMain.ZonaMainActivity", zonas);
                 Assert.Contains("[0] Zomachange_NoPedido \"Zona\"", zonas);
                 Assert.Contains("[1] label \"Norte\"", zonas);
@@ -140,7 +146,7 @@ namespace VELRENIA.Tests.App
                 app.Orden("click btnStart");
                 EsperarEnvios(app, "WsDatos.GuardaRutaElemento → OpCode=0", 1);
                 VolverAlMenu(app);
-                AbrirItinerarios(app);
+                AbrirZonas(app);
                 Assert.Contains("listTitle \"" + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", app.Orden("select zonaMainList 2"));
             }
         }
@@ -245,15 +251,22 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
+                // The office gives the card the web report (RW) in place of its last button and
+                // the report's address template, before the device downloads its parameters.
+                var datos = app.Servidor.Servidor.Datos;
+                JObject botones = JObject.Parse((string)Parametro(app, "botonesvisita")["Valor"]);
+                ((JArray)botones["orden"]).Last.Replace(new JObject { ["Posicion"] = "RW", ["Etiquetas"] = new JArray("Reporte") });
+                datos.Actualizar("ParametroValor", (int)Parametro(app, "botonesvisita")["Id"], new JObject { ["Valor"] = botones.ToString(Formatting.None) });
+                datos.Actualizar("ParametroValor", (int)Parametro(app, "urlbtnvisitareporte")["Id"],
+                    new JObject { ["Valor"] = "http://127.0.0.1:18080/reportes/visita?equipo={0}&parada={1}" });
                 Preparar(app);
-                // Stop 1001 (zone Sur, 2026/12/16) is a fixed point: no check button, so the
-                // eighth configured button (the web report) takes the seventh place.
-                string tarjeta = AbrirTarjeta(app, 2, 2, 3);
+
+                string tarjeta = AbrirTarjeta(app, 1, 0, 2);
                 Assert.Contains("btnSeptimo  Button  \"Reporte\"", tarjeta);
 
                 string reporte = app.Orden("click Reporte");
                 Assert.Contains("== activity VELRENIA.ReportesWeb.ReportesWebActivity", reporte);
-                Assert.Matches("webview  WebView  url http://127\\.0\\.0\\.1:18080/reportes/visita\\?equipo=[0-9]+&parada=1001", reporte);
+                Assert.Matches("webview  WebView  url http://127\\.0\\.0\\.1:18080/reportes/visita\\?equipo=[0-9]+&parada=1000", reporte);
             }
         }
 
@@ -269,7 +282,7 @@ namespace VELRENIA.Tests.App
         /// <summary>Menu → Itinerarios → the zone's row → the day's group → the stop's row: its card.</summary>
         private static string AbrirTarjeta(AnfitrionApp app, int zona, int grupo, int fila)
         {
-            AbrirItinerarios(app);
+            AbrirZonas(app);
             app.Orden("select zonaMainList " + zona);
             app.EsperarPantalla(p => p.Contains("listTitle"), 20);
             app.Orden("select expListView " + grupo);
@@ -279,7 +292,7 @@ namespace VELRENIA.Tests.App
         }
 
         /// <summary>
-        /// The menu's Itinerarios tile: the zones of the device's one route. The sync dialog shows
+        /// The menu's Itinerarios tile: the device's routes. The sync dialog shows
         /// its end before its thread reloads the routes, so an empty route list is left and
         /// tapped again.
         /// </summary>
@@ -295,10 +308,25 @@ namespace VELRENIA.Tests.App
             return pantalla;
         }
 
+        /// <summary>Itinerarios, then route 1 (Ruta Centro) from the device's routes: its zones.</summary>
+        private static string AbrirZonas(AnfitrionApp app)
+        {
+            string rutas = AbrirItinerarios(app);
+            return app.Orden("select listViewRutaMain " + Renglon(rutas, "txtRutaMainHeading \"Ruta Centro\""));
+        }
+
+        /// <summary>The index of the list row showing this text.</summary>
+        private static int Renglon(string pantalla, string texto)
+        {
+            Match renglon = Regex.Match(pantalla, @"\[(\d+)\] [^\n]*" + Regex.Escape(texto));
+            Assert.True(renglon.Success, "no row with " + texto + " in:\n" + pantalla);
+            return int.Parse(renglon.Groups[1].Value);
+        }
+
         /// <summary>Back until the menu shows with nothing over it.</summary>
         private static void VolverAlMenu(AnfitrionApp app)
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 8; i++)
             {
                 string pantalla = app.Orden("screen");
                 if (pantalla.Contains("== activity VELRENIA.Activity1") && !pantalla.Contains("-- dialog"))
@@ -312,6 +340,11 @@ namespace VELRENIA.Tests.App
         {
             app.EsperarPantalla(_ => Regex.Matches(app.BitacoraServidor, Regex.Escape(llamada)).Count >= veces, 60);
             Assert.Equal(veces, Regex.Matches(app.BitacoraServidor, Regex.Escape(llamada)).Count);
+        }
+
+        private static JObject Parametro(AnfitrionApp app, string nombre)
+        {
+            return app.Servidor.Servidor.Datos.Filas("ParametroValor").First(f => (string)f["Nombre"] == nombre);
         }
 
         private static string TablaServidor(AnfitrionApp app, string tabla)
