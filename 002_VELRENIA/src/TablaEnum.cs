@@ -48,5 +48,9 @@ public enum TablaEnum : long
     /// Bank catalogue for payments (table CatalogoBanco).
     /// </summary>
     CatalogoBanco = 1L << 33,
+    /// <summary>
+    /// Prizes hidden at the routes' stops (table Premio).
+    /// </summary>
+    Premio = 1L << 34,
     Todos = 0xFFFFFFFFFF
 }

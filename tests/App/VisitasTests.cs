@@ -270,6 +270,30 @@ namespace VELRENIA.Tests.App
             }
         }
 
+        [Fact]
+        public void Premio_SembradoEnLaParada_SeMuestraEnSuTarjetaYSeAsigna()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                // The office seeds a prize not yet won at stop 1000, before the device downloads.
+                app.Servidor.Servidor.Datos.Guardar("Premio", new JObject
+                {
+                    ["IdEstatus"] = 1, ["IdRuta"] = 1, ["Folio"] = 1002,
+                    ["IdRutaElementoSembrado"] = 1000, ["IdRutaElementoGanado"] = 0, ["premio"] = 75.0
+                });
+                Preparar(app);
+                AbrirZonas(app);
+                app.Orden("select zonaMainList 1");
+                app.EsperarPantalla(p => p.Contains("listTitle"), 20);
+                app.Orden("select expListView 0");
+
+                Assert.Contains("txtPremioInfo  TextView  \"Premio en esta visita: folio 1002", app.Orden("select expListView 2"));
+                app.Orden("click btnAsignarPremio");
+                Assert.Contains("toast: \"Premio folio 1002 asignado.\"", app.Orden("select lvwPremios 0"));
+                Assert.Equal(1000L, Escalar(app, "SELECT IdRutaElementoGanado FROM Premios WHERE Folio = 1002"));
+            }
+        }
+
         #region Steps
         /// <summary>Registers and syncs; the sync dialog (not cancelable) is closed with its button.</summary>
         private static void Preparar(AnfitrionApp app)

@@ -676,6 +676,10 @@ namespace Midazo.Mobile.Business
                             SyncArchivo(p, out toReturn);
                             break;
 
+                        case TablaEnum.Premio:
+                            SyncPremios(p, out toReturn);
+                            break;
+
                         default:
                             break;
                     }
