@@ -140,7 +140,9 @@ namespace VELRENIA.Tests.App
         }
 
         /// <summary>Registers the device, then syncs from the menu as a new user does; returns the
-        /// sync dialog once it ends, closed with back, so the menu is on screen.</summary>
+        /// sync dialog once it ends. The dialog is closed with its button (back can't cancel it),
+        /// and the menu is shown again until the downloaded parameters give it its 14 tiles: the
+        /// dialog shows the end before its thread reloads the data.</summary>
         public string Sincronizar()
         {
             Registrar();
@@ -149,7 +151,14 @@ namespace VELRENIA.Tests.App
             Orden("click Sincronizar");
             Orden("click btnSync");
             string dialogo = EsperarPantalla(p => p.Contains("\"Sincronización terminada\""), 120);
-            Orden("back");
+            Orden("click btnCancelar");
+            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            while (!Orden("screen").Contains("gridMenu  GridView  14 rows") && DateTime.UtcNow < limite)
+            {
+                Thread.Sleep(500);
+                Orden("tab home");
+                Orden("tab menu");
+            }
             return dialogo;
         }
         #endregion

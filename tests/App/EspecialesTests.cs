@@ -21,7 +21,7 @@ namespace VELRENIA.Tests.App
             using (var app = new AnfitrionApp())
             {
                 TarjetaConEspeciales(app);
-                Sincronizar(app);
+                app.Sincronizar();
 
                 // The stop of the route with special formats; the button needs the visit started.
                 string rutas = app.Orden("click Itinerarios");
@@ -80,7 +80,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Sincronizar(app);
+                app.Sincronizar();
 
                 // The profile and its days, then the day's stops as cards in their colours.
                 app.Orden("click Itinerarios Guiados");
@@ -124,14 +124,6 @@ namespace VELRENIA.Tests.App
         }
 
         #region Steps
-        /// <summary>Registration and sync from the menu; the sync dialog is closed with its cancel button.</summary>
-        private static void Sincronizar(AnfitrionApp app)
-        {
-            app.Sincronizar();
-            if (app.Orden("screen").Contains("btnCancelar"))
-                app.Orden("click btnCancelar");
-        }
-
         /// <summary>
         /// The office gives the visit card the special-formats button (FE) in place of its last one,
         /// before the device downloads its parameters.

@@ -19,7 +19,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Sincronizar(app);
+                app.Sincronizar();
                 AbrirTarjetaDeParada(app);
 
                 string antes = app.Orden("click Actividades");
@@ -38,7 +38,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Sincronizar(app);
+                app.Sincronizar();
                 AbrirTarjetaDeParada(app);
                 EntrarYAbrirActividades(app);
                 string pagina1 = app.Orden("select listViewFormatoEnRuta 1");
@@ -90,7 +90,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Sincronizar(app);
+                app.Sincronizar();
                 app.Orden("click Formatos");
                 string pagina1 = app.Orden("select listViewFormatos 2");
                 Assert.Contains("== activity VELRENIA.QuestionActivity", pagina1);
@@ -118,15 +118,6 @@ namespace VELRENIA.Tests.App
         }
 
         #region Steps
-        /// <summary>Registration and sync; the sync dialog (not cancelable) is closed with its
-        /// "Cancelar" button when back leaves it open, so the menu is on screen.</summary>
-        private static void Sincronizar(AnfitrionApp app)
-        {
-            app.Sincronizar();
-            if (app.Orden("screen").Contains("btnCancelar  Button"))
-                app.Orden("click btnCancelar");
-        }
-
         /// <summary>Itinerarios → zone "Norte" → the first day → its stop: the visit card.</summary>
         private static void AbrirTarjetaDeParada(AnfitrionApp app)
         {

@@ -79,7 +79,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                SincronizarYVolverAlMenu(app);
+                app.Sincronizar();
 
                 string pantalla = app.Orden("click Reportes Web");
 
@@ -93,7 +93,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                SincronizarYVolverAlMenu(app);
+                app.Sincronizar();
 
                 string pantalla = app.Orden("click NeverLost");
                 long idEquipo;
@@ -120,7 +120,7 @@ namespace VELRENIA.Tests.App
                 Qr("PASE-1401", vencido);
                 using (var app = new AnfitrionApp())
                 {
-                    SincronizarYVolverAlMenu(app);
+                    app.Sincronizar();
                     app.Orden("click Registro Visita");
 
                     app.Orden("camera " + vigente);
@@ -185,22 +185,6 @@ namespace VELRENIA.Tests.App
         #endregion
 
         #region Steps
-        /// <summary>Registers and syncs, closes the sync dialog with its Cancel button (it takes no
-        /// back) and comes back to the menu until it shows the device's buttons from the server.</summary>
-        private static void SincronizarYVolverAlMenu(AnfitrionApp app)
-        {
-            app.Sincronizar();
-            app.Orden("click btnCancelar");
-            DateTime limite = DateTime.UtcNow.AddSeconds(30);
-            string menu = app.Orden("screen");
-            while (!menu.Contains("[12] btnAction \"Registro Visita\"") && DateTime.UtcNow < limite)
-            {
-                Thread.Sleep(500);
-                app.Orden("tab home");
-                menu = app.Orden("tab menu");
-            }
-        }
-
         /// <summary>Starts Debian's pyftpdlib on a free port over the folder, with the user and
         /// password FtpCredential sends, and points the app's UrlFtp setting at it: the setting is
         /// read from the app folder's assets (beside the data folder) each time support runs.</summary>

@@ -27,7 +27,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
 
                 string rutas = AbrirItinerarios(app);
                 Assert.Contains("== activity VELRENIA.RutaMainActivity", rutas);
@@ -56,7 +56,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 AbrirTarjeta(app, 1, 0, 2);
 
                 app.Orden("gps 19.5 -99.3");
@@ -89,7 +89,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 DateTime nueva = DateTime.Today.AddDays(30);
 
                 // Cancel the stop of Abarrotes La Esperanza with the second reason.
@@ -125,7 +125,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 DateTime dia = DateTime.Today.AddDays(40);
 
                 app.Orden("click Visitas");
@@ -156,7 +156,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 string ayer = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
                 // Reschedule: the stop's window ends on 2027/12/31 and starts today.
@@ -190,7 +190,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 AbrirTarjeta(app, 1, 0, 2);
 
                 string lista = app.Orden("click Archivos");
@@ -213,7 +213,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 AbrirTarjeta(app, 1, 0, 2);
 
                 Assert.Contains("\"El cliente no tiene foto de fachada.\"", app.Orden("click Foto"));
@@ -236,7 +236,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 AbrirTarjeta(app, 1, 0, 2);
 
                 string notas = app.Orden("click Observaciones");
@@ -259,7 +259,7 @@ namespace VELRENIA.Tests.App
                 datos.Actualizar("ParametroValor", (int)Parametro(app, "botonesvisita")["Id"], new JObject { ["Valor"] = botones.ToString(Formatting.None) });
                 datos.Actualizar("ParametroValor", (int)Parametro(app, "urlbtnvisitareporte")["Id"],
                     new JObject { ["Valor"] = "http://127.0.0.1:18080/reportes/visita?equipo={0}&parada={1}" });
-                Preparar(app);
+                app.Sincronizar();
 
                 string tarjeta = AbrirTarjeta(app, 1, 0, 2);
                 Assert.Contains("btnSeptimo  Button  \"Reporte\"", tarjeta);
@@ -281,7 +281,7 @@ namespace VELRENIA.Tests.App
                     ["IdEstatus"] = 1, ["IdRuta"] = 1, ["Folio"] = 1002,
                     ["IdRutaElementoSembrado"] = 1000, ["IdRutaElementoGanado"] = 0, ["premio"] = 75.0
                 });
-                Preparar(app);
+                app.Sincronizar();
                 AbrirZonas(app);
                 app.Orden("select zonaMainList 1");
                 app.EsperarPantalla(p => p.Contains("listTitle"), 20);
@@ -295,14 +295,6 @@ namespace VELRENIA.Tests.App
         }
 
         #region Steps
-        /// <summary>Registers and syncs; the sync dialog (not cancelable) is closed with its button.</summary>
-        private static void Preparar(AnfitrionApp app)
-        {
-            app.Sincronizar();
-            if (app.Orden("screen").Contains("btnCancelar  Button"))
-                app.Orden("click btnCancelar");
-        }
-
         /// <summary>Menu → Itinerarios → the zone's row → the day's group → the stop's row: its card.</summary>
         private static string AbrirTarjeta(AnfitrionApp app, int zona, int grupo, int fila)
         {
