@@ -212,8 +212,9 @@ namespace Anfitrion
                     e.Add(p.Indeterminate ? "(busy)" : p.Progress + "/" + p.Max);
                     break;
                 case WebView w:
-                    if (!string.IsNullOrEmpty(w.Url)) e.Add("url " + w.Url);
-                    else if (!string.IsNullOrEmpty(w.Data)) e.Add("html " + Citar(w.Data));
+                    // HTML given as data is what the page shows, whatever base URL came with it.
+                    if (!string.IsNullOrEmpty(w.Data)) e.Add("html " + Citar(w.Data));
+                    else if (!string.IsNullOrEmpty(w.Url)) e.Add("url " + w.Url);
                     break;
                 case DatePicker dp:
                     e.Add(new DateTime(Math.Max(1, dp.Year), Math.Min(12, Math.Max(1, dp.Month + 1)), Math.Max(1, dp.DayOfMonth)).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));

@@ -24,7 +24,8 @@ namespace Anfitrion
             "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
             "          | wait [SECONDS] | gps LAT LON | camera FILE | quit\n" +
             "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, else a visible view's text,\n" +
-            "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker.";
+            "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker;\n" +
+            "  select ID N on a seek bar drags it to N.";
 
         /// <summary>How long "wait" lets queued and background work run when no time is given.</summary>
         private const int EsperaPorDefecto = 120;
@@ -225,6 +226,11 @@ namespace Anfitrion
                 case AdapterView a:
                     if (n < 0 || n >= a.Rows.Count) return p[0] + " has " + a.Rows.Count + " rows (0 to " + (a.Rows.Count - 1) + ")";
                     return a.PerformItemClick(n) ? null : "row " + n + " of " + p[0] + ": nothing listens to it";
+                case SeekBar sb:
+                    // The user drags the bar's thumb to N.
+                    if (n < 0 || n > sb.Max) return p[0] + " goes from 0 to " + sb.Max;
+                    sb.Progress = n;
+                    return null;
                 case RadioGroup g:
                     var botones = Todas(g).OfType<RadioButton>().ToList();
                     if (n < 0 || n >= botones.Count) return p[0] + " has " + botones.Count + " choices (0 to " + (botones.Count - 1) + ")";

@@ -98,6 +98,8 @@ namespace VELRENIA.Task.Dialog
                 return;
             }
 
+            GuardarEvidencia(tarea, gps, ahora);
+
             // The send screen takes over, so the task list is not reopened on dismiss.
             isSending = true;
             Intent intent = new Intent(Activity, typeof(EnvioBaseActivity));
@@ -106,6 +108,46 @@ namespace VELRENIA.Task.Dialog
             intent.PutExtra("envioId", tarea.Id);
             Activity.StartActivity(intent);
             Dismiss();
+        }
+
+        /// <summary>
+        /// The photos taken with the Evidencia button are kept with the new task as they are with
+        /// a progress step: a first event (0 %) on the task, holding the photos, which the host
+        /// screen stores. It goes to the server once the task has its server id.
+        /// </summary>
+        private void GuardarEvidencia(TareaLocal tarea, RegistroGps gps, DateTime fecha)
+        {
+            var fotos = actFormatoEnRuta != null ? actFormatoEnRuta.pathPics : actMenuTabActivity.pathPics;
+            if (fotos.Count == 0)
+            {
+                return;
+            }
+            var log = new TareaLog
+            {
+                IdTask = -1,
+                EventType = 0,
+                EventDate = fecha,
+                Comments = tarea.Descripcion,
+                IdUser = GlobalCache.Instance.DeviceId.ToString(),
+                IdTaskLocal = tarea.Id,
+                IsSend = 0,
+                IdFile = Guid.NewGuid().ToString(),
+                RegistroGps = gps,
+                IdRegistroGps = gps.Id
+            };
+            var manager = new TareaLogManager(ConnectionStringManager.GetConnectionString());
+            if (!manager.Insertar(log))
+            {
+                return;
+            }
+            if (actFormatoEnRuta != null)
+            {
+                actFormatoEnRuta.SearchPictures(manager.LastInsert(), false);
+            }
+            else
+            {
+                actMenuTabActivity.SearchPictures(manager.LastInsert(), false);
+            }
         }
 
         #endregion

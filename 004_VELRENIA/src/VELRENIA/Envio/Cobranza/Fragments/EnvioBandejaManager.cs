@@ -103,10 +103,10 @@ namespace VELRENIA.Envio.Cobranza.Fragments
                     // here; it runs only from Tarea_OnWorkDone when EnableTareaLog is set.
                     case BandejaSteps.Tarea:
                     case BandejaSteps.TareaLog:
-                        StartTarea();
-                        // Set after StartTarea returns. Tarea_OnWorkDone reads this flag to decide
+                        // Set before StartTarea, as Tarea_OnWorkDone reads this flag to decide
                         // whether to chain into TareaLog.
                         EnableTareaLog = true;
+                        StartTarea();
                         break;
                     case BandejaSteps.Poliza:
                         StartPoliza();
