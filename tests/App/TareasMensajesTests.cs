@@ -1,0 +1,124 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace VELRENIA.Tests.App
+{
+    /// <summary>
+    /// Tasks (job G2) and the message inbox (job G3), driven through the host program from the
+    /// app's start on the sample data, after registration and sync (issue 13).
+    /// </summary>
+    public class TareasMensajesTests
+    {
+        [Fact]
+        public void Tareas_FromTheMenu_FiltersCreatesWithEvidenceRecordsProgressAndSends()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+                string foto = Path.Combine(app.Servidor.Carpeta, "archivos", "empresa1.png");
+
+                // The list: the route's task from the server; the origin filter and the search.
+                string lista = app.Orden("click Tareas");
+                Assert.Contains("list_PQR  ListView  1 rows", lista);
+                Assert.Contains("tvAsignacion \"Ruta Centro\" | tvDescripcion \"Exhibidor\"", lista);
+                Assert.Contains("list_PQR  ListView  0 rows", app.Orden("click tg_empresa"));
+                Assert.Contains("list_PQR  ListView  1 rows", app.Orden("click tg_propia"));
+                Assert.Contains("list_PQR  ListView  0 rows", app.Orden("type edtSearch ZZZ"));
+                Assert.Contains("list_PQR  ListView  1 rows", app.Orden("type edtSearch EXHIB"));
+
+                // A new task for a company, with an evidence photo; saving sends it.
+                app.Orden("click btn_nuevaTarea");
+                app.Orden("select spiAsignacion 1");
+                app.Orden("type txtObjetivo Revisar precios");
+                app.Orden("camera " + foto);
+                app.Orden("click btnEvidencia");
+                Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", app.Orden("click btnSave"));
+                string envio = app.EsperarPantalla(p => Regex.IsMatch(p, "textViewIdSistema  TextView  \"Servidor: [0-9]+\""), 60);
+                Assert.Matches("textViewIdSistema  TextView  \"Servidor: [0-9]+\"", envio);
+                Assert.Contains("WsDatos.GuardaTareaAutoAprendizaje → OpCode=0", app.BitacoraServidor);
+                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM TareaLocal WHERE Descripcion = 'REVISAR PRECIOS' AND IdServer > 0"));
+                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM RegistroArchivo r JOIN TaskLog l ON l.Id = r.IdTaskLog JOIN TareaLocal t ON t.Id = l.IdTaskLocal"));
+
+                // Progress on the server's task: 40 snaps to 50 %, with a comment and a photo; saving sends it.
+                app.Orden("click back");
+                Assert.Contains("list_PQR  ListView  2 rows", app.Orden("click Tareas"));
+                app.Orden("select list_PQR 0");
+                Assert.Contains("txtPorcentaje  TextView  \"50 %\"", app.Orden("select skbCumplimiento 40"));
+                app.Orden("type txtComentarios Exhibidor revisado");
+                app.Orden("camera " + foto);
+                app.Orden("click btnEvidencia");
+                app.Orden("click btnSave");
+                Assert.Contains("textViewImage  TextView  \"Imagenes: 1/1\"", app.EsperarPantalla(p => p.Contains("Imagenes: 1/1"), 60));
+                Assert.Contains("WsDatos.GuardaArchivo → OpCode=0", app.BitacoraServidor);
+                string bitacoras = File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "TaskLog.json"));
+                Assert.Contains("EXHIBIDOR REVISADO", bitacoras);
+                Assert.Equal(50L, Escalar(app, "SELECT PctComplete FROM Tarea WHERE Id = 1300"));
+
+                // The new task's evidence event waits in the pending-send tray and goes from there.
+                app.Orden("click back");
+                Assert.Contains("txtViewTareaLog  TextView  \" 1 Avance Tareas\"", app.Orden("click Atención a clientes"));
+                app.Orden("click btnStart");
+                app.EsperarPantalla(p => Escalar(app, "SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0") == 0, 60);
+                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0"));
+                Assert.Contains("REVISAR PRECIOS", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "TaskLog.json")));
+            }
+        }
+
+        [Fact]
+        public void Mensajes_FromTheMenu_StepsTheStatesOpensTheFormAndCancels()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+
+                string bandeja = app.Orden("click Comunicación");
+                Assert.Contains("== activity VELRENIA.Mensaje.InboxMessageActivity", bandeja);
+                Match fila = Regex.Match(bandeja, "\\[([0-9]+)\\] \"MSG-1300 - Auditoría de anaquel");
+                Assert.True(fila.Success, bandeja);
+
+                // The message's HTML and its first state; a state without forms asks and moves on.
+                string mensaje = app.Orden("select listInbox " + fila.Groups[1].Value);
+                Assert.Contains("webViewMessageDialog  WebView  html \"<p>Confirme de enterado", mensaje);
+                Assert.Contains("dialogEstadosButton  Button  \"Enterado\"", mensaje);
+                app.Orden("click dialogEstadosButton");
+                Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("dialog Sí"));
+                Assert.Equal(1L, Escalar(app, "SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
+                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = 1"));
+
+                // The state with a form opens it in the questionnaire; left unanswered, the state stays.
+                app.Orden("click dialogEstadosButton");
+                string cuestionario = app.EsperarPantalla(p => p.Contains("== activity VELRENIA.QuestionActivity"), 60);
+                Assert.Contains("txtTituloCurrentPagina  TextView  \"Anaquel\"", cuestionario);
+                app.Orden("back");
+                Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("click btnAceptar"));
+                Assert.Equal(1L, Escalar(app, "SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
+
+                // Cancelling keeps the state, marks the message pending and logs state -1.
+                app.Orden("click dialogCancelButton");
+                Assert.Contains("listInbox  ListView  2 rows", app.Orden("dialog No"));
+                Assert.Equal(1L, Escalar(app, "SELECT Estatus FROM PushMensaje WHERE Id = 1300"));
+                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = -1"));
+            }
+        }
+
+        /// <summary>Registration and sync from the menu; the sync dialog is closed with its button.</summary>
+        private static void Preparar(AnfitrionApp app)
+        {
+            Assert.Contains("\"Sincronización terminada\"", app.Sincronizar());
+            if (app.Orden("screen").Contains("btnSync  Button"))
+                app.Orden("click btnCancelar");
+        }
+
+        private static long Escalar(AnfitrionApp app, string sql)
+        {
+            using (var conexion = new SqliteConnection("Data Source=" + app.BaseDeDatos))
+            {
+                conexion.Open();
+                using (var comando = new SqliteCommand(sql, conexion))
+                    return System.Convert.ToInt64(comando.ExecuteScalar());
+            }
+        }
+    }
+}
