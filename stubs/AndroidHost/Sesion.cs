@@ -10,6 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.App;
+using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Host = Android.App.AndroidHost;
@@ -22,7 +23,7 @@ namespace Anfitrion
         #region Fields
         private const string Ayuda =
             "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
-            "          | wait [SECONDS] | gps LAT LON | camera FILE | quit\n" +
+            "          | wait [SECONDS] | gps LAT LON | camera FILE | push KEY=VALUE... | quit\n" +
             "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, else a visible view's text,\n" +
             "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker;\n" +
             "  select ID N on a seek bar drags it to N.";
@@ -141,6 +142,8 @@ namespace Anfitrion
                     return Gps(resto);
                 case "camera":
                     return Camara(resto);
+                case "push":
+                    return Notificacion(resto);
                 default:
                     return "unknown command '" + orden + "'\n" + Ayuda;
             }
@@ -338,6 +341,26 @@ namespace Anfitrion
             string f = Path.GetFullPath(resto);
             if (!File.Exists(f)) return "no such file: " + f;
             Host.CameraFile = f;
+            return null;
+        }
+
+        /// <summary>The user taps a push notification of the app (Firebase shows it while the app is in the
+        /// background): the launcher activity starts with the message's data as text extras and a google.message_id.</summary>
+        private string Notificacion(string resto)
+        {
+            Type lanzador = Host.AppAssembly.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
+                && t.GetCustomAttributes(typeof(ActivityAttribute), false).Cast<ActivityAttribute>().Any(a => a.MainLauncher));
+            if (lanzador == null) return "the app has no launcher activity";
+            var intent = new Intent(Host.Application, lanzador);
+            intent.AddFlags(ActivityFlags.NewTask);
+            intent.PutExtra("google.message_id", "0:" + DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture));
+            foreach (string par in resto.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int igual = par.IndexOf('=');
+                if (igual <= 0) return "usage: push KEY=VALUE...";
+                intent.PutExtra(par.Substring(0, igual), par.Substring(igual + 1));
+            }
+            Host.StartActivity(null, intent, -1);
             return null;
         }
         #endregion

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.Content;
@@ -124,6 +125,13 @@ namespace Android.App
         /// <summary>Toasts shown since the host last cleared the list.</summary>
         public static readonly List<string> Toasts = new List<string>();
 
+        /// <summary>Activities in the stack not made yet: of the activities one activity starts in one go, Android
+        /// makes only the last (the top); the others are made when they come back to the top.</summary>
+        private static readonly HashSet<Activity> sinCrear = new HashSet<Activity>();
+
+        /// <summary>Starts of app activities asked for by each activity and not yet done.</summary>
+        private static readonly Dictionary<Activity, int> arranques = new Dictionary<Activity, int>();
+
         /// <summary>Starts an activity of the app for the intent, or hands the intent to an outside app.</summary>
         public static void StartActivity(Context from, Intent intent, int requestCode)
         {
@@ -143,8 +151,18 @@ namespace Android.App
                 });
                 return;
             }
+            if (caller != null)
+                lock (arranques) arranques[caller] = arranques.TryGetValue(caller, out int pedidos) ? pedidos + 1 : 1;
             Post(() =>
             {
+                bool otroDespues = false;
+                if (caller != null)
+                    lock (arranques)
+                    {
+                        int quedan = arranques[caller] - 1;
+                        if (quedan == 0) arranques.Remove(caller); else arranques[caller] = quedan;
+                        otroDespues = quedan > 0;
+                    }
                 // A single-top activity already on top is not made again: it only pauses and resumes.
                 Activity top = CurrentActivity;
                 if (top != null && top.GetType() == intent.ComponentType && Atributo(top)?.LaunchMode == Android.Content.PM.LaunchMode.SingleTop)
@@ -157,6 +175,12 @@ namespace Android.App
                 activity.Intent = intent;
                 activity.Caller = caller;
                 activity.RequestCode = requestCode;
+                if (otroDespues)
+                {
+                    Activities.Add(activity);
+                    sinCrear.Add(activity);
+                    return;
+                }
                 Launch(activity);
             });
         }
@@ -169,14 +193,14 @@ namespace Android.App
         public static void Launch(Activity activity)
         {
             hiloUi = Thread.CurrentThread.ManagedThreadId;
-            Activity previous = CurrentActivity;
-            previous?.PerformPause();
+            Activity previous = Activities.LastOrDefault(a => !sinCrear.Contains(a));
+            if (previous != null && previous.Resumed) previous.PerformPause();
             Activities.Add(activity);
             activity.PerformCreate(null);
             if (activity.IsFinishing) return;
             activity.PerformStart();
             activity.PerformResume();
-            previous?.PerformStop();
+            if (previous != null && previous.Started) previous.PerformStop();
             if (previous != null && Atributo(previous)?.NoHistory == true) previous.Finish();
         }
 
@@ -195,7 +219,14 @@ namespace Android.App
                 Dialogs.RemoveAll(d => d.Context == activity);
                 // The one below comes back as Android brings it: restart and start, the result, then resume.
                 Activity abajo = top ? CurrentActivity : null;
-                if (abajo != null && !abajo.Started)
+                if (abajo != null && sinCrear.Remove(abajo))
+                {
+                    // Made now that it is on top.
+                    abajo.PerformCreate(null);
+                    if (abajo.IsFinishing) abajo = null;
+                    else abajo.PerformStart();
+                }
+                else if (abajo != null && !abajo.Started)
                 {
                     abajo.PerformRestart();
                     abajo.PerformStart();
