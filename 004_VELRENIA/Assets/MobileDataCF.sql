@@ -784,7 +784,8 @@ CREATE TABLE IF NOT EXISTS PushMensajeLog (
     Comentario TEXT NOT NULL DEFAULT '',
     IdRegistroGps INTEGER NOT NULL DEFAULT -1,
     FechaCreacionEquipo TEXT NOT NULL DEFAULT '0001-01-01 00:00:00',
-    UniqueId TEXT NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
+    UniqueId TEXT NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+    Estatus INTEGER NOT NULL DEFAULT 0
 );
 
 -- Messages and the orders linked to route stops (emptied by the clean-up)

@@ -103,6 +103,29 @@ namespace VELRENIA.Tests.App
             }
         }
 
+        [Fact]
+        public void Mensajes_TappedNotification_OpensTheMessageAndSendsItsState()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Preparar(app);
+
+                // The tap starts the launcher with the message's id; the inbox opens that message.
+                app.Orden("push Id=1300");
+                string mensaje = app.EsperarPantalla(p => p.Contains("dialogEstadosButton"), 30);
+                Assert.Contains("== activity VELRENIA.Mensaje.InboxMessageActivity", mensaje);
+                Assert.Contains("dialogEstadosButton  Button  \"Enterado\"", mensaje);
+
+                // The step is logged and, opened from a notification, its log goes to the server.
+                app.Orden("click dialogEstadosButton");
+                Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("dialog Sí"));
+                app.EsperarPantalla(p => app.BitacoraServidor.Contains("WsDatos.GuardaPushMensajeLog → OpCode=0"), 30);
+                Assert.Contains("WsDatos.GuardaPushMensajeLog → OpCode=0", app.BitacoraServidor);
+                Assert.Contains("\"IdMensaje\": 1300", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "PushMensajeLog.json")));
+                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE Estatus = 1"));
+            }
+        }
+
         /// <summary>Registration and sync from the menu; the sync dialog is closed with its button.</summary>
         private static void Preparar(AnfitrionApp app)
         {

@@ -1,17 +1,22 @@
+using System;
 using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Util;
 using Midazo.Mobile.Business;
 using Midazo.Mobile.Business.Data.Managers.Mensajes;
+using Midazo.Mobile.Business.WsDatos;
+using VELRENIA.Business.Estructuras;
 using VELRENIA.Clases;
+using VELRENIA.Data.Managers;
 
 namespace VELRENIA.RoutingTree.Dialog
 {
     /// <summary>
-    /// Background sync run after a pushed message opened from a notification changes state: with
-    /// the "Sync" command it downloads the device's pushed messages again, so the inbox shows the
-    /// server's view of them, and reports how many state logs wait to be sent.
+    /// Background send run after a pushed message opened from a notification changes state: with
+    /// the "Sync" command it sends the message log entries still pending (the state steps and
+    /// cancellations, oldest first) to the upload service, each marked sent once the server takes
+    /// it; the first refusal stops the rest, which wait for the next run.
     /// </summary>
     public class SyncMessageLog : AsyncTask
     {
@@ -43,19 +48,44 @@ namespace VELRENIA.RoutingTree.Dialog
             {
                 return false;
             }
-            int pendientes = managerLog.Load().Count(l => l.Estatus == StatusControl.PENDING);
-            Log.Debug(TAG, "Logs de mensajes pendientes: " + pendientes);
-
-            SyncManager sync = new SyncManager(GlobalCache.Instance.SyncServiceUrl, ctx);
-            sync.GuidDevice = GlobalCache.Instance.DeviceId;
-            sync.Start(global::TablaEnum.PushMensajes);
-            return true;
+            var pendientes = managerLog.Load().Where(l => l.Estatus == StatusControl.PENDING).OrderBy(l => l.Id).ToList();
+            var gpsManager = new RegistroGpsManager(ConnectionStringManager.GetConnectionString());
+            int enviados = 0;
+            using (var webservice = new WsDatos { Url = GlobalCache.Instance.BusinessServiceUrl })
+            {
+                foreach (var log in pendientes)
+                {
+                    try
+                    {
+                        if (log.GpsMsg != null)
+                        {
+                            log.GpsMsg = gpsManager.Load(log.GpsMsg.Id) ?? log.GpsMsg;
+                        }
+                        var respuesta = webservice.GuardaPushMensajeLog(GlobalCache.Instance.DeviceId.ToString(), WsDatosEstructuraManager.Convertir(log));
+                        if (respuesta == null || respuesta.OpCode != (int)OperationCode.OperacionCorrecta)
+                        {
+                            Log.Debug(TAG, "Log de mensaje rechazado: " + (respuesta != null ? respuesta.Message : string.Empty));
+                            break;
+                        }
+                        log.Estatus = StatusControl.NONE;
+                        managerLog.Update(log);
+                        enviados++;
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Error(TAG, "Log de mensaje no enviado: " + ex.Message);
+                        break;
+                    }
+                }
+            }
+            Log.Debug(TAG, string.Format("Logs de mensajes enviados: {0} de {1}", enviados, pendientes.Count));
+            return enviados == pendientes.Count;
         }
 
         protected override void OnPostExecute(Java.Lang.Object result)
         {
             base.OnPostExecute(result);
-            Log.Debug(TAG, "Sync de mensajes terminado: " + result);
+            Log.Debug(TAG, "Envío de logs de mensajes terminado: " + result);
         }
 
         #endregion

@@ -9,7 +9,7 @@ namespace Midazo.Mobile.Business.WsDatos {
     using System.ComponentModel;
     
     /// <summary>
-    /// Upload service client: sends the records captured on the device (GPS, forms, files, events, collections, policies, route changes, tasks) and returns the server result of each. Its Url is set by the caller from the settings.
+    /// Upload service client: sends the records captured on the device (GPS, forms, files, events, collections, policies, route changes, tasks, message states) and returns the server result of each. Its Url is set by the caller from the settings.
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.3062.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -177,6 +177,15 @@ namespace Midazo.Mobile.Business.WsDatos {
                         deviceId,
                         tareaLog});
             return ((OperationParameterInfoStructOfTaskLogStruct)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://mdcroute.example/GuardaPushMensajeLog", RequestNamespace="http://mdcroute.example/", ResponseNamespace="http://mdcroute.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public OperationParameterInfoStructOfPushMensajeLogStruct GuardaPushMensajeLog(string deviceId, PushMensajeLogStruct pushMensajeLog) {
+            object[] results = this.Invoke("GuardaPushMensajeLog", new object[] {
+                        deviceId,
+                        pushMensajeLog});
+            return ((OperationParameterInfoStructOfPushMensajeLogStruct)(results[0]));
         }
         
         /// <remarks/>

@@ -42,7 +42,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                 Comentario = reader["Comentario"].ToString(),
                 GpsMsg = new RegistroGps { Id = Convert.ToInt32(reader["IdRegistroGps"]) },
                 FechaCreacionEquipo = DateTime.ParseExact(reader["FechaCreacionEquipo"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                UniqueId = new Guid(reader["UniqueId"].ToString())
+                UniqueId = new Guid(reader["UniqueId"].ToString()),
+                Estatus = Convert.ToInt32(reader["Estatus"])
             };
             return elemento;
         }
@@ -61,6 +62,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
             command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.GpsMsg != null ? elemento.GpsMsg.Id : -1 });
             command.Parameters.Add(new SqliteParameter("FechaCreacionEquipo", DbType.String) { Value = elemento.FechaCreacionEquipo.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
             command.Parameters.Add(new SqliteParameter("UniqueId", DbType.String) { Value = elemento.UniqueId.ToString() });
+            command.Parameters.Add(new SqliteParameter("Estatus", DbType.Int32) { Value = elemento.Estatus });
         }
 
         #region IDataManager impl
@@ -79,7 +81,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                     connection.Open();
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId");
+                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId", "Estatus");
                         SetParametros(command, elemento, false);
                         command.ExecuteNonQuery();
 
@@ -113,7 +115,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                     {
                         using (var transaction = connection.BeginTransaction())
                         {
-                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId");
+                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId", "Estatus");
                             foreach (var item in elemento)
                             {
                                 SetParametros(command, item, false);
@@ -121,7 +123,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                                 command.CommandText = "SELECT last_insert_rowid()";
                                 command.Parameters.Clear();
                                 item.Id = Convert.ToInt32(command.ExecuteScalar());
-                                command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId");
+                                command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", "PushMensajeLog", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId", "Estatus");
                             }
                             transaction.Commit();
                         }
@@ -150,7 +152,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                     connection.Open();
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7} WHERE {1} = @{1}", "PushMensajeLog", "Id", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId");
+                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7}, {8} = @{8} WHERE {1} = @{1}", "PushMensajeLog", "Id", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId", "Estatus");
                         SetParametros(command, elemento, true);
                         ret = command.ExecuteNonQuery() > 0;
                     }
@@ -180,7 +182,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
                     {
                         using (var transaction = connection.BeginTransaction())
                         {
-                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5},{6},{7}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7})", "PushMensajeLog", "Id", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId");
+                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8})", "PushMensajeLog", "Id", "IdMensaje", "EstadoMensaje", "Comentario", "IdRegistroGps", "FechaCreacionEquipo", "UniqueId", "Estatus");
                             foreach (var item in elemento)
                             {
                                 SetParametros(command, item, true);
