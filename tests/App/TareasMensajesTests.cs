@@ -31,12 +31,14 @@ namespace VELRENIA.Tests.App
                 Preparar(app);
                 string foto = Path.Combine(app.Servidor.Carpeta, "archivos", "empresa1.png");
 
-                // The list: the route's task from the server; the origin filter and the search.
+                // The list: the route's task from the server; the origin and completion filters and the search.
                 string lista = app.Orden("click Tareas");
                 Assert.Contains("list_PQR  ListView  1 rows", lista);
                 Assert.Contains("tvAsignacion \"Ruta Centro\" | tvDescripcion \"Exhibidor\"", lista);
                 Assert.Contains("list_PQR  ListView  0 rows", app.Orden("click tg_empresa"));
                 Assert.Contains("list_PQR  ListView  1 rows", app.Orden("click tg_propia"));
+                Assert.Contains("list_PQR  ListView  0 rows", app.Orden("click tg_terminadas"));
+                Assert.Contains("list_PQR  ListView  1 rows", app.Orden("click tg_noterminadas"));
                 Assert.Contains("list_PQR  ListView  0 rows", app.Orden("type edtSearch ZZZ"));
                 Assert.Contains("list_PQR  ListView  1 rows", app.Orden("type edtSearch EXHIB"));
 
