@@ -11,18 +11,6 @@ namespace VELRENIA.Tests.App
     /// </summary>
     public class TareasMensajesTests
     {
-        /// <summary>
-        /// Each app's stand-in server answers on this process's thread pool, which the tests running
-        /// beside these keep busy; with the pool's slow growth a sync's first call could wait past the
-        /// app's timeout, so the pool starts with threads enough for the servers.
-        /// </summary>
-        static TareasMensajesTests()
-        {
-            int trabajo, entradaSalida;
-            System.Threading.ThreadPool.GetMinThreads(out trabajo, out entradaSalida);
-            System.Threading.ThreadPool.SetMinThreads(System.Math.Max(trabajo, 64), System.Math.Max(entradaSalida, 64));
-        }
-
         [Fact]
         public void Tareas_FromTheMenu_FiltersCreatesWithEvidenceRecordsProgressAndSends()
         {

@@ -12,6 +12,19 @@ namespace VELRENIA.Tests.Servicios
     {
         public const string DeviceId = "3f2a9c4e-0b1d-4c6e-9a57-2d8e1f0c7b31";
 
+        /// <summary>
+        /// The server answers on this process's thread pool, which the tests running beside it keep
+        /// busy (their apps' workers wait on this same process's servers); with the pool's slow
+        /// growth a call could wait past the caller's patience, so the pool starts with threads
+        /// enough for the servers.
+        /// </summary>
+        static ServidorSoapFixture()
+        {
+            int trabajo, entradaSalida;
+            System.Threading.ThreadPool.GetMinThreads(out trabajo, out entradaSalida);
+            System.Threading.ThreadPool.SetMinThreads(Math.Max(trabajo, 64), Math.Max(entradaSalida, 64));
+        }
+
         public ServidorSoap Servidor { get; private set; }
         public string Carpeta { get; private set; }
 
