@@ -132,7 +132,10 @@ namespace VELRENIA.Mensaje
         /// <summary>
         /// Builds a message's states from its texts: the state names are separated by '|', and
         /// FormatosMsgTexto and FormatosFechaMsgTexto hold, state by state in the same order and
-        /// separated by '|', the comma-separated form ids and their modification dates.
+        /// separated by '|', the comma-separated form ids and their modification dates. The callers
+        /// take each state's texts as they are: ActividadesActivity and SyncFormatosMensaje split the
+        /// ids on ',' and parse each as an int, and SyncFormatosMensaje reads the first date as
+        /// DateTime ticks; EstadoActual is the index of the state whose name the button shows.
         /// </summary>
         private static void ArmaEstados(PushMessage mensaje)
         {
