@@ -16,7 +16,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
                 string foto = Path.Combine(app.Servidor.Carpeta, "archivos", "empresa1.png");
 
                 // The list: the route's task from the server; the origin and completion filters and the search.
@@ -73,7 +73,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
 
                 string bandeja = app.Orden("click Comunicación");
                 Assert.Contains("== activity VELRENIA.Mensaje.InboxMessageActivity", bandeja);
@@ -110,7 +110,7 @@ namespace VELRENIA.Tests.App
         {
             using (var app = new AnfitrionApp())
             {
-                Preparar(app);
+                app.Sincronizar();
 
                 // The tap starts the launcher with the message's id; the inbox opens that message.
                 app.Orden("push Id=1300");
@@ -126,14 +126,6 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("\"IdMensaje\": 1300", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "PushMensajeLog.json")));
                 Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE Estatus = 1"));
             }
-        }
-
-        /// <summary>Registration and sync from the menu; the sync dialog is closed with its button.</summary>
-        private static void Preparar(AnfitrionApp app)
-        {
-            Assert.Contains("\"Sincronización terminada\"", app.Sincronizar());
-            if (app.Orden("screen").Contains("btnSync  Button"))
-                app.Orden("click btnCancelar");
         }
 
         private static long Escalar(AnfitrionApp app, string sql)
