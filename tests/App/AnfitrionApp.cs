@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
+using Mono.Data.Sqlite;
 using VELRENIA.Tests.Servicios;
 
 namespace VELRENIA.Tests.App
@@ -160,6 +161,17 @@ namespace VELRENIA.Tests.App
                 Orden("tab menu");
             }
             return dialogo;
+        }
+
+        /// <summary>The first column of the first row of a query on the device's database.</summary>
+        public object Escalar(string sql)
+        {
+            using (var conexion = new SqliteConnection("Data Source=" + BaseDeDatos))
+            {
+                conexion.Open();
+                using (var comando = new SqliteCommand(sql, conexion))
+                    return comando.ExecuteScalar();
+            }
         }
         #endregion
 

@@ -40,8 +40,8 @@ namespace VELRENIA.Tests.App
                 string envio = app.EsperarPantalla(p => Regex.IsMatch(p, "textViewIdSistema  TextView  \"Servidor: [0-9]+\""), 60);
                 Assert.Matches("textViewIdSistema  TextView  \"Servidor: [0-9]+\"", envio);
                 Assert.Contains("WsDatos.GuardaTareaAutoAprendizaje → OpCode=0", app.BitacoraServidor);
-                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM TareaLocal WHERE Descripcion = 'REVISAR PRECIOS' AND IdServer > 0"));
-                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM RegistroArchivo r JOIN TaskLog l ON l.Id = r.IdTaskLog JOIN TareaLocal t ON t.Id = l.IdTaskLocal"));
+                Assert.Equal(1L, app.Escalar("SELECT COUNT(*) FROM TareaLocal WHERE Descripcion = 'REVISAR PRECIOS' AND IdServer > 0"));
+                Assert.Equal(1L, app.Escalar("SELECT COUNT(*) FROM RegistroArchivo r JOIN TaskLog l ON l.Id = r.IdTaskLog JOIN TareaLocal t ON t.Id = l.IdTaskLocal"));
 
                 // Progress on the server's task: 40 snaps to 50 %, with a comment and a photo; saving sends it.
                 app.Orden("click back");
@@ -56,14 +56,14 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("WsDatos.GuardaArchivo → OpCode=0", app.BitacoraServidor);
                 string bitacoras = File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "TaskLog.json"));
                 Assert.Contains("EXHIBIDOR REVISADO", bitacoras);
-                Assert.Equal(50L, Escalar(app, "SELECT PctComplete FROM Tarea WHERE Id = 1300"));
+                Assert.Equal(50L, app.Escalar("SELECT PctComplete FROM Tarea WHERE Id = 1300"));
 
                 // The new task's evidence event waits in the pending-send tray and goes from there.
                 app.Orden("click back");
                 Assert.Contains("txtViewTareaLog  TextView  \" 1 Avance Tareas\"", app.Orden("click Atención a clientes"));
                 app.Orden("click btnStart");
-                app.EsperarPantalla(p => Escalar(app, "SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0") == 0, 60);
-                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0"));
+                app.EsperarPantalla(p => (long)app.Escalar("SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0") == 0, 60);
+                Assert.Equal(0L, app.Escalar("SELECT COUNT(*) FROM TaskLog WHERE IsSend = 0"));
                 Assert.Contains("REVISAR PRECIOS", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "TaskLog.json")));
             }
         }
@@ -86,8 +86,8 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("dialogEstadosButton  Button  \"Enterado\"", mensaje);
                 app.Orden("click dialogEstadosButton");
                 Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("dialog Sí"));
-                Assert.Equal(1L, Escalar(app, "SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
-                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = 1"));
+                Assert.Equal(1L, app.Escalar("SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
+                Assert.Equal(1L, app.Escalar("SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = 1"));
 
                 // The state with a form opens it in the questionnaire; left unanswered, the state stays.
                 app.Orden("click dialogEstadosButton");
@@ -95,13 +95,13 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("txtTituloCurrentPagina  TextView  \"Anaquel\"", cuestionario);
                 app.Orden("back");
                 Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("click btnAceptar"));
-                Assert.Equal(1L, Escalar(app, "SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
+                Assert.Equal(1L, app.Escalar("SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
 
                 // Cancelling keeps the state, marks the message pending and logs state -1.
                 app.Orden("click dialogCancelButton");
                 Assert.Contains("listInbox  ListView  2 rows", app.Orden("dialog No"));
-                Assert.Equal(1L, Escalar(app, "SELECT Estatus FROM PushMensaje WHERE Id = 1300"));
-                Assert.Equal(1L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = -1"));
+                Assert.Equal(1L, app.Escalar("SELECT Estatus FROM PushMensaje WHERE Id = 1300"));
+                Assert.Equal(1L, app.Escalar("SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = -1"));
             }
         }
 
@@ -124,17 +124,7 @@ namespace VELRENIA.Tests.App
                 app.EsperarPantalla(p => app.BitacoraServidor.Contains("WsDatos.GuardaPushMensajeLog → OpCode=0"), 30);
                 Assert.Contains("WsDatos.GuardaPushMensajeLog → OpCode=0", app.BitacoraServidor);
                 Assert.Contains("\"IdMensaje\": 1300", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "PushMensajeLog.json")));
-                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM PushMensajeLog WHERE Estatus = 1"));
-            }
-        }
-
-        private static long Escalar(AnfitrionApp app, string sql)
-        {
-            using (var conexion = new SqliteConnection("Data Source=" + app.BaseDeDatos))
-            {
-                conexion.Open();
-                using (var comando = new SqliteCommand(sql, conexion))
-                    return System.Convert.ToInt64(comando.ExecuteScalar());
+                Assert.Equal(0L, app.Escalar("SELECT COUNT(*) FROM PushMensajeLog WHERE Estatus = 1"));
             }
         }
     }

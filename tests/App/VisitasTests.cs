@@ -80,7 +80,7 @@ namespace VELRENIA.Tests.App
                 string eventos = TablaServidor(app, "Evento");
                 Assert.Matches("\"IdTipo\": 7,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
                 Assert.Matches("\"IdTipo\": 8,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
-                Assert.Equal(1L, Escalar(app, "SELECT EstatusCumplimiento FROM RutaElemento WHERE Id = 1000"));
+                Assert.Equal(1L, app.Escalar("SELECT EstatusCumplimiento FROM RutaElemento WHERE Id = 1000"));
             }
         }
 
@@ -116,7 +116,7 @@ namespace VELRENIA.Tests.App
                 Assert.Matches("\"Banderas\": 1,[^}]*\"IdTipo\": 12,[^}]*\"IdRutaElementoCuenta\": 1,", eventos);
                 Assert.Matches("\"IdTipo\": 6,[^}]*\"IdRutaElementoCuenta\": 1000", eventos);
                 Assert.Equal(nueva.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
-                    Escalar(app, "SELECT date(FechaProgramada) FROM RutaElemento WHERE Id = 1000"));
+                    app.Escalar("SELECT date(FechaProgramada) FROM RutaElemento WHERE Id = 1000"));
             }
         }
 
@@ -139,7 +139,7 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("toast: \"Visita programada para el " + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + ".\"",
                     app.Orden("click btnConfirmarFecha"));
 
-                Assert.Equal("EMP-002|Llevar muestras|Sur|3", Escalar(app,
+                Assert.Equal("EMP-002|Llevar muestras|Sur|3", app.Escalar(
                     "SELECT Clave || '|' || Observaciones || '|' || Zona || '|' || IdDomicilio FROM RutaElementoLocal"));
                 app.Orden("back");
                 app.Orden("click Atención a clientes");
@@ -181,7 +181,7 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("toast: \"Visita ya programada.\"", app.Orden("click btnConfirmarFecha"));
 
                 Assert.DoesNotContain("GuardaEvento", app.BitacoraServidor);
-                Assert.Equal(0L, Escalar(app, "SELECT COUNT(*) FROM RutaElementoLocal"));
+                Assert.Equal(0L, app.Escalar("SELECT COUNT(*) FROM RutaElementoLocal"));
             }
         }
 
@@ -217,7 +217,7 @@ namespace VELRENIA.Tests.App
                 AbrirTarjeta(app, 1, 0, 2);
 
                 Assert.Contains("\"El cliente no tiene foto de fachada.\"", app.Orden("click Foto"));
-                app.Orden("camera " + Path.Combine(Muestra(), "archivos", "empresa1.png"));
+                app.Orden("camera " + Path.Combine(app.Servidor.Carpeta, "archivos", "empresa1.png"));
                 string foto = app.Orden("click btnTomarFotoEmpresa");
                 Assert.Contains("toast: \"Foto guardada, queda pendiente de envío.\"", foto);
                 Assert.Matches("txtEstatusFotoEmpresa  TextView  \"2_[0-9]{14}\\.jpg\"", foto);
@@ -290,7 +290,7 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("txtPremioInfo  TextView  \"Premio en esta visita: folio 1002", app.Orden("select expListView 2"));
                 app.Orden("click btnAsignarPremio");
                 Assert.Contains("toast: \"Premio folio 1002 asignado.\"", app.Orden("select lvwPremios 0"));
-                Assert.Equal(1000L, Escalar(app, "SELECT IdRutaElementoGanado FROM Premios WHERE Folio = 1002"));
+                Assert.Equal(1000L, app.Escalar("SELECT IdRutaElementoGanado FROM Premios WHERE Folio = 1002"));
             }
         }
 
@@ -369,27 +369,6 @@ namespace VELRENIA.Tests.App
             return File.Exists(archivo) ? File.ReadAllText(archivo) : string.Empty;
         }
 
-        private static object Escalar(AnfitrionApp app, string sql)
-        {
-            using (var conexion = new SqliteConnection("Data Source=" + app.BaseDeDatos))
-            {
-                conexion.Open();
-                using (var comando = new SqliteCommand(sql, conexion))
-                    return comando.ExecuteScalar();
-            }
-        }
-
-        /// <summary>tests/data/servicios, the sample data.</summary>
-        private static string Muestra()
-        {
-            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string muestra = Path.Combine(dir.FullName, "data", "servicios");
-                if (Directory.Exists(muestra))
-                    return muestra;
-            }
-            throw new DirectoryNotFoundException("tests/data/servicios");
-        }
         #endregion
     }
 }
