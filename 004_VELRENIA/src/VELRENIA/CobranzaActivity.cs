@@ -328,6 +328,8 @@ namespace VELRENIA
         {
             isPago = true;
             var transaction = this.SupportFragmentManager.BeginTransaction();
+            transaction.Replace(Resource.Id.frameRutasCobranza, new NoPagoDinamicoFragment(_currentCuenta, _currentRutaElemento, cElemento[0].Concepto, cElemento));
+            transaction.Commit();
         }
 
         public void PagoActivamos(CuentaElemento elementosAPagar, bool tipoRosa)

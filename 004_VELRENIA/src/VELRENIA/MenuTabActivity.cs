@@ -37,7 +37,8 @@ namespace VELRENIA
     /// <summary>
     /// The menu tab of Activity1: a grid with one tile per button the device parameter "botones"
     /// switches on (ParamMenuBotones bits; all standard ones when the device has no such
-    /// parameter), plus the pending-send tray. Each tile opens the screen its action names; it also
+    /// parameter), the collections routes while the device holds accounts, plus the pending-send
+    /// tray. Each tile opens the screen its action names; it also
     /// hosts the visit, file, download, task and sync dialogs.
     /// </summary>
     [Activity(Label = "VELRENIA", MainLauncher = false, Theme = "@android:style/Theme.NoTitleBar", ScreenOrientation = ScreenOrientation.Portrait)]
@@ -122,6 +123,11 @@ namespace VELRENIA
                 }
                 int bit = (int)Math.Round(Math.Log((long)flag, 2));
                 items.Add(new MenuActionObject { accion = (MenuActions)(bit + 1), etiqueta = Etiqueta(flag) });
+            }
+            // The collections routes, while the device holds accounts to collect on its routes.
+            if (new RutaElementoCuentaManager(ConnectionStringManager.GetConnectionString()).Load().Count > 0)
+            {
+                items.Add(new MenuActionObject { accion = MenuActions.Rutas, etiqueta = "Rutas" });
             }
             items.Add(new MenuActionObject { accion = MenuActions.AtencionCliente, etiqueta = "Pendientes de envío" });
 
@@ -238,6 +244,9 @@ namespace VELRENIA
                     break;
                 case MenuActions.REGISTROVISITA:
                     StartActivity(new Intent(this, typeof(RegistroVisitaActivity)));
+                    break;
+                case MenuActions.Rutas:
+                    StartActivity(new Intent(this, typeof(CobranzaActivity)));
                     break;
                 case MenuActions.AtencionCliente:
                     var bandeja = new Intent(this, typeof(EnvioBaseActivity));

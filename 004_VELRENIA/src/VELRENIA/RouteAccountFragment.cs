@@ -39,6 +39,7 @@ namespace VELRENIA
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             activity = (CobranzaActivity)Activity;
+            v = inflater.Inflate(Resource.Layout.FragmentRouteAccount, container, false);
 
             //Screen
             screenControl();
@@ -293,6 +294,7 @@ namespace VELRENIA
             {
                 //Traemos elementos
                 var elementos = _currentCuenta.GetElementoById(seleccionados);
+                if (elementos.Count > 0) activity.OpenPagos(elementos, false);
             }
         }
 

@@ -607,25 +607,24 @@ namespace Midazo.Mobile.Business
                             SyncParametrosDispositivo(p, out toReturn);
                             break;
 
-                        // These tables only advance the progress counter. Nothing is downloaded
-                        // and their dates do not change. CatalogoBanco does not even report
-                        // progress, so actCat is not advanced for it.
+                        // The collections tables: their downloads below were written but never called.
                         case TablaEnum.RutaElementoCuenta:
-                            ReportProgress(TablaEnum.RutaElementoCuenta, Midazo.WMobile.Estado.Refrescando);
+                            SyncRutaElementoCuenta(p, out toReturn);
                             break;
                         case TablaEnum.CatalogoBanco:
+                            SyncCatalogoBanco(p, out toReturn);
                             break;
                         case TablaEnum.CuentaPlantilla:
-                            ReportProgress(TablaEnum.CuentaPlantilla, Midazo.WMobile.Estado.Refrescando);
+                            SyncCuentaPlantilla(p, out toReturn);
                             break;
                         case TablaEnum.CuentaAnomalia:
-                            ReportProgress(TablaEnum.CuentaAnomalia, Midazo.WMobile.Estado.Refrescando);
+                            SyncCuentaAnomalia(p, out toReturn);
                             break;
                         case TablaEnum.Cuenta:
-                            ReportProgress(TablaEnum.Cuenta, Midazo.WMobile.Estado.Refrescando);
+                            SyncCuentas(p, out toReturn);
                             break;
                         case TablaEnum.CuentaElemento:
-                            ReportProgress(TablaEnum.CuentaElemento, Midazo.WMobile.Estado.Refrescando);
+                            SyncCuentasElemento(p, out toReturn);
                             break;
 
                         case TablaEnum.FormatoAgrupacionCaptura:

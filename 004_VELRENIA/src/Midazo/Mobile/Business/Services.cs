@@ -50,6 +50,9 @@ namespace Midazo.Mobile.Business
             var dbSetting = new ParametroDispositivoManager(ConnectionStringManager.GetConnectionString());
             var parametros = dbSetting.Load();
             GlobalCache.Instance.DispositivoUsuario = LoadParamById(parametros, DispositivoParametro.USUARIO_NOMBRE);
+            // No screen signs a user in (LoginManager is empty): the device's user is the current one.
+            if (GlobalCache.Instance.CurrentUser == null)
+                GlobalCache.Instance.CurrentUser = new VELRENIA.Clases.Usuario { Nombre = GlobalCache.Instance.DispositivoUsuario };
             GlobalCache.Instance.DispositivoNumEconomico = LoadParamById(parametros, DispositivoParametro.DEVICE_NUM_ECONOMICO);
             // Only the first "botones" row is used. With none, the cached value from any earlier
             // load is kept.
