@@ -157,7 +157,7 @@ namespace VELRENIA
         public void screenControl()
         {
             //Display totals
-            Android.Views.View view = ((Android.App.Activity)activity).LayoutInflater.Inflate(Resource.Layout.fragment_event_display_data, null, false);
+            Android.Views.View view = ((Android.App.Activity)activity).LayoutInflater.Inflate(Resource.Layout.fragment_event_display_data, (ViewGroup)v, true);
 
             _btnRegistrar = v.FindViewById<Button>(Resource.Id.event_btnStart);
             _btnRegistrar.Click += menuItemRegistrar_Click;
@@ -336,9 +336,7 @@ namespace VELRENIA
         }
 
         /// <summary>
-        /// Each item looks up the same two TextViews by id, so every pass overwrites the text and
-        /// adds the same views again. Only the last item's text remains, and adding a view that
-        /// already has a parent throws.
+        /// Two new TextViews per item, its name and its value, for the totals' layout.
         /// </summary>
         private List<TextView> PushToScreen(View v, List<DItem> values)
         {
@@ -347,11 +345,11 @@ namespace VELRENIA
             {
                 foreach (DItem di in values)
                 {
-                    TextView tv_n = v.FindViewById<TextView>(Resource.Id.evt_exchange_row_tv_n);
+                    TextView tv_n = new TextView(activity);
                     tv_n.Text = di.N;
                     cells.Add(tv_n);
 
-                    TextView tv_v = v.FindViewById<TextView>(Resource.Id.evt_exchange_row_tv_v);
+                    TextView tv_v = new TextView(activity);
                     tv_v.Text = di.V;
                     cells.Add(tv_v);
                 }

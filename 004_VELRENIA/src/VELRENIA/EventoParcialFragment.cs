@@ -196,11 +196,11 @@ namespace VELRENIA
 			{
 				foreach (DItem di in toDisplay)
 				{
-					TextView tv_n = v.FindViewById<TextView>(Resource.Id.evt_exchange_row_tv_n);
+					TextView tv_n = new TextView(activity);
 					tv_n.Text = di.N;
 					cells.Add(tv_n);
 
-					TextView tv_v = v.FindViewById<TextView>(Resource.Id.evt_exchange_row_tv_v);
+					TextView tv_v = new TextView(activity);
 					tv_v.Text = di.V;
 					cells.Add(tv_v);
 				}
@@ -231,9 +231,8 @@ namespace VELRENIA
 		{
 			activity = (EventActivity)Activity;
 
-			// Rows go into this separately inflated view. It is never attached to v, so nothing
-			// added to it is shown on screen.
-			Android.Views.View view = ((Android.App.Activity)activity).LayoutInflater.Inflate(Resource.Layout.fragment_event_display_partial, null, false);
+			// The totals' layout is added to v, so the rows put into it are shown.
+			Android.Views.View view = ((Android.App.Activity)activity).LayoutInflater.Inflate(Resource.Layout.fragment_event_display_partial, (ViewGroup)v, true);
 
 			_btnRegistrar = v.FindViewById<Button>(Resource.Id.event_partial_btnStart);
 			_btnRegistrar.Click += _btnRegistrar_Click;

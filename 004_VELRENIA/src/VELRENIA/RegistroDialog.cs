@@ -340,7 +340,7 @@ namespace VELRENIA
             if (GlobalCache.Instance.DeviceEstatus == EquipoEstatus.Registered)
             {
                 // If either the registro or gestion manager is missing, LoadSyncManagers builds
-                // them. Otherwise the seven existing managers just take the new DeviceId.
+                // them. Otherwise the existing managers just take the new DeviceId.
                 if (GlobalCache.Instance.SyncRegistroManager == null || GlobalCache.Instance.SyncGestionManager == null)
                 {
                     LoadSyncManagers();
@@ -354,6 +354,8 @@ namespace VELRENIA
                     GlobalCache.Instance.SyncTareaLog.DeviceId = GlobalCache.Instance.DeviceId;
                     GlobalCache.Instance.SyncRutaElemento.DeviceId = GlobalCache.Instance.DeviceId;
                     GlobalCache.Instance.SyncPoliza.DeviceId = GlobalCache.Instance.DeviceId;
+                    GlobalCache.Instance.SyncParcialManager.DeviceId = GlobalCache.Instance.DeviceId;
+                    GlobalCache.Instance.SyncCierreManager.DeviceId = GlobalCache.Instance.DeviceId;
                 }
 
                 if (GlobalCache.Instance.WsReporter != null)

@@ -81,7 +81,8 @@ namespace VELRENIA
                 RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado),
                 IdUsuario = GlobalCache.Instance.CurrentUser.IdUsuario,
                 Tipo = EventoTipo.Reprogramacion,
-                idRutaElementoCuenta = _idRutaElementoCuenta
+                idRutaElementoCuenta = _idRutaElementoCuenta,
+                idTipoRutaElemento = 1
             };
 
             return i;
