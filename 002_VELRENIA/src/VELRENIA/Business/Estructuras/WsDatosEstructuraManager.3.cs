@@ -78,7 +78,7 @@ namespace VELRENIA.Business.Estructuras
                 PagoTotal = gestion.PagoTotal,
                 ControlTexto = gestion.ControlTexto,
                 Observaciones = gestion.Observaciones,
-                Elementos = (gestion.Elementos ?? new List<GestionElemento>()).Select(z => Convertir(z)).ToArray(),
+                Elementos = gestion.GetGestionElementos().Select(z => Convertir(z)).ToArray(),
                 RegistroGps = Convertir(gestion.RegistroGps)
             };
         }

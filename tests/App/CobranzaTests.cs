@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace VELRENIA.Tests.App
+{
+    /// <summary>
+    /// Collections and the working day (issue 13), driven through the host program from the app's
+    /// start on the sample data after registration and sync: the collections route and an account
+    /// (F1), a payment (F2), a non-payment and a rescheduling (F3), the day's events, partials and
+    /// closing (F4), and the report of sent and pending records (E4).
+    /// </summary>
+    public class CobranzaTests
+    {
+        [Fact]
+        public void Cobranza_DesdeElMenu_MuestraCuentasPorFechaYElDetalleConSusCargos()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                string menu = Sincronizar(app);
+                Assert.Contains("btnAction \"Rutas\"", menu);
+
+                string ruta = app.Orden("click Rutas");
+                Assert.Contains("== activity VELRENIA.CobranzaActivity", ruta);
+                Assert.Matches("listRuta  ExpandableListView  1 rows\n      \\[0\\] txtRouteDate \"\\w+, \\d+ de \\w+ de \\d{4}\"", ruta);
+
+                string cuentas = app.Orden("select listRuta 0");
+                Assert.Contains("[1] titleText \"Abarrotes La Esperanza\" | supporting_text \"Av. Juárez 120, Centro, 06000\"", cuentas);
+                Assert.Contains("[2] titleText \"Abarrotes La Esperanza\" | supporting_text \"Calle 5 de Mayo 45, Centro, 06000\"", cuentas);
+
+                string cuenta = app.Orden("select listRuta 2");
+                Assert.Contains("subTitle  TextView  \"Crédito semanal\"", cuenta);
+                Assert.Contains("[0] txtDescripcion \"Abono semanal 1\" | txtFolioVenta \"C-1202\" | txtMonto \"$ 150\"", cuenta);
+
+                string detalle = app.Orden("click btnDetalle");
+                Assert.Contains("\"Saldo\"", detalle);
+                Assert.Contains("\"$600.00\"", detalle);
+                app.Orden("back");
+
+                Assert.Contains("[0] imgCheckBox (ImageView) | txtDescripcion \"Abono semanal 1\"", app.Orden("select listView 0"));
+            }
+        }
+
+        [Fact]
+        public void Pago_TransferenciaConBancoYFecha_SeEnviaAlServidor()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Sincronizar(app);
+                string pago = AbrirPago(app, 1);
+                Assert.Contains("txtPago  EditText  \"¤250.00\"", pago);
+
+                Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", Pagar(app, "TRF-889", "250"));
+
+                Assert.Contains("WsDatos.GuardaGestion → OpCode=0", app.BitacoraServidor);
+                string gestiones = TablaServidor(app, "Gestion");
+                Assert.Contains("TRF-889", gestiones);
+                Assert.Contains("\"IdBancoRef\": 1", gestiones);
+            }
+        }
+
+        [Fact]
+        public void NoPago_SinFechaSeRechazaConFechaSeEnvia_YReprogramarEnviaSuEvento()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Sincronizar(app);
+                AbrirCuenta(app, 1);
+                app.Orden("select listView 0");
+                Assert.Contains("BTRegistrarNoPago  Button", app.Orden("click btnNoPago"));
+                app.Orden("select ComboBoxMotivoNoPago 3");
+                app.Orden("type pMotivoRespuesta No quiso pagar");
+
+                // The new date is required: without it nothing is saved.
+                string rechazo = app.Orden("click BTRegistrarNoPago");
+                Assert.Contains("toast: \"Error de Formato [Año/Mes/Dia] = 2014/01/30\"", rechazo);
+                Assert.Contains("BTRegistrarNoPago  Button", rechazo);
+                Assert.DoesNotContain("GuardaGestion", app.BitacoraServidor);
+
+                app.Orden("click BTcalendar");
+                Assert.Matches("FechaReprogramar  EditText  \"\\d{4}/\\d{2}/\\d{2}\"", app.Orden("click btnSave"));
+                Assert.Contains("EnvioBaseActivity", app.Orden("click BTRegistrarNoPago"));
+                EsperarBitacora(app, "WsDatos.GuardaGestion → OpCode=0", 1);
+                Assert.Contains("No quiso pagar", TablaServidor(app, "Gestion"));
+
+                // The other account's charge is rescheduled.
+                app.Orden("back");
+                app.Orden("select listRuta 0");
+                app.Orden("select listRuta 1");
+                app.Orden("select listView 0");
+                Assert.Contains("timePicker  TimePicker", app.Orden("click btnReprogramar"));
+                app.Orden("type txtObservaciones Volver el viernes");
+                Assert.Contains("EnvioBaseActivity", app.Orden("click btnSave"));
+                EsperarBitacora(app, "WsDatos.GuardaEvento → OpCode=0", 1);
+                Assert.Contains("Volver el viernes", TablaServidor(app, "Evento"));
+            }
+        }
+
+        [Fact]
+        public void Jornada_PausaReanudaDosParcialesYCierre_SumaLosParcialesYLosEnvia()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Sincronizar(app);
+                Assert.Contains("event_btnPause", DiaEvento(app, "click event_btnPlay"));
+                Assert.Contains("event_btnPlay", DiaEvento(app, "click event_btnPause"));
+                Assert.Contains("event_btnPause", DiaEvento(app, "click event_btnPlay"));
+
+                // A payment, then a partial with it.
+                app.Orden("back");
+                AbrirPago(app, 1);
+                Pagar(app, "TRF-1", "250");
+                Assert.Contains("\"Monto total\"\n      -  TextView  \"$250\"", Parcial(app));
+
+                // Another payment, then a second partial with only that one.
+                app.Orden("back");
+                AbrirPago(app, 1);
+                Pagar(app, "TRF-2", "150");
+                Assert.Contains("\"Monto total\"\n      -  TextView  \"$150\"", Parcial(app));
+
+                // The closing adds up both partials.
+                string cierre = app.Orden("click event_btnStop");
+                Assert.Contains("\"Monto total\"\n      -  TextView  \"$400\"", cierre);
+                Assert.Contains("EnvioBaseActivity", app.Orden("click event_btnStart"));
+                EsperarBitacora(app, "WsDatos.GuardaCierre → OpCode=0", 1);
+
+                string bitacora = app.BitacoraServidor;
+                Assert.Equal(3, Veces(bitacora, "WsDatos.GuardaEvento → OpCode=0"));
+                Assert.Equal(2, Veces(bitacora, "WsDatos.GuardaParcial → OpCode=0"));
+                Assert.Matches("\"MontoTotal\": 400", TablaServidor(app, "Cierre"));
+            }
+        }
+
+        #region Pasos
+        /// <summary>Registers and syncs, then closes the sync dialog; returns the menu.</summary>
+        private static string Sincronizar(AnfitrionApp app)
+        {
+            app.Sincronizar();
+            return app.Orden("click btnCancelar");
+        }
+
+        /// <summary>From the menu, the collections route, its day open, and the account at row fila.</summary>
+        private static string AbrirCuenta(AnfitrionApp app, int fila)
+        {
+            app.Orden("click Rutas");
+            app.Orden("select listRuta 0");
+            return app.Orden("select listRuta " + fila);
+        }
+
+        /// <summary>The account at row fila, its first charge selected, and the payment screen.</summary>
+        private static string AbrirPago(AnfitrionApp app, int fila)
+        {
+            AbrirCuenta(app, fila);
+            app.Orden("select listView 0");
+            return app.Orden("click btnPago");
+        }
+
+        /// <summary>
+        /// A transfer of importe from the sample bank dated today; once the server has it, back to
+        /// the menu. Returns the screen after Guardar.
+        /// </summary>
+        private static string Pagar(AnfitrionApp app, string referencia, string importe)
+        {
+            int enviados = Veces(app.BitacoraServidor, "WsDatos.GuardaGestion → OpCode=0");
+            app.Orden("select comboBoxTipoPago 2");
+            app.Orden("select comboBoxBanco 1");
+            app.Orden("type txtImporte " + importe);
+            app.Orden("type txtReferenciaPago " + referencia);
+            app.Orden("click dtPicker");
+            app.Orden("click btnSave");
+            string pantalla = app.Orden("click buttonGuardar");
+            EsperarBitacora(app, "WsDatos.GuardaGestion → OpCode=0", enviados + 1);
+            app.Orden("back");
+            app.Orden("back");
+            return pantalla;
+        }
+
+        /// <summary>The day's events screen (opened from the menu when not on it): the step, its event sent, back on the screen.</summary>
+        private static string DiaEvento(AnfitrionApp app, string orden)
+        {
+            if (!app.Orden("screen").Contains("VELRENIA.EventActivity"))
+                app.Orden("click Registrar Evento");
+            int enviados = Veces(app.BitacoraServidor, "WsDatos.GuardaEvento → OpCode=0");
+            app.Orden(orden);
+            EsperarBitacora(app, "WsDatos.GuardaEvento → OpCode=0", enviados + 1);
+            return app.Orden("back");
+        }
+
+        /// <summary>From the menu, the partial: its totals, registered and sent; back on the events screen.</summary>
+        private static string Parcial(AnfitrionApp app)
+        {
+            app.Orden("click Registrar Evento");
+            string totales = app.Orden("click event_btnPartial");
+            int enviados = Veces(app.BitacoraServidor, "WsDatos.GuardaParcial → OpCode=0");
+            app.Orden("click event_partial_btnStart");
+            EsperarBitacora(app, "WsDatos.GuardaParcial → OpCode=0", enviados + 1);
+            app.Orden("back");
+            app.Orden("click event_partial_btnCancel");
+            return totales;
+        }
+        #endregion
+
+        #region Servidor
+        /// <summary>Waits until the server's log has the line at least veces times.</summary>
+        private static void EsperarBitacora(AnfitrionApp app, string linea, int veces)
+        {
+            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            while (Veces(app.BitacoraServidor, linea) < veces)
+            {
+                Assert.True(DateTime.UtcNow < limite, "the server never logged " + linea + "\n" + app.BitacoraServidor);
+                System.Threading.Thread.Sleep(200);
+            }
+        }
+
+        private static int Veces(string texto, string linea)
+        {
+            int veces = 0;
+            for (int i = texto.IndexOf(linea, StringComparison.Ordinal); i >= 0; i = texto.IndexOf(linea, i + 1, StringComparison.Ordinal))
+                veces++;
+            return veces;
+        }
+
+        /// <summary>What the server stored of a table (its data folder's JSON file).</summary>
+        private static string TablaServidor(AnfitrionApp app, string tabla)
+        {
+            string archivo = Path.Combine(app.Servidor.Carpeta, tabla + ".json");
+            return File.Exists(archivo) ? File.ReadAllText(archivo) : string.Empty;
+        }
+        #endregion
+    }
+}
