@@ -392,14 +392,15 @@ namespace Anfitrion
                 List<View> conId = vistas.Where(v => v.Id == id.Value).ToList();
                 if (n < conId.Count) return conId[n];
                 error = conId.Count == 0 ? "no visible view " + nombre + " on the screen" : nombre + " is on the screen " + conId.Count + " time(s)";
-                return null;
+                // An id name that is also a type (datePicker, DatePicker) names the type when no view has the id.
+                if (conId.Count > 0 || !vistas.Any(v => Igual(v.GetType().Name, nombre))) return null;
             }
             List<View> conTexto = vistas.Where(v => v is TextView t && Igual(t.Text, clave)).ToList();
             if (conTexto.Count > 0) return conTexto[0];
             // Last, a view by its type (a dialog's date picker has no id).
             List<View> deTipo = vistas.Where(v => Igual(v.GetType().Name, nombre)).ToList();
             if (n < deTipo.Count) return deTipo[n];
-            error = "no view with id, text or type '" + clave + "' on the screen";
+            error = error ?? "no view with id, text or type '" + clave + "' on the screen";
             return null;
         }
 

@@ -131,6 +131,33 @@ namespace VELRENIA.Tests.App
             }
         }
 
+        [Fact]
+        public void ReporteEnvio_PendientesYTodosEnElRangoDeFechas()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                Sincronizar(app);
+                NuevaPolizaEnVisita(app);
+
+                app.Orden("click Reporte Envío");
+                string pendientes = EsperarLista(app);
+                Assert.Contains("lstItems  ListView  1 rows", pendientes);
+                Assert.Contains("\"Pendiente\"", pendientes);
+
+                // From the 1st of December: the póliza downloaded from the server, sent, joins it.
+                Fecha(app, "btnInicio", "2026-12-01");
+                string todos = Lista(app, "select spnFiltro 1");
+                Assert.Contains("lstItems  ListView  2 rows", todos);
+                Assert.Contains("\"Enviado\"", todos);
+                Assert.Contains("\"Pendiente\"", todos);
+
+                // From the 11th, after the downloaded one: only today's.
+                string rango = Fecha(app, "btnInicio", "2026-12-11");
+                Assert.Contains("lstItems  ListView  1 rows", rango);
+                Assert.DoesNotContain("\"Enviado\"", rango);
+            }
+        }
+
         #region Pasos
         /// <summary>Registers and syncs, then closes the sync dialog; returns the menu.</summary>
         private static string Sincronizar(AnfitrionApp app)
@@ -197,6 +224,49 @@ namespace VELRENIA.Tests.App
             app.Orden("back");
             app.Orden("click event_partial_btnCancel");
             return totales;
+        }
+
+        /// <summary>
+        /// From the menu, a visit to the first stop of the first zone, checked in, and a new
+        /// póliza saved there (not sent); back to the menu.
+        /// </summary>
+        private static void NuevaPolizaEnVisita(AnfitrionApp app)
+        {
+            app.Orden("click Itinerarios");
+            app.Orden("select zonaMainList 1");
+            app.Orden("select expListView 0");
+            app.Orden("select expListView 1");
+            app.Orden("click Entrada");
+            EsperarBitacora(app, "WsDatos.GuardaEvento → OpCode=0", 1);
+            app.Orden("back");
+            app.Orden("select expListView 1");
+            app.Orden("click btnQuinto");
+            app.Orden("click btnNuevaPoliza");
+            app.Orden("click btn_guardar");
+            app.EsperarPantalla(p => p.Contains("btnEnviarPoliza"), 30);
+            for (int i = 0; i < 5 && !app.Orden("screen").Contains("tab activity VELRENIA.MenuTabActivity"); i++)
+                app.Orden("back");
+        }
+
+        /// <summary>Picks a date on one of the report's date buttons; the report once loaded again.</summary>
+        private static string Fecha(AnfitrionApp app, string boton, string fecha)
+        {
+            app.Orden("click " + boton);
+            app.Orden("type DatePicker " + fecha);
+            app.Orden("dialog OK");
+            return EsperarLista(app);
+        }
+
+        /// <summary>The report's screen after a command, once its loading ends.</summary>
+        private static string Lista(AnfitrionApp app, string orden)
+        {
+            app.Orden(orden);
+            return EsperarLista(app);
+        }
+
+        private static string EsperarLista(AnfitrionApp app)
+        {
+            return app.EsperarPantalla(p => p.Contains("lstItems") && !p.Contains("Cargando información"), 30);
         }
         #endregion
 

@@ -582,14 +582,13 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// All pólizas, or those created on the device between the two dates (both days included).
+        /// The pólizas created on the device between the two dates (both days included); with
+        /// soloPendientes, only those not sent yet (no server id).
         /// </summary>
-        public List<Poliza> Load(bool todos, DateTime fechaInicio, DateTime fechaFin)
+        public List<Poliza> Load(bool soloPendientes, DateTime fechaInicio, DateTime fechaFin)
         {
-            if (todos)
-                return Load().ToList();
             var cultura = CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime);
-            return Consultar("SELECT * FROM Poliza WHERE substr(FechaCreacionEquipo, 1, 10) BETWEEN @inicio AND @fin",
+            return Consultar("SELECT * FROM Poliza WHERE substr(FechaCreacionEquipo, 1, 10) BETWEEN @inicio AND @fin" + (soloPendientes ? " AND IdServer <= 0" : string.Empty),
                 new SqliteParameter("@inicio", DbType.String) { Value = fechaInicio.ToString("yyyy-MM-dd", cultura) },
                 new SqliteParameter("@fin", DbType.String) { Value = fechaFin.ToString("yyyy-MM-dd", cultura) });
         }

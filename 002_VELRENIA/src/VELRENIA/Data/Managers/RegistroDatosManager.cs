@@ -758,13 +758,13 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// All records, or those created between the two dates (both days included).
+        /// The records created between the two dates (both days included); with soloPendientes,
+        /// only those not sent yet (no server id, as CuentaPendientes counts them).
         /// </summary>
-        public List<RegistroDatos> Load(bool todos, DateTime fechaInicio, DateTime fechaFin)
+        public List<RegistroDatos> Load(bool soloPendientes, DateTime fechaInicio, DateTime fechaFin)
         {
-            if (todos)
-                return Load().ToList();
-            return Consultar(string.Format("SELECT * FROM {0} WHERE substr({1}, 1, 10) BETWEEN @inicio AND @fin", RegistroDatosFields.TableName, RegistroDatosFields.FechaCreacion),
+            return Consultar(string.Format("SELECT * FROM {0} WHERE substr({1}, 1, 10) BETWEEN @inicio AND @fin{2}", RegistroDatosFields.TableName, RegistroDatosFields.FechaCreacion,
+                soloPendientes ? string.Format(" AND {0} <= 0", RegistroDatosFields.ServerId) : string.Empty),
                 new SqliteParameter("@inicio", DbType.String) { Value = fechaInicio.ToString("yyyy-MM-dd", Cultura) },
                 new SqliteParameter("@fin", DbType.String) { Value = fechaFin.ToString("yyyy-MM-dd", Cultura) });
         }
