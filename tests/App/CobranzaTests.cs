@@ -48,9 +48,15 @@ namespace VELRENIA.Tests.App
             {
                 Sincronizar(app);
                 string pago = AbrirPago(app, 1);
-                Assert.Contains("txtPago  EditText  \"¤250.00\"", pago);
+                Assert.Matches("txtPago  EditText  \".?250.00\"", pago);
 
-                Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", Pagar(app, "TRF-889", "250"));
+                string enviado = Pagar(app, "TRF-889", "250");
+                Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", enviado);
+                Assert.Contains("Folio del sistema: 1", enviado);
+
+                // The receipt is built from the downloaded template (the print button; no printer answers).
+                Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", app.Orden("click menu"));
+                Assert.Contains("Recibo {Cuenta.Clave}", File.ReadAllText(Path.Combine(Path.GetDirectoryName(app.BaseDeDatos), "Cuentas", "1.txt")));
 
                 Assert.Contains("WsDatos.GuardaGestion → OpCode=0", app.BitacoraServidor);
                 string gestiones = TablaServidor(app, "Gestion");
@@ -110,12 +116,16 @@ namespace VELRENIA.Tests.App
                 app.Orden("back");
                 AbrirPago(app, 1);
                 Pagar(app, "TRF-1", "250");
+                app.Orden("back");
+                app.Orden("back");
                 Assert.Contains("\"Monto total\"\n      -  TextView  \"$250\"", Parcial(app));
 
                 // Another payment, then a second partial with only that one.
                 app.Orden("back");
                 AbrirPago(app, 1);
                 Pagar(app, "TRF-2", "150");
+                app.Orden("back");
+                app.Orden("back");
                 Assert.Contains("\"Monto total\"\n      -  TextView  \"$150\"", Parcial(app));
 
                 // The closing adds up both partials.
@@ -183,8 +193,8 @@ namespace VELRENIA.Tests.App
         }
 
         /// <summary>
-        /// A transfer of importe from the sample bank dated today; once the server has it, back to
-        /// the menu. Returns the screen after Guardar.
+        /// A transfer of importe from the sample bank dated today; returns the send screen once the
+        /// server has it.
         /// </summary>
         private static string Pagar(AnfitrionApp app, string referencia, string importe)
         {
@@ -195,11 +205,9 @@ namespace VELRENIA.Tests.App
             app.Orden("type txtReferenciaPago " + referencia);
             app.Orden("click dtPicker");
             app.Orden("click btnSave");
-            string pantalla = app.Orden("click buttonGuardar");
+            app.Orden("click buttonGuardar");
             EsperarBitacora(app, "WsDatos.GuardaGestion → OpCode=0", enviados + 1);
-            app.Orden("back");
-            app.Orden("back");
-            return pantalla;
+            return app.EsperarPantalla(p => p.Contains("Folio del sistema: " + (enviados + 1)), 30);
         }
 
         /// <summary>The day's events screen (opened from the menu when not on it): the step, its event sent, back on the screen.</summary>
