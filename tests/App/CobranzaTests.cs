@@ -48,7 +48,7 @@ namespace VELRENIA.Tests.App
             {
                 Sincronizar(app);
                 string pago = AbrirPago(app, 1);
-                Assert.Matches("txtPago  EditText  \".?250.00\"", pago);
+                Assert.True(System.Text.RegularExpressions.Regex.IsMatch(pago, "txtPago  EditText  \".?250.00\""), pago);
 
                 string enviado = Pagar(app, "TRF-889", "250");
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", enviado);
@@ -169,11 +169,24 @@ namespace VELRENIA.Tests.App
         }
 
         #region Pasos
-        /// <summary>Registers and syncs, then closes the sync dialog; returns the menu.</summary>
+        /// <summary>
+        /// Registers and syncs, then closes the sync dialog; returns the menu. The sync loads the
+        /// routes again in the background after it shows it has ended, so the collections route
+        /// is opened until it shows its day.
+        /// </summary>
         private static string Sincronizar(AnfitrionApp app)
         {
             app.Sincronizar();
-            return app.Orden("click btnCancelar");
+            string menu = app.Orden("click btnCancelar");
+            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            for (string ruta = app.Orden("click Rutas"); !ruta.Contains("txtRouteDate"); ruta = app.Orden("click Rutas"))
+            {
+                app.Orden("back");
+                Assert.True(DateTime.UtcNow < limite, ruta);
+                System.Threading.Thread.Sleep(500);
+            }
+            app.Orden("back");
+            return menu;
         }
 
         /// <summary>From the menu, the collections route, its day open, and the account at row fila.</summary>
