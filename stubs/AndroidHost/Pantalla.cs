@@ -1,5 +1,5 @@
 // Stand-in for the device's display: what a user would see, as text. The top activity (and the activity of
-// its current tab), each visible view with its id name, type, text and state, list and spinner rows, the open
+// its current tab), each visible view with its id name, type, text, state and set colour, list and spinner rows, the open
 // dialogs over it, and the toasts shown since the last screen.
 using System;
 using System.Collections.Generic;
@@ -139,6 +139,8 @@ namespace Anfitrion
         {
             sb.Append(' ', nivel * 2).Append(id ?? "-").Append("  ").Append(v.GetType().Name);
             if (estado.Length > 0) sb.Append("  ").Append(estado);
+            // A colour the app set in code (a state shown by colour, e.g. a pass's validity).
+            if (v.BackgroundColor != 0) sb.Append("  background #").Append((v.BackgroundColor & 0xFFFFFF).ToString("X6"));
             sb.AppendLine();
         }
 
@@ -154,7 +156,7 @@ namespace Anfitrion
                 return;
             }
             for (int i = 0; i < filas.Count && i < MaxFilas; i++)
-                sb.Append(' ', nivel * 2).Append('[').Append(i).Append("] ").AppendLine(Fila(filas[i], true));
+                sb.Append(' ', nivel * 2).Append('[').Append(i).Append("] ").AppendLine(Fila(filas[i], true) + Fondo(filas[i]));
             if (filas.Count > MaxFilas) sb.Append(' ', nivel * 2).Append("... ").Append(filas.Count - MaxFilas).AppendLine(" more rows");
         }
 
@@ -164,6 +166,28 @@ namespace Anfitrion
             var partes = new List<string>();
             Partes(fila, partes, conIds);
             return partes.Count == 0 ? "(" + fila.GetType().Name + ")" : string.Join(" | ", partes);
+        }
+
+        /// <summary>
+        /// The colour a row is painted with (as a card or a compliance colour is), after the row:
+        /// the first visible view of the row, the row itself first, whose background colour the app
+        /// set; empty when none.
+        /// </summary>
+        private static string Fondo(View v)
+        {
+            if (v == null || v.Visibility != ViewStates.Visible) return "";
+            if (v.BackgroundColor != 0)
+            {
+                uint argb = unchecked((uint)v.BackgroundColor);
+                return "  (background #" + ((argb >> 24) == 0xFF ? (argb & 0xFFFFFF).ToString("X6") : argb.ToString("X8")) + ")";
+            }
+            if (v is ViewGroup g && !(v is AdapterView))
+                for (int i = 0; i < g.ChildCount; i++)
+                {
+                    string fondo = Fondo(g.GetChildAt(i));
+                    if (fondo.Length > 0) return fondo;
+                }
+            return "";
         }
 
         private void Partes(View v, List<string> partes, bool conIds)
