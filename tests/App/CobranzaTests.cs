@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace VELRENIA.Tests.App
@@ -20,8 +21,11 @@ namespace VELRENIA.Tests.App
                 string menu = Sincronizar(app);
                 Assert.Contains("btnAction \"Rutas\"", menu);
 
-                string ruta = app.Orden("click Rutas");
-                Assert.Contains("== activity VELRENIA.CobranzaActivity", ruta);
+                string rutas = app.Orden("click Rutas");
+                Assert.Contains("== activity VELRENIA.CobranzaActivity", rutas);
+                Assert.Contains("[1] txtRutaMainHeading \"Ruta Centro\" | txtRutaMainSubHeading \"R-01\"", rutas);
+
+                string ruta = app.Orden("select listViewMainConfigRuta 1");
                 Assert.Matches("listRuta  ExpandableListView  1 rows\n      \\[0\\] txtRouteDate \"\\w+, \\d+ de \\w+ de \\d{4}\"", ruta);
 
                 string cuentas = app.Orden("select listRuta 0");
@@ -48,7 +52,7 @@ namespace VELRENIA.Tests.App
             {
                 Sincronizar(app);
                 string pago = AbrirPago(app, 1);
-                Assert.True(System.Text.RegularExpressions.Regex.IsMatch(pago, "txtPago  EditText  \".?250.00\""), pago);
+                Assert.True(Regex.IsMatch(pago, "txtPago  EditText  \".?250.00\""), pago);
 
                 string enviado = Pagar(app, "TRF-889", "250");
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", enviado);
@@ -171,15 +175,15 @@ namespace VELRENIA.Tests.App
         #region Pasos
         /// <summary>
         /// Registers and syncs, then closes the sync dialog; returns the menu. The sync loads the
-        /// routes again in the background after it shows it has ended, so the collections route
-        /// is opened until it shows its day.
+        /// routes again in the background after it shows it has ended, so the collections routes
+        /// are opened until they show them.
         /// </summary>
         private static string Sincronizar(AnfitrionApp app)
         {
             app.Sincronizar();
             string menu = app.Orden("click btnCancelar");
             DateTime limite = DateTime.UtcNow.AddSeconds(30);
-            for (string ruta = app.Orden("click Rutas"); !ruta.Contains("txtRouteDate"); ruta = app.Orden("click Rutas"))
+            for (string ruta = app.Orden("click Rutas"); !ruta.Contains("\"Ruta Centro\""); ruta = app.Orden("click Rutas"))
             {
                 app.Orden("back");
                 Assert.True(DateTime.UtcNow < limite, ruta);
@@ -189,10 +193,11 @@ namespace VELRENIA.Tests.App
             return menu;
         }
 
-        /// <summary>From the menu, the collections route, its day open, and the account at row fila.</summary>
+        /// <summary>From the menu, the collections route Ruta Centro, its day open, and the account at row fila.</summary>
         private static string AbrirCuenta(AnfitrionApp app, int fila)
         {
             app.Orden("click Rutas");
+            app.Orden("select listViewMainConfigRuta 1");
             app.Orden("select listRuta 0");
             return app.Orden("select listRuta " + fila);
         }
@@ -248,13 +253,17 @@ namespace VELRENIA.Tests.App
         }
 
         /// <summary>
-        /// From the menu, a visit to the first stop of the first zone, checked in, and a new
-        /// póliza saved there (not sent); back to the menu.
+        /// From the menu, a visit to Ruta Centro's first stop of its first zone, checked in, and a
+        /// new póliza saved there (not sent); back to the menu.
         /// </summary>
         private static void NuevaPolizaEnVisita(AnfitrionApp app)
         {
-            app.Orden("click Itinerarios");
+            string rutas = app.Orden("click Itinerarios");
+            Match centro = Regex.Match(rutas, @"\[(\d+)\] txtRutaMainHeading ""Ruta Centro""");
+            Assert.True(centro.Success, rutas);
+            app.Orden("select listViewRutaMain " + centro.Groups[1].Value);
             app.Orden("select zonaMainList 1");
+            app.EsperarPantalla(p => p.Contains("listTitle"), 20);
             app.Orden("select expListView 0");
             app.Orden("select expListView 1");
             app.Orden("click Entrada");
@@ -265,7 +274,7 @@ namespace VELRENIA.Tests.App
             app.Orden("click btnNuevaPoliza");
             app.Orden("click btn_guardar");
             app.EsperarPantalla(p => p.Contains("btnEnviarPoliza"), 30);
-            for (int i = 0; i < 5 && !app.Orden("screen").Contains("tab activity VELRENIA.MenuTabActivity"); i++)
+            for (int i = 0; i < 8 && !app.Orden("screen").Contains("== activity VELRENIA.Activity1"); i++)
                 app.Orden("back");
         }
 

@@ -176,7 +176,8 @@ namespace VELRENIA
         {
             var services = new Midazo.Mobile.Business.Services(Activity);
             // Obtener la ruta
-            int rutaId = (int)adapter.GetItemAtPosition(itemClickEventArgs.Position).Tag;
+            // The header view takes the list's first position.
+            int rutaId = (int)adapter.GetItemAtPosition(itemClickEventArgs.Position - listViewRutaMain.HeaderViewsCount).Tag;
             // Switching happens only when the route differs. The screen refreshes either way.
             if (DataStore.Instance.CurrentRuta.Id != rutaId)
             {
