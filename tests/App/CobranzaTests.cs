@@ -174,14 +174,14 @@ namespace VELRENIA.Tests.App
 
         #region Pasos
         /// <summary>
-        /// Registers and syncs, then closes the sync dialog; returns the menu. The sync loads the
+        /// Registers and syncs; returns the menu. The sync loads the
         /// routes again in the background after it shows it has ended, so the collections routes
         /// are opened until they show them.
         /// </summary>
         private static string Sincronizar(AnfitrionApp app)
         {
             app.Sincronizar();
-            string menu = app.Orden("click btnCancelar");
+            string menu = app.Orden("screen");
             DateTime limite = DateTime.UtcNow.AddSeconds(30);
             for (string ruta = app.Orden("click Rutas"); !ruta.Contains("\"Ruta Centro\""); ruta = app.Orden("click Rutas"))
             {
