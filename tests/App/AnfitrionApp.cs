@@ -142,8 +142,8 @@ namespace VELRENIA.Tests.App
 
         /// <summary>Registers the device, then syncs from the menu as a new user does; returns the
         /// sync dialog once it ends. The dialog is closed with its button (back can't cancel it),
-        /// and the menu is shown again until the downloaded parameters give it its 14 tiles: the
-        /// dialog shows the end before its thread reloads the data.</summary>
+        /// and the menu is shown again until the downloaded routes give it the guided itineraries'
+        /// tile: the dialog shows the end before its thread reloads the data.</summary>
         public string Sincronizar()
         {
             Registrar();
@@ -154,7 +154,7 @@ namespace VELRENIA.Tests.App
             string dialogo = EsperarPantalla(p => p.Contains("\"Sincronización terminada\""), 120);
             Orden("click btnCancelar");
             DateTime limite = DateTime.UtcNow.AddSeconds(30);
-            while (!Orden("screen").Contains("gridMenu  GridView  14 rows") && DateTime.UtcNow < limite)
+            while (!Orden("screen").Contains("btnAction \"Itinerarios Guiados\"") && DateTime.UtcNow < limite)
             {
                 Thread.Sleep(500);
                 Orden("tab home");
