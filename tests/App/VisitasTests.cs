@@ -195,11 +195,16 @@ namespace VELRENIA.Tests.App
 
                 string lista = app.Orden("click Archivos");
                 Assert.Contains("[0] txt_details \"Lista de precios del cliente\"", lista);
-                Assert.Contains("txt_location \"SERVIDOR\"", lista);
-                app.Orden("click btn_download");
-                app.Orden("click btnSync");
-                app.EsperarPantalla(p => p.Contains("\"Fin de Descarga.\""), 30);
-                Assert.Contains("txt_location \"LOCAL\"", app.Orden("click btnClose"));
+                // On the visit's own day the sync has already downloaded it; otherwise it is
+                // downloaded from the list.
+                if (!lista.Contains("txt_location \"LOCAL\""))
+                {
+                    Assert.Contains("txt_location \"SERVIDOR\"", lista);
+                    app.Orden("click btn_download");
+                    app.Orden("click btnSync");
+                    app.EsperarPantalla(p => p.Contains("\"Fin de Descarga.\""), 30);
+                    Assert.Contains("txt_location \"LOCAL\"", app.Orden("click btnClose"));
+                }
 
                 string archivo = Path.Combine(Path.GetDirectoryName(app.BaseDeDatos), "PADS", "lista-precios-farmacia.txt");
                 Assert.StartsWith("Lista de precios - Farmacia San Rafael", File.ReadAllText(archivo));

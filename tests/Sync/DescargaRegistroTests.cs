@@ -73,10 +73,11 @@ namespace VELRENIA.Tests.Sync
 
             // The tables are fetched only once the server took the start report. The reports of
             // one run share its id (EquipoUid), so the server keeps the run's row, last the
-            // finish report, under the sending device.
+            // finish report (or, on a day with visits' files to download, the files report that
+            // follows it), under the sending device.
             var reportes = Newtonsoft.Json.Linq.JArray.Parse(_base.TablaServidor("SyncReport"));
             var reporte = Assert.Single(reportes);
-            Assert.Equal((int)SyncReportEnum.Finish, (int)reporte["Tipo"]);
+            Assert.NotEqual((int)SyncReportEnum.Normal, (int)reporte["Tipo"]);
             Assert.Equal(1, (int)reporte["IdEquipo"]);
         }
 
