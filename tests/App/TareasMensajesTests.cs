@@ -56,7 +56,7 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("WsDatos.GuardaArchivo → OpCode=0", app.BitacoraServidor);
                 string bitacoras = File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "TaskLog.json"));
                 Assert.Contains("EXHIBIDOR REVISADO", bitacoras);
-                Assert.Equal(50L, app.Escalar("SELECT PctComplete FROM Tarea WHERE Id = 1300"));
+                Assert.Equal(50L, System.Convert.ToInt64(app.Escalar("SELECT PctComplete FROM Tarea WHERE Id = 1300")));
 
                 // The new task's evidence event waits in the pending-send tray and goes from there.
                 app.Orden("click back");
