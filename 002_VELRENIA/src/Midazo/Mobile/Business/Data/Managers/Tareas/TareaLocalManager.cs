@@ -1,20 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using Mono.Data.Sqlite;
 using Midazo.Mobile.Business.Clases.Tareas;
-using VELRENIA.Clases;
+using VELRENIA.Data.Managers;
 
 namespace Midazo.Mobile.Business.Data.Managers.Tareas
 {
     /// <summary>
     /// Data access for the TareaLocal table: tasks created on the device; IdServer stays -1 until
-    /// the server takes them. Each call opens its own connection; errors are kept in UltimoError.
+    /// the server takes them. Its columns are Tarea's (mapped by TareaManager) plus IdServer.
+    /// Each call opens its own connection; errors are kept in UltimoError.
     /// </summary>
     public class TareaLocalManager : VELRENIA.Data.Managers.IDataManager<TareaLocal>
     {
+        private const string TABLA = "TareaLocal";
+
+        /// <summary>
+        /// The columns after Id: Tarea's, then IdServer.
+        /// </summary>
+        private static readonly string[] Columnas = TareaManager.Columnas.Concat(new[] { "IdServer" }).ToArray();
+
         private string _connectionString = string.Empty;
 
         /// <summary>
@@ -33,33 +40,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         private TareaLocal Get(SqliteDataReader reader)
         {
-            var elemento = new TareaLocal
-            {
-                Id = Convert.ToInt32(reader["Id"]),
-                IdParent = Convert.ToInt32(reader["IdParent"]),
-                IdCliente = Convert.ToInt32(reader["IdCliente"]),
-                Descripcion = reader["Descripcion"].ToString(),
-                DescripcionHTML = reader["DescripcionHTML"].ToString(),
-                Prioridad = Convert.ToInt32(reader["Prioridad"]),
-                TaskStatus = Convert.ToInt32(reader["TaskStatus"]),
-                PctComplete = Convert.ToDouble(reader["PctComplete"]),
-                EstStartDate = DateTime.ParseExact(reader["EstStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                EstEndDate = DateTime.ParseExact(reader["EstEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                ActStartDate = DateTime.ParseExact(reader["ActStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                ActEndDate = DateTime.ParseExact(reader["ActEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                IdUser = reader["IdUser"].ToString(),
-                CreateDay = DateTime.ParseExact(reader["CreateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                UpdateDay = DateTime.ParseExact(reader["UpdateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                IdAsset = Convert.ToInt32(reader["IdAsset"]),
-                IdCatalogo = Convert.ToInt32(reader["IdCatalogo"]),
-                IdAnomalia = Convert.ToInt32(reader["IdAnomalia"]),
-                IdRoute = Convert.ToInt32(reader["IdRoute"]),
-                Tipo = Convert.ToInt32(reader["Tipo"]),
-                IdTypePercent = Convert.ToInt32(reader["IdTypePercent"]),
-                IdRegistroGps = Convert.ToInt32(reader["IdRegistroGps"]),
-                Estatus = Convert.ToInt32(reader["Estatus"]),
-                IdServer = Convert.ToInt32(reader["IdServer"])
-            };
+            var elemento = new TareaLocal();
+            TareaManager.Leer(reader, elemento);
+            elemento.IdServer = Convert.ToInt32(reader["IdServer"]);
             return elemento;
         }
 
@@ -69,31 +52,18 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         private void SetParametros(SqliteCommand command, TareaLocal elemento, bool conId)
         {
             command.Parameters.Clear();
-            if (conId)
-                command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-            command.Parameters.Add(new SqliteParameter("IdParent", DbType.Int32) { Value = elemento.IdParent });
-            command.Parameters.Add(new SqliteParameter("IdCliente", DbType.Int32) { Value = elemento.IdCliente });
-            command.Parameters.Add(new SqliteParameter("Descripcion", DbType.String) { Value = elemento.Descripcion ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("DescripcionHTML", DbType.String) { Value = elemento.DescripcionHTML ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("Prioridad", DbType.Int32) { Value = elemento.Prioridad });
-            command.Parameters.Add(new SqliteParameter("TaskStatus", DbType.Int32) { Value = elemento.TaskStatus });
-            command.Parameters.Add(new SqliteParameter("PctComplete", DbType.Double) { Value = elemento.PctComplete });
-            command.Parameters.Add(new SqliteParameter("EstStartDate", DbType.String) { Value = elemento.EstStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("EstEndDate", DbType.String) { Value = elemento.EstEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("ActStartDate", DbType.String) { Value = elemento.ActStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("ActEndDate", DbType.String) { Value = elemento.ActEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = elemento.IdUser ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("CreateDay", DbType.String) { Value = elemento.CreateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("UpdateDay", DbType.String) { Value = elemento.UpdateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("IdAsset", DbType.Int32) { Value = elemento.IdAsset });
-            command.Parameters.Add(new SqliteParameter("IdCatalogo", DbType.Int32) { Value = elemento.IdCatalogo });
-            command.Parameters.Add(new SqliteParameter("IdAnomalia", DbType.Int32) { Value = elemento.IdAnomalia });
-            command.Parameters.Add(new SqliteParameter("IdRoute", DbType.Int32) { Value = elemento.IdRoute });
-            command.Parameters.Add(new SqliteParameter("Tipo", DbType.Int32) { Value = elemento.Tipo });
-            command.Parameters.Add(new SqliteParameter("IdTypePercent", DbType.Int32) { Value = elemento.IdTypePercent });
-            command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.IdRegistroGps });
-            command.Parameters.Add(new SqliteParameter("Estatus", DbType.Int32) { Value = elemento.Estatus });
+            command.Parameters.AddRange(TareaManager.Parametros(elemento, conId).ToArray());
             command.Parameters.Add(new SqliteParameter("IdServer", DbType.Int32) { Value = elemento.IdServer });
+        }
+
+        /// <summary>
+        /// Keeps the error a SqliteComando call handed back, if any, and passes its result on.
+        /// </summary>
+        private TResultado Reportar<TResultado>(TResultado resultado, string error)
+        {
+            if (error != null)
+                UltimoError = error;
+            return resultado;
         }
 
         #region IDataManager impl
@@ -103,31 +73,15 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Insertar(TareaLocal elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
+            string error;
+            int id = SqliteComando.Insertar(_connectionString, TareaManager.SentenciaInsert(TABLA, Columnas), elemento, (c, e) => SetParametros(c, e, false), out error);
+            if (error != null)
             {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "TareaLocal", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus", "IdServer");
-                        SetParametros(command, elemento, false);
-                        command.ExecuteNonQuery();
-
-                        command.CommandText = "SELECT last_insert_rowid()";
-                        command.Parameters.Clear();
-                        elemento.Id = Convert.ToInt32(command.ExecuteScalar());
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
+                UltimoError = error;
+                return false;
             }
-            return ret;
+            elemento.Id = id;
+            return true;
         }
 
         /// <summary>
@@ -146,15 +100,14 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                     {
                         using (var transaction = connection.BeginTransaction())
                         {
-                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "TareaLocal", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus", "IdServer");
                             foreach (var item in elemento)
                             {
+                                command.CommandText = TareaManager.SentenciaInsert(TABLA, Columnas);
                                 SetParametros(command, item, false);
                                 command.ExecuteNonQuery();
                                 command.CommandText = "SELECT last_insert_rowid()";
                                 command.Parameters.Clear();
                                 item.Id = Convert.ToInt32(command.ExecuteScalar());
-                                command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "TareaLocal", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus", "IdServer");
                             }
                             transaction.Commit();
                         }
@@ -174,26 +127,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Update(TareaLocal elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7}, {8} = @{8}, {9} = @{9}, {10} = @{10}, {11} = @{11}, {12} = @{12}, {13} = @{13}, {14} = @{14}, {15} = @{15}, {16} = @{16}, {17} = @{17}, {18} = @{18}, {19} = @{19}, {20} = @{20}, {21} = @{21}, {22} = @{22}, {23} = @{23}, {24} = @{24} WHERE {1} = @{1}", "TareaLocal", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus", "IdServer");
-                        SetParametros(command, elemento, true);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, TareaManager.SentenciaUpdate(TABLA, Columnas), out error, out filas, Parametros(elemento)) && filas > 0, error);
         }
 
         /// <summary>
@@ -202,34 +138,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool UpdateFromServer(IList<TareaLocal> elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        using (var transaction = connection.BeginTransaction())
-                        {
-                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23},{24}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23},@{24})", "TareaLocal", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus", "IdServer");
-                            foreach (var item in elemento)
-                            {
-                                SetParametros(command, item, true);
-                                command.ExecuteNonQuery();
-                            }
-                            transaction.Commit();
-                        }
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.EjecutarLote(_connectionString, SqliteComando.InsertOrReplace(TABLA, new[] { "Id" }.Concat(Columnas).ToArray()), elemento, (c, e) => SetParametros(c, e, true), out error), error);
         }
 
         /// <summary>
@@ -237,50 +147,16 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Borrar()
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0}", "TareaLocal");
-                        command.ExecuteNonQuery();
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, string.Format("DELETE FROM {0}", TABLA), out error), error);
         }
 
         public bool Borrar(TareaLocal elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", "TareaLocal", "Id");
-                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, string.Format("DELETE FROM {0} WHERE Id = @Id", TABLA), out error, out filas,
+                new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id }) && filas > 0, error);
         }
 
         public bool Borrar(IList<TareaLocal> elemento)
@@ -292,123 +168,28 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         }
 
         /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
+        /// Every column of the element, Id included, as parameters.
         /// </summary>
-        private List<TareaLocal> Leer(SqliteCommand command)
+        private SqliteParameter[] Parametros(TareaLocal elemento)
         {
-            var listado = new List<TareaLocal>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
+            var parametros = TareaManager.Parametros(elemento, true);
+            parametros.Add(new SqliteParameter("IdServer", DbType.Int32) { Value = elemento.IdServer });
+            return parametros.ToArray();
         }
 
         /// <summary>
-        /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
-        /// error gives an empty list and is kept in UltimoError.
+        /// Runs one SELECT with its parameters and maps every row; an error gives an empty list and
+        /// is kept in UltimoError.
         /// </summary>
         private List<TareaLocal> Consultar(string sql, params SqliteParameter[] parametros)
         {
-            List<TareaLocal> ret = new List<TareaLocal>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
-        }
-
-        /// <summary>
-        /// Runs one statement with its parameters on a connection of its own; true when it changed
-        /// at least one row.
-        /// </summary>
-        private bool Ejecutar(string sql, params SqliteParameter[] parametros)
-        {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
-        }
-
-        /// <summary>
-        /// Runs one scalar query (a COUNT) with its parameters; -1 when it fails.
-        /// </summary>
-        private long Contar(string sql, params SqliteParameter[] parametros)
-        {
-            long ret = -1;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = Convert.ToInt64(command.ExecuteScalar());
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(TareaManager.Consultar(_connectionString, sql, Get, out error, parametros), error);
         }
 
         public IList<TareaLocal> Load()
         {
-            List<TareaLocal> ret = new List<TareaLocal>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", "TareaLocal");
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0}", TABLA));
         }
 
         /// <summary>
@@ -419,27 +200,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             if (ids == null || ids.Count == 0)
                 return new List<TareaLocal>();
 
-            List<TareaLocal> ret = new List<TareaLocal>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", "TareaLocal", "Id", string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string lista;
+            var parametros = SqliteComando.ParametrosLista("id", ids, out lista);
+            return Consultar(string.Format("SELECT * FROM {0} WHERE Id IN ({1})", TABLA, lista), parametros);
         }
 
         /// <summary>
@@ -467,7 +230,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public int NumeroTareaPendientes()
         {
-            return (int)Contar("SELECT COUNT(*) FROM TareaLocal WHERE IdServer = -1");
+            string error;
+            object valor = SqliteComando.Escalar(_connectionString, "SELECT COUNT(*) FROM TareaLocal WHERE IdServer = -1", out error);
+            return Reportar(error == null ? (int)Convert.ToInt64(valor) : -1, error);
         }
 
         /// <summary>
@@ -483,9 +248,10 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public void UpdateServerId(int id, int idServer)
         {
-            Ejecutar("UPDATE TareaLocal SET IdServer = @IdServer WHERE Id = @Id",
+            string error;
+            Reportar(SqliteComando.Ejecutar(_connectionString, "UPDATE TareaLocal SET IdServer = @IdServer WHERE Id = @Id", out error,
                 new SqliteParameter("IdServer", DbType.Int32) { Value = idServer },
-                new SqliteParameter("Id", DbType.Int32) { Value = id });
+                new SqliteParameter("Id", DbType.Int32) { Value = id }), error);
         }
 
         #endregion

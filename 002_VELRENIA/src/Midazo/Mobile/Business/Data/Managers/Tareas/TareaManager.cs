@@ -6,6 +6,7 @@ using System.Linq;
 using Mono.Data.Sqlite;
 using Midazo.Mobile.Business.Clases.Tareas;
 using VELRENIA.Clases;
+using VELRENIA.Data.Managers;
 
 namespace Midazo.Mobile.Business.Data.Managers.Tareas
 {
@@ -15,6 +16,13 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
     /// </summary>
     public class TareaManager : VELRENIA.Data.Managers.IDataManager<Tarea>
     {
+        private const string TABLA = "Tarea";
+
+        /// <summary>
+        /// The Tarea columns after Id, in table order; TareaLocal has them too.
+        /// </summary>
+        internal static readonly string[] Columnas = { "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus" };
+
         private string _connectionString = string.Empty;
 
         /// <summary>
@@ -28,70 +36,118 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             UltimoError = string.Empty;
         }
 
+        #region Tarea columns
+
         /// <summary>
-        /// Maps one row of Tarea to a Tarea.
+        /// "INSERT INTO table (c1,c2) VALUES (@c1,@c2)".
         /// </summary>
-        private Tarea Get(SqliteDataReader reader)
+        internal static string SentenciaInsert(string tabla, IEnumerable<string> columnas)
         {
-            var elemento = new Tarea
-            {
-                Id = Convert.ToInt32(reader["Id"]),
-                IdParent = Convert.ToInt32(reader["IdParent"]),
-                IdCliente = Convert.ToInt32(reader["IdCliente"]),
-                Descripcion = reader["Descripcion"].ToString(),
-                DescripcionHTML = reader["DescripcionHTML"].ToString(),
-                Prioridad = Convert.ToInt32(reader["Prioridad"]),
-                TaskStatus = Convert.ToInt32(reader["TaskStatus"]),
-                PctComplete = Convert.ToDouble(reader["PctComplete"]),
-                EstStartDate = DateTime.ParseExact(reader["EstStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                EstEndDate = DateTime.ParseExact(reader["EstEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                ActStartDate = DateTime.ParseExact(reader["ActStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                ActEndDate = DateTime.ParseExact(reader["ActEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                IdUser = reader["IdUser"].ToString(),
-                CreateDay = DateTime.ParseExact(reader["CreateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                UpdateDay = DateTime.ParseExact(reader["UpdateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)),
-                IdAsset = Convert.ToInt32(reader["IdAsset"]),
-                IdCatalogo = Convert.ToInt32(reader["IdCatalogo"]),
-                IdAnomalia = Convert.ToInt32(reader["IdAnomalia"]),
-                IdRoute = Convert.ToInt32(reader["IdRoute"]),
-                Tipo = Convert.ToInt32(reader["Tipo"]),
-                IdTypePercent = Convert.ToInt32(reader["IdTypePercent"]),
-                IdRegistroGps = Convert.ToInt32(reader["IdRegistroGps"]),
-                Estatus = Convert.ToInt32(reader["Estatus"])
-            };
-            return elemento;
+            return string.Format("INSERT INTO {0} ({1}) VALUES ({2})", tabla, string.Join(",", columnas), string.Join(",", columnas.Select(c => "@" + c)));
         }
 
         /// <summary>
-        /// Adds one parameter per column, named as the column, and fills it from the element.
+        /// "UPDATE table SET c1=@c1,... WHERE Id = @Id".
         /// </summary>
-        private void SetParametros(SqliteCommand command, Tarea elemento, bool conId)
+        internal static string SentenciaUpdate(string tabla, IEnumerable<string> columnas)
         {
-            command.Parameters.Clear();
+            return string.Format("UPDATE {0} SET {1} WHERE Id = @Id", tabla, SqliteComando.Asignaciones(columnas.ToArray()));
+        }
+
+        /// <summary>
+        /// Fills the element from the Tarea columns of one row.
+        /// </summary>
+        internal static void Leer(SqliteDataReader reader, Tarea elemento)
+        {
+            elemento.Id = Convert.ToInt32(reader["Id"]);
+            elemento.IdParent = Convert.ToInt32(reader["IdParent"]);
+            elemento.IdCliente = Convert.ToInt32(reader["IdCliente"]);
+            elemento.Descripcion = reader["Descripcion"].ToString();
+            elemento.DescripcionHTML = reader["DescripcionHTML"].ToString();
+            elemento.Prioridad = Convert.ToInt32(reader["Prioridad"]);
+            elemento.TaskStatus = Convert.ToInt32(reader["TaskStatus"]);
+            elemento.PctComplete = Convert.ToDouble(reader["PctComplete"]);
+            elemento.EstStartDate = DateTime.ParseExact(reader["EstStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.EstEndDate = DateTime.ParseExact(reader["EstEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.ActStartDate = DateTime.ParseExact(reader["ActStartDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.ActEndDate = DateTime.ParseExact(reader["ActEndDate"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.IdUser = reader["IdUser"].ToString();
+            elemento.CreateDay = DateTime.ParseExact(reader["CreateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.UpdateDay = DateTime.ParseExact(reader["UpdateDay"].ToString(), Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime));
+            elemento.IdAsset = Convert.ToInt32(reader["IdAsset"]);
+            elemento.IdCatalogo = Convert.ToInt32(reader["IdCatalogo"]);
+            elemento.IdAnomalia = Convert.ToInt32(reader["IdAnomalia"]);
+            elemento.IdRoute = Convert.ToInt32(reader["IdRoute"]);
+            elemento.Tipo = Convert.ToInt32(reader["Tipo"]);
+            elemento.IdTypePercent = Convert.ToInt32(reader["IdTypePercent"]);
+            elemento.IdRegistroGps = Convert.ToInt32(reader["IdRegistroGps"]);
+            elemento.Estatus = Convert.ToInt32(reader["Estatus"]);
+        }
+
+        /// <summary>
+        /// One parameter per Tarea column, named as the column, filled from the element.
+        /// </summary>
+        internal static List<SqliteParameter> Parametros(Tarea elemento, bool conId)
+        {
+            var parametros = new List<SqliteParameter>();
             if (conId)
-                command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-            command.Parameters.Add(new SqliteParameter("IdParent", DbType.Int32) { Value = elemento.IdParent });
-            command.Parameters.Add(new SqliteParameter("IdCliente", DbType.Int32) { Value = elemento.IdCliente });
-            command.Parameters.Add(new SqliteParameter("Descripcion", DbType.String) { Value = elemento.Descripcion ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("DescripcionHTML", DbType.String) { Value = elemento.DescripcionHTML ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("Prioridad", DbType.Int32) { Value = elemento.Prioridad });
-            command.Parameters.Add(new SqliteParameter("TaskStatus", DbType.Int32) { Value = elemento.TaskStatus });
-            command.Parameters.Add(new SqliteParameter("PctComplete", DbType.Double) { Value = elemento.PctComplete });
-            command.Parameters.Add(new SqliteParameter("EstStartDate", DbType.String) { Value = elemento.EstStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("EstEndDate", DbType.String) { Value = elemento.EstEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("ActStartDate", DbType.String) { Value = elemento.ActStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("ActEndDate", DbType.String) { Value = elemento.ActEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("IdUser", DbType.String) { Value = elemento.IdUser ?? string.Empty });
-            command.Parameters.Add(new SqliteParameter("CreateDay", DbType.String) { Value = elemento.CreateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("UpdateDay", DbType.String) { Value = elemento.UpdateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
-            command.Parameters.Add(new SqliteParameter("IdAsset", DbType.Int32) { Value = elemento.IdAsset });
-            command.Parameters.Add(new SqliteParameter("IdCatalogo", DbType.Int32) { Value = elemento.IdCatalogo });
-            command.Parameters.Add(new SqliteParameter("IdAnomalia", DbType.Int32) { Value = elemento.IdAnomalia });
-            command.Parameters.Add(new SqliteParameter("IdRoute", DbType.Int32) { Value = elemento.IdRoute });
-            command.Parameters.Add(new SqliteParameter("Tipo", DbType.Int32) { Value = elemento.Tipo });
-            command.Parameters.Add(new SqliteParameter("IdTypePercent", DbType.Int32) { Value = elemento.IdTypePercent });
-            command.Parameters.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.IdRegistroGps });
-            command.Parameters.Add(new SqliteParameter("Estatus", DbType.Int32) { Value = elemento.Estatus });
+                parametros.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
+            parametros.Add(new SqliteParameter("IdParent", DbType.Int32) { Value = elemento.IdParent });
+            parametros.Add(new SqliteParameter("IdCliente", DbType.Int32) { Value = elemento.IdCliente });
+            parametros.Add(new SqliteParameter("Descripcion", DbType.String) { Value = elemento.Descripcion ?? string.Empty });
+            parametros.Add(new SqliteParameter("DescripcionHTML", DbType.String) { Value = elemento.DescripcionHTML ?? string.Empty });
+            parametros.Add(new SqliteParameter("Prioridad", DbType.Int32) { Value = elemento.Prioridad });
+            parametros.Add(new SqliteParameter("TaskStatus", DbType.Int32) { Value = elemento.TaskStatus });
+            parametros.Add(new SqliteParameter("PctComplete", DbType.Double) { Value = elemento.PctComplete });
+            parametros.Add(new SqliteParameter("EstStartDate", DbType.String) { Value = elemento.EstStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("EstEndDate", DbType.String) { Value = elemento.EstEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("ActStartDate", DbType.String) { Value = elemento.ActStartDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("ActEndDate", DbType.String) { Value = elemento.ActEndDate.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("IdUser", DbType.String) { Value = elemento.IdUser ?? string.Empty });
+            parametros.Add(new SqliteParameter("CreateDay", DbType.String) { Value = elemento.CreateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("UpdateDay", DbType.String) { Value = elemento.UpdateDay.ToString(Constantes.Formato_Datetime, CultureInfo.CreateSpecificCulture(Constantes.Cultura_Datetime)) });
+            parametros.Add(new SqliteParameter("IdAsset", DbType.Int32) { Value = elemento.IdAsset });
+            parametros.Add(new SqliteParameter("IdCatalogo", DbType.Int32) { Value = elemento.IdCatalogo });
+            parametros.Add(new SqliteParameter("IdAnomalia", DbType.Int32) { Value = elemento.IdAnomalia });
+            parametros.Add(new SqliteParameter("IdRoute", DbType.Int32) { Value = elemento.IdRoute });
+            parametros.Add(new SqliteParameter("Tipo", DbType.Int32) { Value = elemento.Tipo });
+            parametros.Add(new SqliteParameter("IdTypePercent", DbType.Int32) { Value = elemento.IdTypePercent });
+            parametros.Add(new SqliteParameter("IdRegistroGps", DbType.Int32) { Value = elemento.IdRegistroGps });
+            parametros.Add(new SqliteParameter("Estatus", DbType.Int32) { Value = elemento.Estatus });
+            return parametros;
+        }
+
+        /// <summary>
+        /// Runs a SELECT through SqliteComando; an error gives an empty list and its message.
+        /// </summary>
+        internal static List<T> Consultar<T>(string connectionString, string sql, Func<SqliteDataReader, T> get, out string error, params SqliteParameter[] parametros)
+        {
+            var lista = SqliteComando.Leer(connectionString, sql, get, out error, parametros);
+            return error == null ? lista : new List<T>();
+        }
+
+        #endregion
+
+        private Tarea Get(SqliteDataReader reader)
+        {
+            var elemento = new Tarea();
+            Leer(reader, elemento);
+            return elemento;
+        }
+
+        private void SetParametros(SqliteCommand command, Tarea elemento)
+        {
+            command.Parameters.AddRange(Parametros(elemento, true).ToArray());
+        }
+
+        /// <summary>
+        /// Keeps the error a SqliteComando call handed back, if any, and passes its result on.
+        /// </summary>
+        private TResultado Reportar<TResultado>(TResultado resultado, string error)
+        {
+            if (error != null)
+                UltimoError = error;
+            return resultado;
         }
 
         #region IDataManager impl
@@ -101,27 +157,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Insertar(Tarea elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "Tarea", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus");
-                        SetParametros(command, elemento, true);
-                        command.ExecuteNonQuery();
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, SentenciaInsert(TABLA, new[] { "Id" }.Concat(Columnas)), out error, Parametros(elemento, true).ToArray()), error);
         }
 
         /// <summary>
@@ -129,34 +166,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Insertar(IList<Tarea> elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        using (var transaction = connection.BeginTransaction())
-                        {
-                            command.CommandText = string.Format("INSERT INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "Tarea", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus");
-                            foreach (var item in elemento)
-                            {
-                                SetParametros(command, item, true);
-                                command.ExecuteNonQuery();
-                            }
-                            transaction.Commit();
-                        }
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.EjecutarLote(_connectionString, SentenciaInsert(TABLA, new[] { "Id" }.Concat(Columnas)), elemento, SetParametros, out error), error);
         }
 
         /// <summary>
@@ -164,26 +175,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Update(Tarea elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("UPDATE {0} SET {2} = @{2}, {3} = @{3}, {4} = @{4}, {5} = @{5}, {6} = @{6}, {7} = @{7}, {8} = @{8}, {9} = @{9}, {10} = @{10}, {11} = @{11}, {12} = @{12}, {13} = @{13}, {14} = @{14}, {15} = @{15}, {16} = @{16}, {17} = @{17}, {18} = @{18}, {19} = @{19}, {20} = @{20}, {21} = @{21}, {22} = @{22}, {23} = @{23} WHERE {1} = @{1}", "Tarea", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus");
-                        SetParametros(command, elemento, true);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, SentenciaUpdate(TABLA, Columnas), out error, out filas, Parametros(elemento, true).ToArray()) && filas > 0, error);
         }
 
         /// <summary>
@@ -192,34 +186,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool UpdateFromServer(IList<Tarea> elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        using (var transaction = connection.BeginTransaction())
-                        {
-                            command.CommandText = string.Format("INSERT OR REPLACE INTO {0} ({1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13},{14},{15},{16},{17},{18},{19},{20},{21},{22},{23}) VALUES (@{1},@{2},@{3},@{4},@{5},@{6},@{7},@{8},@{9},@{10},@{11},@{12},@{13},@{14},@{15},@{16},@{17},@{18},@{19},@{20},@{21},@{22},@{23})", "Tarea", "Id", "IdParent", "IdCliente", "Descripcion", "DescripcionHTML", "Prioridad", "TaskStatus", "PctComplete", "EstStartDate", "EstEndDate", "ActStartDate", "ActEndDate", "IdUser", "CreateDay", "UpdateDay", "IdAsset", "IdCatalogo", "IdAnomalia", "IdRoute", "Tipo", "IdTypePercent", "IdRegistroGps", "Estatus");
-                            foreach (var item in elemento)
-                            {
-                                SetParametros(command, item, true);
-                                command.ExecuteNonQuery();
-                            }
-                            transaction.Commit();
-                        }
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.EjecutarLote(_connectionString, SqliteComando.InsertOrReplace(TABLA, new[] { "Id" }.Concat(Columnas).ToArray()), elemento, SetParametros, out error), error);
         }
 
         /// <summary>
@@ -227,50 +195,16 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
         /// </summary>
         public bool Borrar()
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0}", "Tarea");
-                        command.ExecuteNonQuery();
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, string.Format("DELETE FROM {0}", TABLA), out error), error);
         }
 
         public bool Borrar(Tarea elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", "Tarea", "Id");
-                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            return Reportar(SqliteComando.Ejecutar(_connectionString, string.Format("DELETE FROM {0} WHERE Id = @Id", TABLA), out error, out filas,
+                new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id }) && filas > 0, error);
         }
 
         public bool Borrar(IList<Tarea> elemento)
@@ -281,41 +215,10 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             return ret;
         }
 
-        /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
-        /// </summary>
-        private List<Tarea> Leer(SqliteCommand command)
-        {
-            var listado = new List<Tarea>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
-        }
-
         public IList<Tarea> Load()
         {
-            List<Tarea> ret = new List<Tarea>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", "Tarea");
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            return Reportar(Consultar(_connectionString, string.Format("SELECT * FROM {0}", TABLA), Get, out error), error);
         }
 
         /// <summary>
@@ -326,27 +229,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
             if (ids == null || ids.Count == 0)
                 return new List<Tarea>();
 
-            List<Tarea> ret = new List<Tarea>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", "Tarea", "Id", string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error, lista;
+            var parametros = SqliteComando.ParametrosLista("id", ids, out lista);
+            return Reportar(Consultar(_connectionString, string.Format("SELECT * FROM {0} WHERE Id IN ({1})", TABLA, lista), Get, out error, parametros), error);
         }
 
         /// <summary>
