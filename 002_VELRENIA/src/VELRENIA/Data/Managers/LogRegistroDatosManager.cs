@@ -234,26 +234,8 @@ namespace VELRENIA.Data.Managers
 
         public bool Borrar(LogRegistroClase elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", LogRegistroClaseFields.TableName, LogRegistroClaseFields.Id);
-                        command.Parameters.Add(new SqliteParameter(LogRegistroClaseFields.Id, DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Ejecutar(string.Format("DELETE FROM {0} WHERE {1} = @{1}", LogRegistroClaseFields.TableName, LogRegistroClaseFields.Id),
+                new SqliteParameter(LogRegistroClaseFields.Id, DbType.Int32) { Value = elemento.Id });
         }
 
         public bool Borrar(IList<LogRegistroClase> elemento)
@@ -284,26 +266,12 @@ namespace VELRENIA.Data.Managers
         /// </summary>
         private bool Ejecutar(string sql, params SqliteParameter[] parametros)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            if (SqliteComando.Ejecutar(_connectionString, sql, out error, out filas, parametros))
+                return filas > 0;
+            UltimoError = error;
+            return false;
         }
 
         public IList<LogRegistroClase> Load()
