@@ -263,26 +263,7 @@ namespace VELRENIA.Data.Managers.Cobranza
 
         public bool Borrar(Gestion elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", GestionFields.TableName, GestionFields.Id);
-                        command.Parameters.Add(new SqliteParameter(GestionFields.Id, DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Ejecutar(string.Format("DELETE FROM {0} WHERE {1} = @{1}", GestionFields.TableName, GestionFields.Id), new SqliteParameter(GestionFields.Id, DbType.Int32) { Value = elemento.Id });
         }
 
         public bool Borrar(IList<Gestion> elemento)
@@ -294,45 +275,17 @@ namespace VELRENIA.Data.Managers.Cobranza
         }
 
         /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
-        /// </summary>
-        private List<Gestion> Leer(SqliteCommand command)
-        {
-            var listado = new List<Gestion>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
-        }
-
-        /// <summary>
         /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
         /// error gives an empty list and is kept in UltimoError.
         /// </summary>
         private List<Gestion> Consultar(string sql, params SqliteParameter[] parametros)
         {
-            List<Gestion> ret = new List<Gestion>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            var ret = SqliteComando.Leer(_connectionString, sql, Get, out error, parametros);
+            if (error == null)
+                return ret;
+            UltimoError = error;
+            return new List<Gestion>();
         }
 
         /// <summary>
@@ -341,26 +294,12 @@ namespace VELRENIA.Data.Managers.Cobranza
         /// </summary>
         private bool Ejecutar(string sql, params SqliteParameter[] parametros)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            if (SqliteComando.Ejecutar(_connectionString, sql, out error, out filas, parametros))
+                return filas > 0;
+            UltimoError = error;
+            return false;
         }
 
         /// <summary>
@@ -368,49 +307,17 @@ namespace VELRENIA.Data.Managers.Cobranza
         /// </summary>
         private long Contar(string sql, params SqliteParameter[] parametros)
         {
-            long ret = -1;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = Convert.ToInt64(command.ExecuteScalar());
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            var valor = SqliteComando.Escalar(_connectionString, sql, out error, parametros);
+            if (error == null)
+                return Convert.ToInt64(valor);
+            UltimoError = error;
+            return -1;
         }
 
         public IList<Gestion> Load()
         {
-            List<Gestion> ret = new List<Gestion>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", GestionFields.TableName);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0}", GestionFields.TableName));
         }
 
         /// <summary>
@@ -421,27 +328,8 @@ namespace VELRENIA.Data.Managers.Cobranza
             if (ids == null || ids.Count == 0)
                 return new List<Gestion>();
 
-            List<Gestion> ret = new List<Gestion>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", GestionFields.TableName, GestionFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", GestionFields.TableName, GestionFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i))),
+                ids.Select((id, i) => new SqliteParameter("@id" + i, DbType.Int32) { Value = id }).ToArray());
         }
 
         /// <summary>
