@@ -240,26 +240,7 @@ namespace VELRENIA.Data.Managers.Cobranza
 
         public bool Borrar(Cuenta elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", CuentaFields.TableName, CuentaFields.Id);
-                        command.Parameters.Add(new SqliteParameter(CuentaFields.Id, DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Ejecutar(string.Format("DELETE FROM {0} WHERE {1} = @{1}", CuentaFields.TableName, CuentaFields.Id), new SqliteParameter(CuentaFields.Id, DbType.Int32) { Value = elemento.Id });
         }
 
         public bool Borrar(IList<Cuenta> elemento)
@@ -271,17 +252,17 @@ namespace VELRENIA.Data.Managers.Cobranza
         }
 
         /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
+        /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
+        /// error gives an empty list and is kept in UltimoError.
         /// </summary>
-        private List<Cuenta> Leer(SqliteCommand command)
+        private List<Cuenta> Consultar(string sql, params SqliteParameter[] parametros)
         {
-            var listado = new List<Cuenta>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
+            string error;
+            var ret = SqliteComando.Leer(_connectionString, sql, Get, out error, parametros);
+            if (error == null)
+                return ret;
+            UltimoError = error;
+            return new List<Cuenta>();
         }
 
         /// <summary>
@@ -290,49 +271,17 @@ namespace VELRENIA.Data.Managers.Cobranza
         /// </summary>
         private bool Ejecutar(string sql, params SqliteParameter[] parametros)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            if (SqliteComando.Ejecutar(_connectionString, sql, out error, out filas, parametros))
+                return filas > 0;
+            UltimoError = error;
+            return false;
         }
 
         public IList<Cuenta> Load()
         {
-            List<Cuenta> ret = new List<Cuenta>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", CuentaFields.TableName);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0}", CuentaFields.TableName));
         }
 
         /// <summary>
@@ -343,27 +292,8 @@ namespace VELRENIA.Data.Managers.Cobranza
             if (ids == null || ids.Count == 0)
                 return new List<Cuenta>();
 
-            List<Cuenta> ret = new List<Cuenta>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", CuentaFields.TableName, CuentaFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", CuentaFields.TableName, CuentaFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i))),
+                ids.Select((id, i) => new SqliteParameter("@id" + i, DbType.Int32) { Value = id }).ToArray());
         }
 
         /// <summary>
