@@ -232,26 +232,7 @@ namespace VELRENIA.Data.Managers
 
         public bool Borrar(RegistroArchivo elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", RegistroArchivoFields.TableName, RegistroArchivoFields.Id);
-                        command.Parameters.Add(new SqliteParameter(RegistroArchivoFields.Id, DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Ejecutar(string.Format("DELETE FROM {0} WHERE {1} = @{1}", RegistroArchivoFields.TableName, RegistroArchivoFields.Id), new SqliteParameter(RegistroArchivoFields.Id, DbType.Int32) { Value = elemento.Id });
         }
 
         public bool Borrar(IList<RegistroArchivo> elemento)
@@ -263,45 +244,17 @@ namespace VELRENIA.Data.Managers
         }
 
         /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
-        /// </summary>
-        private List<RegistroArchivo> Leer(SqliteCommand command)
-        {
-            var listado = new List<RegistroArchivo>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
-        }
-
-        /// <summary>
         /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
         /// error gives an empty list and is kept in UltimoError.
         /// </summary>
         private List<RegistroArchivo> Consultar(string sql, params SqliteParameter[] parametros)
         {
-            List<RegistroArchivo> ret = new List<RegistroArchivo>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            var ret = SqliteComando.Leer(_connectionString, sql, Get, out error, parametros);
+            if (error == null)
+                return ret;
+            UltimoError = error;
+            return new List<RegistroArchivo>();
         }
 
         /// <summary>
@@ -310,49 +263,17 @@ namespace VELRENIA.Data.Managers
         /// </summary>
         private bool Ejecutar(string sql, params SqliteParameter[] parametros)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            if (SqliteComando.Ejecutar(_connectionString, sql, out error, out filas, parametros))
+                return filas > 0;
+            UltimoError = error;
+            return false;
         }
 
         public IList<RegistroArchivo> Load()
         {
-            List<RegistroArchivo> ret = new List<RegistroArchivo>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", RegistroArchivoFields.TableName);
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0}", RegistroArchivoFields.TableName));
         }
 
         /// <summary>
@@ -363,27 +284,8 @@ namespace VELRENIA.Data.Managers
             if (ids == null || ids.Count == 0)
                 return new List<RegistroArchivo>();
 
-            List<RegistroArchivo> ret = new List<RegistroArchivo>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", RegistroArchivoFields.TableName, RegistroArchivoFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", RegistroArchivoFields.TableName, RegistroArchivoFields.Id, string.Join(",", ids.Select((id, i) => "@id" + i))),
+                ids.Select((id, i) => new SqliteParameter("@id" + i, DbType.Int32) { Value = id }).ToArray());
         }
 
         /// <summary>
