@@ -238,26 +238,7 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
 
         public bool Borrar(PushMessage elemento)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @{1}", "PushMensaje", "Id");
-                        command.Parameters.Add(new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Ejecutar(string.Format("DELETE FROM {0} WHERE {1} = @{1}", "PushMensaje", "Id"), new SqliteParameter("Id", DbType.Int32) { Value = elemento.Id });
         }
 
         public bool Borrar(IList<PushMessage> elemento)
@@ -269,17 +250,17 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
         }
 
         /// <summary>
-        /// Runs a SELECT already set on the command and maps every row.
+        /// Runs one SELECT with its parameters on a connection of its own and maps every row; an
+        /// error gives an empty list and is kept in UltimoError.
         /// </summary>
-        private List<PushMessage> Leer(SqliteCommand command)
+        private List<PushMessage> Consultar(string sql, params SqliteParameter[] parametros)
         {
-            var listado = new List<PushMessage>();
-            using (SqliteDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    listado.Add(Get(reader));
-            }
-            return listado;
+            string error;
+            var ret = SqliteComando.Leer(_connectionString, sql, Get, out error, parametros);
+            if (error == null)
+                return ret;
+            UltimoError = error;
+            return new List<PushMessage>();
         }
 
         /// <summary>
@@ -288,49 +269,17 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
         /// </summary>
         private bool Ejecutar(string sql, params SqliteParameter[] parametros)
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = sql;
-                        command.Parameters.AddRange(parametros);
-                        ret = command.ExecuteNonQuery() > 0;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            string error;
+            int filas;
+            if (SqliteComando.Ejecutar(_connectionString, sql, out error, out filas, parametros))
+                return filas > 0;
+            UltimoError = error;
+            return false;
         }
 
         public IList<PushMessage> Load()
         {
-            List<PushMessage> ret = new List<PushMessage>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0}", "PushMensaje");
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0}", "PushMensaje"));
         }
 
         /// <summary>
@@ -341,27 +290,8 @@ namespace Midazo.Mobile.Business.Data.Managers.Mensajes
             if (ids == null || ids.Count == 0)
                 return new List<PushMessage>();
 
-            List<PushMessage> ret = new List<PushMessage>();
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", "PushMensaje", "Id", string.Join(",", ids.Select((id, i) => "@id" + i)));
-                        for (int i = 0; i < ids.Count; i++)
-                            command.Parameters.Add(new SqliteParameter("@id" + i, DbType.Int32) { Value = ids[i] });
-                        ret = Leer(command);
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
-            return ret;
+            return Consultar(string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", "PushMensaje", "Id", string.Join(",", ids.Select((id, i) => "@id" + i))),
+                ids.Select((id, i) => new SqliteParameter("@id" + i, DbType.Int32) { Value = id }).ToArray());
         }
 
         /// <summary>
