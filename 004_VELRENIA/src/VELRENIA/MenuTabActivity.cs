@@ -46,13 +46,11 @@ namespace VELRENIA
     {
         #region Propiedades
 
-        private const int TakePictureRequestCode = 61;
         private const int NeverLostRequestCode = 62;
 
         private GridView gridMenu;
         private MenuGridAdapter adapter;
         private List<TareaViewObject> tareas = new List<TareaViewObject>();
-        private string fotoActual;
 
         /// <summary>
         /// The route-wide file list opened from the Archivos tile; the download dialog rebuilds its
@@ -63,7 +61,9 @@ namespace VELRENIA
         /// <summary>
         /// Photos taken for the task event being recorded; SearchPictures stores and clears them.
         /// </summary>
-        public List<string> pathPics = new List<string>();
+        public List<string> pathPics => fotos.Rutas;
+
+        private readonly VELRENIA.Task.FotosTarea fotos = new VELRENIA.Task.FotosTarea();
 
         #endregion
 
@@ -89,10 +89,7 @@ namespace VELRENIA
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (requestCode == TakePictureRequestCode && resultCode == Result.Ok && File.Exists(fotoActual))
-            {
-                pathPics.Add(fotoActual);
-            }
+            fotos.Resultado(requestCode, resultCode);
         }
 
         #endregion
@@ -364,16 +361,7 @@ namespace VELRENIA
         /// </summary>
         public void LanzaCamara()
         {
-            var carpeta = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures);
-            if (!carpeta.Exists())
-            {
-                carpeta.Mkdirs();
-            }
-            var file = new Java.IO.File(carpeta, Guid.NewGuid() + ".jpg");
-            fotoActual = file.AbsolutePath;
-            var intent = new Intent(MediaStore.ActionImageCapture);
-            intent.PutExtra(MediaStore.ExtraOutput, Android.Net.Uri.FromFile(file));
-            StartActivityForResult(intent, TakePictureRequestCode);
+            fotos.LanzaCamara(this);
         }
 
         /// <summary>
@@ -382,26 +370,7 @@ namespace VELRENIA
         /// </summary>
         public void SearchPictures(int idTareaLog, bool isSending)
         {
-            if (pathPics.Count > 0)
-            {
-                var archivos = pathPics.Select(p => new RegistroArchivo
-                {
-                    IdTaskLog = idTareaLog,
-                    IdTipoImagen = (int)TipoImagen.FotoArchivo,
-                    RutaArchivo = p
-                }).ToList();
-                new RegistroArchivoManager(ConnectionStringManager.GetConnectionString()).Insertar(archivos);
-                pathPics.Clear();
-            }
-
-            if (isSending)
-            {
-                var intent = new Intent(this, typeof(EnvioBaseActivity));
-                intent.PutExtra("syncTipo", (int)SyncTipo.Automatico);
-                intent.PutExtra("envioTipo", (int)EnvioTipo.TareaLog);
-                intent.PutExtra("envioId", idTareaLog);
-                StartActivity(intent);
-            }
+            fotos.Guardar(this, idTareaLog, isSending);
         }
 
         #endregion
