@@ -1,5 +1,3 @@
-using System;
-using Mono.Data.Sqlite;
 using VELRENIA.Data.Fields;
 
 namespace VELRENIA.Data.Managers.Mensajes
@@ -28,25 +26,10 @@ namespace VELRENIA.Data.Managers.Mensajes
         /// </summary>
         public bool Borrar()
         {
-            bool ret = false;
-
-            using (var connection = new SqliteConnection(_connectionString))
-            {
-                try
-                {
-                    connection.Open();
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = string.Format("DELETE FROM {0}", MensajeFields.TableName);
-                        command.ExecuteNonQuery();
-                        ret = true;
-                    }
-                }
-                catch (Exception e)
-                {
-                    UltimoError = e.Message;
-                }
-            }
+            string error;
+            bool ret = SqliteComando.Ejecutar(_connectionString, string.Format("DELETE FROM {0}", MensajeFields.TableName), out error);
+            if (error != null)
+                UltimoError = error;
             return ret;
         }
     }
