@@ -10,11 +10,11 @@ namespace VELRENIA.Clases.Cobranza
         Atrasado,
         Adicional,
         /// <summary>
-        /// Receipt names the payment screens use, and the account balance line.
+        /// Receipt names the payment screens use, and the overdue balance the partial reads.
         /// </summary>
         ReciboRegular = Regular,
         TipoReciboRegular = Regular,
         ReciboAtrasado = Atrasado,
-        Saldo = 4
+        Saldo = Atrasado
     }
 }

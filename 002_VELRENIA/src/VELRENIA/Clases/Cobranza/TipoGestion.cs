@@ -9,11 +9,12 @@ namespace VELRENIA.Clases.Cobranza
         Pago = 1,
         Revision = 2,
         /// <summary>
-        /// Refused payment is NoPago; the other kinds of visit the collection screens record.
+        /// Refused payment is NoPago and a collection is the payment the payment screens record;
+        /// the other kinds of visit the collection screens record.
         /// </summary>
         PagoNegado = NoPago,
         Cliente = 3,
-        Cobranza = 4,
+        Cobranza = Pago,
         Regular = 5
     }
 }

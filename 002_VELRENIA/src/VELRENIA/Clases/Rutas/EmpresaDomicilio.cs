@@ -2,7 +2,8 @@ namespace VELRENIA.Clases.Rutas
 {
     /// <summary>
     /// A company (Empresa) read together with one of its addresses, for the lists where a visit is
-    /// scheduled. Id, Clave and Nombre are the company's; the other fields come from the address.
+    /// scheduled. Clave and Nombre are the company's; Id and the other fields are the address's,
+    /// so each row of a company with several addresses has its own Id.
     /// </summary>
     public class EmpresaDomicilio : Empresa
     {

@@ -215,11 +215,11 @@ namespace VELRENIA.Data.Managers
             string error;
             var lista = SqliteComando.Leer(_connectionString,
                 string.Format("SELECT e.*, d.{0} AS DomCalle, d.{1} AS DomNumeroExterior, d.{2} AS DomNumeroInterior, d.{3} AS DomColonia, " +
-                        "d.{4} AS DomEstado, d.{5} AS DomZona, d.{6} AS DomTelefono FROM {7} e JOIN {8} d ON d.{9} = e.{10} {11} ORDER BY e.{12}",
+                        "d.{4} AS DomEstado, d.{5} AS DomZona, d.{6} AS DomTelefono, d.{13} AS DomId FROM {7} e JOIN {8} d ON d.{9} = e.{10} {11} ORDER BY e.{12}",
                     DomicilioFields.Calle, DomicilioFields.NumeroExterior, DomicilioFields.NumeroInterior, DomicilioFields.Colonia,
                     DomicilioFields.Estado, DomicilioFields.Zona, DomicilioFields.Telefono, EmpresaFields.TableName,
                     DomicilioFields.TableName, DomicilioFields.IdEmpresa, EmpresaFields.Id,
-                    condiciones.Count > 0 ? "WHERE " + string.Join(" AND ", condiciones) : string.Empty, EmpresaFields.Nombre),
+                    condiciones.Count > 0 ? "WHERE " + string.Join(" AND ", condiciones) : string.Empty, EmpresaFields.Nombre, DomicilioFields.Id),
                 reader =>
                 {
                     var empresa = new EmpresaDomicilio
@@ -233,6 +233,7 @@ namespace VELRENIA.Data.Managers
                         TelefonoDomicilio = SqliteComando.Texto(reader, "DomTelefono")
                     };
                     LeerCampos(reader, empresa);
+                    empresa.Id = SqliteComando.Entero(reader, "DomId");
                     return empresa;
                 },
                 out error, parametros.ToArray());

@@ -92,15 +92,11 @@ namespace VELRENIA.RoutingTree.Dialog
         }
 
         /// <summary>
-        /// The chosen company's address: the one whose street and neighbourhood match the row
-        /// picked, else the company's first one.
+        /// The chosen company's address: the row picked carries the address's Id.
         /// </summary>
         private Domicilio BuscaDomicilio()
         {
-            var manager = new DomicilioManager(ConnectionStringManager.GetConnectionString());
-            var domicilios = manager.Load().Where(d => d.IdEmpresa == this.sel.Id).ToList();
-            return domicilios.FirstOrDefault(d => d.Calle == this.sel.Calle && d.Colonia == this.sel.Colonia)
-                ?? domicilios.FirstOrDefault();
+            return new DomicilioManager(ConnectionStringManager.GetConnectionString()).Load(this.sel.Id);
         }
 
         /// <summary>

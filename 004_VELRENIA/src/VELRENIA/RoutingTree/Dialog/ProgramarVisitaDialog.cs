@@ -218,8 +218,8 @@ namespace VELRENIA.RoutingTree.Dialog
                 empresasAdapter = null;
                 lvwEmpresas.Adapter = null;
                 lvwEmpresas.ItemClick -= empresas_ItemClick;
-                // Throws if no search has been run yet, because empresasDomicilio is still null.
-                // It also throws if any Clave or Nombre is null.
+                // The filter is in the results block, so a search has filled empresasDomicilio.
+                // It throws if any Clave or Nombre is null.
                 var listEmpresas = empresasDomicilio.Where(s => s.Clave.ToUpper().Contains(txt) || s.Nombre.ToUpper().Contains(txt)).ToList();
                 if (menuTabActivity != null)
                     empresasAdapter = new ListVisitaEmpresasAdapter(menuTabActivity, listEmpresas);

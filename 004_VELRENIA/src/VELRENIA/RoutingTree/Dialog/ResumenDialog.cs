@@ -320,7 +320,7 @@ namespace VELRENIA.RoutingTree.Dialog
 
 		/// <summary>
 		/// True means the next check is a check-in: no stop is currently checked (-1) and the
-		/// current event is absent, unset (-1) or a finished or cancelled visit. Fixed-point stops
+		/// current event is absent, unset (-1) or a finished, cancelled or rescheduled visit. Fixed-point stops
 		/// always return false.
 		/// </summary>
 		private bool GetInicioPermitido()
@@ -334,7 +334,8 @@ namespace VELRENIA.RoutingTree.Dialog
 			if (Midazo.Mobile.Business.GlobalCache.Instance.RutaElementoCheckSelected == -1) //Sin check
 			{
 				if ((evt == null) || (evt.Id == -1) || (evt.Tipo == EventoTipo.VisitaTerminada) ||
-					(evt.Tipo == EventoTipo.VisitaTerminadaSinCita) || (evt.Tipo == EventoTipo.VisitaCancelada))
+					(evt.Tipo == EventoTipo.VisitaTerminadaSinCita) || (evt.Tipo == EventoTipo.VisitaCancelada) ||
+					(evt.Tipo == EventoTipo.Reprogramacion))
 				{
 					return true;
 				}
