@@ -677,6 +677,7 @@ namespace VELRENIA
 							{
 								displayElemento.Contestada = true;
 								displayElemento.ObtenInt = respuesta.ValorRespuesta;
+								displayElemento.Archivos = respuesta.Archivos;
 							}
 
 							break;
