@@ -43,6 +43,13 @@ namespace VELRENIA.Tests.App
         /// <summary>The first screen, printed at start.</summary>
         public string PrimeraPantalla { get; }
 
+        /// <summary>
+        /// The least time, in seconds, that a wait for a screen or for the server allows: the suite
+        /// runs its classes' apps at once, and under that load a step can take many times longer
+        /// than it does alone.
+        /// </summary>
+        public const int Paciencia = 120;
+
         public AnfitrionApp()
         {
             Servidor.Servidor.Bitacora = _bitacora;
@@ -71,12 +78,12 @@ namespace VELRENIA.Tests.App
             _proceso.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (_log) _log.AppendLine(e.Data); };
             _proceso.BeginOutputReadLine();
             _proceso.BeginErrorReadLine();
-            PrimeraPantalla = Pantalla(0, null, 60);
+            PrimeraPantalla = Pantalla(0, null, Paciencia);
         }
 
         #region Commands
         /// <summary>Sends one command and returns the screen the host prints after it (with any note).</summary>
-        public string Orden(string orden, int segundos = 60)
+        public string Orden(string orden, int segundos = Paciencia)
         {
             int desde;
             lock (_salida) desde = _salida.Count;
@@ -85,10 +92,11 @@ namespace VELRENIA.Tests.App
             return Pantalla(desde, "> " + orden, segundos);
         }
 
-        /// <summary>Asks for the screen every second until it shows what is wanted; the last screen if it never does.</summary>
+        /// <summary>Asks for the screen every second until it shows what is wanted, for at least
+        /// <see cref="Paciencia"/> seconds; the last screen if it never does.</summary>
         public string EsperarPantalla(Func<string, bool> condicion, int segundos)
         {
-            DateTime limite = DateTime.UtcNow.AddSeconds(segundos);
+            DateTime limite = DateTime.UtcNow.AddSeconds(Math.Max(segundos, Paciencia));
             string pantalla = Orden("screen");
             while (!condicion(pantalla) && DateTime.UtcNow < limite)
             {
@@ -153,7 +161,7 @@ namespace VELRENIA.Tests.App
             Orden("click btnSync");
             string dialogo = EsperarPantalla(p => p.Contains("\"Sincronización terminada\""), 120);
             Orden("click btnCancelar");
-            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            DateTime limite = DateTime.UtcNow.AddSeconds(Paciencia);
             while (!Orden("screen").Contains("btnAction \"Itinerarios Guiados\"") && DateTime.UtcNow < limite)
             {
                 Thread.Sleep(500);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
+using VELRENIA.Tests.Servicios;
 
 namespace VELRENIA.Tests.App
 {
@@ -116,13 +117,19 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("event_btnPlay", DiaEvento(app, "click event_btnPause"));
                 Assert.Contains("event_btnPause", DiaEvento(app, "click event_btnPlay"));
 
-                // A payment, then a partial with it.
+                // A payment of an overdue and a regular charge, then a partial with it.
                 app.Orden("back");
-                AbrirPago(app, 1);
-                Pagar(app, "TRF-1", "250");
+                AbrirCuenta(app, 1);
+                app.Orden("select listView 0");
+                app.Orden("select listView 1");
+                app.Orden("click btnPago");
+                Pagar(app, "TRF-1", "500");
                 app.Orden("back");
                 app.Orden("back");
-                Assert.Contains("\"Monto total\"\n      -  TextView  \"$250\"", Parcial(app));
+                string parcial = Parcial(app);
+                Assert.Contains("\"Monto atrasado\"\n      -  TextView  \"$250\"", parcial);
+                Assert.Contains("\"Monto total\"\n      -  TextView  \"$500\"", parcial);
+                Assert.Contains("\"Total de cobros\"\n      -  TextView  \"1\"", parcial);
 
                 // Another payment, then a second partial with only that one.
                 app.Orden("back");
@@ -134,14 +141,14 @@ namespace VELRENIA.Tests.App
 
                 // The closing adds up both partials.
                 string cierre = app.Orden("click event_btnStop");
-                Assert.Contains("\"Monto total\"\n      -  TextView  \"$400\"", cierre);
+                Assert.Contains("\"Monto total\"\n      -  TextView  \"$650\"", cierre);
                 Assert.Contains("EnvioBaseActivity", app.Orden("click event_btnStart"));
                 EsperarBitacora(app, "WsDatos.GuardaCierre → OpCode=0", 1);
 
                 string bitacora = app.BitacoraServidor;
                 Assert.Equal(3, Veces(bitacora, "WsDatos.GuardaEvento → OpCode=0"));
                 Assert.Equal(2, Veces(bitacora, "WsDatos.GuardaParcial → OpCode=0"));
-                Assert.Matches("\"MontoTotal\": 400", TablaServidor(app, "Cierre"));
+                Assert.Matches("\"MontoTotal\": 650", TablaServidor(app, "Cierre"));
             }
         }
 
@@ -158,15 +165,18 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("lstItems  ListView  1 rows", pendientes);
                 Assert.Contains("\"Pendiente\"", pendientes);
 
-                // From the 1st of December: the póliza downloaded from the server, sent, joins it.
-                Fecha(app, "btnInicio", "2026-12-01");
+                // From the sample's 1st of December to its day: the póliza downloaded from the server, sent, joins it.
+                Fecha(app, "btnInicio", ServidorSoapFixture.Fecha("yyyy-MM-dd", 2026, 12, 1));
+                Fecha(app, "btnFin", ServidorSoapFixture.Fecha("yyyy-MM-dd", 2026, 12, 14));
                 string todos = Lista(app, "select spnFiltro 1");
                 Assert.Contains("lstItems  ListView  2 rows", todos);
                 Assert.Contains("\"Enviado\"", todos);
                 Assert.Contains("\"Pendiente\"", todos);
 
-                // From the 11th, after the downloaded one: only today's.
-                string rango = Fecha(app, "btnInicio", "2026-12-11");
+                // Today only: today's, not the downloaded one.
+                string hoy = DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                Fecha(app, "btnFin", hoy);
+                string rango = Fecha(app, "btnInicio", hoy);
                 Assert.Contains("lstItems  ListView  1 rows", rango);
                 Assert.DoesNotContain("\"Enviado\"", rango);
             }
@@ -182,7 +192,7 @@ namespace VELRENIA.Tests.App
         {
             app.Sincronizar();
             string menu = app.Orden("screen");
-            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            DateTime limite = DateTime.UtcNow.AddSeconds(AnfitrionApp.Paciencia);
             for (string ruta = app.Orden("click Rutas"); !ruta.Contains("\"Ruta Centro\""); ruta = app.Orden("click Rutas"))
             {
                 app.Orden("back");
@@ -304,7 +314,7 @@ namespace VELRENIA.Tests.App
         /// <summary>Waits until the server's log has the line at least veces times.</summary>
         private static void EsperarBitacora(AnfitrionApp app, string linea, int veces)
         {
-            DateTime limite = DateTime.UtcNow.AddSeconds(30);
+            DateTime limite = DateTime.UtcNow.AddSeconds(AnfitrionApp.Paciencia);
             while (Veces(app.BitacoraServidor, linea) < veces)
             {
                 Assert.True(DateTime.UtcNow < limite, "the server never logged " + linea + "\n" + app.BitacoraServidor);

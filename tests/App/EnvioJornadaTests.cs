@@ -177,7 +177,7 @@ namespace VELRENIA.Tests.App
         /// <summary>Pumps the UI loop (and lets worker threads run) until the condition holds.</summary>
         private static void Esperar(Func<bool> condicion)
         {
-            DateTime fin = DateTime.UtcNow.AddSeconds(30);
+            DateTime fin = DateTime.UtcNow.AddSeconds(AnfitrionApp.Paciencia);
             while (true)
             {
                 AndroidHost.Pump();

@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 
 namespace VELRENIA.Tests.App
 {
@@ -86,11 +87,11 @@ namespace VELRENIA.Tests.App
                 app.Orden("click Itinerarios Guiados");
                 string perfiles = app.EsperarPantalla(p => p.Contains("menu_popup_perfil_aceptar"), 30);
                 Assert.Contains("choices: *[0] \"Ruta Supervisión\"", perfiles);
-                Assert.Contains("choices: *[0] \"2026-12-14\"  [1] \"2026-12-15\"", perfiles);
+                Assert.Contains("choices: *[0] \"" + Fecha("yyyy-MM-dd", 2026, 12, 14) + "\"  [1] \"" + Fecha("yyyy-MM-dd", 2026, 12, 15) + "\"", perfiles);
                 app.Orden("select sp_perfil_fecha 0");
                 app.Orden("click Aceptar");
                 string tarjetas = app.EsperarPantalla(p => p.Contains("lstItinerario  ListView  3 rows"), 30);
-                Assert.Contains("txtPerfilItinerario  TextView  \"Ruta Supervisión - 2026-12-14\"", tarjetas);
+                Assert.Contains("txtPerfilItinerario  TextView  \"Ruta Supervisión - " + Fecha("yyyy-MM-dd", 2026, 12, 14) + "\"", tarjetas);
                 Assert.Contains("[0] txt_clave \"# 1500\" | txt_nombre \"Abarrotes La Esperanza\"  (background #FF0000)", tarjetas);
                 Assert.Contains("[1] txt_clave \"# 1501\" | txt_nombre \"Farmacia San Rafael\"  (background #00FF00)", tarjetas);
                 Assert.Contains("[2] txt_clave \"# 1502\" | txt_nombre \"Abarrotes La Esperanza\"  (background #FFFFFF)", tarjetas);
@@ -147,7 +148,7 @@ namespace VELRENIA.Tests.App
             parada.Remove("Id");
             parada["Nombre"] = "Rondín|Folio|1504";
             parada["Orden"] = 4;
-            parada["FechaProgramada"] = "2026-12-14T20:00:00";
+            parada["FechaProgramada"] = Fecha("yyyy-MM-ddT20:00:00", 2026, 12, 14);
             parada["GuidRutaElementoId"] = Guid.NewGuid().ToString();
             int id = (int)datos.Guardar("RutaElemento", parada)["Id"];
 

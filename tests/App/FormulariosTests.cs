@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Mono.Data.Sqlite;
 using Xunit;
+using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 
 namespace VELRENIA.Tests.App
 {
@@ -98,8 +99,16 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("textViewTexto \"¿Cuántos frentes tiene el producto?\" | editTextText \"\"", pagina1);
 
                 LlenarPrimeraPagina(app, "4", "5");
+                app.Orden("select editTextText:1 0");
                 Assert.Contains("editTextText \"20\"", SegundaPagina(app));
-                TomarFotoYEnviar(app);
+
+                // Back on the first page: rebuilt from the record with the signature's file, and
+                // without the missing-goods question, which "Completo" deactivates.
+                string atras = app.Orden("click back_button");
+                Assert.Contains("\"Parte 1/2 - 5 Preguntas\"", atras);
+                Assert.Contains("textViewTexto \"Firma del encargado\" | textViewFotos \"Cantidad : 1\"", atras);
+                SegundaPagina(app);
+                Assert.Contains("\"Imagenes: 2/2\"", TomarFotoYEnviar(app));
 
                 Assert.Contains("WsDatos.GuardaRegistroDatos → OpCode=0", app.BitacoraServidor);
                 using (var conexion = new SqliteConnection("Data Source=" + app.BaseDeDatos))
@@ -125,7 +134,7 @@ namespace VELRENIA.Tests.App
             app.Orden("select listViewRutaMain 0");
             app.EsperarPantalla(p => p.Contains("label \"Norte\""), 30);
             app.Orden("select zonaMainList 1");
-            app.EsperarPantalla(p => p.Contains("listTitle \"2026/12/14\""), 30);
+            app.EsperarPantalla(p => p.Contains("listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 14) + "\""), 30);
             app.Orden("select expListView 0");
             app.EsperarPantalla(p => p.Contains("ListItemHeading \"Clave: EMP-001\""), 30);
             Assert.Contains("btnSegundo  Button  \"Actividades\"", app.Orden("select expListView 1"));

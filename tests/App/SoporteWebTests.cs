@@ -171,7 +171,7 @@ namespace VELRENIA.Tests.App
                 app.Orden("click btnSoporte");
 
                 app.Orden("click btn_ftp");
-                DateTime limite = DateTime.UtcNow.AddSeconds(60);
+                DateTime limite = DateTime.UtcNow.AddSeconds(AnfitrionApp.Paciencia);
                 while (!app.Transcripcion.Contains("[host] the app ended its process (exit 2)") && DateTime.UtcNow < limite)
                     Thread.Sleep(500);
 
@@ -206,7 +206,7 @@ namespace VELRENIA.Tests.App
             proceso.ErrorDataReceived += (s, e) => { };
             proceso.BeginOutputReadLine();
             proceso.BeginErrorReadLine();
-            DateTime limite = DateTime.UtcNow.AddSeconds(15);
+            DateTime limite = DateTime.UtcNow.AddSeconds(AnfitrionApp.Paciencia);
             while (true)
             {
                 try

@@ -8,6 +8,7 @@ using Mono.Data.Sqlite;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 
 namespace VELRENIA.Tests.App
 {
@@ -19,7 +20,7 @@ namespace VELRENIA.Tests.App
     /// </summary>
     public class VisitasTests
     {
-        /// <summary>Stop 1000 of route 1 (zone Norte, 2026/12/14): GPS and geofence required.</summary>
+        /// <summary>Stop 1000 of route 1 (zone Norte, the sample's day): GPS and geofence required.</summary>
         private const string Geocerca = "Cliente: Farmacia San Rafael";
 
         [Fact]
@@ -41,13 +42,13 @@ namespace VELRENIA.Tests.App
 
                 string dias = app.Orden("select zonaMainList 1");
                 Assert.Contains("== activity VELRENIA.RoutingTreeActivity", dias);
-                Assert.Contains("[0] listTitle \"2026/12/14\"", dias);
-                Assert.Contains("[1] listTitle \"2026/12/15\"", dias);
+                Assert.Contains("[0] listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 14) + "\"", dias);
+                Assert.Contains("[1] listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 15) + "\"", dias);
 
                 string paradas = app.Orden("select expListView 0");
                 Assert.Contains("[1] ListItemSubHeading \"Cliente: Abarrotes La Esperanza\" | ListItemHeading \"Clave: EMP-001\"", paradas);
                 Assert.Contains("[2] ListItemSubHeading \"" + Geocerca + "\"", paradas);
-                Assert.Contains("[3] listTitle \"2026/12/15\"", paradas);
+                Assert.Contains("[3] listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 15) + "\"", paradas);
             }
         }
 
@@ -110,7 +111,13 @@ namespace VELRENIA.Tests.App
                 app.Orden("type CPdatePicker " + nueva.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                 Assert.Contains("EnvioBaseActivity", app.Orden("click CPbtnSend"));
                 EsperarEnvios(app, "WsDatos.GuardaEvento → OpCode=0", 2);
-                Assert.Contains("listTitle \"" + nueva.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", app.Orden("back"));
+                string lista = app.Orden("back");
+                Assert.Contains("listTitle \"" + nueva.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "\"", lista);
+
+                // The reschedule ends that visit as a cancel does: a stop never checked in still offers the check-in.
+                int manana = Renglon(lista, "listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 15) + "\"");
+                app.Orden("select expListView " + manana);
+                Assert.Contains("btnPrimero  Button  \"Entrada\"", app.Orden("select expListView " + (manana + 1)));
 
                 string eventos = TablaServidor(app, "Evento");
                 Assert.Matches("\"Banderas\": 1,[^}]*\"IdTipo\": 12,[^}]*\"IdRutaElementoCuenta\": 1,", eventos);
@@ -128,18 +135,20 @@ namespace VELRENIA.Tests.App
                 app.Sincronizar();
                 DateTime dia = DateTime.Today.AddDays(40);
 
-                app.Orden("click Visitas");
-                app.Orden("type txt_buscar Farmacia");
+                // The filter narrows the results, so it shows only once there are some.
+                Assert.DoesNotContain("txt_filtro_empresa", app.Orden("click Visitas"));
+                app.Orden("type txt_buscar Abarrotes");
                 app.Orden("click btn_buscarEmpresa");
-                string empresas = app.EsperarPantalla(p => p.Contains("lvw_empresas  ListView  1 rows"), 20);
-                Assert.Contains("item_textview_nombre \"Farmacia San Rafael\"", empresas);
-                Assert.Contains("txtClienteSelected  TextView  \"EMP-002 - Farmacia San Rafael\"", app.Orden("select lvw_empresas 0"));
+                string empresas = app.EsperarPantalla(p => p.Contains("lvw_empresas  ListView  2 rows"), 20);
+                Assert.Contains("txt_filtro_empresa  EditText", empresas);
+                Assert.Contains("[1] item_textview_clave \"EMP-001\" | item_textview_zona \"Sur\"", empresas);
+                Assert.Contains("txtClienteSelected  TextView  \"EMP-001 - Abarrotes La Esperanza\"", app.Orden("select lvw_empresas 1"));
                 app.Orden("type edtObservaciones Llevar muestras");
                 app.Orden("type datePicker1 " + dia.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                 Assert.Contains("toast: \"Visita programada para el " + dia.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + ".\"",
                     app.Orden("click btnConfirmarFecha"));
 
-                Assert.Equal("EMP-002|Llevar muestras|Sur|3", app.Escalar(
+                Assert.Equal("EMP-001|Llevar muestras|Sur|2", app.Escalar(
                     "SELECT Clave || '|' || Observaciones || '|' || Zona || '|' || IdDomicilio FROM RutaElementoLocal"));
                 app.Orden("back");
                 app.Orden("click Atención a clientes");
@@ -159,11 +168,11 @@ namespace VELRENIA.Tests.App
                 app.Sincronizar();
                 string ayer = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
-                // Reschedule: the stop's window ends on 2027/12/31 and starts today.
+                // Reschedule: the stop's window ends a year after the sample's day and starts today.
                 AbrirTarjeta(app, 1, 0, 2);
                 app.Orden("click Cancelar");
                 app.Orden("check CPcheckRepro");
-                app.Orden("type CPdatePicker 2028-01-10");
+                app.Orden("type CPdatePicker " + Fecha("yyyy-MM-dd", 2028, 1, 10));
                 Assert.Contains("toast: \" Fecha ingresada fuera del periodo\"", app.Orden("click CPbtnSend"));
                 app.Orden("type CPdatePicker " + ayer);
                 Assert.Contains("toast: \"Fecha ingresada invalida\"", app.Orden("click CPbtnSend"));
@@ -177,7 +186,7 @@ namespace VELRENIA.Tests.App
                 app.Orden("select lvw_empresas 0");
                 app.Orden("type datePicker1 " + ayer);
                 Assert.Contains("toast: \"Fecha de programación invalida o fuera del periodo.\"", app.Orden("click btnConfirmarFecha"));
-                app.Orden("type datePicker1 2026-12-15");
+                app.Orden("type datePicker1 " + Fecha("yyyy-MM-dd", 2026, 12, 15));
                 Assert.Contains("toast: \"Visita ya programada.\"", app.Orden("click btnConfirmarFecha"));
 
                 Assert.DoesNotContain("GuardaEvento", app.BitacoraServidor);

@@ -1,16 +1,31 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using ServiceStandIn;
 
 namespace VELRENIA.Tests.Servicios
 {
     /// <summary>
     /// Starts the stand-in server in-process on a port in 18000–18999, over a copy of the sample
-    /// data folder (tests/data/servicios), so uploads don't change the sample.
+    /// data folder (tests/data/servicios), so uploads don't change the sample. The copy's dates are
+    /// moved by <see cref="Desfase"/> days, so the sample's day falls on the day the tests run.
     /// </summary>
     public sealed class ServidorSoapFixture : IDisposable
     {
         public const string DeviceId = "3f2a9c4e-0b1d-4c6e-9a57-2d8e1f0c7b31";
+
+        /// <summary>The day the sample's dates are set around: its visits are on this day and the next.</summary>
+        public static readonly DateTime DiaMuestra = new DateTime(2026, 12, 14);
+
+        /// <summary>The days from the sample's day to today, by which the copy's dates are moved.</summary>
+        public static readonly int Desfase = (DateTime.Today - DiaMuestra).Days;
+
+        /// <summary>A date of the sample as the moved copy has it, in the given format.</summary>
+        public static string Fecha(string formato, int anio, int mes, int dia)
+        {
+            return new DateTime(anio, mes, dia).AddDays(Desfase).ToString(formato, CultureInfo.InvariantCulture);
+        }
 
         /// <summary>
         /// The server answers on this process's thread pool, which the tests running beside it keep
@@ -44,7 +59,9 @@ namespace VELRENIA.Tests.Servicios
                 }
                 catch (Exception e) when ((e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException) && intento < 10)
                 {
-                    servidor.Dispose();
+                    // A port another process holds fails Mono's listener to close as it failed to start.
+                    try { servidor.Dispose(); }
+                    catch (System.Net.Sockets.SocketException) { }
                 }
             }
         }
@@ -77,7 +94,14 @@ namespace VELRENIA.Tests.Servicios
         {
             Directory.CreateDirectory(destino);
             foreach (string archivo in Directory.GetFiles(origen))
-                File.Copy(archivo, Path.Combine(destino, Path.GetFileName(archivo)));
+            {
+                string copia = Path.Combine(destino, Path.GetFileName(archivo));
+                if (archivo.EndsWith(".json", StringComparison.Ordinal))
+                    File.WriteAllText(copia, Regex.Replace(File.ReadAllText(archivo), "\"(\\d{4}-\\d{2}-\\d{2})T", f => "\"" + DateTime.ParseExact(f.Groups[1].Value,
+                        "yyyy-MM-dd", CultureInfo.InvariantCulture).AddDays(Desfase).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "T"));
+                else
+                    File.Copy(archivo, copia);
+            }
             foreach (string carpeta in Directory.GetDirectories(origen))
                 Copiar(carpeta, Path.Combine(destino, Path.GetFileName(carpeta)));
         }
