@@ -2689,6 +2689,8 @@ namespace Midazo.Mobile.Business
                 // Every row still pending is sent, not only the one just saved. A row is marked 1
                 // only when the server answers OK, so failed rows are retried on the next sync.
                 List<FirebaseToken> _tokenpendientes = _fgtmn.LoadPendientes().ToList();
+                // The upload proxy has no address of its own: it is the business (WsDatos) service's.
+                webserviceDatos.Url = GlobalCache.Instance.BusinessServiceUrl;
 
                 // Only WebException is caught here. Any other exception from the upload leaves
                 // StartSyncDinamico before any table is synced.
