@@ -1,6 +1,6 @@
 // Stand-in for Android.App.Notification, Notification.Builder and NotificationManager of Mono.Android: a
-// notification's title, text, icon and ongoing flag; the notification manager prints what it shows and
-// removes through AndroidHost.Output and keeps the ones shown.
+// notification's title, text, icon, ongoing and auto-cancel flags and the intent its tap sends; the
+// notification manager prints what it shows and removes through AndroidHost.Output and keeps the ones shown.
 using System.Collections.Generic;
 using Android.Content;
 
@@ -12,6 +12,10 @@ namespace Android.App
         public string ContentText { get; private set; }
         public int SmallIcon { get; private set; }
         public bool Ongoing { get; private set; }
+        public bool AutoCancel { get; private set; }
+
+        /// <summary>What a tap on the notification sends.</summary>
+        public PendingIntent ContentIntent { get; private set; }
 
         public override string ToString() => ContentTitle + ": " + ContentText + (Ongoing ? " (ongoing)" : "");
 
@@ -31,12 +35,18 @@ namespace Android.App
 
             public Builder SetOngoing(bool ongoing) { n.Ongoing = ongoing; return this; }
 
+            public Builder SetAutoCancel(bool autoCancel) { n.AutoCancel = autoCancel; return this; }
+
+            public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
+
             public Notification Build() => new Notification
             {
                 ContentTitle = n.ContentTitle,
                 ContentText = n.ContentText,
                 SmallIcon = n.SmallIcon,
                 Ongoing = n.Ongoing,
+                AutoCancel = n.AutoCancel,
+                ContentIntent = n.ContentIntent,
             };
         }
     }
@@ -47,6 +57,8 @@ namespace Android.App
 
         /// <summary>The notifications in the status bar, by id.</summary>
         public static readonly Dictionary<int, Notification> Shown = new Dictionary<int, Notification>();
+
+        public static NotificationManager FromContext(Context context) => Instance;
 
         /// <summary>Shows (or replaces) the notification with this id.</summary>
         public void Notify(int id, Notification notification)
