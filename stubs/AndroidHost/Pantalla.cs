@@ -1,6 +1,6 @@
 // Stand-in for the device's display: what a user would see, as text. The top activity (and the activity of
 // its current tab), each visible view with its id name, type, text, state and set colour, list and spinner rows, the open
-// dialogs over it, and the toasts shown since the last screen.
+// dialogs over it, the notifications in the status bar, and the toasts shown since the last screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -52,6 +52,11 @@ namespace Anfitrion
             List<Dialog> dialogos;
             lock (Host.Dialogs) dialogos = Host.Dialogs.ToList();
             foreach (Dialog d in dialogos) Dialogo(d);
+
+            List<KeyValuePair<int, Notification>> avisos;
+            lock (NotificationManager.Shown) avisos = NotificationManager.Shown.OrderBy(n => n.Key).ToList();
+            foreach (var n in avisos)
+                sb.Append("notification ").Append(n.Key).Append(' ').Append(Citar(n.Value.ContentTitle)).Append(' ').AppendLine(Citar(n.Value.ContentText));
 
             List<string> toasts;
             lock (Host.Toasts)

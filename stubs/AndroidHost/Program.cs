@@ -140,6 +140,7 @@ namespace Anfitrion
                 Application aplicacion = tipoApp == null ? new Application() : CrearAplicacion(tipoApp);
                 Host.Application = aplicacion;
                 sesion.RegistrarReceptores(aplicacion, tipos);
+                sesion.RegistrarMensajeria(aplicacion, tipos);
                 aplicacion.OnCreate();
                 Host.Pump();
                 var intent = new Intent(aplicacion, lanzador) { Action = Intent.ActionMain };

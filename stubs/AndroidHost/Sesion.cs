@@ -1,5 +1,6 @@
-// Stand-in for the device's user and its input (touch screen, keyboard, back key, GPS, camera) and for the
-// system's broadcasts to the app's receivers (boot, clock set by hand): reads one
+// Stand-in for the device's user and its input (touch screen, keyboard, back key, GPS, camera, taps on
+// notifications), for the system's broadcasts to the app's receivers (boot, clock set by hand) and for
+// Firebase's calls to the app's messaging service (its token on the app's first start, push messages): reads one
 // command a line from standard input, does it on the app's UI loop, and prints the screen after it. Between
 // commands the host keeps pumping the UI loop, as the device's main looper runs on its own.
 using System;
@@ -24,7 +25,8 @@ namespace Anfitrion
         #region Fields
         private const string Ayuda =
             "commands: screen | click ID | longclick ID | type ID TEXT | check ID | select ID N | dialog BUTTON|N | back | tab TAG\n" +
-            "          | wait [SECONDS] | gps LAT LON | camera FILE | push KEY=VALUE... | broadcast ACTION | quit\n" +
+            "          | wait [SECONDS] | gps LAT LON | camera FILE | push KEY=VALUE... | message KEY=VALUE... | notification N\n" +
+            "          | broadcast ACTION | quit\n" +
             "  ID is a view's id name (or \"android:NAME\"), ID:N the N-th such view on screen, else a visible view's text,\n" +
             "  else its type (DatePicker); type takes yyyy-MM-dd for a date picker and HH:mm for a time picker;\n" +
             "  select ID N on a seek bar drags it to N.";
@@ -32,11 +34,17 @@ namespace Anfitrion
         /// <summary>How long "wait" lets queued and background work run when no time is given.</summary>
         private const int EsperaPorDefecto = 120;
 
+        /// <summary>The action Firebase starts the app's messaging service with for a push message.</summary>
+        private const string AccionMensaje = "com.google.firebase.MESSAGING_EVENT";
+
         private readonly Ids ids;
         private readonly Pantalla pantalla;
 
         /// <summary>The receivers the app declares for system broadcasts, with their actions.</summary>
         private readonly List<KeyValuePair<Type, string[]>> receptores = new List<KeyValuePair<Type, string[]>>();
+
+        /// <summary>The app's Firebase messaging service (the [Service] with the MESSAGING_EVENT filter), or null.</summary>
+        private Type servicioMensajes;
         #endregion
 
         public Sesion(Assembly app)
@@ -148,6 +156,10 @@ namespace Anfitrion
                     return Camara(resto);
                 case "push":
                     return Notificacion(resto);
+                case "message":
+                    return Mensaje(resto);
+                case "notification":
+                    return TocarNotificacion(resto);
                 case "broadcast":
                     return Difundir(resto);
                 default:
@@ -359,14 +371,45 @@ namespace Anfitrion
             if (lanzador == null) return "the app has no launcher activity";
             var intent = new Intent(Host.Application, lanzador);
             intent.AddFlags(ActivityFlags.NewTask);
+            if (!DatosPush(intent, resto)) return "usage: push KEY=VALUE...";
+            Host.StartActivity(null, intent, -1);
+            return null;
+        }
+
+        /// <summary>Firebase delivers a push message to the running app: its messaging service starts with the
+        /// MESSAGING_EVENT intent carrying the message's data as text extras and a google.message_id.</summary>
+        private string Mensaje(string resto)
+        {
+            if (servicioMensajes == null) return "the app has no Firebase messaging service";
+            var intent = new Intent(Host.Application, servicioMensajes) { Action = AccionMensaje };
+            if (!DatosPush(intent, resto)) return "usage: message KEY=VALUE...";
+            Host.StartService(intent);
+            return null;
+        }
+
+        /// <summary>A push message's extras: a google.message_id, then each KEY=VALUE; false when a pair has no key.</summary>
+        private static bool DatosPush(Intent intent, string resto)
+        {
             intent.PutExtra("google.message_id", "0:" + DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture));
             foreach (string par in resto.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int igual = par.IndexOf('=');
-                if (igual <= 0) return "usage: push KEY=VALUE...";
+                if (igual <= 0) return false;
                 intent.PutExtra(par.Substring(0, igual), par.Substring(igual + 1));
             }
-            Host.StartActivity(null, intent, -1);
+            return true;
+        }
+
+        /// <summary>The user taps a notification the screen shows: its intent is sent, and an auto-cancel one goes.</summary>
+        private string TocarNotificacion(string resto)
+        {
+            if (!int.TryParse(resto, NumberStyles.Integer, CultureInfo.InvariantCulture, out int id)) return "usage: notification N";
+            Notification n;
+            lock (NotificationManager.Shown) NotificationManager.Shown.TryGetValue(id, out n);
+            if (n == null) return "no notification " + id + " is shown";
+            if (n.AutoCancel) NotificationManager.FromContext(Host.Application).Cancel(id);
+            if (n.ContentIntent == null) return "notification " + id + " does nothing when tapped";
+            n.ContentIntent.Send();
             return null;
         }
 
@@ -396,6 +439,23 @@ namespace Anfitrion
                 foreach (string accion in acciones) contexto.RegisterReceiver(receptor, new IntentFilter(accion));
                 receptores.Add(new KeyValuePair<Type, string[]>(t, acciones));
             }
+        }
+
+        /// <summary>Finds the app's Firebase messaging service; on the app's first start on this device Firebase gives
+        /// it a new token, kept in the app's preferences (as Firebase keeps it) so that later starts don't give it again.</summary>
+        public void RegistrarMensajeria(Context contexto, IEnumerable<Type> tipos)
+        {
+            servicioMensajes = tipos.FirstOrDefault(t => typeof(Firebase.Messaging.FirebaseMessagingService).IsAssignableFrom(t) && !t.IsAbstract
+                && t.IsDefined(typeof(ServiceAttribute), false) && t.GetCustomAttributes(typeof(IntentFilterAttribute), false)
+                    .Cast<IntentFilterAttribute>().Any(f => f.Actions != null && f.Actions.Contains(AccionMensaje)));
+            ISharedPreferences firebase = contexto.GetSharedPreferences("com.google.android.gms.appid", FileCreationMode.Private);
+            if (servicioMensajes == null || firebase.GetString("token", null) != null) return;
+            string token = Guid.NewGuid().ToString("N").Substring(0, 11) + ":APA91b" + Guid.NewGuid().ToString("N");
+            firebase.Edit().PutString("token", token).Commit();
+            var intent = new Intent(contexto, servicioMensajes) { Action = "com.google.firebase.messaging.NEW_TOKEN" };
+            intent.PutExtra("token", token);
+            Host.StartService(intent);
+            Program.Salida.WriteLine("[host] Firebase gives the app's messaging service a new token: " + token);
         }
         #endregion
 
