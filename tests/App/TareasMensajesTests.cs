@@ -7,7 +7,8 @@ namespace VELRENIA.Tests.App
 {
     /// <summary>
     /// Tasks (job G2) and the message inbox (job G3), driven through the host program from the
-    /// app's start on the sample data, after registration and sync (issue 13).
+    /// app's start on the sample data, after registration and sync (issue 13); push messages and
+    /// the push token (issue 19).
     /// </summary>
     public class TareasMensajesTests
     {
@@ -125,6 +126,32 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("WsDatos.GuardaPushMensajeLog → OpCode=0", app.BitacoraServidor);
                 Assert.Contains("\"IdMensaje\": 1300", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "PushMensajeLog.json")));
                 Assert.Equal(0L, app.Escalar("SELECT COUNT(*) FROM PushMensajeLog WHERE Estatus = 1"));
+            }
+        }
+
+        [Fact]
+        public void Mensajes_PushWhileOpen_TheTokenReachesTheServerAndTheNotificationOpensTheMessage()
+        {
+            using (var app = new AnfitrionApp())
+            {
+                // Firebase gives the messaging service a token on the app's first start; the sync uploads it.
+                string token = Regex.Match(app.PrimeraPantalla, "new token: (\\S+)").Groups[1].Value;
+                Assert.NotEqual("", token);
+                app.Sincronizar();
+                Assert.Contains("WsDatos.GuardaSesionPushMensaje → OpCode=0", app.BitacoraServidor);
+                Assert.Contains("\"fireToken\": \"" + token + "\"", File.ReadAllText(Path.Combine(app.Servidor.Carpeta, "SesionPushMensaje.json")));
+                app.Orden("tab tools");
+                app.Orden("click btnSoporte");
+                Assert.Contains("fire_token  TextView  \"Token: " + token + "\"", app.Orden("click btn_token"));
+                app.Orden("back");
+
+                // A push while the app is open shows notification 1; its tap opens the message in the inbox.
+                Assert.Contains("notification 1 \"VELRENIA\" \"Nuevo mensaje\"", app.Orden("message Id=1300"));
+                app.Orden("notification 1");
+                string mensaje = app.EsperarPantalla(p => p.Contains("dialogEstadosButton"), 30);
+                Assert.Contains("== activity VELRENIA.Mensaje.InboxMessageActivity", mensaje);
+                Assert.Contains("webViewMessageDialog  WebView  html \"<p>Confirme de enterado", mensaje);
+                Assert.DoesNotContain("notification 1 ", mensaje);
             }
         }
     }
