@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -40,6 +41,15 @@ namespace VELRENIA.Tests.Servicios
             System.Threading.ThreadPool.SetMinThreads(Math.Max(trabajo, 64), Math.Max(entradaSalida, 64));
         }
 
+        /// <summary>
+        /// The ports this process's servers have taken. A port is never tried twice: Mono's listener
+        /// that fails on a port another listener of the process holds takes, as it closes, that
+        /// listener's prefix away.
+        /// </summary>
+        private static readonly HashSet<int> Puertos = new HashSet<int>();
+
+        private static readonly Random Azar = new Random();
+
         public ServidorSoap Servidor { get; private set; }
         public string Carpeta { get; private set; }
 
@@ -47,10 +57,12 @@ namespace VELRENIA.Tests.Servicios
         {
             Carpeta = Path.Combine(Path.GetTempPath(), "velrenia-servicios-" + Guid.NewGuid().ToString("N"));
             Copiar(Muestra(), Carpeta);
-            var azar = new Random();
             for (int intento = 0; ; intento++)
             {
-                var servidor = new ServidorSoap(18000 + azar.Next(1000), Carpeta);
+                int puerto;
+                lock (Puertos)
+                    do puerto = 18000 + Azar.Next(1000); while (!Puertos.Add(puerto));
+                var servidor = new ServidorSoap(puerto, Carpeta);
                 try
                 {
                     servidor.Iniciar();
