@@ -44,18 +44,20 @@ namespace VELRENIA.Tests.App
                 EntrarYAbrirActividades(app);
                 string pagina1 = app.Orden("select listViewFormatoEnRuta 1");
                 Assert.Contains("editTextText \"12\"", pagina1);
-                Assert.Contains("\"Parte 1/2 - 6 Preguntas\"", pagina1);
+                Assert.Contains("\"Parte 1/2 - 5 Preguntas\"", pagina1);
 
                 // The required "Piezas por frente" (rule {>,0}) left empty: refused, the page stays.
                 LlenarPrimeraPagina(app, "10", null);
                 string rechazo = app.Orden("click next_button");
                 Assert.Contains("toast: \"Error al validar Piezas por frente: Mayor que 0\"", rechazo);
-                Assert.Contains("\"Parte 1/2 - 6 Preguntas\"", rechazo);
+                Assert.Contains("\"Parte 1/2 - 5 Preguntas\"", rechazo);
 
-                app.Orden("type editTextText:3 6");
+                // "Con faltantes" activates the missing-goods question on the next page.
+                app.Orden("type editTextText:2 6");
                 string pagina2 = SegundaPagina(app);
-                Assert.Contains("\"Parte 2/2 - 2 Preguntas\"", pagina2);
+                Assert.Contains("\"Parte 2/2 - 3 Preguntas\"", pagina2);
                 Assert.Contains("\"Piezas en anaquel (calculado)\" | editTextText \"60\"", pagina2);
+                app.Orden("type editTextText:1 Falta producto");
 
                 string envio = TomarFotoYEnviar(app);
                 Assert.Contains("textImage  TextView  \"Imagenes: 2/2\"", envio);
@@ -100,10 +102,13 @@ namespace VELRENIA.Tests.App
 
                 LlenarPrimeraPagina(app, "4", "5");
                 app.Orden("select editTextText:1 0");
-                Assert.Contains("editTextText \"20\"", SegundaPagina(app));
+                string pagina2 = SegundaPagina(app);
+                Assert.Contains("editTextText \"20\"", pagina2);
+                // "Completo" deactivates the missing-goods question.
+                Assert.Contains("\"Parte 2/2 - 2 Preguntas\"", pagina2);
+                Assert.DoesNotContain("Describa el faltante", pagina2);
 
-                // Back on the first page: rebuilt from the record with the signature's file, and
-                // without the missing-goods question, which "Completo" deactivates.
+                // Back on the first page: rebuilt from the record with the signature's file.
                 string atras = app.Orden("click back_button");
                 Assert.Contains("\"Parte 1/2 - 5 Preguntas\"", atras);
                 Assert.Contains("textViewTexto \"Firma del encargado\" | textViewFotos \"Cantidad : 1\"", atras);
@@ -121,7 +126,7 @@ namespace VELRENIA.Tests.App
                 app.Orden("back");
                 app.Orden("click Formatos");
                 string otra = app.Orden("select listViewFormatos 2");
-                Assert.Contains("\"Parte 1/2 - 6 Preguntas\"", otra);
+                Assert.Contains("\"Parte 1/2 - 5 Preguntas\"", otra);
                 Assert.Contains("textViewTexto \"Firma del encargado\" | textViewFotos \"Cantidad : 0\"", otra);
             }
         }
@@ -150,18 +155,17 @@ namespace VELRENIA.Tests.App
             return app.Orden("click Actividades");
         }
 
-        /// <summary>The first page of form 1: frentes, "Con faltantes", the missing text, a date, a
-        /// signature from the signature view, and the pieces per front (left empty when null).</summary>
+        /// <summary>The first page of form 1: frentes, "Con faltantes", a date, a signature from the
+        /// signature view, and the pieces per front (left empty when null).</summary>
         private static void LlenarPrimeraPagina(AnfitrionApp app, string frentes, string piezas)
         {
             app.Orden("type editTextText:0 " + frentes);
             app.Orden("select editTextText:1 1");
-            app.Orden("type editTextText:2 Falta producto");
             app.Orden("type datePickerDateTime 2027-01-15");
             Assert.Contains("trazo_pop_camera  SignatureCaptureView", app.Orden("click AddAddressbutton"));
             Assert.Contains("textViewFotos \"Cantidad : 1\"", app.Orden("click evidencia_registrar"));
             if (piezas != null)
-                app.Orden("type editTextText:3 " + piezas);
+                app.Orden("type editTextText:2 " + piezas);
         }
 
         /// <summary>"Next" from the first page; returns the second page (asked again: the expression
