@@ -21,7 +21,7 @@ namespace VELRENIA.Tests.App
                 string herramientas = app.Orden("tab tools");
                 Assert.Contains("btnRegistroEquipo  Button", herramientas);
                 string menu = app.Orden("tab menu");
-                Assert.Contains("gridMenu  GridView  13 rows", menu);
+                Assert.Contains("gridMenu  GridView  16 rows", menu);
                 Assert.Contains("[0] btnAction \"Sincronizar\"", menu);
             }
         }

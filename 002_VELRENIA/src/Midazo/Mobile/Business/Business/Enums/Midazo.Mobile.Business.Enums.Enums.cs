@@ -179,7 +179,7 @@ namespace Midazo.Mobile.Business.Business.Enums
         RenmelixRegistroVisita = 1 << 14,
 
 
-        Todos = 0xFFF
+        Todos = 0x7FFF
     }
 
     public enum ParamToolsBotones : long
