@@ -33,9 +33,14 @@ namespace Midazo.Mobile.Business.Data
             SqliteConnection myConnToCreateDb = new SqliteConnection(ConnectionStringManager.GetConnectionString());
             if (!isNewDataBase)
             {
-                // A missing or unreadable script yields an empty string, leaving the new file
-                // without tables.
+                // A missing or unreadable script yields an empty string; the new file is then
+                // removed so the next run creates it again.
                 string sqlScriptContent = ReadSqlScript(sqlScriptPath);
+                if (string.IsNullOrEmpty(sqlScriptContent))
+                {
+                    File.Delete(dataBasePath);
+                    return isValid;
+                }
 
                 using (SqliteCommand myCmdCreateDfTb = myConnToCreateDb.CreateCommand())
                 {
