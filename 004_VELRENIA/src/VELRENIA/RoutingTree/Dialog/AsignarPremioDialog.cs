@@ -84,8 +84,7 @@ namespace VELRENIA.RoutingTree.Dialog
             var premio = premios[e.Position];
             var manager = new PremioManager(ConnectionStringManager.GetConnectionString());
             manager.UpdateRutaElementoGanador(premio.Id, rElemento.Id);
-            // UpdateRutaElementoGanador reports false even when the row changed, so the stored
-            // winner is read back to tell the user.
+            // The stored winner is read back to tell the user.
             if (manager.LoadPremioGanado(rElemento.Id).Id == premio.Id)
             {
                 Toast.MakeText(atx, string.Format("Premio folio {0} asignado.", premio.Folio), ToastLength.Short).Show();

@@ -289,11 +289,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                         command.Parameters[Premio.COLUMN_ID_RUTAELEMENTO_GANADO].Value = idRutaElemento;
                         command.Parameters[Premio.COLUMN_ID].Value = id;
 
-                        // ExecuteScalar on an UPDATE returns no row, so result is normally null
-                        // and the method reports false even when the row changed.
-                        var result = command.ExecuteScalar();
-
-                        ret = ((int.Parse(result == null ? "-1" : result.ToString()) == 1));
+                        // ExecuteNonQuery returns the number of rows changed, so the method
+                        // reports true when the row was updated.
+                        ret = command.ExecuteNonQuery() == 1;
                     }
                 }
                 catch (Exception)
@@ -333,11 +331,9 @@ namespace Midazo.Mobile.Business.Data.Managers.Tareas
                         command.Parameters[Premio.COLUMN_ENVIADO].Value = responseId;
                         command.Parameters[Premio.COLUMN_ID].Value = id;
 
-                        var result = command.ExecuteScalar();
-
-                        // Same null-result handling as UpdateRutaElementoGanador, so a successful
-                        // update can still return false.
-                        ret = ((int.Parse(result == null ? "-1" : result.ToString()) == 1));
+                        // Same row-count handling as UpdateRutaElementoGanador, so true means one
+                        // row was updated.
+                        ret = command.ExecuteNonQuery() == 1;
                     }
                 }
                 catch (Exception)
