@@ -158,7 +158,7 @@ namespace Midazo.Mobile.Business.Data
                         NullableConverter converter = new NullableConverter(valueType);
                         // Nullable types convert to their underlying type, so a Double? column
                         // holding "3.25" yields 3.25.
-                        return (T)Convert.ChangeType(aValue, converter.UnderlyingType);
+                        return (T)Convert.ChangeType(aValue, converter.UnderlyingType, typeof(T) == typeof(Double?) ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
                     }
 
                 }
