@@ -76,14 +76,23 @@ namespace Midazo.Mobile.Business
                 Android.Util.Log.Info("Velrenia", DateTime.Now.ToString() + (" Longitud o Latitud invalidas"));
                 return;
             }
-            // The flag is set only around the insert, which lets Close wait. If Insertar throws,
-            // it stays true and Close waits forever.
+            // The flag is set only around the insert, which lets Close wait. It is cleared even
+            // if Insertar throws.
             guardarBusy = true;
-
-            o.Estatus = (int)tipoReporte;
-            manager.Insertar(o);
-  
-            guardarBusy = false;
+            try
+            {
+                o.Estatus = (int)tipoReporte;
+                manager.Insertar(o);
+            }
+            catch (Exception ex)
+            {
+                Android.Util.Log.Error("Velrenia", DateTime.Now.ToString() + " Error al guardar: " + ex.Message);
+                return;
+            }
+            finally
+            {
+                guardarBusy = false;
+            }
             // The two coordinates are printed with no separator between them.
             Android.Util.Log.Info("Velrenia", string.Format("{0} Guardado OK {1:00.00000}{2:00.00000}", DateTime.Now, o.Latitud, o.Longitud));
         }
