@@ -179,11 +179,12 @@ namespace Midazo.Mobile.Business
             }
             catch (Exception ex)
             {
-                // On failure datos is left null; CertificarAutenticidadDatos ignores a null
-                // argument.
+                // On failure the send ends at this stage, as at the later ones.
                 Android.Util.Log.Warn("WEXA", "ERROR: " + ex.StackTrace);
                 datos = null;
+                ErrorReported = true;
                 RaiseOnProgressReported(EstadoEnvio.LoadData, Estado.Error);
+                return ret;
             }
 
             //Esto se hizo por un problema que puso las unicas claseificaciones
