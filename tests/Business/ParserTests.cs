@@ -66,5 +66,14 @@ namespace VELRENIA.Tests.Business
             var parser = Evalua("10 11", Respuestas((10, 8)));
             Assert.Equal(1, parser.errors.count);
         }
+
+        [Fact]
+        public void Parse_WithoutAnswers_FailsInsteadOfThrowing()
+        {
+            var parser = new Parser("10 + 11");
+            parser.FormatoActual = new Formato();
+            parser.Parse();
+            Assert.False(parser.IsSuccessful);
+        }
     }
 }

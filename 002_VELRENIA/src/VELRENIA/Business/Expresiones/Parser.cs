@@ -160,6 +160,7 @@ void Eval() {
     int idPreg = 0;
 
     pilaTmp.Push(";");
+    _IsSuccessful = true;
 
     //Iterar sobre el stack de los operadores y propiedades
     while (vectorPolacoStack.Count > 0) {
@@ -211,7 +212,7 @@ void Eval() {
     }
 
     //Recorrer el vector de Operadores
-    bool banderaError = false;
+    bool banderaError = !_IsSuccessful;
     while (pilaTmp.Count > 0 && !banderaError) {
         string op_actual = pilaTmp.Pop().ToString();
 
