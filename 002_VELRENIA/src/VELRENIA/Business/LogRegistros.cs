@@ -35,6 +35,7 @@ namespace VELRENIA.Business
                 // the queue only once stored.
                 var log = _filaDatos.Peek();
                 if (man.Insertar(log)) _filaDatos.Dequeue();
+                else break;
             }
         }
     }
