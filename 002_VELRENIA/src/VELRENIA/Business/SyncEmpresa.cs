@@ -90,6 +90,7 @@ namespace VELRENIA.Business
                 IsBusy = true;
                 var empresa = (Empresa)o;
                 var returnValue = ComenzarEnvio(empresa);
+                ErrorReported = false;
                 IsBusy = false;
                 if (returnValue && IsGralBusy == false)
                 {
