@@ -106,6 +106,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 task = (RutaElementoLocal)o;
                 bool sucess = ComenzarEnvio(task);
+                this.ErrorReported = false;
                 this.IsBusy = false;
 
                 // The success event is meant for a single send. It is suppressed if IsGralBusy
