@@ -396,7 +396,7 @@ namespace VELRENIA.Clases.Cobranza
         public bool EstaPagado()
         {
             bool pagado = false;
-            pagado = GetMontoActual() == 0;
+            pagado = Pagos.Sum(p => (decimal)p.Importe) - Elementos.Sum(e => (decimal)e.Importe) == 0;
             return pagado;
         }
 
