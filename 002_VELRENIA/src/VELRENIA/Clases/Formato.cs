@@ -213,8 +213,11 @@ namespace VELRENIA.Clases
 		/// </summary>
 		public List<FormatoElemento> GetNextGrupoElementos(){
 			List<FormatoElemento> lista = new List<FormatoElemento>();
-			int indexBuffer = CalculaIndexEdge (currentIndex, WizardMovement.Forward);
-			indexBuffer += currentIndex;
+			int indexBuffer = currentIndex;
+			int grupoActual = elementos [currentIndex].IdAgrupacionCaptura;
+			while (grupoActual != -1 && indexBuffer < elementos.Count - 1 && elementos [indexBuffer + 1].IdAgrupacionCaptura == grupoActual) {
+				indexBuffer++;
+			}
 
 			if (indexBuffer < elementos.Count - 1) { //ya termina la iteración 
 				indexBuffer++;
