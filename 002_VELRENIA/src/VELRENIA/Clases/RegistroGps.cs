@@ -13,8 +13,7 @@ namespace VELRENIA.Clases
 
 		/// <summary>
 		/// Copies another position but gives it a new UniqueId and the current system time.
-		/// BanderasGps is combined with &amp;=, so flags are only kept where the initial value also
-		/// has them set.
+		/// BanderasGps is copied from the source position.
 		/// </summary>
 		public RegistroGps(RegistroGps gpsEstado)
 		{
@@ -28,7 +27,7 @@ namespace VELRENIA.Clases
 			Longitud = gpsEstado.Longitud;
 			Rumbo = gpsEstado.Rumbo;
 			Velocidad = gpsEstado.Velocidad;
-			BanderasGps &= gpsEstado.BanderasGps;
+			BanderasGps = gpsEstado.BanderasGps;
 			fechaActualizacion = gpsEstado.fechaActualizacion;
 			Bateria = gpsEstado.Bateria;
 		}
