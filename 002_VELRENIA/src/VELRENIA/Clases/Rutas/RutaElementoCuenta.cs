@@ -1631,9 +1631,8 @@ namespace VELRENIA.Clases.Cobranza
         {
             get
             {
-                // True when the Efectivo bit is clear, so this reports the opposite of PagoTarjeta
-                // and PagoMixto, which test for the bit being set.
-                return (Pagos & TipoPago.Efectivo) == 0;
+                // Efectivo is zero and has no bit of its own, so the value is compared, not masked.
+                return Pagos == TipoPago.Efectivo;
             }
         }
 
