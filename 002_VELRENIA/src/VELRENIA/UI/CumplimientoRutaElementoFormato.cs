@@ -7,9 +7,9 @@ namespace VELRENIA.UI
 	public class CumplimientoRutaElementoFormato
 	{
 		/// <summary>
-		/// Static, so every instance reads and writes the same value through Direccion.
+		/// Per-instance value read and written through Direccion.
 		/// </summary>
-		static string _Direccion;
+		string _Direccion;
 		int _IdRutaElementoFormato;
         private EstatusCumplimientoRuta estatus;
 		private DateTimeFormatInfo formatProvider;
@@ -44,9 +44,8 @@ namespace VELRENIA.UI
             }
             set
             {
-                // This assigns the static field, so setting Direccion on one item changes it for
-                // all items.
-                VELRENIA.UI.CumplimientoRutaElementoFormato._Direccion = value;
+                // This assigns the instance field, so setting Direccion affects only this item.
+                this._Direccion = value;
             }
         }
         public EstatusCumplimientoRuta Estatus
