@@ -345,7 +345,7 @@ namespace Midazo.Mobile.Business
             // LoadLast must not return null, because its Id and Banderas are read right away.
             var evento = eManager.LoadLast();
             GlobalCache.Instance.CurrentEvento = evento;
-            GlobalCache.Instance.CurrentTipoEvento = GlobalCache.Instance.CurrentEvento.Id == -1
+            GlobalCache.Instance.CurrentTipoEvento = GlobalCache.Instance.CurrentEvento.Id != -1
                 ? GlobalCache.Instance.CurrentEvento.Tipo : EventoTipo.ChecarPosicion;
 
             var dbRuta = new RutaElementoManager(ConnectionStringManager.GetConnectionString());
