@@ -15,10 +15,10 @@ using static Android.Manifest;
 namespace MonoAndroidApplication1
 {
     /// <summary>
-    /// NoHistory drops the splash from the back stack once another activity starts, so Back never
-    /// returns here.
+    /// The splash finishes itself once MainActivity starts, so Back never returns here. NoHistory
+    /// stays off so that the result from the settings screen is delivered.
     /// </summary>
-    [Activity(Theme = "@style/Theme.Splash", MainLauncher = true, NoHistory = true, LaunchMode = Android.Content.PM.LaunchMode.SingleTop)]
+    [Activity(Theme = "@style/Theme.Splash", MainLauncher = true, NoHistory = false, LaunchMode = Android.Content.PM.LaunchMode.SingleTop)]
     public class SplashActivity : FragmentActivity
     {
         private const int REQUESTPERMISSIONCODE = 456;
