@@ -57,6 +57,10 @@ namespace TabsMenuPrincipal.Ftp.Dialog
                 currentActivity2 = (AyudaActivity)Activity;
             }
 
+            if (contexto == null)
+            {
+                contexto = Activity;
+            }
             GetParametrosSoporte();
             ScreenControl();
             return view;
