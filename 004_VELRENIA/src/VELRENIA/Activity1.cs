@@ -138,23 +138,32 @@ namespace VELRENIA
 
             // One shared GPS state instance. The GPS manager writes to it and the data log reads
             // from it, so it must exist before both start.
-            GlobalCache.Instance.GpsEstado = new RegistroGps();
+            var primeraVez = GlobalCache.Instance.GpsManagerAndroid == null;
+            if (primeraVez)
+                GlobalCache.Instance.GpsEstado = new RegistroGps();
 
             serTemp.LoadDeviceSpecific();
             GlobalCache.Instance.GpsEstado.FechaSistema = DateTime.Now;
 
             serTemp.CheckPaths();
 
-            GlobalCache.Instance.GpsManagerAndroid = new GpsManagerAndroid(ApplicationContext, GlobalCache.Instance.GpsEstado);
-            GlobalCache.Instance.GpsManagerAndroid.StartGps();
+            if (primeraVez)
+            {
+                GlobalCache.Instance.GpsManagerAndroid = new GpsManagerAndroid(ApplicationContext, GlobalCache.Instance.GpsEstado);
+                GlobalCache.Instance.GpsManagerAndroid.StartGps();
+            }
 
             // Logging distance and interval come from the cache, which LoadAppSettings fills
             // earlier.
-            GlobalCache.Instance.DataLog = new Datalog2(ApplicationContext, GlobalCache.Instance.GpsEstado, GlobalCache.Instance.DatalogDistancia, GlobalCache.Instance.DatalogTiempo);
-            GlobalCache.Instance.DataLog.Start();
+            if (primeraVez)
+            {
+                GlobalCache.Instance.DataLog = new Datalog2(ApplicationContext, GlobalCache.Instance.GpsEstado, GlobalCache.Instance.DatalogDistancia, GlobalCache.Instance.DatalogTiempo);
+                GlobalCache.Instance.DataLog.Start();
+            }
 
             // A failure to create or start the reporter is swallowed, so startup goes on without
             // periodic reports.
+            if (primeraVez)
             try
             {
                 GlobalCache.Instance.WsReporter = new WsReporter(new SyncFrames(GlobalCache.Instance.BusinessServiceUrl, GlobalCache.Instance.DeviceId), GlobalCache.Instance.ReporteTiempo);
@@ -172,6 +181,9 @@ namespace VELRENIA
             GlobalCache.Instance.IsSyncEventoReq = eventoManager.HayPendientes();
             GlobalCache.Instance.IsSyncFotoEmpresaReq = empresaManager.HayPendientes();
             #endregion
+
+            if (!primeraVez)
+                return;
 
             GlobalCache.Instance.SyncMensajesManager = new SyncMensajesManager(GlobalCache.Instance.SyncServiceUrl);
             GlobalCache.Instance.SyncMensajesManager.DeviceId = GlobalCache.Instance.DeviceId;
