@@ -37,6 +37,7 @@ namespace VELRENIA.Cobranza.Adapters
         private int colorEtiqueta = 0;
         private bool masTarde = false;
         private bool _Cumplido = false;
+        private int _TipoRuta = 0;
 
         private double _latitud;
         private double _longitud;
@@ -273,7 +274,7 @@ namespace VELRENIA.Cobranza.Adapters
         {
             get
             {
-                return ((IHasLabel)this).TipoRuta;
+                return _TipoRuta;
             }
         }
 
