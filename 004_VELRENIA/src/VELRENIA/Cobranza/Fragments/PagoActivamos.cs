@@ -184,13 +184,13 @@ namespace VELRENIA.Cobranza.Fragments
         private int GetComportamiento()
         {
             int comportamiento = 0;
-            comportamiento = comportamiento & (cbA.Checked ? 1 : ~1);
-            comportamiento = comportamiento & (cbF.Checked ? 2 : ~2);
-            comportamiento = comportamiento & (cbEP.Checked ? 4 : ~4);
-            comportamiento = comportamiento & (cbNS.Checked ? 8 : ~8);
-            comportamiento = comportamiento & (cbNP.Checked ? 16 : ~16);
-            comportamiento = comportamiento & (cbRA.Checked ? 32 : ~32);
-            comportamiento = comportamiento & (cbMU.Checked ? 64 : ~64);
+            comportamiento = comportamiento | (cbA.Checked ? 1 : 0);
+            comportamiento = comportamiento | (cbF.Checked ? 2 : 0);
+            comportamiento = comportamiento | (cbEP.Checked ? 4 : 0);
+            comportamiento = comportamiento | (cbNS.Checked ? 8 : 0);
+            comportamiento = comportamiento | (cbNP.Checked ? 16 : 0);
+            comportamiento = comportamiento | (cbRA.Checked ? 32 : 0);
+            comportamiento = comportamiento | (cbMU.Checked ? 64 : 0);
             return comportamiento;
         }
 
