@@ -143,8 +143,7 @@ namespace VELRENIA
                     break;
                 case TipoCampo.MemoTexto:
                     EditText txtMemo = new EditText(this);
-                    txtMemo.InputType = Android.Text.InputTypes.ClassText & Android.Text.InputTypes.TextFlagMultiLine;
-                    txtMemo.InputType = Android.Text.InputTypes.TextFlagMultiLine;
+                    txtMemo.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagMultiLine;
                     if (element != null)
                     {
                         txtMemo.SetText(element.ValorString.ToString(), TextView.BufferType.Normal);
@@ -500,6 +499,12 @@ namespace VELRENIA
                     List<CatalogoElemento> elementosagrupados = managerCatalogoElementos.GetCatalogoElementos(list_agrupadasids).ToList();
 
 
+
+                    if (sp.SelectedItemPosition < 0)
+                    {
+                        save = false;
+                        break;
+                    }
 
                     elemento = new RegistroDatosRespuestaCatalogo
                     {
