@@ -115,7 +115,7 @@ namespace VELRENIA.Controles
             var builder = new AlertDialog.Builder(Context);
             // The current selected array pre-checks the dialog entries.
             builder.SetMultiChoiceItems(items.Select(z => z.Data).ToArray(), selected, this);
-            builder.SetPositiveButton(Android.Resource.String.Ok, this);
+            builder.SetPositiveButton(Android.Resource.String.Ok, (s, e) => OnCancel(s as IDialogInterface));
             // Dialog window onCancel
             builder.SetOnCancelListener(this);
             builder.Show();
