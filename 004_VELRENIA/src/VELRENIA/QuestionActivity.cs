@@ -1880,9 +1880,16 @@ namespace VELRENIA
 			else if (requestCode == TakePictureOCRRequestCode && resultCode != Result.Canceled)
 			{
 				var artusItem = new RegistroArchivo();
+				// The same path as a photo's: on API 24 and above the "imx" content uri is turned
+				// back into the file under external storage.
+				var path = DataStore.Instance.PictureFileUri.EncodedPath;
+				if ((int)Build.VERSION.SdkInt >= 24 && path.Contains("imx"))
+				{
+					path = Android.OS.Environment.ExternalStorageDirectory?.ToString() + path.Remove(0, 4);
+				}
 				using (Bitmap bitmap = MediaStore.Images.Media.GetBitmap(ContentResolver, DataStore.Instance.PictureFileUri))
 				{
-					artusItem.RutaArchivo = DataStore.Instance.PictureFileUri.EncodedPath;
+					artusItem.RutaArchivo = path;
 					artusItem.IdTipoImagen = (int)Midazo.WMobile.TipoImagen.FotoArchivo;
 					artusItem.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
 					currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
@@ -1898,7 +1905,7 @@ namespace VELRENIA
 				SendBroadcast(mediaScanIntent);
 
 				// Iniciar OCR
-				StartOCR(DataStore.Instance.PictureFileUri.EncodedPath);
+				StartOCR(path);
 			}
 			else if (requestCode == TakePictureGalleryRequestcode && resultCode != Result.Canceled)
 			{

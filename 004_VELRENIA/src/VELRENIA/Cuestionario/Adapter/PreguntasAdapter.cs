@@ -59,8 +59,8 @@ namespace VELRENIA.Cuestionario.Adapter
         private int ControlEvidencia = -1;
         private MobileBarcodeScanner scanner;
         /// <summary>
-        /// Only one reference is kept, so SetOCRText writes into whichever OCR row was bound most
-        /// recently.
+        /// Only one reference is kept, so SetOCRText writes into whichever OCR row last started a
+        /// capture.
         /// </summary>
         private EditText OCREditText;
 
@@ -937,7 +937,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         capture_image_button.Click += ocr_Click;
 
                         OCRText.Tag = position;
-                        this.OCREditText = OCRText;
+                        capture_image_button.Click += (s, e) => this.OCREditText = OCRText;
                         OCRLabel.Text = items[position].Nombre;
                         if (d.Contestada)
                         {
@@ -1404,7 +1404,16 @@ namespace VELRENIA.Cuestionario.Adapter
             var intent = new Intent(MediaStore.ActionImageCapture);
 
             var file = new File(dir, Guid.NewGuid().ToString() + ".png");
-            DataStore.Instance.PictureFileUri = Android.Net.Uri.FromFile(file);
+            if ((int)Build.VERSION.SdkInt >= 24)
+            {
+#pragma warning disable CS0618 // Type or member is obsolete
+                DataStore.Instance.PictureFileUri = global::Android.Support.V4.Content.FileProvider.GetUriForFile(context, AUTHORITY, file);
+#pragma warning restore CS0618 // Type or member is obsolete
+            }
+            else
+            {
+                DataStore.Instance.PictureFileUri = Android.Net.Uri.FromFile(file);
+            }
 
             intent.PutExtra(MediaStore.ExtraOutput, DataStore.Instance.PictureFileUri);
 
@@ -1450,10 +1459,16 @@ namespace VELRENIA.Cuestionario.Adapter
 
             DisplayElemento d = items[position];
             int scaleFactor = d.FElemento.Filtrado;
-            // The limits are parsed again on every change, so non-integer limits (the bind
-            // fallback case) throw here.
-            int minimum_value = int.Parse(d.FElemento.ValorMinimo);
-            int maximun = int.Parse(d.FElemento.ValorMaximo);
+            // The limits are parsed again on every change; non-integer limits use the same
+            // 0..100 range and step 1 as the bind fallback.
+            int minimum_value;
+            int maximun;
+            if (!int.TryParse(d.FElemento.ValorMinimo, out minimum_value) || !int.TryParse(d.FElemento.ValorMaximo, out maximun))
+            {
+                minimum_value = 0;
+                maximun = 100;
+                scaleFactor = 1;
+            }
 
             int temporal = e.Progress;
             int temporal1 = (temporal * scaleFactor) + minimum_value;
