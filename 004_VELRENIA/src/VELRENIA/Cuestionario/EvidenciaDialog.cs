@@ -58,7 +58,7 @@ namespace VELRENIA.Cuestionario
             Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
             // Not cancelable, so the dialog closes only through registrar or borrar, which both
             // release the media objects first.
-            Dialog.SetCancelable(false);
+            Cancelable = false;
 
             View v = inflater.Inflate(Resource.Layout.evidencia_pop, null);
             ScreenControl(v);
@@ -124,13 +124,16 @@ namespace VELRENIA.Cuestionario
             if (_countSeconds == 0)
             {
                 _timer.Stop();
-                StopRecord();
+                context.RunOnUiThread(() =>
+                {
+                    StopRecord();
 
-                isRecording = false;
-                isPlaying = false;
+                    isRecording = false;
+                    isPlaying = false;
 
-                isRecording2 = false;
-                isPlaying2 = false;
+                    isRecording2 = false;
+                    isPlaying2 = false;
+                });
             }
         }
 
@@ -321,6 +324,11 @@ namespace VELRENIA.Cuestionario
         {
             if (_recorder != null)
             {
+                if (isRecording)
+                {
+                    StopRecord();
+                    isRecording = false;
+                }
                 _recorder.Dispose();
                 _recorder = null;
             }
