@@ -77,6 +77,7 @@ namespace VELRENIA.Cuestionario
                     builder.SetTitle("Unable to save signature");
                     builder.Show(); 
                 });
+                return;
             }
             context.agregarArchivo(path);
             Dismiss();
