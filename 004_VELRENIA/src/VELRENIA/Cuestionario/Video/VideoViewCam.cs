@@ -44,6 +44,11 @@ namespace VELRENIA.Cuestionario.Video
             video.StopPlayback();
 
             // A new recorder on every start, since stop releases the previous one.
+            if (recorder != null)
+            {
+              recorder.Release();
+              recorder.Dispose();
+            }
             recorder = new Android.Media.MediaRecorder();
             recorder.SetVideoSource(Android.Media.VideoSource.Camera);
             recorder.SetAudioSource(Android.Media.AudioSource.Mic);
@@ -65,6 +70,8 @@ namespace VELRENIA.Cuestionario.Video
             {
               recorder.Stop();
               recorder.Release();
+              recorder.Dispose();
+              recorder = null;
             }
           };
 
