@@ -58,6 +58,9 @@ namespace VELRENIA.Tests.App
                 string enviado = Pagar(app, "TRF-889", "250");
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", enviado);
                 Assert.Contains("Folio del sistema: 1", enviado);
+                // The local receipt number is the tail of the stored visit's UniqueId.
+                string uniqueId = ((string)app.Escalar("SELECT UniqueId FROM Gestion")).Replace("-", "");
+                Assert.Contains("Folio local: " + uniqueId.Substring(uniqueId.Length - 10), enviado);
 
                 // The receipt is built from the downloaded template (the print button; no printer answers).
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", app.Orden("click menu"));

@@ -134,8 +134,8 @@ namespace VELRENIA {
             VELRENIA.Data.Managers.Cobranza.CuentaManager cuentaManager = new VELRENIA.Data.Managers.Cobranza.CuentaManager(ConnectionStringManager.GetConnectionString());
             VELRENIA.Data.Managers.RutaElementoManager rutaElementoManager = new VELRENIA.Data.Managers.RutaElementoManager(ConnectionStringManager.GetConnectionString());
             VELRENIA.Data.Managers.RutaManager rutaManager = new VELRENIA.Data.Managers.RutaManager(ConnectionStringManager.GetConnectionString());
-            // Reloads the full visit from the one that was sent, which may hold only an Id, so the
-            // receipt has every field it needs.
+            // Reloads the full visit from the one that was sent, so the receipt has every field it
+            // needs.
             VELRENIA.Clases.Cobranza.Gestion generaReporte = gManager.LoadTotal(gestionEnviar);
             VELRENIA.Clases.Cobranza.Cuenta cuenta = cuentaManager.LoadTotal(generaReporte.IdCuenta);
             VELRENIA.Clases.Rutas.RutaElemento rutaElemento = rutaElementoManager.Load(generaReporte.IdRutaElemento);
@@ -256,11 +256,12 @@ namespace VELRENIA {
         }
 
         /// <summary>
-        /// Wraps the id in a new visit object so the service can load it. Its UniqueId is whatever
-        /// the new object holds, so the local receipt shown comes from that value.
+        /// Loads the stored visit by its id so the service gets it and the local receipt shown
+        /// comes from its UniqueId.
         /// </summary>
         private void StartEnvio(int idEnviar) {
-            VELRENIA.Clases.Cobranza.Gestion enviar = new Clases.Cobranza.Gestion() { Id = idEnviar };
+            VELRENIA.Data.Managers.Cobranza.GestionManager gManager = new VELRENIA.Data.Managers.Cobranza.GestionManager(ConnectionStringManager.GetConnectionString());
+            VELRENIA.Clases.Cobranza.Gestion enviar = gManager.LoadTotal(new Clases.Cobranza.Gestion() { Id = idEnviar });
             StartEnvio(enviar);
         }
 
