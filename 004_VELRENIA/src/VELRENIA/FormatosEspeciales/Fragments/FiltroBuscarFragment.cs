@@ -181,7 +181,8 @@ namespace VELRENIA.FormatosEspeciales.Fragments
             // pass through unhandled.
             if (e.Event != null && e.Event.KeyCode == Keycode.Enter)
             {
-                Buscar(edtClave.Text);
+                if (e.Event.Action == KeyEventActions.Down)
+                    Buscar(edtClave.Text);
                 e.Handled = true;
             }
         }
