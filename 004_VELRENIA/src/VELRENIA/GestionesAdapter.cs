@@ -107,8 +107,9 @@ namespace VELRENIA
             ViewGroup parent)
         {
             var convertView2 = convertView;
-            // Child rows are inflated from the layout without binding any text to them.
+            // Child rows are inflated from the layout and given their label from Totales.
             if (convertView2 == null) convertView2 = ctx.LayoutInflater.Inflate(Resource.Layout.RouteChild, null);
+            convertView2.FindViewById<TextView>(Resource.Id.titleText).Text = Totales[groupPosition][childPosition];
             return convertView2;
         }
 
@@ -126,6 +127,7 @@ namespace VELRENIA
         {
             var convertView2 = convertView;
             if (convertView2 == null) convertView2 = ctx.LayoutInflater.Inflate(Resource.Layout.RouteGroup, null);
+            convertView2.FindViewById<TextView>(Resource.Id.txtRouteDate).Text = group[groupPosition];
             return convertView2;
         }
 
