@@ -150,9 +150,9 @@ namespace VELRENIA.ItinerariosGuiados.AsyncTasks
                     }
 
                     var ret = manager.UpdateFromServer(lista);
-                    // The local status table is cleared after the server update; both steps must
-                    // succeed for the sync to count as completed.
-                    bool regresa_item_local = managerLocalElemento_.Borrar();
+                    // The local status table is cleared only after the server update succeeds; both
+                    // steps must succeed for the sync to count as completed.
+                    bool regresa_item_local = ret && managerLocalElemento_.Borrar();
                     if (ret & regresa_item_local)
                     {
                         // The new timestamp is held only in the in-memory dictionary; the next
