@@ -85,12 +85,15 @@ namespace VELRENIA.Main
 
         private void ProbarConexion()
         {
-            // The progress dialog is shown and dismissed on the same thread as the blocking call
-            // below, so it may never actually paint before the result arrives.
+            // The availability check runs on a background task; the progress dialog is dismissed
+            // and the result shown back on the UI thread.
             progress = ProgressDialog.Show(this,
                 Resources.GetString(Resource.String.Espere),
                 Resources.GetString(Resource.String.Buscandoenlared),
                 true);
+
+            System.Threading.Tasks.Task.Run(() =>
+            {
 
             int res;
 			var serviceEquipo = new WsEquipo();
@@ -114,6 +117,8 @@ namespace VELRENIA.Main
                 }
             }
 
+            RunOnUiThread(() =>
+            {
             progress.Dismiss();
 
             var mensajeParaUsuario = res == 1 ? 
@@ -121,6 +126,8 @@ namespace VELRENIA.Main
                 Resources.GetString(Resource.String.ServicioNoDisponible);
 
             Toast.MakeText(this, mensajeParaUsuario, ToastLength.Short).Show();
+            });
+            });
         }
 
 
