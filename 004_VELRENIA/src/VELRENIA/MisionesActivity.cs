@@ -423,7 +423,8 @@ namespace VELRENIA
 
                         // The whole form is checked again here, not just the page, because a
                         // required field on an earlier page would block the save. When the check
-                        // fails only a toast is shown and the progress dialog stays open.
+                        // fails the progress dialog is closed, the next button shown again and a
+                        // toast is shown.
                         if (registro.ValidaTerminado(formato))
                         {
                             registro.FechaFin = DateTime.Now;
@@ -436,6 +437,8 @@ namespace VELRENIA
                         }
                         else
                         {
+                            progress.Dismiss();
+                            btnNext.Visibility = ViewStates.Visible;
                             Android.Widget.Toast.MakeText(this, Resources.GetString(Resource.String.ErrorCampoRequerido), ToastLength.Short).Show();
                         }
                     });
@@ -570,6 +573,7 @@ namespace VELRENIA
             if (registro.ValidaPaginaTerminada(currentElementos))
             {
                 formato.Back(this.formato.Id);
+                currentElementos = formato.CurrentElementos;
 
                 currentPagina = formato.GetPagina();
                 SetUpPage();
