@@ -401,13 +401,14 @@ namespace VELRENIA
                     _currentGestion.SetPagos(_pagosRegistrar);
 
                     // If the amounts do not match, the elements and payments are cleared so the
-                    // visit can be rebuilt on the next tap. _pagosRegistrar itself is not cleared
-                    // and keeps growing.
+                    // visit can be rebuilt on the next tap. _pagosRegistrar is also replaced with
+                    // an empty list.
                     if (!_currentGestion.EstaPagado())
                     {
                         Toast.MakeText(activity, "Importe cobrado no es igual al total", ToastLength.Short).Show();
                         _currentGestion.ClearElementos();
                         _currentGestion.ClearPagos();
+                        _pagosRegistrar = new List<GestionElemento>();
                     }
                     else
                     {
