@@ -259,8 +259,8 @@ namespace VELRENIA
 
         private bool GetPagos()
         {
-            // Every tap adds to _pagosRegistrar without clearing it, so the list is sent whole on
-            // each save.
+            // Adds this save's payment to _pagosRegistrar; the sendGestion check in
+            // menuItemRegistrar_Click lets only one save reach here.
             _pagosRegistrar.Add(new GestionElemento
             {
                 Importe = Utils.TryConvertToDouble(importe.Text),
@@ -300,6 +300,10 @@ namespace VELRENIA
 
         private void menuItemRegistrar_Click(object sender, EventArgs e)
         {
+            if (sendGestion)
+            {
+                return;
+            }
             // Saving requires a selected payment type and a date check that passes; when either
             // fails nothing is recorded, and the date check shows its own message.
             if (comboBoxTipoPago.SelectedItemPosition != -1 && ValidarFormatoFechas())
