@@ -146,8 +146,8 @@ namespace VELRENIA
                 switch (selected)
                 {
                     // Cash keeps whatever amount is typed, but clears and locks the reference.
-                    // Because registering requires a non-empty reference, a cash payment cannot be
-                    // registered while that field stays empty.
+                    // Registering asks for a reference only while that field is enabled, so a
+                    // cash payment can be registered with it empty.
                     case TipoPagoFactura.TipoPagoEfectivo:
                         cbBanco.Enabled = false;
 
@@ -336,7 +336,7 @@ namespace VELRENIA
             {
                 if (importe.Text.Length>0)
                 {
-                    if (txtReferencia.Text.Length > 0)
+                    if (txtReferencia.Text.Length > 0 || !txtReferencia.Enabled)
                     {
                         if (GetPagos())
                         {
