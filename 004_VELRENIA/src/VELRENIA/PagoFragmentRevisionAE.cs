@@ -316,8 +316,8 @@ namespace VELRENIA
         
         private bool GetPagos()
         {
-            // Each call appends to _pagosRegistrar and never clears it, so one payment line holds
-            // the whole total, with local time here unlike the UTC dates elsewhere.
+            // One payment line holds the whole total, with local time here unlike the UTC dates
+            // elsewhere; the sendGestion check lets only one register reach here.
             _pagosRegistrar.Add(new GestionElemento
             {
                 Importe = _pagoTotal,
@@ -334,6 +334,10 @@ namespace VELRENIA
 
         private void MenuItemRegistrar_Click(object sender, EventArgs e)
         {
+            if (sendGestion)
+            {
+                return;
+            }
             // A date is required: ValidarFormatoFechas fails and shows a message when the field is
             // empty.
             if (comboBoxTipoPago.SelectedItemPosition != -1 && ValidarFormatoFechas())
