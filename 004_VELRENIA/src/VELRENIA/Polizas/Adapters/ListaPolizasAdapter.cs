@@ -45,8 +45,8 @@ namespace VELRENIA.Polizas.Adapters {
 		public override View GetView(int position, View convertView, ViewGroup parent) {
 			Poliza item = items[position];
 			// A recycled row keeps the Visibility and TextSize set for the voucher it last showed;
-			// the code below sets some views back to Gone but never back to Visible, so a row
-			// reused after hiding a field stays hidden.
+			// the code below sets the notes and totals views back to Visible before hiding the
+			// ones this voucher does not use.
 			var view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.ListItemPolizaLayout, parent, false)) as LinearLayout;
 			var llEstatus = view.FindViewById<LinearLayout>(Resource.Id.item_poliza_linear_status);
 			var llObservaciones = view.FindViewById<LinearLayout>(Resource.Id.item_poliza_linear_observaciones);
@@ -89,9 +89,17 @@ namespace VELRENIA.Polizas.Adapters {
 			}
 			if (!string.IsNullOrWhiteSpace(item.Observaciones)) {
 				itemPolizaTextViewObservaciones.Text = string.Format("Observaciones: {0}", item.Observaciones);
+				llObservaciones.Visibility = ViewStates.Visible;
 			} else {
 				llObservaciones.Visibility = ViewStates.Gone;
 			}
+			llTotales.Visibility = ViewStates.Visible;
+			itemPolizaTextViewCantidad1.Visibility = ViewStates.Visible;
+			itemPolizaTextViewCantidad2.Visibility = ViewStates.Visible;
+			itemPolizaTextViewCantidad3.Visibility = ViewStates.Visible;
+			itemPolizaTextViewPrecio1.Visibility = ViewStates.Visible;
+			itemPolizaTextViewPrecio2.Visibility = ViewStates.Visible;
+			itemPolizaTextViewPrecio3.Visibility = ViewStates.Visible;
 			// When Precio2 is marked NoElegible, the row shows only the Precio2 total, placed in
 			// the Cantidad1 slot, and the whole totals block is hidden.
 			if (tipoPoliza.Precio2Flags.HasFlag(PolizaCampoFlags.NoElegible)) {
