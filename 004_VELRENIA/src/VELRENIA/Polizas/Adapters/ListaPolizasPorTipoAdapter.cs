@@ -161,8 +161,7 @@ namespace VELRENIA.Polizas.Adapters
             }
 
             // When Precio2 is marked TOTALIZAR, only that single total is shown, in TxtTotal1, and
-            // without the "Total" prefix. Slots 3 to 6 keep the visibility reset above but their
-            // text is not refreshed here.
+            // without the "Total" prefix. Slots 2 to 6 are hidden.
             if (polizaTipo.Precio2Flags.HasFlag(PolizaCampoFlags.TOTALIZAR))
             {
                 string format = string.Empty;
@@ -178,6 +177,10 @@ namespace VELRENIA.Polizas.Adapters
                 // for example 1234.5 formats as "1234.50" with two decimals.
                 holder.TxtTotal1.Text = string.Format("{0}: {1}", polizaTipo.Precio2Alias, this.polizaActivity.polizaElementoManager.CalculateTotalCampo(child.Poliza.Id, "Precio2").ToString(format, System.Globalization.CultureInfo.InvariantCulture));
                 holder.TxtTotal2.Visibility = ViewStates.Gone;
+                holder.TxtTotal3.Visibility = ViewStates.Gone;
+                holder.TxtTotal4.Visibility = ViewStates.Gone;
+                holder.TxtTotal5.Visibility = ViewStates.Gone;
+                holder.TxtTotal6.Visibility = ViewStates.Gone;
             }
             else 
             {
