@@ -159,8 +159,12 @@ namespace VELRENIA.Polizas.Fragments
             string txt = e.Text?.ToString() ?? "";
             txt = txt.Trim();
             txt = txt.ToUpper();
-            // The adapter is assigned on the loader thread, so typing before loading ends reaches
-            // a null adapter.
+            // The adapter is assigned on the loader thread, so typing before loading ends is
+            // ignored.
+            if (adapter == null)
+            {
+                return;
+            }
             if (txt.Length > 0)
             {
                 // Only Nombre is upper-cased before the comparison; Clave and Sku are compared as
