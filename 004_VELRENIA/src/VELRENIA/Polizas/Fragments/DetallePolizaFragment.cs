@@ -655,69 +655,81 @@ namespace VELRENIA.Polizas.Fragments
 
         private void LoadPolizaElementos()
         {
+            // The host is read once, since the fragment may be detached while this runs.
+            var activity = polizaActivity;
+            if (activity == null)
+            {
+                return;
+            }
+
             // This replaces the list held by the activity's current document. Any earlier list,
             // including the empty one UpdateTotales may have created, is dropped.
-            currentPoliza.PolizaElementos = polizaActivity.polizaElementoManager.LoadByIdPoliza(polizaActivity.currentPoliza.Id);
+            activity.currentPoliza.PolizaElementos = activity.polizaElementoManager.LoadByIdPoliza(activity.currentPoliza.Id);
 
             // For document types flagged JustLoad, an empty document is filled automatically once,
             // before the items are completed and sorted. A document that already has items is left
             // as loaded.
-            if (currentPolizaTipo.Flags.HasFlag(PolizaFlags.JustLoad) && currentPoliza.PolizaElementos.Count == 0)
+            if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.JustLoad) && activity.currentPoliza.PolizaElementos.Count == 0)
             {
-                polizaActivity.polizaManager.AutoRellenado(currentPoliza, true);
+                activity.polizaManager.AutoRellenado(activity.currentPoliza, true);
             }
 
             // Every item is completed before sorting because the sort keys read ProductoPrecio and
             // its Producto.
-            currentPoliza.PolizaElementos.ForEach(pe => polizaActivity.polizaElementoManager.FillPolizaElemento(pe));
+            activity.currentPoliza.PolizaElementos.ForEach(pe => activity.polizaElementoManager.FillPolizaElemento(pe));
 
             // Only the first sort flag found in this order applies, so a type with several sort
             // flags is sorted by the earliest one. With no sort flag the loaded order is kept.
-            if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortClave))
+            if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortClave))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Clave).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Clave).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortNombre))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortNombre))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Nombre).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Nombre).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortDescripcion))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortDescripcion))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Descripcion).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Descripcion).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortReferencias))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortReferencias))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Referencias).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Referencias).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortSku))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortSku))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Sku).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Producto.Sku).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortCodigoB))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortCodigoB))
             {
                 // A null Referencias on the price sorts as an empty string.
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Referencias ?? string.Empty).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Referencias ?? string.Empty).ToList();
             }
-            else if (polizaActivity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortOrden))
+            else if (activity.currentPolizaTipo.Flags.HasFlag(PolizaFlags.SortOrden))
             {
-                currentPoliza.PolizaElementos = currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Orden).ToList();
+                activity.currentPoliza.PolizaElementos = activity.currentPoliza.PolizaElementos.OrderBy(pe => pe.ProductoPrecio.Orden).ToList();
             }
 
             // The adapter wraps the same list the document holds, so edits to items show in the
             // list and are counted by UpdateTotales.
-            adapter = new ListaPolizaElementoAdapter(Activity, currentPoliza.PolizaElementos);
-
-            // The activity keeps this adapter while the fragment lives. OnDestroy clears it.
-            polizaActivity.lpeAdapter = adapter;
+            adapter = new ListaPolizaElementoAdapter(activity, activity.currentPoliza.PolizaElementos);
 
             // Totals and the ListView are views, so they must be updated on the UI thread. This
             // call only queues the work, so the dialog below may close before the list is shown.
-            polizaActivity.RunOnUiThread(() =>
+            activity.RunOnUiThread(() =>
             {
+                if (Activity == null)
+                {
+                    return;
+                }
+
+                // The activity keeps this adapter while the fragment lives. OnDestroy clears it.
+                activity.lpeAdapter = adapter;
+
                 ShowPolizaElementos();
             });
 
-            polizaActivity.HideLoadingDialog();
+            activity.HideLoadingDialog();
         }
 
         private void ShowPolizaElementos()
