@@ -483,10 +483,9 @@ namespace VELRENIA
 									   "VELRENIA_ARCHIVOS/DRAFTS").AbsolutePath;
 
 			filename = System.IO.Path.Combine(_dirTemp, registro.IdRutaElementoFormato + ".json");
-			// The drafts directory is created only below API 28. On newer versions GuardarDraft
-			// relies on the directory already existing, and its catch swallows the error when it
-			// does not.
-			if (!Directory.Exists(_dirTemp) && (int)Build.VERSION.SdkInt < 28)
+			// The drafts directory is created here when it does not exist yet, so GuardarDraft
+			// can write into it.
+			if (!Directory.Exists(_dirTemp))
 			{
 				Directory.CreateDirectory(_dirTemp);
 			}
