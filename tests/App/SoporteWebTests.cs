@@ -125,11 +125,11 @@ namespace VELRENIA.Tests.App
 
                     app.Orden("camera " + vigente);
                     app.Orden("click btn_entrada");
-                    string entrada = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity"), 30);
+                    string entrada = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity") && p.Contains("tvNombre  TextView  \"Nombre:"), 30);
                     app.Orden("back");
                     app.Orden("camera " + vencido);
                     app.Orden("click btn_salida");
-                    string salida = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity"), 30);
+                    string salida = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity") && p.Contains("tvNombre  TextView  \"Nombre:"), 30);
 
                     Assert.Contains("tvNombre  TextView  \"Nombre: Ana Ruiz\"", entrada);
                     Assert.Contains("layoutVisita  RelativeLayout  background #28B463", entrada);

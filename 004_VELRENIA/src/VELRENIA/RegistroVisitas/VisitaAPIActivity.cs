@@ -49,13 +49,13 @@ namespace VELRENIA.RegistroVisitas
         private DateTime fechaExpiracion;
         private DateTime fechaRango;
 
-        protected override void OnCreate(Bundle bundle)
+        protected override async void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.VisitasAPI);
             Id = Intent.GetStringExtra("Id");
 
-            fechaInternet = GetDate();
+            fechaInternet = await System.Threading.Tasks.Task.Run(() => GetDate());
             ScreenControl();
 
         }
@@ -91,7 +91,7 @@ namespace VELRENIA.RegistroVisitas
         /// Binds the views, fetches the pass for the scanned Id and fills the screen. Any failure,
         /// including an empty data list, lands in the catch block and shows the invalid-QR message.
         /// </summary>
-        private void ScreenControl()
+        private async void ScreenControl()
         {
             layoutVisita = FindViewById<RelativeLayout>(Resource.Id.layoutVisita);
             linearError = FindViewById<LinearLayout>(Resource.Id.linearError);
@@ -127,12 +127,12 @@ namespace VELRENIA.RegistroVisitas
             r.AutomaticDecompression = DecompressionMethods.GZip;
             try
             {
-                // The request runs synchronously on the UI thread, so the screen stays blocked
-                // until the response arrives.
-                using (HttpWebResponse response = (HttpWebResponse)r.GetResponse())
+                // The request is awaited, so the UI thread is not blocked while the response
+                // arrives.
+                using (HttpWebResponse response = (HttpWebResponse)await r.GetResponseAsync())
                 using (Stream stream = response.GetResponseStream())
                 using (StreamReader sr = new StreamReader(stream))
-                    jsonString = sr.ReadToEnd();  
+                    jsonString = await sr.ReadToEndAsync();  
 
                 var result = JsonConvert.DeserializeObject<Data>(jsonString);
                 // Only the first pass is shown. An empty list throws here and a missing "data"

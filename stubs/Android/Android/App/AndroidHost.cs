@@ -318,6 +318,7 @@ namespace Android.App
         public static int Pump()
         {
             hiloUi = Thread.CurrentThread.ManagedThreadId;
+            if (!(SynchronizationContext.Current is ContextoUi)) SynchronizationContext.SetSynchronizationContext(new ContextoUi());
             int n = 0;
             while (cola.TryDequeue(out Action a))
             {
@@ -325,6 +326,19 @@ namespace Android.App
                 a();
             }
             return n;
+        }
+
+        /// <summary>As on Android's main thread, an await or a BackgroundWorker started there ends on
+        /// the UI loop; until it has, the loop is not idle.</summary>
+        private sealed class ContextoUi : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => AndroidHost.Post(() => d(state));
+
+            public override void OperationStarted() => Interlocked.Increment(ref enSegundoPlano);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref enSegundoPlano);
+
+            public override SynchronizationContext CreateCopy() => this;
         }
 
         /// <summary>True when nothing is queued and no background work runs.</summary>
