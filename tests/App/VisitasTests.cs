@@ -218,7 +218,7 @@ namespace VELRENIA.Tests.App
                 string archivo = Path.Combine(Path.GetDirectoryName(app.BaseDeDatos), "PADS", "lista-precios-farmacia.txt");
                 Assert.StartsWith("Lista de precios - Farmacia San Rafael", File.ReadAllText(archivo));
                 Assert.Contains("WsSincronizacion.ObtieneArchivoEspecifico → OpCode=0", app.BitacoraServidor);
-                Assert.Contains("act=android.intent.action.VIEW dat=file://", app.Orden("click btn_open"));
+                Assert.Contains("act=android.intent.action.VIEW dat=content://brinetec.brinetec.fileprovider/pads/lista-precios-farmacia.txt", app.Orden("click btn_open"));
             }
         }
 

@@ -171,13 +171,13 @@ namespace VELRENIA.RoutingTree.Adapter
                                 Directory.CreateDirectory(pathFileTemp);
                             }
                             var filePathTempOpen = System.IO.Path.Combine(pathFileTemp, nombreArchivoValido);
-                            // An existing temp copy is never overwritten, so a newer download
-                            // under the same name keeps showing the older copy.
-                            if (!File.Exists(filePathTempOpen))
-                            {
-                                File.Copy(filePath, filePathTempOpen);
-                            }
-                            intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(pathFileTemp, nombreArchivoValido)), "image/png");
+                            // The temp copy is overwritten, so a newer download under the same
+                            // name replaces the older copy.
+                            File.Copy(filePath, filePathTempOpen, true);
+                            Android.Net.Uri uriOpen = Build.VERSION.SdkInt >= BuildVersionCodes.N
+                                ? FileProvider.GetUriForFile(context != null ? (Context)context : context2 != null ? (Context)context2 : (Context)context3, AUTHORITY, new Java.IO.File(FilePath, nombreArchivoValido))
+                                : Android.Net.Uri.FromFile(new Java.IO.File(pathFileTemp, nombreArchivoValido));
+                            intent.SetDataAndType(uriOpen, "image/png");
                             intent.SetFlags(ActivityFlags.GrantReadUriPermission);
                             if (context != null)
                             {
@@ -208,10 +208,7 @@ namespace VELRENIA.RoutingTree.Adapter
                             }
                             var filePathTempOpen = System.IO.Path.Combine(pathFileTemp, nombreArchivoValido);
                             Java.IO.File fileTemporal = new Java.IO.File(FilePath, nombreArchivoValido);
-                            if (!File.Exists(filePathTempOpen))
-                            {
-                                File.Copy(filePath, filePathTempOpen);
-                            }
+                            File.Copy(filePath, filePathTempOpen, true);
 							if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                             {
                                 Context providerContext = context != null ? (Context)context : context2 != null ? (Context)context2 : (Context)context3;
