@@ -94,7 +94,7 @@ namespace VELRENIA.RoutingTree.Dialog
             Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
             // Back and outside taps are ignored, so closing can only go through btnCancel. A
             // running download is cancelled before the dialog can be dismissed.
-            Dialog.SetCancelable(false);
+            Cancelable = false;
             v = inflater.Inflate(Resource.Layout.layout_descarga_dialog, null);
             // A cast failure here means the dialog was opened from another activity without an
             // owner constructor.
