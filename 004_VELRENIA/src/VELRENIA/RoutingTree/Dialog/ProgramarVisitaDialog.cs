@@ -81,12 +81,18 @@ namespace VELRENIA.RoutingTree.Dialog
             menuTabActivity = act;
         }
 
+        public ProgramarVisitaDialog()
+        {
+        }
+
         #endregion
 
         #region Eventos Sobre ciclo de vida
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (menuTabActivity == null)
+                menuTabActivity = Activity as MenuTabActivity;
             Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
             Dialog.SetCancelable(true);
             view = inflater.Inflate(Resource.Layout.layout_programar_visita_dialog, null);
@@ -203,15 +209,14 @@ namespace VELRENIA.RoutingTree.Dialog
 
         /// <summary>
         /// Filters the loaded results by Clave or Nombre, ignoring case through ToUpper. When the
-        /// trimmed text is empty, nothing happens, so the list shows the last filtered state
-        /// instead of every result.
+        /// trimmed text is empty, every loaded result is shown again.
         /// </summary>
         void filtro_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
         {
             string txt = (e.Text ?? "").ToString();
             txt = txt.Trim();
             txt = txt.ToUpper();
-            if (txt.Length > 0)
+            if (txt.Length > 0 || empresasDomicilio != null)
             {
                 // The handler is detached before being attached again, so one tap does not open
                 // the dialog several times.
