@@ -56,6 +56,7 @@ namespace VELRENIA.RoutingTree.Dialog
 		WebView browser;
 		string contenido;
 		bool checkInClick;
+		bool fotoFachadaConfirmada;
 		TextView coordenadas;
 		System.Threading.Timer countDown;
 		LinearLayout lay1;
@@ -239,11 +240,14 @@ namespace VELRENIA.RoutingTree.Dialog
 
 			// Fixed-point stops never get a check button, so "CH" is removed before slots are
 			// counted and the remaining buttons shift up one position.
+			VisitBotonesOrden tmpDefault = null;
+			int chIndex = -1;
 			if ((rElemento.Banderas & (int)RutaElementoBanderas.FixedPoint) == (int)RutaElementoBanderas.FixedPoint)
 			{
-				var tmpDefault = botones.orden.Where(z => z.Posicion == "CH").FirstOrDefault();
-				// This removes from the shared cached list, so the removal carries over to later
-				// dialogs using the same cache instance.
+				tmpDefault = botones.orden.Where(z => z.Posicion == "CH").FirstOrDefault();
+				// This removes from the shared cached list; the entry is put back once the slots
+				// are bound so later dialogs still see it.
+				chIndex = botones.orden.IndexOf(tmpDefault);
 				botones.orden.Remove(tmpDefault);
 			}
 
@@ -264,6 +268,10 @@ namespace VELRENIA.RoutingTree.Dialog
 			ProcesaBoton(btn6, total, botones, 5);
 			btn7 = v.FindViewById<Button>(Resource.Id.btnSeptimo);
 			ProcesaBoton(btn7, total, botones, 6);
+			if (chIndex >= 0)
+			{
+				botones.orden.Insert(chIndex, tmpDefault);
+			}
 
 
 			// Must run after the slots are bound, because it reads registrar and cancelar assigned
@@ -551,6 +559,8 @@ namespace VELRENIA.RoutingTree.Dialog
 			// Checks run in order: GPS fix, then geofence, then the optional facade photo prompt
 			// on check-out, then the configured pre-check query, and only then GeneraCheck.
 			bool isCheckIn = false;
+			bool fachadaConfirmada = this.fotoFachadaConfirmada;
+			this.fotoFachadaConfirmada = false;
 
 			if (ValidarGps())
 			{
@@ -577,21 +587,21 @@ namespace VELRENIA.RoutingTree.Dialog
 							EmpresaManager empresamanager = new EmpresaManager(ConnectionStringManager.GetConnectionString());
 							var tieneFoto = empresamanager.HasFoto(empresaId);
 
-							if (!tieneFoto)
+							if (!tieneFoto && !fachadaConfirmada)
 							{
 								var alert = new AlertDialog.Builder(Activity);
 								alert.SetMessage("El cliente actual aun no cuenta foto de fachada, ¿seguro que desea salir?");
 								alert.SetPositiveButton("Sí", (a, b) =>
 								{
-									atx.GeneraCheck(isCheckIn, this.rElemento.Latitud, this.rElemento.Longitud, this.rElemento.Id, this.rElemento.IdTipo, this.rElemento.Agrupador2);
-									this.refeshCheckControl();
+									this.fotoFachadaConfirmada = true;
+									registrar_Click(sender, e);
 								});
 								alert.SetNegativeButton("No", (a, b) => { });
 
 								alert.Show();
-								// The confirmation dialog performs the check itself, so the normal
-								// path must stop here; it also skips the configured pre-check
-								// query.
+								// The confirmation dialog reruns the check with the prompt answered,
+								// so the normal path must stop here; the configured pre-check
+								// query still runs.
 								return;
 							}
 						}
