@@ -18,6 +18,7 @@ using System.Globalization;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
 using Android.Gms.Common;
 using Android.Support.V4.App;
+using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using VELRENIA.UI;
 using Android.Views;
 using VELRENIA.RoutingTree.Adapter;
