@@ -198,10 +198,9 @@ namespace VELRENIA.Rutas.Fragments
             foreach (RutaElementoFormato rutaElementoFormato in rutaElementoAsignado)
             {
                 Formato encuesta = f.Where(z => z.Id == rutaElementoFormato.IdFormato).FirstOrDefault();
-                // A single form missing from DataStore.Instance.Fomatos discards the whole result
-                // and returns an empty list.
+                // A form missing from DataStore.Instance.Fomatos is skipped and the rest are kept.
                 if (encuesta == null)
-                    return new List<CumplimientoRutaElementoFormato>();
+                    continue;
 
                 RegistroDatos data = cumplimiento.Where( p => p.IdRutaElementoFormato == rutaElementoFormato.Id).FirstOrDefault();
 
