@@ -62,6 +62,7 @@ namespace VELRENIA.Rutas.Fragments
             listViewRutaMain.ItemClick += ListViewOnItemClick;
 
             AssignUI();
+            screenControl();
             CreaLista();
             adapter = new RutaMainAdapter(activity, rutaTableItems);
 
@@ -78,7 +79,12 @@ namespace VELRENIA.Rutas.Fragments
         private void ListViewOnItemClick(object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
         {
             // Aquí es donde se obtiene la posición de la lista y se muestra el detalle de los elementos de ruta.
-            int tag = (int)((RouteTableItem)adapter.GetItemAtPosition(itemClickEventArgs.Position)).Tag;
+            int index = itemClickEventArgs.Position - listViewRutaMain.HeaderViewsCount;
+            if (index < 0)
+            {
+                return;
+            }
+            int tag = (int)((RouteTableItem)adapter.GetItemAtPosition(index)).Tag;
             activity.SetCurrentRuta(tag);
 
             activity.OpenRutaElemento();
