@@ -28,6 +28,8 @@ namespace VELRENIA.Rutas
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
+            var contenedor = new FrameLayout(this) { Id = Resource.Id.contenedor };
+            SetContentView(contenedor);
         }
 
         /// <summary>
