@@ -70,7 +70,7 @@ namespace VELRENIA.Task.Adapters
 
             // The HTML description wins when present; tags are stripped, so "<b>Fix</b> pump"
             // shows as "Fix pump".
-            string descipcion = task.DescripcionHTML?? task.Descripcion;
+            string descipcion = task.DescripcionHTML?? task.Descripcion ?? string.Empty;
             Regex reg = new Regex("<[^>]*>");
             descipcion = reg.Replace(descipcion, string.Empty);
 
