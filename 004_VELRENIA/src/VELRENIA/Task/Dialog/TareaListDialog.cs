@@ -224,6 +224,7 @@ namespace VELRENIA.Task.Dialog
         void edtSearch_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
         {
             currentFilter = -1;
+            currentFilterCumplimiento = -1;
             if (tg_empresa != null && tg_propia != null)
             {
                 tg_empresa.Checked = false;
