@@ -114,6 +114,7 @@ namespace VELRENIA.Business
                 IsBusy = true;
                 registro = (Cierre)o;
                 var returnValue = ComenzarEnvio(registro);
+                ErrorReported = false;
                 IsBusy = false;
                 if (returnValue && IsGralBusy == false)
                 {

@@ -168,6 +168,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Evento = (Evento)o;
                 var sendResult = ComenzarEnvio(Evento);
+                this.ErrorReported = false;
 
                 this.IsBusy = false;
 

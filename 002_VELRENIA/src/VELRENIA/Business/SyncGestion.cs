@@ -132,6 +132,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Gestion = (Gestion)o;
                 var sendResult = ComenzarEnvio(Gestion);
+                this.ErrorReported = false;
                 this.IsBusy = false;
                 if (sendResult && !this.IsGralBusy)
                     base.RaiseOnSuccesfulSend();

@@ -144,6 +144,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Parcial = (Parcial)o;
                 var sendResult = ComenzarEnvio(Parcial);
+                this.ErrorReported = false;
 
                 this.IsBusy = false;
 

@@ -144,6 +144,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 task = (Poliza)o;
                 bool sucess = ComenzarEnvio(task);
+                this.ErrorReported = false;
                 this.IsBusy = false;
 
                 // The success event is meant for a single send. It is suppressed if IsGralBusy
