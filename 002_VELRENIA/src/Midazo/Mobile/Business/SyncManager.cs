@@ -1445,10 +1445,10 @@ namespace Midazo.Mobile.Business
 
 
                     bool succeeded = _loadman.UpdateFromServer(parsedData);
-                    // Borrar runs whatever UpdateFromServer returned. The date advances only when
+                    // Borrar runs only when UpdateFromServer succeeded. The date advances only when
                     // both calls succeed; otherwise the same changes are requested from the old
                     // date on the next run.
-                    bool loSuccess = _rutaElementoLocalManager.Borrar();
+                    bool loSuccess = succeeded && _rutaElementoLocalManager.Borrar();
 
                     if (succeeded && loSuccess)
                     {
