@@ -51,7 +51,7 @@ namespace VELRENIA.ItinerariosGuiados.Dialogs
 			Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
 			// Not cancelable, so the only way out is the cancel button, which refuses to close
 			// while a download runs.
-			Dialog.SetCancelable(false);
+			Cancelable = false;
 
 			// Creates the dialog view.
 			v = inflater.Inflate(Resource.Layout.sync_download, null);
