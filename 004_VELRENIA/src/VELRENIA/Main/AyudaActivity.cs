@@ -12,6 +12,7 @@ using Midazo.Mobile.Business.WsEquipo;
 using VELRENIA.Main.Adapters;
 using Midazo.Mobile.Clases;
 using Android.Support.V4.App;
+using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using Android.Content;
 using Android.Content.PM;
 using Android.Support.V4.Widget;

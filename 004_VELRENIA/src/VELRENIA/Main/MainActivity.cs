@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Support.V4.App;
+using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using Midazo.Mobile.Business.Clases.Archivo;
 using VELRENIA.RoutingTree.Dialog;
 
