@@ -336,8 +336,8 @@ namespace VELRENIA
             return cre;
         }
         /// <summary>
-        /// Builds the per-format compliance rows for one element. If any linked format is missing
-        /// from DataStore.Instance.Fomatos, the whole result is an empty list, not a partial one.
+        /// Builds the per-format compliance rows for one element. A linked format missing from
+        /// DataStore.Instance.Fomatos is skipped and the rest are kept.
         /// </summary>
         private static List<CumplimientoRutaElementoFormato> GeneraCumplimiento(RutaElemento rutaElemento, IList<RegistroDatos> cumplimiento)
         {
@@ -349,7 +349,7 @@ namespace VELRENIA
                 var formato = Formatos.Where(z => z.Id == item.IdFormato).FirstOrDefault();
                 if (formato == null)
                 {
-                    return new List<CumplimientoRutaElementoFormato>();
+                    continue;
                 }
 
                 var datos = cumplimiento.Where(p => p.IdRutaElementoFormato == item.Id).FirstOrDefault();
