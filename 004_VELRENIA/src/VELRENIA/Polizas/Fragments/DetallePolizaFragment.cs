@@ -625,6 +625,11 @@ namespace VELRENIA.Polizas.Fragments
             // The search text and the product name are both upper-cased, so matching ignores case.
             // Whitespace around the search text is ignored.
             txt = txt.ToUpper();
+            // The adapter is assigned once loading ends, so typing before that is ignored.
+            if (adapter == null)
+            {
+                return;
+            }
 
             if (txt.Length > 0)
             {
