@@ -98,6 +98,10 @@ namespace VELRENIA
 
         private void buttonRegistrar_Click(object sender, EventArgs e)
         {
+            if (sendGestion)
+            {
+                return;
+            }
             // The rescheduling date is required here too: an empty field fails validation and
             // nothing is stored.
             if (comboMotivos.SelectedItemPosition != -1 && ValidarFormatoFechas())
