@@ -1824,6 +1824,7 @@ namespace VELRENIA
 			{
 				Toast.MakeText(this, GetString(Resource.String.formatonopuedesguardar), ToastLength.Short).Show();
 				progress.Dismiss();
+				_btnNext.Visibility = ViewStates.Visible;
 			}
 		}
 
