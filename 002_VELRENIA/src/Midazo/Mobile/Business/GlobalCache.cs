@@ -12,8 +12,8 @@ namespace Midazo.Mobile.Business
     /// settings read from the config file and from the device parameters, the registered device,
     /// the current user and event, the selections of the route screen and the background workers.
     /// Every member is set by the app; the defaults below are what holds before that.
-    /// GlobalCache.2.cs to .5.cs hold the members whose types are entities, GPS services
-    /// and send workers.
+    /// GlobalCache.Entities.cs, .GpsServices.cs, .SyncWorkers.cs and .TaskLogWorker.cs hold the
+    /// members whose types are entities, GPS services and send workers.
     /// </summary>
     public sealed partial class GlobalCache
     {
