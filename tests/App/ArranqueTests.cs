@@ -4,7 +4,7 @@ using Xunit;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// The start as a new user goes through it (issue 11), driving the host program on a new data
+    /// The start as a new user goes through it, driving the host program on a new data
     /// folder: the launcher to the tabs, registration with the sample key, sync from the menu.
     /// </summary>
     public class ArranqueTests

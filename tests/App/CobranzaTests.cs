@@ -7,7 +7,7 @@ using VELRENIA.Tests.Servicios;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Collections and the working day (issue 13), driven through the host program from the app's
+    /// Collections and the working day, driven through the host program from the app's
     /// start on the sample data after registration and sync: the collections route and an account
     /// (F1), a payment (F2), a non-payment and a rescheduling (F3), the day's events, partials and
     /// closing (F4), and the report of sent and pending records (E4).

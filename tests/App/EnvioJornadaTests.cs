@@ -18,7 +18,7 @@ using Xunit;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// The pending-send tray (job E2) and the start of the working day (job F4), driven through
+    /// The pending-send tray and the start of the working day, driven through
     /// their screens on the sample data downloaded from the stand-in server.
     /// </summary>
     [Collection("BaseLocal")]

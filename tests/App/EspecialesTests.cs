@@ -9,10 +9,10 @@ using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Special formats and guided itineraries (issue 12), driven through the host program on the
+    /// Special formats and guided itineraries, driven through the host program on the
     /// sample data after registration and sync: a special format's items found by key and narrowed
-    /// by category filters from the visit card (job D3), and the guided itineraries from the menu
-    /// with their coloured stop cards, a stop's activities and the on-demand download (job C12).
+    /// by category filters from the visit card, and the guided itineraries from the menu
+    /// with their coloured stop cards, a stop's activities and the on-demand download.
     /// </summary>
     public class EspecialesTests
     {

@@ -8,7 +8,7 @@ using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// The forms (issue 12), driven through the host program after registration and sync on the
+    /// The forms, driven through the host program after registration and sync on the
     /// sample data: a stop's forms from the visit card (C7), the questionnaire of form 1 with its
     /// required, calculated, catalog, date, signature and photo fields, stored and sent (D1, D2, E1),
     /// and the same form answered outside a route from the menu (D4).

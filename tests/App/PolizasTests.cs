@@ -20,7 +20,7 @@ using Xunit;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// The pólizas of a stop (job G1), driven through PolizaActivity as the visit card opens it,
+    /// The pólizas of a stop, driven through PolizaActivity as the visit card opens it,
     /// on the sample data downloaded from the stand-in server: a new póliza, a product added,
     /// then sent, until the server holds it.
     /// </summary>

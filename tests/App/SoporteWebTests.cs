@@ -14,7 +14,7 @@ using ZXing.QrCode;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Support, the web screens and the background pieces (issue 13), driving the host program as a
+    /// Support, the web screens and the background pieces, driving the host program as a
     /// new user does: the connection test and the support backup from the tools tab, the web
     /// reports, NeverLost and visitor-pass tiles of the menu, the clock-change warning and the
     /// crash log.

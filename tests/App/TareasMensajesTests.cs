@@ -6,9 +6,9 @@ using Xunit;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Tasks (job G2) and the message inbox (job G3), driven through the host program from the
-    /// app's start on the sample data, after registration and sync (issue 13); push messages and
-    /// the push token (issue 19).
+    /// Tasks and the message inbox, driven through the host program from the
+    /// app's start on the sample data, after registration and sync; push messages and
+    /// the push token.
     /// </summary>
     public class TareasMensajesTests
     {

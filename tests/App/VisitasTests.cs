@@ -13,7 +13,7 @@ using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Routes and the visit card (issue 12, jobs C1–C5, C8–C10), run in the host from the app's
+    /// Routes and the visit card, run in the host from the app's
     /// start on the sample data after registration and sync: the menu's Itinerarios tile, the
     /// zones, the stops by day, and the card's buttons (check in/out, cancel and reschedule, files,
     /// facade photo, notes, web report), plus a new visit from the menu's Visitas tile.

@@ -15,7 +15,7 @@ using Xunit;
 namespace VELRENIA.Tests.Datos
 {
     /// <summary>
-    /// Collections, the day's cuts, pólizas, tasks and pushed messages (issue 8).
+    /// Collections, the day's cuts, pólizas, tasks and pushed messages.
     /// </summary>
     public class CobranzaPolizasTareasTests : BaseNueva
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace VELRENIA.Tests.Datos
 {
     /// <summary>
-    /// The questionnaire job (issue 7): a format read as the questionnaire reads it, its catalogs,
+    /// The questionnaire job: a format read as the questionnaire reads it, its catalogs,
     /// the preloaded answers and the answered record that sending uploads.
     /// </summary>
     public class FormatosTests : BaseNueva

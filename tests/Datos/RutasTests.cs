@@ -8,7 +8,7 @@ using Xunit;
 namespace VELRENIA.Tests.Datos
 {
     /// <summary>
-    /// The rules the route screens and the route and sync jobs rest on (issue 6).
+    /// The rules the route screens and the route and sync jobs rest on.
     /// </summary>
     public class RutasTests : BaseNueva
     {
