@@ -59,7 +59,7 @@ namespace MonoAndroidApplication1
 
         private void RevisarPermisos()
         {
-            string[] Brquerido = new string[]
+            string[] permisosRequeridos = new string[]
             {
                     Permission.Camera,
                     Permission.WriteExternalStorage,
@@ -73,13 +73,13 @@ namespace MonoAndroidApplication1
 
             string CamaraPermiso = Permission.Camera;
 
-            for (int IndiceRequerido = 0; IndiceRequerido < Brquerido.Length; IndiceRequerido++)
+            for (int IndiceRequerido = 0; IndiceRequerido < permisosRequeridos.Length; IndiceRequerido++)
             {
-                if (CheckCallingOrSelfPermission(Brquerido[IndiceRequerido]) != Android.Content.PM.Permission.Granted)
+                if (CheckCallingOrSelfPermission(permisosRequeridos[IndiceRequerido]) != Android.Content.PM.Permission.Granted)
                 {
                     //En caso de que no este el permiso regresa el nombre de ese permiso 
 
-                    string Permiso = Brquerido[IndiceRequerido];
+                    string Permiso = permisosRequeridos[IndiceRequerido];
 
                     // Strips the prefix so "android.permission.CAMERA" becomes "CAMERA" for the
                     // display-name switch.

@@ -514,7 +514,7 @@ namespace VELRENIA
                     Elementos.Add(elemento);
 
                     reguistroDatos.ValorRespuesta = (int)ValorRespuesta.Si;
-                    reguistroDatos.ValorRespuesta = (int)elementosagrupados.ElementAt(sp.SelectedItemPosition).Id;
+                    reguistroDatos.ValorRespuesta = elementosagrupados.ElementAt(sp.SelectedItemPosition).Id;
                     reguistroDatos.RespuestaCatalogos = Elementos;
                     reguistroDatos.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
                     save = true;
@@ -542,7 +542,7 @@ namespace VELRENIA
                             RegistroArchivo archivo = new RegistroArchivo();
 
                             reguistroDatos.IdFormatoElemento = felemento.Id;
-                            reguistroDatos.ValorRespuesta = 1;
+                            reguistroDatos.ValorRespuesta = (int)ValorRespuesta.Si;
                             archivo.RutaArchivo = filename;
                             archivo.IdTipoImagen = 1;
                             archivo.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);

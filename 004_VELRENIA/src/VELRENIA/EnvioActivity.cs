@@ -143,7 +143,7 @@ namespace VELRENIA
 
             // A missing extra yields -100, which is not General, so the screen falls back to
             // sending the current record.
-            type = (SyncType)Intent.GetIntExtra("syncType", (int)-100);
+            type = (SyncType)Intent.GetIntExtra("syncType", -100);
             servicio = GlobalCache.Instance.SyncRegistroManager;
             // Must be set before CreaLista and the adapter, since both branch on it.
             _IsGeneralSync = type == SyncType.General;         
@@ -307,10 +307,10 @@ namespace VELRENIA
             rd = registroDatos;
             // Format "N" gives 32 hex digits with no hyphens. The folio is the last 10 of them,
             // Substring(22, 10).
-            var ff = registroDatos.UniqueId.ToString("N");
+            var guid = registroDatos.UniqueId.ToString("N");
             // The adapter built in OnCreate still holds the earlier empty folio. This value
             // appears once an event rebuilds the adapter.
-            foliolocal = ff.Substring(ff.Length - 10, 10);
+            foliolocal = guid.Substring(guid.Length - 10, 10);
             CargarFormatosPlantillas();
             // The record is passed as the work item's state, and the send runs off the UI thread.
             ThreadPool.QueueUserWorkItem(servicio.Enviar, registroDatos);

@@ -28,8 +28,8 @@ namespace VELRENIA
     public class EventoFragment : Android.Support.V4.App.Fragment
     {
 		/// <summary>
-		/// Values stored under the "Actividad" preference; the click handlers write the same
-		/// numbers as literals, so they must stay 2, 1 and 0.
+		/// Values stored under the "Actividad" preference; they are stored, so they must stay
+		/// 2, 1 and 0.
 		/// </summary>
 		private const int ACTIVO = 2;
 		private const int PAUSA = 1;
@@ -52,11 +52,11 @@ namespace VELRENIA
             v = inflater.Inflate(Resource.Layout.fragment_evento, container, false);
             activity = (EventActivity)Activity;
 			// Runs after v is inflated, because it looks the buttons up inside v.
-			temporal ();
+			ConfiguraBotones ();
             return v;
         }
 
-		public void temporal ()
+		public void ConfiguraBotones ()
 		{
 			play = v.FindViewById<LinearLayout>(Resource.Id.event_btnPlay);
 			partial = v.FindViewById<LinearLayout>(Resource.Id.event_btnPartial);
@@ -79,10 +79,10 @@ namespace VELRENIA
 			// lost if the process dies before the write lands.
 			ISharedPreferences settings =  PreferenceManager.GetDefaultSharedPreferences (activity);
 			ISharedPreferencesEditor editor = settings.Edit ();
-			editor.PutInt ("Actividad", 0);
+			editor.PutInt ("Actividad", DESACTIVO);
 			editor.Apply ();
 
-			screenButtonControl (0);
+			screenButtonControl (DESACTIVO);
 			screenControl ();
 		}
 
@@ -90,10 +90,10 @@ namespace VELRENIA
 		{
 			ISharedPreferences settings =  PreferenceManager.GetDefaultSharedPreferences (activity);
 			ISharedPreferencesEditor editor = settings.Edit ();
-			editor.PutInt ("Actividad", 1);
+			editor.PutInt ("Actividad", PAUSA);
 			editor.Apply ();
 
-			screenButtonControl (1);
+			screenButtonControl (PAUSA);
 			activity.GenerarEvento (EventoTipo.Pausa);
 			GlobalCache.Instance.CurrentTipoEvento = EventoTipo.Pausa;
 		}
@@ -101,12 +101,12 @@ namespace VELRENIA
 		private void play_Click(object sender, EventArgs e)
 		{
 			ISharedPreferences settings =  PreferenceManager.GetDefaultSharedPreferences (activity);
-			bool enPausa = settings.GetInt ("Actividad", 0) == PAUSA;
+			bool enPausa = settings.GetInt ("Actividad", DESACTIVO) == PAUSA;
 			ISharedPreferencesEditor editor = settings.Edit ();
-			editor.PutInt ("Actividad", 2);
+			editor.PutInt ("Actividad", ACTIVO);
 			editor.Apply ();
 
-			screenButtonControl (2);
+			screenButtonControl (ACTIVO);
 			if (enPausa)
 				activity.GeneraFinPausa ();
 			else
@@ -118,7 +118,7 @@ namespace VELRENIA
 		{
 			ISharedPreferences preferences =  PreferenceManager.GetDefaultSharedPreferences (activity);
 			// With nothing saved yet, the default 0 shows the screen as stopped.
-			screenButtonControl (preferences.GetInt("Actividad", 0));
+			screenButtonControl (preferences.GetInt("Actividad", DESACTIVO));
 		}
 
 		/// <summary>

@@ -159,7 +159,7 @@ namespace VELRENIA
                 _currentRuta.RutaElementos.Select(z => new SeleccionCumplimiento(z.Id, z.MasTarde, z.Gestionado)).ToList();
 
             var jsonCumplimientoUsuario = JsonConvert.SerializeObject(cuentasSelectedCumplimiento);
-            //5. Mandamos llamar nuestro logger
+            //Mandamos llamar nuestro logger
              LogCobranza.CultureInfo = GlobalCache.Instance.Culture;
             LogCobranza.LogMessageToFile(GlobalCache.Instance.AppPath, jsonCumplimientoUsuario);
         }

@@ -1505,22 +1505,22 @@ namespace VELRENIA.Cuestionario.Adapter
         #region CheckBoxesEvents
 
         /// <summary>
-        /// Opens the activity's time dialog (id 1001) for this row. The text view and element are
+        /// Opens the activity's time dialog (QuestionActivity.ID_DIALOG_HORA) for this row. The text view and element are
         /// handed over first so the dialog's callback knows where to write.
         /// </summary>
         void horaTxt_Click(object sender, EventArgs e)
         {
             var senderTextView = sender as TextView;
-            var ji = (int)senderTextView.Tag;
+            var position = (int)senderTextView.Tag;
             Bundle dialogData = new Bundle();
-            var diaplayElemento = items[ji];
-            dialogData.PutInt("Position", ji);
+            var diaplayElemento = items[position];
+            dialogData.PutInt("Position", position);
 
             context.currentTextHora = senderTextView;
             context.currentDisplayElemento = diaplayElemento;
 
 
-            this.context.ShowDialog(1001, dialogData);
+            this.context.ShowDialog(QuestionActivity.ID_DIALOG_HORA, dialogData);
             // Runs after ShowDialog so the dialog instance exists. It starts at the element's
             // stored hour and minute.
             context.timePickerDialog.UpdateTime(diaplayElemento.ValorTiempo.Hour, diaplayElemento.ValorTiempo.Minute);

@@ -34,12 +34,12 @@ namespace VELRENIA.Envio.Cobranza {
         /// </summary>
         public bool DetectNetwork() {
             bool value = false;
-            ConnectivityManager cwjManager = (ConnectivityManager)GetSystemService(Context.ConnectivityService);
+            ConnectivityManager connectivityManager = (ConnectivityManager)GetSystemService(Context.ConnectivityService);
 
-            if(cwjManager.ActiveNetworkInfo != null && cwjManager.ActiveNetworkInfo.IsConnected) {
-                NetworkInfo network = cwjManager.GetNetworkInfo(ConnectivityType.Wifi);
+            if(connectivityManager.ActiveNetworkInfo != null && connectivityManager.ActiveNetworkInfo.IsConnected) {
+                NetworkInfo network = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);
                 value |= network != null && network.GetState() == NetworkInfo.State.Connected;
-                network = cwjManager.GetNetworkInfo(ConnectivityType.Mobile);
+                network = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile);
                 value |= network != null && network.GetState() == NetworkInfo.State.Connected;
             }
 

@@ -38,14 +38,14 @@ namespace VELRENIA.Envio.Cobranza.Fragments
             List<BandejaSteps> values = new List<BandejaSteps>();
             foreach (long itm in Utils.GetLongValues(typeof(BandejaSteps)))
             {
-                BandejaSteps grn = (BandejaSteps)itm;
-                if (grn != BandejaSteps.None)
-                    if ((toSync & grn) == 0)
+                BandejaSteps step = (BandejaSteps)itm;
+                if (step != BandejaSteps.None)
+                    if ((toSync & step) == 0)
                     {
-                        values.Add(grn);
+                        values.Add(step);
                         // Clears the step just taken from the working copy of the mask, so a later
                         // enum value sharing bits with it is tested against the reduced mask.
-                        toSync = toSync & ~grn;
+                        toSync = toSync & ~step;
                     }
             }
             return values;
