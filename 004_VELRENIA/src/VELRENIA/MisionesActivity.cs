@@ -158,7 +158,7 @@ namespace VELRENIA
                                 default:
                                     break;
                             }
-                            var nisied = rutaElementoManager.UpdateProgramacion(newDateprog, this.registro.IdRutaElemento);
+                            rutaElementoManager.UpdateProgramacion(newDateprog, this.registro.IdRutaElemento);
                             // The local database row and the in-memory route both get the new
                             // schedule, so screens reading the current route see it without
                             // reloading; every flagged element with a value writes again, so the

@@ -17,12 +17,12 @@ namespace VELRENIA
 		View v;
         DatePicker date; 
         Button guardar;
-		EditText f;
+		EditText campoFecha;
 		DateTime dt;		
 
 		public RevisionFechaDialogAE(EditText fecha)
 		{
-            this.f = fecha;
+            this.campoFecha = fecha;
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -46,12 +46,12 @@ namespace VELRENIA
             // The time is midnight.
             dt = new DateTime(date.Year, date.Month + 1, date.DayOfMonth, 0, 0, 0);
             // A disabled field is left unchanged, but the dialog still closes.
-            if (f.Enabled)
+            if (campoFecha.Enabled)
             {
                 var format = "yyyy/MM/dd";
                 // Invariant culture keeps '/' literal whatever the device locale is. Example:
                 // 2024/03/05.
-                f.Text = dt.ToString(format, CultureInfo.InvariantCulture);
+                campoFecha.Text = dt.ToString(format, CultureInfo.InvariantCulture);
             }
             Dismiss();
         }

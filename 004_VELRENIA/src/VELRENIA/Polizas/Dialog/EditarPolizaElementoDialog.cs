@@ -916,7 +916,7 @@ namespace VELRENIA.Polizas.Dialog
                     }
 
                     // The Android picker counts months from 0, so March is passed as 2.
-                    DatePickerDialog dpd = new DatePickerDialog(Activity, age, defaultDate.Year, defaultDate.Month - 1, defaultDate.Day);
+                    DatePickerDialog dpd = new DatePickerDialog(Activity, Fecha_DateSet, defaultDate.Year, defaultDate.Month - 1, defaultDate.Day);
                     dpd.Show();
                 }
             }
@@ -934,7 +934,7 @@ namespace VELRENIA.Polizas.Dialog
                 }
             }
 
-            void age(object obj, DatePickerDialog.DateSetEventArgs args)
+            void Fecha_DateSet(object obj, DatePickerDialog.DateSetEventArgs args)
             {
                 // Written as yyyy-MM-dd, the same form Btn_Click parses back when the picker
                 // reopens.

@@ -75,18 +75,18 @@ namespace VELRENIA.RoutingTree.Adapter
             // Load the data into each control
             // In this case take the childPosition 
 
-            TextView tr1 = view.FindViewById(Resource.Id.ListItemSubHeading) as TextView;
-            tr1.SetText(listObject.SubHeading.ToString(), TextView.BufferType.Normal);
-            TextView tr2 = view.FindViewById(Resource.Id.ListItemHeading) as TextView;
-            tr2.SetText(listObject.Heading.ToString(), TextView.BufferType.Normal);
-            TextView tr3 = view.FindViewById(Resource.Id.ListItemDomicilio) as TextView;
-            tr3.SetText(listObject.Domicilio.ToString(), TextView.BufferType.Normal);
-            TextView tr4 = view.FindViewById(Resource.Id.ListItemReferencia) as TextView;
-            tr4.SetText(listObject.Referencia.ToString(), TextView.BufferType.Normal);
+            TextView txtSubHeading = view.FindViewById(Resource.Id.ListItemSubHeading) as TextView;
+            txtSubHeading.SetText(listObject.SubHeading.ToString(), TextView.BufferType.Normal);
+            TextView txtHeading = view.FindViewById(Resource.Id.ListItemHeading) as TextView;
+            txtHeading.SetText(listObject.Heading.ToString(), TextView.BufferType.Normal);
+            TextView txtDomicilio = view.FindViewById(Resource.Id.ListItemDomicilio) as TextView;
+            txtDomicilio.SetText(listObject.Domicilio.ToString(), TextView.BufferType.Normal);
+            TextView txtReferencia = view.FindViewById(Resource.Id.ListItemReferencia) as TextView;
+            txtReferencia.SetText(listObject.Referencia.ToString(), TextView.BufferType.Normal);
             // Referencia is filled in but always hidden.
-            tr4.Visibility = ViewStates.Gone;
-            TextView tr5 = view.FindViewById(Resource.Id.ListItemObservaciones) as TextView;
-            tr5.SetText(listObject.Observaciones.ToString(), TextView.BufferType.Normal);
+            txtReferencia.Visibility = ViewStates.Gone;
+            TextView txtObservaciones = view.FindViewById(Resource.Id.ListItemObservaciones) as TextView;
+            txtObservaciones.SetText(listObject.Observaciones.ToString(), TextView.BufferType.Normal);
 
             ImageView iv = view.FindViewById<ImageView>(Resource.Id.imageView2);
             // The check mark shows only when both the element id and its type match the cached
@@ -97,11 +97,11 @@ namespace VELRENIA.RoutingTree.Adapter
                 iv.Visibility = ViewStates.Gone;
 
             view.SetBackgroundColor(listObject.colorCumplimientoView);
-            tr1.SetTextColor(listObject.colorCumplimientoText);
-            tr2.SetTextColor(listObject.colorCumplimientoText);
-            tr3.SetTextColor(listObject.colorCumplimientoText);
-            tr4.SetTextColor(listObject.colorCumplimientoText);
-            tr5.SetTextColor(listObject.colorCumplimientoText);
+            txtSubHeading.SetTextColor(listObject.colorCumplimientoText);
+            txtHeading.SetTextColor(listObject.colorCumplimientoText);
+            txtDomicilio.SetTextColor(listObject.colorCumplimientoText);
+            txtReferencia.SetTextColor(listObject.colorCumplimientoText);
+            txtObservaciones.SetTextColor(listObject.colorCumplimientoText);
             // Tag must convert to an int here; a value that does not convert throws while the row
             // is being drawn.
             view.Tag = Convert.ToInt32(listObject.Tag);

@@ -83,12 +83,12 @@ namespace VELRENIA.RoutingTree.Dialog
 
         private void Invalida()
         {
-            if (this.act != null) mp(); else mq();
+            if (this.act != null) AvisaFechaInvalidaMenu(); else AvisaFechaInvalidaRuta();
         }
 
         private void YaProgramada()
         {
-            if (this.act != null) mn(); else mo();
+            if (this.act != null) AvisaYaProgramadaMenu(); else AvisaYaProgramadaRuta();
         }
 
         /// <summary>

@@ -814,25 +814,25 @@ namespace VELRENIA.RoutingTree.Dialog
 		}
 
 		/// <summary>
-		/// mn and mp report through the MenuTabActivity host, mo and mq through the
+		/// AvisaYaProgramadaMenu and AvisaFechaInvalidaMenu report through the MenuTabActivity host, AvisaYaProgramadaRuta and AvisaFechaInvalidaRuta through the
 		/// RoutingTreeActivity host; each is meant for the dialog built with the matching
 		/// constructor, since the other host field stays null.
 		/// </summary>
-		private void mn()
+		private void AvisaYaProgramadaMenu()
 		{
 			Toast.MakeText(this.act, "Visita ya programada.", ToastLength.Short).Show();
 		}
-		private void mo()
+		private void AvisaYaProgramadaRuta()
 		{
 			Toast.MakeText(this.act2, "Visita ya programada.", ToastLength.Short).Show();
 		}
 
-		private void mp()
+		private void AvisaFechaInvalidaMenu()
 		{
 			Toast.MakeText(this.act, "Fecha de programación invalida o fuera del periodo.", ToastLength.Short).Show();
 		}
 
-		private void mq()
+		private void AvisaFechaInvalidaRuta()
 		{
 			Toast.MakeText(this.act2, "Fecha de programación invalida o fuera del periodo.", ToastLength.Short).Show();
 		}

@@ -350,8 +350,8 @@ namespace VELRENIA.Task.Dialog
                     var task = (TareaLocal)tarea.task;
                     if (task.IdServer == -1)
                     {
-                        var task1 = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
-                        task = task1.Load(task.Id);
+                        var managerTareaLocal = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
+                        task = managerTareaLocal.Load(task.Id);
                     }
                     idTask = task.IdServer;
                     break;

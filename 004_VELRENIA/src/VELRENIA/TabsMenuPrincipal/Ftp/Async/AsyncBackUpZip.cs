@@ -15,7 +15,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
     /// </summary>
     public class AsyncBackUpZip : AsyncTask
     {
-        private const String GATITO = "ZIP_PASSWORD_PLACEHOLDER";
+        private const String ZIP_PASSWORD = "ZIP_PASSWORD_PLACEHOLDER";
         private Context ownContext;
         private FtpResponses channelOut;
         private string mensaje;
@@ -129,7 +129,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
 
                 using (ZipFile zip = new ZipFile())
                 {
-                    zip.Password = GATITO;
+                    zip.Password = ZIP_PASSWORD;
                     zip.StatusMessageTextWriter = Console.Out;
 
                     // Each folder is added only if it exists; missing ones are skipped, and a zip
