@@ -40,10 +40,10 @@ namespace VELRENIA.Business
 
         public SyncCierre(string url, string appPath)
         {
-            fd = url;
-            ff = appPath;
+            _urlServicio = url;
+            _carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _manager = new CierreManager(ConnectionStringManager.GetConnectionString());
         }
 

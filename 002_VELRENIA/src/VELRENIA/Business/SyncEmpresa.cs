@@ -27,15 +27,15 @@ namespace VELRENIA.Business
         private string appPath = string.Empty;
 
         /// <summary>
-        /// The url is kept in the base field fd and applied to the service proxy. Local data uses
+        /// The url is kept in the base field _urlServicio and applied to the service proxy. Local data uses
         /// the app-wide connection string.
         /// </summary>
         public SyncEmpresa(string url, string appPath)
         {
-            fd = url;
+            _urlServicio = url;
             this.appPath = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             empresaManager = new EmpresaManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 

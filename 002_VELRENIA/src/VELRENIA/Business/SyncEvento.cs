@@ -37,10 +37,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncEvento(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._registroManager = new EventoManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 

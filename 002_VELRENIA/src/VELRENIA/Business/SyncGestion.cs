@@ -53,10 +53,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncGestion(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._gestionManager = new GestionManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
         ~SyncGestion()
@@ -273,7 +273,7 @@ namespace VELRENIA.Business
                 sendResult = true;
                 foreach (var archivo in archivosAEnviar)
                 {
-                    string filePath = Path.Combine(this.ff, archivo.RutaArchivo);
+                    string filePath = Path.Combine(this._carpetaApp, archivo.RutaArchivo);
 
                     // A file missing from disk can never be uploaded, so it is marked sent and
                     // skipped instead of staying pending.

@@ -38,10 +38,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncParcial(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._registroManager = new ParcialManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 

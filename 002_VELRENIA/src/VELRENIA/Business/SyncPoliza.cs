@@ -33,10 +33,10 @@ namespace VELRENIA.Business
 
         public SyncPoliza(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _PolizaManager = new PolizaManager(ConnectionStringManager.GetConnectionString());
             _PolizaElementoManager = new PolizaElementoManager(ConnectionStringManager.GetConnectionString());
         }

@@ -28,10 +28,10 @@ namespace VELRENIA.Business
 
         public SyncRutaElemento(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _registroManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoFormatoManager = new RutaElementoFormatoLocalManager(ConnectionStringManager.GetConnectionString());
         }

@@ -33,10 +33,10 @@ namespace VELRENIA.Business
 
         public SyncTarea(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _TareaManager = new TareaManager(ConnectionStringManager.GetConnectionString());
             _TareaLocalManager = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
             _gpsManager = new RegistroGpsManager(ConnectionStringManager.GetConnectionString());

@@ -31,10 +31,10 @@ namespace VELRENIA.Business
 
         public SyncTareaLog(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _TareaLogManager = new TareaLogManager(ConnectionStringManager.GetConnectionString());
             _TareaLocalManager = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
             _gpsManager = new RegistroGpsManager(ConnectionStringManager.GetConnectionString());
@@ -313,7 +313,7 @@ namespace VELRENIA.Business
             {
                 foreach (var archivo in archivosAEnviar)
                 {
-                    string filePath = Path.Combine(this.ff, archivo.RutaArchivo);
+                    string filePath = Path.Combine(this._carpetaApp, archivo.RutaArchivo);
                     if (!File.Exists(filePath))
                     {
                         dbMngr.UpdateEstatus(archivo.Id);

@@ -415,7 +415,7 @@ namespace VELRENIA.Clases
 			// Throws if paginas is empty. SetInicio guards this case, but Next and Back rely on
 			// CanNext and CanBack.
 			int pagina = this.paginas[idxPagina];
-			List<FormatoElemento> foo = elementos.Where (z => z.GrupoDisplay==pagina && z.FormatoElementoEstatus==FormatoElementoEstatus.Activa).OrderBy(p=>p.Orden).ToList();
+			List<FormatoElemento> elementosPagina = elementos.Where (z => z.GrupoDisplay==pagina && z.FormatoElementoEstatus==FormatoElementoEstatus.Activa).OrderBy(p=>p.Orden).ToList();
 			// With a nonzero formId, each question whose label differs from the database copy is
 			// replaced by that database object. The replacement goes into the returned list only,
 			// not into elementos, so status and answers on the replaced object are the database
@@ -424,25 +424,25 @@ namespace VELRENIA.Clases
 				var formManager = new FormatoElementoManager (ConnectionStringManager.GetConnectionString ());
 				var etiquetasBD = formManager.LoadByFormatoId (formId);
 				//Seccion de detección de cambio de etiqueta.
-				var etiquetasqueva = etiquetasBD.Where (formOb => foo.Any (formTerm => formOb.Id == formTerm.Id)).ToList ();
+				var etiquetasqueva = etiquetasBD.Where (formOb => elementosPagina.Any (formTerm => formOb.Id == formTerm.Id)).ToList ();
 				Console.WriteLine (etiquetasqueva);
 
-				for (int i = 0; i < foo.Count; i++) {
+				for (int i = 0; i < elementosPagina.Count; i++) {
 
-					var etiquetaNueva = etiquetasqueva.Where (z => z.Id == foo [i].Id).FirstOrDefault ();
+					var etiquetaNueva = etiquetasqueva.Where (z => z.Id == elementosPagina [i].Id).FirstOrDefault ();
 
-					if (!etiquetaNueva.Etiqueta.Equals (foo [i].Etiqueta)) {
-						foo [i] = etiquetaNueva;
+					if (!etiquetaNueva.Etiqueta.Equals (elementosPagina [i].Etiqueta)) {
+						elementosPagina [i] = etiquetaNueva;
 					}
 				}
 
 
 			}
-			return foo;
+			return elementosPagina;
 
 		}
 		private List<int> GetKeys(List<FormatoElemento> elementos){
-			var query = elementos.OrderBy (foo => foo.IdAgrupacionCaptura);
+			var query = elementos.OrderBy (z => z.IdAgrupacionCaptura);
 			var ids = new List<int> ();
 			var idbuffer = -1;
 			foreach (var e in query) {

@@ -31,10 +31,10 @@ namespace Midazo.Mobile.Business
         WsEquipo.WsEquipo webservice;
         public EquipoRegistroManager(string url)
         {
-            // fd and timeOut come from SyncBase.
-            fd = url;
+            // _urlServicio and timeOut come from SyncBase.
+            _urlServicio = url;
             webservice = new WsEquipo.WsEquipo();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
         }
 
         public DeviceInfo DeviceInfo

@@ -9,7 +9,7 @@ namespace Midazo.Mobile.Business
 {
 	public abstract class SyncBase : IDisposable
 	{
-		protected string ff = string.Empty;
+		protected string _carpetaApp = string.Empty;
 
 		public delegate void ColorChanged(int color, int idRutaElemento);
 
@@ -32,7 +32,7 @@ namespace Midazo.Mobile.Business
 		private Enums.ImagesSyncType _ImagesSyncFlags;
 		private Guid _deviceId = Guid.Empty;
 		private bool errorReported;
-		protected string fd = string.Empty;
+		protected string _urlServicio = string.Empty;
 		protected const int INT_BASETIMEOUT = 1000;
 		private bool isBusy;
 		private bool isGralBusy;
@@ -145,11 +145,11 @@ namespace Midazo.Mobile.Business
 		{
 			get
 			{
-				return this.fd;
+				return this._urlServicio;
 			}
 			set
 			{
-				this.fd = value;
+				this._urlServicio = value;
 			}
 		}
 

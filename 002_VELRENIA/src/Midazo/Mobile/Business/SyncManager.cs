@@ -1419,12 +1419,12 @@ namespace Midazo.Mobile.Business
                     // Their EstatusCumplimiento replaces the server value on the element whose Id
                     // equals IdServer. This loop must run before the next one, which only fills
                     // values still at zero.
-                    foreach (RutaElementoLocal axrdl in localDetallesModify)
+                    foreach (RutaElementoLocal elementoLocal in localDetallesModify)
                     {
-                        RutaElemento oRutaElemento = parsedData.Where(z => z.Id == axrdl.IdServer).FirstOrDefault();
+                        RutaElemento oRutaElemento = parsedData.Where(z => z.Id == elementoLocal.IdServer).FirstOrDefault();
                         if (oRutaElemento != null)
                         {
-                            oRutaElemento.EstatusCumplimiento = axrdl.EstatusCumplimiento;
+                            oRutaElemento.EstatusCumplimiento = elementoLocal.EstatusCumplimiento;
                         }
                     }
 
@@ -2696,15 +2696,15 @@ namespace Midazo.Mobile.Business
                 // StartSyncDinamico before any table is synced.
                 try
                 {
-                    foreach (FirebaseToken _xrg in _tokenpendientes)
+                    foreach (FirebaseToken token in _tokenpendientes)
                     {
-                        OperationParameterInfoStructOfBoolean dataServer = webserviceDatos.GuardaSesionPushMensaje(GlobalCache.Instance.DeviceId.ToString(), _xrg.FireToken, _xrg.FireRegID, _xrg.Fecha);
+                        OperationParameterInfoStructOfBoolean dataServer = webserviceDatos.GuardaSesionPushMensaje(GlobalCache.Instance.DeviceId.ToString(), token.FireToken, token.FireRegID, token.Fecha);
 
                         if (dataServer != null && dataServer.OpCode == (int)Midazo.WMobile.Estado.OK)
                         {
                             statusCadena = "Subido con exito";
                             messageServer = dataServer.Message;
-                            _fgtmn.UpdateEstatus(_xrg.Id, 1);
+                            _fgtmn.UpdateEstatus(token.Id, 1);
                             // The cached token is cleared after a successful upload, so this whole
                             // method does nothing on later runs until a new token is placed in
                             // GlobalCache.

@@ -26,9 +26,9 @@ namespace Midazo.Mobile.Business
         /// </summary>
         public SyncMensajesManager(string url)
         {
-            this.fd = url;
-            if (webservice != null && !String.IsNullOrEmpty(fd))
-                webservice.Url = this.fd;
+            this._urlServicio = url;
+            if (webservice != null && !String.IsNullOrEmpty(_urlServicio))
+                webservice.Url = this._urlServicio;
         }
 
         #region IDisposable Members

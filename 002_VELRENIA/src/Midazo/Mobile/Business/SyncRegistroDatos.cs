@@ -57,10 +57,10 @@ namespace Midazo.Mobile.Business
         /// </summary>
         public SyncRegistroDatos(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos.WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             _registroManager = new RegistroDatosManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoLocalManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoFormatoLocalManager = new RutaElementoFormatoLocalManager(ConnectionStringManager.GetConnectionString());
@@ -523,7 +523,7 @@ namespace Midazo.Mobile.Business
                 ret = true;
                 foreach (var archivo in archivos)
                 {
-                    filePath = Path.Combine(ff, archivo.RutaArchivo);
+                    filePath = Path.Combine(_carpetaApp, archivo.RutaArchivo);
                     if (!File.Exists(filePath))
                     {
                         mgRegistroArchivo.UpdateEstatus(archivo.Id);

@@ -13,8 +13,8 @@ namespace Midazo.Mobile.Business
 		public SyncSchedule(string url)
 		{
 			webservice = new WsDatos.WsDatos();
-			this.fd = url;
-			webservice.Url = fd;
+			this._urlServicio = url;
+			webservice.Url = _urlServicio;
 		}
 
 		private void TimeoutHandler (object obj)
@@ -27,7 +27,7 @@ namespace Midazo.Mobile.Business
 
 		public bool ActualizaEnServidor(List<RutaElemento> listadoAGuardar)
 		{
-			bool estitulado = false;
+			bool actualizado = false;
 			try
 			{
 				RutaElementoSimpleStruct[] conversor = WsDatosEstructuraManager.Convertir(listadoAGuardar);
@@ -40,11 +40,11 @@ namespace Midazo.Mobile.Business
 				// Only OpCode 0 counts as accepted; a null response is a failure.
 				if (response != null && response.OpCode == 0)
 				{
-					estitulado = true;
+					actualizado = true;
 				}
 				else
 				{
-					estitulado = false;
+					actualizado = false;
 				}
 			}
 			catch (Exception)
@@ -52,9 +52,9 @@ namespace Midazo.Mobile.Business
 				// If Convertir throws, timer is not yet created here on the first call, so this
 				// line can throw instead of returning false.
 				timer.Dispose();
-				estitulado = false;
+				actualizado = false;
 			}
-			return estitulado;
+			return actualizado;
 		}
 	}
 }
