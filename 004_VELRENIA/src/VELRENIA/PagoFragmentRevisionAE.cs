@@ -159,7 +159,7 @@ namespace VELRENIA
                 // Indexes the local items list by spinner position, which holds only because the
                 // adapter was built on that same list in the same order.
                 Item temp = items[e.Position];
-                switch ((int)(temp.Value))
+                switch (temp.Value)
                 {
                     case (int)TipoRevision.Sello:
                     case (int)TipoRevision.Firma:

@@ -1870,7 +1870,7 @@ namespace VELRENIA
 				}
 
 				// Lo agrega a la lista del adapter
-				adapter.AddArchivos((RegistroArchivo)artusItem);
+				adapter.AddArchivos(artusItem);
 
 				// Asks the media scanner to index the new photo so it appears in the gallery.
 				var mediaScanIntent = new Intent("android.intent.action.MEDIA_SCANNER_SCAN_FILE");
@@ -1933,7 +1933,7 @@ namespace VELRENIA
 
 				currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 				// Lo agrega a la lista de archivos
-				adapter.AddArchivos((RegistroArchivo)artu);
+				adapter.AddArchivos(artu);
 			}
 			else if (requestCode == ReceiveStringOCRRequestedCode && resultCode != Result.Canceled)
 			{
@@ -2157,7 +2157,7 @@ namespace VELRENIA
 			artusItem.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
 			currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 
-			adapter.AddArchivos((RegistroArchivo)artusItem);
+			adapter.AddArchivos(artusItem);
 		}
 
 		/// <summary>
@@ -2221,7 +2221,7 @@ namespace VELRENIA
 				currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 
 				// Lo agrega a la lista del adapter
-				adapter.AddArchivos((RegistroArchivo)artusItem);
+				adapter.AddArchivos(artusItem);
 			}
 		}
 

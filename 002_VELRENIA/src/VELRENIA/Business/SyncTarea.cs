@@ -110,9 +110,9 @@ namespace VELRENIA.Business
             // from local storage.
             task = _TareaLocalManager.Load(task.Id);
             task.RegistroGps = _gpsManager.Load(task.IdRegistroGps);
-            // The cast through object always compiles, but it throws InvalidCastException at run
-            // time if the loaded instance is not a TareaLocal.
-            TaskStruct datos = WsDatosEstructuraManager.Convertir((TareaLocal)(object)task);
+            // The cast throws InvalidCastException at run time if the loaded instance is not a
+            // TareaLocal.
+            TaskStruct datos = WsDatosEstructuraManager.Convertir((TareaLocal)task);
             string telefono = datos.IdUniqueDevice.ToString();
             this.RaiseOnProgressReported(Midazo.Mobile.Business.EstadoEnvio.LoadData, Midazo.WMobile.Estado.Ok);
 

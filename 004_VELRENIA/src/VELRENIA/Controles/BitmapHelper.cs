@@ -10,12 +10,11 @@ namespace VELRENIA.Controles
         {
             // The smaller of the two ratios makes both sides fit: 4000x3000 with maxImageSize 1000
             // gives ratio 0.25 and a 1000x750 result.
-            float ratio = Math.Min((float)maxImageSize / realImage.Width, (float)maxImageSize / realImage.Height);
+            float ratio = Math.Min(maxImageSize / realImage.Width, maxImageSize / realImage.Height);
             // An image already smaller than maxImageSize gets a ratio above 1 and is enlarged.
-            int width = (int)Math.Round((float)ratio * realImage.Width);
-            int height = (int)Math.Round((float)ratio * realImage.Height);
-            Bitmap newBitmap = Bitmap.CreateScaledBitmap(realImage, width, height, filter);
-            return newBitmap;
+            int width = (int)Math.Round(ratio * realImage.Width);
+            int height = (int)Math.Round(ratio * realImage.Height);
+            return Bitmap.CreateScaledBitmap(realImage, width, height, filter);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace VELRENIA.Mensaje
             // would reopen it, which is why this path calls Finish after starting it.
             if (actividades.Count == 1)
             {
-                ActividadesItem item = (ActividadesItem)actividades[0];
+                ActividadesItem item = actividades[0];
 
                 // The previous record is published to the DataStore before the form switch, and is
                 // replaced further down once the new record exists.
@@ -111,7 +111,7 @@ namespace VELRENIA.Mensaje
                 //Debemos inicializar un registro de datos para ser actualizado
                 registro = new RegistroDatos
                 {
-                    IdRutaElementoFormato = DataStore.Instance.RutaElemento.GetRutaElementoFormato((int)DataStore.Instance.CurrentFormato.Id),
+                    IdRutaElementoFormato = DataStore.Instance.RutaElemento.GetRutaElementoFormato(DataStore.Instance.CurrentFormato.Id),
                     IdRutaElemento = DataStore.Instance.RutaElemento.Id,
                     RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado),
                     FechaCreacion = DateTime.Now,
@@ -234,7 +234,7 @@ namespace VELRENIA.Mensaje
             //Debemos inicializar un registro de datos para ser actualizado
             registro = new RegistroDatos
             {
-                IdRutaElementoFormato = DataStore.Instance.RutaElemento.GetRutaElementoFormato((int)DataStore.Instance.CurrentFormato.Id),
+                IdRutaElementoFormato = DataStore.Instance.RutaElemento.GetRutaElementoFormato(DataStore.Instance.CurrentFormato.Id),
                 IdRutaElemento = DataStore.Instance.RutaElemento.Id,
                 RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado),
                 FechaCreacion = DateTime.Now,

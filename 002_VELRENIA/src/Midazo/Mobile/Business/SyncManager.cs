@@ -527,11 +527,11 @@ namespace Midazo.Mobile.Business
 
             // totCat counts every listed value, including ones not requested in enum2, so the
             // counter can finish below totCat.
-            this.totCat = ((ICollection<TablaEnum>)values).Count;
+            this.totCat = values.Count;
             // The push token is sent before the first stop check, so it goes out even when a stop
             // was already requested.
             EnviaFirebaseToken();
-            foreach (TablaEnum p in (IEnumerable<TablaEnum>)values)
+            foreach (TablaEnum p in values)
             {
                 // The stop flag is read only between tables, so a table already under way always
                 // finishes. The flag is cleared when honoured so the next run is not stopped at

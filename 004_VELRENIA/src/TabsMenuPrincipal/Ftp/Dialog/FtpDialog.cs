@@ -64,12 +64,12 @@ namespace TabsMenuPrincipal.Ftp.Dialog
         {
             if (GlobalCache.Instance.DeviceId != System.Guid.Empty)
             {
-                AsyncBackUpZip asyncBackUpZip = new AsyncBackUpZip((Activity)currentActivity, passport, this);
+                AsyncBackUpZip asyncBackUpZip = new AsyncBackUpZip(currentActivity, passport, this);
                 asyncBackUpZip.Execute();
             }
             else
             {
-                Toast.MakeText((Activity)currentActivity, "Favor de Registrar el equipo", ToastLength.Short).Show();
+                Toast.MakeText(currentActivity, "Favor de Registrar el equipo", ToastLength.Short).Show();
                 this.Dismiss();
             }
         }
@@ -208,7 +208,7 @@ namespace TabsMenuPrincipal.Ftp.Dialog
                 globalState.Visibility = ViewStates.Invisible;
 
                 btnFinish.Enabled = true;
-                Toast.MakeText((Activity)currentActivity, mensaje, ToastLength.Short).Show();
+                Toast.MakeText(currentActivity, mensaje, ToastLength.Short).Show();
             }
         }
 
@@ -246,7 +246,7 @@ namespace TabsMenuPrincipal.Ftp.Dialog
         public bool DetectWifiNetwork()
         {
             bool conectado = false;
-            ConnectivityManager connectivityManager = (ConnectivityManager)((Activity)currentActivity).GetSystemService(Context.ConnectivityService);
+            ConnectivityManager connectivityManager = (ConnectivityManager)currentActivity.GetSystemService(Context.ConnectivityService);
             var activeConnection = connectivityManager.ActiveNetworkInfo;
             if ((activeConnection != null) && activeConnection.IsConnected)
             {

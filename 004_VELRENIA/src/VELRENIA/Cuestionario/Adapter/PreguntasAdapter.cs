@@ -263,8 +263,8 @@ namespace VELRENIA.Cuestionario.Adapter
                 case TipoCampo.TextoObli:
                 case TipoCampo.TextoObliVacio:
                     {
-                        TextView labelTexto = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText edit = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelTexto = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText edit = v.FindViewById<EditText>(Resource.Id.editTextText);
                         // The row position in Tag is how control_AfterTextChangedString and
                         // chk_CheckedChangeString locate the element.
                         edit.Tag = position;
@@ -285,7 +285,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         edit.AfterTextChanged += control_AfterTextChangedString;
 
-                        CheckBox chkTexto = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkTexto = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTexto.Tag = edit;
 
                         chkTexto.CheckedChange += chk_CheckedChangeString;
@@ -296,8 +296,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.TextoVacio:
                     {
-                        TextView labelTextoVacio = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editVacio = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelTextoVacio = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editVacio = v.FindViewById<EditText>(Resource.Id.editTextText);
                         editVacio.Tag = position;
                         labelTextoVacio.Text = items[position].Nombre;
                         // The "Vacio" text type always counts as answered, even when empty, so it
@@ -309,7 +309,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         editVacio.AfterTextChanged += control_AfterTextVacioChangedString;
 
-                        CheckBox chkTextoVacio = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkTextoVacio = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTextoVacio.Tag = editVacio;
 
                         chkTextoVacio.CheckedChange += chk_CheckedChangeStringVacio;
@@ -318,9 +318,9 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.BusquedaConFiltrado:
                     {
-                        TextView labelQR = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        Button btnQR = (Button)v.FindViewById<Button>(Resource.Id.buttonTextoQR);
-                        EditText controlQR = (EditText)v.FindViewById<EditText>(Resource.Id.editTextTextQR);
+                        TextView labelQR = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        Button btnQR = v.FindViewById<Button>(Resource.Id.buttonTextoQR);
+                        EditText controlQR = v.FindViewById<EditText>(Resource.Id.editTextTextQR);
                         // This row keeps its position in ContentDescription because Tag holds the
                         // CatalogoAutoRellenado helper. buscar_Click and
                         // chk_CheckedChangeAutoRellenado parse it back.
@@ -344,7 +344,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         btnQR.Click += buscar_Click;
 
-                        CheckBox chkQR = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkQR = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkQR.Tag = controlQR;
 
                         chkQR.CheckedChange += chk_CheckedChangeAutoRellenado;
@@ -355,8 +355,8 @@ namespace VELRENIA.Cuestionario.Adapter
                 case TipoCampo.Decimal:
                 case TipoCampo.DecimalObliVacio:
                     {
-                        TextView labelNumero = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editNumber = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelNumero = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editNumber = v.FindViewById<EditText>(Resource.Id.editTextText);
                         // Numeric keyboard with a decimal point. This changes only the keyboard;
                         // control_AfterTextChangedDecimal parses the text.
                         editNumber.InputType = Android.Text.InputTypes.ClassNumber | Android.Text.InputTypes.NumberFlagDecimal;
@@ -376,7 +376,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         editNumber.AfterTextChanged += control_AfterTextChangedDecimal;
 
-                        CheckBox chkNumero = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkNumero = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkNumero.Tag = editNumber;
 
                         chkNumero.CheckedChange += chk_CheckedChangeDecimal;
@@ -387,8 +387,8 @@ namespace VELRENIA.Cuestionario.Adapter
                 // is normalised to that state on bind.
                 case TipoCampo.DecimalVacio:
                     {
-                        TextView labelNumeroVacio = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editNumberVacio = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelNumeroVacio = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editNumberVacio = v.FindViewById<EditText>(Resource.Id.editTextText);
                         editNumberVacio.InputType = Android.Text.InputTypes.ClassNumber | Android.Text.InputTypes.NumberFlagDecimal;
                         editNumberVacio.Hint = String.Empty;
 
@@ -411,7 +411,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         editNumberVacio.AfterTextChanged += control_AfterTextChangedDecimalVacio;
 
 
-                        CheckBox chkNumeroVacio = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkNumeroVacio = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkNumeroVacio.Tag = editNumberVacio;
 
                         // This type is wired to the same checkbox handler as Decimal, which sets
@@ -422,8 +422,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Catalogo:
                     {
-                        TextView labelCatalogo = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        Spinner editCatalogo = (Spinner)v.FindViewById<Spinner>(Resource.Id.editTextText);
+                        TextView labelCatalogo = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        Spinner editCatalogo = v.FindViewById<Spinner>(Resource.Id.editTextText);
                         editCatalogo.Tag = position;
                         labelCatalogo.Text = items[position].Nombre;
 
@@ -445,7 +445,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         editCatalogo.ItemSelected += combo_ItemSelected;
 
-                        CheckBox chkCatalogo = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkCatalogo = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkCatalogo.Tag = editCatalogo;
 
                         chkCatalogo.CheckedChange += chk_CheckedChangeCatalogo;
@@ -455,14 +455,14 @@ namespace VELRENIA.Cuestionario.Adapter
                 case TipoCampo.SiNo:
                 case TipoCampo.SiNoObli:
                     {
-                        TextView labelSiNo = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        RadioGroup editSiNo = (RadioGroup)v.FindViewById<RadioGroup>(Resource.Id.editTextText);
-                        RadioButton rad1 = (RadioButton)v.FindViewById<RadioButton>(Resource.Id.radioButtonSI);
+                        TextView labelSiNo = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        RadioGroup editSiNo = v.FindViewById<RadioGroup>(Resource.Id.editTextText);
+                        RadioButton rad1 = v.FindViewById<RadioButton>(Resource.Id.radioButtonSI);
                         // The tags 1 and 0 are cast to ValorRespuesta in
                         // control_CheckedChangeSiNo, so they must keep matching its SI and NO
                         // values.
                         rad1.Tag = 1;
-                        RadioButton rad0 = (RadioButton)v.FindViewById<RadioButton>(Resource.Id.radioButtonNO);
+                        RadioButton rad0 = v.FindViewById<RadioButton>(Resource.Id.radioButtonNO);
                         rad0.Tag = 0;
 
                         editSiNo.Tag = position;
@@ -498,7 +498,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         // go through the handler.
                         editSiNo.CheckedChange += control_CheckedChangeSiNo;
 
-                        CheckBox chkSiNo = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkSiNo = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkSiNo.Tag = editSiNo;
 
                         chkSiNo.CheckedChange += chk_CheckedChangeSiNo;
@@ -507,16 +507,16 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Evidencia:
                     {
-                        TextView labelEvidencia = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelEvidencia = v.FindViewById<TextView>(Resource.Id.textViewTexto);
 
                         labelEvidencia.Text = items[position].Nombre;
 
-                        TextView textViewFotos = (TextView)v.FindViewById<TextView>(Resource.Id.textViewFotos);
+                        TextView textViewFotos = v.FindViewById<TextView>(Resource.Id.textViewFotos);
                         // Shows how many files are attached. It is refreshed only through
                         // NotifyDataSetChanged, as AddArchivos does.
                         textViewFotos.Text = string.Format("Cantidad : {0}", items[position].Archivos.Count);
 
-                        Button foto = (Button)v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterPhotographAddButtonToOpenCameraPreguntasAdapter);
+                        Button foto = v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterPhotographAddButtonToOpenCameraPreguntasAdapter);
                         // For evidence buttons, Tag carries the EvidenciaTipo and
                         // ContentDescription carries the row index. Evidencia_Click depends on
                         // that split.
@@ -524,17 +524,17 @@ namespace VELRENIA.Cuestionario.Adapter
                         foto.ContentDescription = position.ToString();
                         foto.Click += Evidencia_Click;
 
-                        Button video = (Button)v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterCameraEvidencia);
+                        Button video = v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterCameraEvidencia);
                         video.Tag = (int)EvidenciaTipo.Video;
                         video.ContentDescription = position.ToString();
                         video.Click += Evidencia_Click;
 
-                        Button audio = (Button)v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterMicrofonoEvidencia);
+                        Button audio = v.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterMicrofonoEvidencia);
                         audio.Tag = (int)EvidenciaTipo.Audio;
                         audio.ContentDescription = position.ToString();
                         audio.Click += Evidencia_Click;
 
-                        CheckBox chkEvidencia = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkEvidencia = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         // ControlesEvidencia groups the photo and video buttons and the counter so
                         // the N/A handler can enable or disable them together. The audio button is
                         // not included.
@@ -546,8 +546,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Opciones:
                     {
-                        TextView labelOpciones = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        var editOpciones = (VELRENIA.Cuestionario.Views.MultiSpinnerView)v.FindViewById<VELRENIA.Cuestionario.Views.MultiSpinnerView>(Resource.Id.editTextText);
+                        TextView labelOpciones = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        var editOpciones = v.FindViewById<VELRENIA.Cuestionario.Views.MultiSpinnerView>(Resource.Id.editTextText);
                         editOpciones.Tag = position;
                         labelOpciones.Text = items[position].Nombre;
 
@@ -559,7 +559,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             editOpciones.SetCheckedItems(d.ValorCatalogoMultiple);
                         }
 
-                        CheckBox chkOpciones = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkOpciones = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkOpciones.Tag = editOpciones;
 
                         chkOpciones.CheckedChange += chk_CheckedChangeOpcionMultiple;
@@ -568,8 +568,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.OpMultipleVacio:
                     {
-                        TextView labelOpcionesVacio = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        var editOpcionesVacio = (VELRENIA.Cuestionario.Views.MultiSpinnerView)v.FindViewById<VELRENIA.Cuestionario.Views.MultiSpinnerView>(Resource.Id.editTextText);
+                        TextView labelOpcionesVacio = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        var editOpcionesVacio = v.FindViewById<VELRENIA.Cuestionario.Views.MultiSpinnerView>(Resource.Id.editTextText);
                         editOpcionesVacio.Tag = position;
                         labelOpcionesVacio.Text = items[position].Nombre;
 
@@ -581,7 +581,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             editOpcionesVacio.SetCheckedItems(d.ValorCatalogoMultiple);
                         }
 
-                        CheckBox chkOpcionesVacio = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkOpcionesVacio = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkOpcionesVacio.Tag = editOpcionesVacio;
 
                         chkOpcionesVacio.CheckedChange += chk_CheckedChangeOpcionMultipleVacio;
@@ -590,10 +590,10 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Fecha:
                     {
-                        TextView labelFecha = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelFecha = v.FindViewById<TextView>(Resource.Id.textViewTexto);
                         labelFecha.Text = items[position].Nombre;
 
-                        DatePicker editFecha = (DatePicker)v.FindViewById<DatePicker>(Resource.Id.datePickerDateTime);
+                        DatePicker editFecha = v.FindViewById<DatePicker>(Resource.Id.datePickerDateTime);
                         editFecha.Tag = position;
 
                         CheckBox chkFecha = null;
@@ -628,7 +628,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             d.ValorTiempo = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
                         }
 
-                        chkFecha = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        chkFecha = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkFecha.Tag = editFecha;
 
                         // Removing before adding keeps a single subscription even if the same
@@ -640,10 +640,10 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Tiempo:
                     {
-                        TextView labelTiempo = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelTiempo = v.FindViewById<TextView>(Resource.Id.textViewTexto);
 
                         labelTiempo.Text = items[position].Nombre;
-                        TextView menossTiempo = (TextView)v.FindViewById<TextView>(Resource.Id.textViewChoiseClockDateTime);
+                        TextView menossTiempo = v.FindViewById<TextView>(Resource.Id.textViewChoiseClockDateTime);
 
                         // The time text acts as a button: it is not focusable so no keyboard
                         // appears, and a click opens the time dialog through horaTxt_Click.
@@ -691,7 +691,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             d.ValorTiempo = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, timeSpan.Hour, timeSpan.Minute, 0);
                         }
 
-                        chkTiempo = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        chkTiempo = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTiempo.Tag = menossTiempo;
 
                         chkTiempo.CheckedChange -= chk_CheckedChangeTiempo;
@@ -701,11 +701,11 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.FechaHora:
                     {
-                        TextView labelFechaHora = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelFechaHora = v.FindViewById<TextView>(Resource.Id.textViewTexto);
 
                         labelFechaHora.Text = items[position].Nombre;
 
-                        TextView menossTiempoFechaHora = (TextView)v.FindViewById<TextView>(Resource.Id.textViewChoiseClockDateTime);
+                        TextView menossTiempoFechaHora = v.FindViewById<TextView>(Resource.Id.textViewChoiseClockDateTime);
                         menossTiempoFechaHora.Tag = position;
                         menossTiempoFechaHora.Focusable = false;
                         menossTiempoFechaHora.Clickable = true;
@@ -713,7 +713,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         menossTiempoFechaHora.Click -= this.horaTxt_Click;
                         menossTiempoFechaHora.Click += this.horaTxt_Click;
 
-                        DatePicker editFecha = (DatePicker)v.FindViewById<DatePicker>(Resource.Id.datePickerDateTime);
+                        DatePicker editFecha = v.FindViewById<DatePicker>(Resource.Id.datePickerDateTime);
                         editFecha.Tag = position;
 
                         CheckBox chkTiempo = null;
@@ -765,7 +765,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             d.ValorTiempo = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, timeSpan.Hour, timeSpan.Minute, 0);
                         }
 
-                        chkTiempo = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        chkTiempo = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         // ControlesDateTime wraps both the time text and the date picker so N/A
                         // can toggle them together.
                         chkTiempo.Tag = new ControlesDateTime(menossTiempoFechaHora, editFecha);
@@ -777,14 +777,14 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Domicilio:
                     {
-                        TextView labelDomicilio = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelDomicilio = v.FindViewById<TextView>(Resource.Id.textViewTexto);
 
                         labelDomicilio.Text = items[position].Nombre;
 
-                        TextView companyTextView = (TextView)v.FindViewById<TextView>(Resource.Id.CompanyNameAddAddressTextView);
+                        TextView companyTextView = v.FindViewById<TextView>(Resource.Id.CompanyNameAddAddressTextView);
                         companyTextView.Tag = position;
 
-                        Button botonDomicilio = (Button)v.FindViewById<Button>(Resource.Id.AddAddressbutton);
+                        Button botonDomicilio = v.FindViewById<Button>(Resource.Id.AddAddressbutton);
 
                         // The button carries the address text view, and that view carries the row
                         // position. btn_domicilio_Click and chk_CheckedChangeDomicilio follow this
@@ -796,7 +796,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         }
                         botonDomicilio.Click += new EventHandler(btn_domicilio_Click);
                         
-                        CheckBox chkDomicilio = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkDomicilio = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkDomicilio.Tag = botonDomicilio;
 
                         chkDomicilio.CheckedChange += chk_CheckedChangeDomicilio;
@@ -806,14 +806,14 @@ namespace VELRENIA.Cuestionario.Adapter
                 case TipoCampo.Trazo:
                 case TipoCampo.Lienzo:
                     {
-                        TextView labelTrazo = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView labelTrazo = v.FindViewById<TextView>(Resource.Id.textViewTexto);
 
                         labelTrazo.Text = items[position].Nombre;
 
-                        TextView textViewFotos = (TextView)v.FindViewById<TextView>(Resource.Id.textViewFotos);
+                        TextView textViewFotos = v.FindViewById<TextView>(Resource.Id.textViewFotos);
                         textViewFotos.Text = string.Format("Cantidad : {0}", items[position].Archivos.Count);
 
-                        Button foto = (Button)v.FindViewById<Button>(Resource.Id.AddAddressbutton);
+                        Button foto = v.FindViewById<Button>(Resource.Id.AddAddressbutton);
                         // The drawing button stores the row position directly. btn_lienzo_Click
                         // copies it into ControlEvidencia so the returned drawing file lands on
                         // this row through AddArchivos.
@@ -821,7 +821,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         foto.Click += new EventHandler(btn_lienzo_Click);
 
-                        CheckBox chkTrazo = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkTrazo = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTrazo.Tag = foto;
 
                         chkTrazo.CheckedChange += chk_CheckedChangeTrazo;
@@ -830,8 +830,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Calculado:
                     {
-                        TextView labelCalc = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editCalc = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelCalc = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editCalc = v.FindViewById<EditText>(Resource.Id.editTextText);
                         editCalc.Tag = position;
 
                         labelCalc.Text = items[position].Nombre;
@@ -848,7 +848,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         // btn_Auto_Calc.
                         editCalc.Enabled = false;
 
-                        Button btnCalc = (Button)v.FindViewById<Button>(Resource.Id.buttonAutoCalc);
+                        Button btnCalc = v.FindViewById<Button>(Resource.Id.buttonAutoCalc);
                         btnCalc.Tag = editCalc;
 
                         btnCalc.Click += btn_Auto_Calc;
@@ -856,13 +856,13 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.SeachWithButtonQR:
                     {
-                        TextView labelTextoQR = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editQR = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelTextoQR = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editQR = v.FindViewById<EditText>(Resource.Id.editTextText);
                         editQR.Tag = position;
 
                         labelTextoQR.Text = items[position].Nombre;
 
-                        Button btnScanQR = (Button)v.FindViewById<Button>(Resource.Id.buttonScanQR);
+                        Button btnScanQR = v.FindViewById<Button>(Resource.Id.buttonScanQR);
 
                         if (d.Contestada)
                         {
@@ -892,7 +892,7 @@ namespace VELRENIA.Cuestionario.Adapter
                             this.HandleScanResult(result, editQR);
                         };
 
-                        CheckBox chkQR = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkQR = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkQR.Tag = editQR;
 
                         chkQR.CheckedChange += chk_CheckedChangeString;
@@ -901,8 +901,8 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.Formato:
                     {
-                        TextView labelFormat = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        Button buttonOpenFormat = (Button)v.FindViewById<Button>(Resource.Id.buttonOpenFormat);
+                        TextView labelFormat = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        Button buttonOpenFormat = v.FindViewById<Button>(Resource.Id.buttonOpenFormat);
                         // Tag holds the DisplayElemento itself rather than a position, and
                         // formatOpen_Click reads it.
                         buttonOpenFormat.Tag = items[position];
@@ -913,23 +913,23 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         buttonOpenFormat.Click += formatOpen_Click;
 
-                        TextView textCountFormats = (TextView)v.FindViewById<TextView>(Resource.Id.textViewFotos);
+                        TextView textCountFormats = v.FindViewById<TextView>(Resource.Id.textViewFotos);
                         textCountFormats.Text = string.Format("Cantidad : {0}", items[position].CantidadFormatos);
 
                         // This checkbox gets no CheckedChange handler, so N/A on a Formato row
                         // only shows the saved ChkEnable state and does not disable the button or
                         // change the answer.
-                        CheckBox chkFormat = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkFormat = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkFormat.Tag = buttonOpenFormat;
                         chkFormat.Checked = d.ChkEnable;
                     }
                     break;
                 case TipoCampo.OCR:
                     {
-                        TextView OCRLabel = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText OCRText = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView OCRLabel = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText OCRText = v.FindViewById<EditText>(Resource.Id.editTextText);
 
-                        Button capture_image_button = (Button)v.FindViewById<Button>(Resource.Id.buttonCaptureImage);
+                        Button capture_image_button = v.FindViewById<Button>(Resource.Id.buttonCaptureImage);
                         // ocr_Click reads the position from ContentDescription. Tag holds the
                         // element.
                         capture_image_button.Tag = items[position];
@@ -952,7 +952,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         OCRText.AfterTextChanged += control_AfterTextChangedOCRString;
 
-                        CheckBox chkTexto = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkTexto = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTexto.Tag = OCRText;
 
                         chkTexto.CheckedChange += chk_CheckedChangeString;
@@ -964,11 +964,11 @@ namespace VELRENIA.Cuestionario.Adapter
                         int minimumValue = 0;
                         int maximumValue = 0;
                         int scaleFactor = 0;
-                        TextView labelSeekBar = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        TextView maximumLimit = (TextView)v.FindViewById<TextView>(Resource.Id.sliderLimitMax);
-                        TextView minimumLimit = (TextView)v.FindViewById<TextView>(Resource.Id.sliderLimitMin);
-                        TextView seekBarCounter = (TextView)v.FindViewById<TextView>(Resource.Id.sliderCounter);
-                        SeekBar seekBar = (SeekBar)v.FindViewById<SeekBar>(Resource.Id.seekbarSlider);
+                        TextView labelSeekBar = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        TextView maximumLimit = v.FindViewById<TextView>(Resource.Id.sliderLimitMax);
+                        TextView minimumLimit = v.FindViewById<TextView>(Resource.Id.sliderLimitMin);
+                        TextView seekBarCounter = v.FindViewById<TextView>(Resource.Id.sliderCounter);
+                        SeekBar seekBar = v.FindViewById<SeekBar>(Resource.Id.seekbarSlider);
 
                         seekBarCounter.Tag = position;
                         seekBar.Tag = seekBarCounter;
@@ -1040,7 +1040,7 @@ namespace VELRENIA.Cuestionario.Adapter
 
                         seekBar.ProgressChanged += control_ProgressChanged;
 
-                        CheckBox chkSeekBar = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkSeekBar = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkSeekBar.Tag = seekBar;
 
                         chkSeekBar.CheckedChange += chk_CheckedChangeSlider;
@@ -1049,14 +1049,14 @@ namespace VELRENIA.Cuestionario.Adapter
                     break;
                 case TipoCampo.SearchWithFiltroCatalogo:
                     {
-                        TextView labelTextoBusqueda = (TextView)v.FindViewById<TextView>(Resource.Id.textViewTexto);
-                        EditText editBusqueda = (EditText)v.FindViewById<EditText>(Resource.Id.editTextText);
+                        TextView labelTextoBusqueda = v.FindViewById<TextView>(Resource.Id.textViewTexto);
+                        EditText editBusqueda = v.FindViewById<EditText>(Resource.Id.editTextText);
                         labelTextoBusqueda.Text = items[position].Nombre;
                         // This row's Tag is the DisplayElemento itself. btnFiltrado_Click and
                         // chk_CheckedFiltradoCatalogo read it directly rather than by position.
                         editBusqueda.Tag = items[position];
 
-                        Button btnBuscarFiltrado = (Button)v.FindViewById<Button>(Resource.Id.buttonSearchFiltrado);
+                        Button btnBuscarFiltrado = v.FindViewById<Button>(Resource.Id.buttonSearchFiltrado);
                         // No text-change handler is attached, so typing only sets the search
                         // keyword. The answer changes only when an option is picked in
                         // btnFiltrado_Click.
@@ -1073,7 +1073,7 @@ namespace VELRENIA.Cuestionario.Adapter
                         }
                         editBusqueda.Enabled = !readOnly;
 
-                        CheckBox chkTextoBusqueda = (CheckBox)v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
+                        CheckBox chkTextoBusqueda = v.FindViewById<CheckBox>(Resource.Id.checkBoxNA);
                         chkTextoBusqueda.Tag = editBusqueda;
 
                         chkTextoBusqueda.CheckedChange += chk_CheckedFiltradoCatalogo;

@@ -78,7 +78,7 @@ namespace VELRENIA.Cuestionario.Dialog
             label.Text = item.valor;
             obj.Contestada = true;
             obj.ObtenTexto = item.valor;
-            ((DisplayElemento)obj).ValorCatalogo = new List<IItemFiltrado>() { new ItemFiltrado() { Id = item.Id, Data = item.valor } };
+            obj.ValorCatalogo = new List<IItemFiltrado>() { new ItemFiltrado() { Id = item.Id, Data = item.valor } };
             this.Dismiss();
         }
     }

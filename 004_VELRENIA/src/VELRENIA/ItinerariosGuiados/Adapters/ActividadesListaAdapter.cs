@@ -63,7 +63,7 @@ namespace VELRENIA.ItinerariosGuiados.Adapters
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             ViewHolder holder = null;
-            RutaElementoFormato item = actividades[(int)position];
+            RutaElementoFormato item = actividades[position];
             View view = convertView;
 
             if (view == null) // no view to re-use, create new

@@ -45,7 +45,7 @@ namespace VELRENIA.ItinerariosGuiados.Adapters
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            RutaElemento item = Items[(int)position];
+            RutaElemento item = Items[position];
             View cell = convertView;
             ViewHolder holder = null;
 
@@ -104,7 +104,7 @@ namespace VELRENIA.ItinerariosGuiados.Adapters
                 // The id is an RGB value formatted as six hex digits, e.g. 16711680 becomes
                 // "FF0000" and parses as "#FF0000" with full alpha. Values above 0xFFFFFF give
                 // more than six digits, which ParseColor treats as ARGB.
-                int valorColor = (int)item.IdColor;
+                int valorColor = item.IdColor;
                 String colorDec = valorColor.ToString("X6");
 
 

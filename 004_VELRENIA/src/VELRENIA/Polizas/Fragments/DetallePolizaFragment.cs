@@ -652,7 +652,7 @@ namespace VELRENIA.Polizas.Fragments
                 // The activity records both the position and the item so the edit screen can find
                 // and replace the row.
                 polizaActivity.currentPolizaElementoPosition = e.Position;
-                polizaActivity.currentPolizaElemento = (PolizaElemento)adapter[e.Position];
+                polizaActivity.currentPolizaElemento = adapter[e.Position];
                 polizaActivity.EditPoliza();
             }
         }

@@ -174,7 +174,7 @@ namespace VELRENIA.RoutingTree.Dialog
                     else
                     {
                         string format = "yyyy/MM/dd";
-                        ((Activity)atx).RunOnUiThread(() => {
+                        atx.RunOnUiThread(() => {
                             // The toast shows the visit's current planned date, not the date the
                             // user chose.
                             Toast.MakeText(
@@ -188,7 +188,7 @@ namespace VELRENIA.RoutingTree.Dialog
                 }
                 else
                 {
-                    ((Activity)atx).RunOnUiThread(() => {
+                    atx.RunOnUiThread(() => {
                         Toast.MakeText(
                         atx,
                         msg ,

@@ -55,7 +55,7 @@ namespace VELRENIA.Rutas.Fragments
         void ListViewOnItemClick(object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
         {
             // The clicked row's Tag is cast to int and passed on as the form id to open.
-            int tag = (int)((RouteElementTableItem)adapter.GetItemAtPosition(itemClickEventArgs.Position)).Tag;
+            int tag = (int)adapter.GetItemAtPosition(itemClickEventArgs.Position).Tag;
 
             activity.SetCurrentFormato(tag);
             activity.OpenCuestionarioActivity();

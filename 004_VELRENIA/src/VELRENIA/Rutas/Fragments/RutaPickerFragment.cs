@@ -84,7 +84,7 @@ namespace VELRENIA.Rutas.Fragments
             {
                 return;
             }
-            int tag = (int)((RouteTableItem)adapter.GetItemAtPosition(index)).Tag;
+            int tag = (int)adapter.GetItemAtPosition(index).Tag;
             activity.SetCurrentRuta(tag);
 
             activity.OpenRutaElemento();

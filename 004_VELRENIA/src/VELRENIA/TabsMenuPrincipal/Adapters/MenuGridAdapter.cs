@@ -83,7 +83,7 @@ namespace VELRENIA.TabsMenuPrincipal.Adapters
                 holder = new ViewHolder();
                 // Inflated with no parent, so layout parameters from the root of GridItemMenu are
                 // not applied.
-                view = ((Activity)context).LayoutInflater.Inflate(Resource.Layout.GridItemMenu, null);
+                view = context.LayoutInflater.Inflate(Resource.Layout.GridItemMenu, null);
                 holder.ActionButton = view.FindViewById<Button>(Resource.Id.btnAction);
                 view.Tag = holder;
             }

@@ -98,7 +98,7 @@ namespace VELRENIA.Task.Adapters
                     break;
             }
 
-            view.Tag = ((BaseClase)task).Id;
+            view.Tag = task.Id;
             return view;
         }
     }

@@ -1167,7 +1167,7 @@ namespace Midazo.Mobile.Business.Estructuras
                 Descripcion = parameter.Description,
                 Prioridad = parameter.Priority,
                 TaskStatus = parameter.TaskStatus,
-                PctComplete = (double)parameter.PctComplete,
+                PctComplete = parameter.PctComplete,
                 EstStartDate = parameter.EstStartDate != DateTime.MinValue ? parameter.EstStartDate : Constantes.DefaultDatetime,
                 EstEndDate = parameter.EstEndDate != DateTime.MinValue ? parameter.EstEndDate : Constantes.DefaultDatetime,
                 ActStartDate = parameter.ActStartDate != DateTime.MinValue ? parameter.ActStartDate : Constantes.DefaultDatetime,
