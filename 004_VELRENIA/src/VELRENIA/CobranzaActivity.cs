@@ -592,8 +592,7 @@ namespace VELRENIA
                         listaElementosRegulares.RemoveAt(i);
                 }
 
-                List<RutaElementoCuentaDisplay> cElementosFiltradosOrdenados = cElementosFiltrados;
-                foreach (RutaElementoCuentaDisplay rutaCuentaDisplay in cElementosFiltradosOrdenados)
+                foreach (RutaElementoCuentaDisplay rutaCuentaDisplay in cElementosFiltrados)
                 {
                     RouteCobranzaTableItem table = new RouteCobranzaTableItem(rutaCuentaDisplay);
                     table.Latitud = rutaCuentaDisplay.Latitud;
@@ -689,9 +688,7 @@ namespace VELRENIA
         {
             List<int> ids = elementosPagar.Select(z => z.Id).ToList();
             CuentaElementoManager cuentaElementoManager = new CuentaElementoManager(ConnectionStringManager.GetConnectionString());
-            bool isPersisted = cuentaElementoManager.UpdateCumplimiento(CuentaElementoEstatus.Pagado, ids);
-
-            return isPersisted;
+            return cuentaElementoManager.UpdateCumplimiento(CuentaElementoEstatus.Pagado, ids);
         }
 
         /// <summary>
@@ -739,7 +736,6 @@ namespace VELRENIA
 
         internal void AbrirMapa(string coords, string lbl)
         {
-            string title = lbl;
             // coords must have the form "lat,lng". The invariant culture keeps a dot as the
             // decimal separator in the URI whatever the device locale is. For example,
             // "19.4,-99.1" gives geo:19.4,-99.1?q=… with the encoded "19.4,-99.1(label)" and zoom
@@ -748,7 +744,7 @@ namespace VELRENIA
             var lat = Utils.TryConvertToDouble(array[0]);
             var lng = Utils.TryConvertToDouble(array[1]);
             var geoUri = string.Format(CultureInfo.InvariantCulture, "geo:{0},{1}", lat, lng);
-            var center = string.Format(CultureInfo.InvariantCulture, "{0},{1}({2})", lat, lng, title);
+            var center = string.Format(CultureInfo.InvariantCulture, "{0},{1}({2})", lat, lng, lbl);
             var encodedLabel = Android.Net.Uri.Encode(center);
             var geoMapUri = string.Format(CultureInfo.InvariantCulture, "{0}?q={1}&z=16", geoUri, encodedLabel); Android.Net.Uri uri = Android.Net.Uri.Parse(geoMapUri);
             Intent mapIntent = new Intent(Intent.ActionView, uri);

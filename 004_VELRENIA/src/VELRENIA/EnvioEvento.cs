@@ -335,8 +335,7 @@ namespace VELRENIA
            
             // The send runs on a thread-pool thread. The handlers above marshal every view update
             // back to the UI thread.
-            var o = new WaitCallback(servicio.Enviar);
-            ThreadPool.QueueUserWorkItem(o, registroDatos);
+            ThreadPool.QueueUserWorkItem(new WaitCallback(servicio.Enviar), registroDatos);
           
         }
     }

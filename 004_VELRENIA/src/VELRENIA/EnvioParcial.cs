@@ -329,8 +329,7 @@ namespace VELRENIA
           
             // Runs the send on a thread-pool thread; results come back through the registered
             // handlers.
-            var o = new WaitCallback(servicio.Enviar);
-            ThreadPool.QueueUserWorkItem(o, registroDatos);
+            ThreadPool.QueueUserWorkItem(new WaitCallback(servicio.Enviar), registroDatos);
           
         }
     }

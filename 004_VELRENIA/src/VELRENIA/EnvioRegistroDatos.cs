@@ -253,8 +253,7 @@ namespace VELRENIA
 		private void StartEnvio(int idEnviar)
 		{
 			// Only the Id is set here; every other RegistroDatos field keeps its default value.
-			RegistroDatos cuenta = new RegistroDatos { Id = idEnviar };
-			StartEnvio(cuenta);
+			StartEnvio(new RegistroDatos { Id = idEnviar });
 		}
 
 		private void UnRegisterEvents()

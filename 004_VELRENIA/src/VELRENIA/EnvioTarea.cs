@@ -251,9 +251,7 @@ namespace VELRENIA
         /// </summary>
         private void StartEnvio(int idEnviar)
         {
-            var registro = new Tarea { Id = idEnviar };
-            var q = registro;
-            StartEnvio(q);
+            StartEnvio(new Tarea { Id = idEnviar });
         }
 
         private void UnRegisterEvents()

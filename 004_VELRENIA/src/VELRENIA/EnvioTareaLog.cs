@@ -251,9 +251,7 @@ namespace VELRENIA
         /// </summary>
         private void StartEnvio(int idEnviar)
         {
-            var registro = new TareaLog { Id = idEnviar };
-            var q = registro;
-            StartEnvio(q);
+            StartEnvio(new TareaLog { Id = idEnviar });
         }
 
         private void UnRegisterEvents()

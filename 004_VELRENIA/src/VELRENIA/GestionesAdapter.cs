@@ -140,8 +140,7 @@ namespace VELRENIA
         {
             get
             {
-                var result = group.Count;
-                return result;
+                return group.Count;
             }
         }
 
@@ -194,8 +193,7 @@ namespace VELRENIA
 
         public override Java.Lang.Object GetChild(int groupPosition, int childPosition)
         {
-            var result = rutas[groupPosition].getChildRoute(childPosition);
-            return result;
+            return rutas[groupPosition].getChildRoute(childPosition);
         }
 
         public override long GetChildId(int groupPosition, int childPosition)
@@ -300,8 +298,7 @@ namespace VELRENIA
         {
             get
             {
-                var result = rutas.Count;
-                return result;
+                return rutas.Count;
             }
         }
 
@@ -311,8 +308,7 @@ namespace VELRENIA
 
         public override Java.Lang.Object GetGroup(int groupPosition)
         {
-            var result = rutas[groupPosition];
-            return result;
+            return rutas[groupPosition];
         }
 
         //implementado en BaseExpandableListAdapter

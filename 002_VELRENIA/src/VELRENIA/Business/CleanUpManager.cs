@@ -74,12 +74,11 @@ namespace VELRENIA.Business
         {
             var returnValue = true;
             TablaEnum tablas = TablaEnum.Ninguno;
-            var opciones2 = opciones;
-            if ((opciones2 & CleanUpOptions.Comentario) == CleanUpOptions.Comentario)
+            if ((opciones & CleanUpOptions.Comentario) == CleanUpOptions.Comentario)
             {
                 Comentario();
             }
-            if ((opciones2 & CleanUpOptions.Cuenta) == CleanUpOptions.Cuenta)
+            if ((opciones & CleanUpOptions.Cuenta) == CleanUpOptions.Cuenta)
             {
                 Cuenta();
                 CuentaElemento();
@@ -88,7 +87,7 @@ namespace VELRENIA.Business
             }
             // Besides the tables, the cached format list and current format are replaced with
             // empty objects, so DataStore no longer holds formats whose rows were deleted.
-            if ((opciones2 & CleanUpOptions.Formato) == CleanUpOptions.Formato)
+            if ((opciones & CleanUpOptions.Formato) == CleanUpOptions.Formato)
             {
                 Formato();
                 FormatoAgrupacionCaptura();
@@ -103,13 +102,13 @@ namespace VELRENIA.Business
                         TablaEnum.FormatoElementoFlujo | TablaEnum.FormatoPlantilla;
             }
             // The Dispositivo group clears messages as well as device parameters.
-            if ((opciones2 & CleanUpOptions.Dispositivo) == CleanUpOptions.Dispositivo)
+            if ((opciones & CleanUpOptions.Dispositivo) == CleanUpOptions.Dispositivo)
             {
                 Mensaje();
                 DispositivoParametros();
                 tablas = tablas | TablaEnum.ParametrosDispositivo;
             }
-            if ((opciones2 & CleanUpOptions.Catalogo) == CleanUpOptions.Catalogo)
+            if ((opciones & CleanUpOptions.Catalogo) == CleanUpOptions.Catalogo)
             {
                 Catalogo();
                 CatalogoElemento();
@@ -118,7 +117,7 @@ namespace VELRENIA.Business
             }
             // The Ruta group also clears preloaded formats, addresses and companies, and resets
             // the cached route, the route list and the compliance list.
-            if ((opciones2 & CleanUpOptions.Ruta) == CleanUpOptions.Ruta)
+            if ((opciones & CleanUpOptions.Ruta) == CleanUpOptions.Ruta)
             {
                 Ruta();
                 RutaElemento();

@@ -292,8 +292,7 @@ namespace VELRENIA.Business
                 // element id instead of the local one.
                 elemento.Estatus = 1;
                 elemento.IdRutaElemento = idServerRutaElemento;
-                RutaElementoFormatoStruct datos = new RutaElementoFormatoStruct();
-                datos = WsDatosEstructuraManager.Convertir(elemento);
+                RutaElementoFormatoStruct datos = WsDatosEstructuraManager.Convertir(elemento);
                 try
                 {
                     this.SetTimeOut(150000);

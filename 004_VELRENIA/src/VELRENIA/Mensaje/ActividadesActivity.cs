@@ -70,8 +70,7 @@ namespace VELRENIA.Mensaje
         protected override void OnStart()
         {
             base.OnStart();
-            RegistroDatos registroDatos = new RegistroDatos();
-            Midazo.Mobile.Business.DataStore.Instance.CurrentRegistroDatos = registroDatos;
+            Midazo.Mobile.Business.DataStore.Instance.CurrentRegistroDatos = new RegistroDatos();
         }
 
         protected override void OnResume()

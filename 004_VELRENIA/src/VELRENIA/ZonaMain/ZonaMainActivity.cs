@@ -98,8 +98,7 @@ namespace VELRENIA.ZonaMain
             if (agrupador.Count == 1)
             {
                 selectedZona = agrupador[0];
-                var item = rUID;
-                LoadRutaElementosActivity(item);
+                LoadRutaElementosActivity(rUID);
                 Finish();
             }
         }
@@ -111,8 +110,7 @@ namespace VELRENIA.ZonaMain
             if (itemClickEventArgs.Id != -1)
             {
                 selectedZona = agrupador[(int)itemClickEventArgs.Id];
-                var item = rUID;
-                LoadRutaElementosActivity(item);
+                LoadRutaElementosActivity(rUID);
             }
         }
 

@@ -120,8 +120,7 @@ namespace Midazo.Mobile.Business
                 toReturn.Add(formato);
             }
             // OrderBy is stable, so entries with the same status keep their input order.
-            List<CumplimientoRutaElementoFormato> listCumplimientoRutaElemento = toReturn.OrderBy(z => z.EstatusInt).ToList();
-            return listCumplimientoRutaElemento;
+            return toReturn.OrderBy(z => z.EstatusInt).ToList();
         }
 
     }

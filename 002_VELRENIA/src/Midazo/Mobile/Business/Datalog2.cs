@@ -142,8 +142,7 @@ namespace Midazo.Mobile.Business
             int level = batteryStatus.GetIntExtra(BatteryManager.ExtraLevel, -1);
             int scale = batteryStatus.GetIntExtra(BatteryManager.ExtraScale, -1);
             // Same percentage rounding as SyncManagerReport, cast to int.
-            var batery = (int)Math.Floor(level * 100D / scale);
-            return batery;
+            return (int)Math.Floor(level * 100D / scale);
         }
     }
 }

@@ -167,10 +167,8 @@ namespace VELRENIA.FormatosEspeciales.Fragments
 
         private bool AlreadyAnswered(int idRutaElementoFormato)
         {
-            bool done = false;
             RutaElementoFormatoManager manager = new RutaElementoFormatoManager(ConnectionStringManager.GetConnectionString());
-            done = manager.TieneRegistroDatos(idRutaElementoFormato);
-            return done;
+            return manager.TieneRegistroDatos(idRutaElementoFormato);
         }
         #endregion
 

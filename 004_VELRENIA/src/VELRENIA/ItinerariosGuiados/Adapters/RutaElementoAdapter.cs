@@ -127,8 +127,7 @@ namespace VELRENIA.ItinerariosGuiados.Adapters
 
         public RutaElemento GetItemAtPosition(int position)
         {
-            RutaElemento item = Items[position];
-            return item;
+            return Items[position];
         }
 
         public string Title { get; set; }

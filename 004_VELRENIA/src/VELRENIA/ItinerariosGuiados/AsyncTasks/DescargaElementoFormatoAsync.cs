@@ -78,8 +78,7 @@ namespace VELRENIA.ItinerariosGuiados.AsyncTasks
         {
             // Always true: each table sync catches its own failures and reports them through
             // OnProgress instead of returning them.
-            bool descargacompleta = DescargaFormatos();
-            return descargacompleta;
+            return DescargaFormatos();
         }
 
         

@@ -361,10 +361,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoStruct webFormatoResult = service.ObtieneFormatosById(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoStruct webFormatoResult = oService.ObtieneFormatosById(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       // Overwrites the caller's variable even when the conversion below fails.
       maxDateWs = new DateTime(webFormatoResult.LastSyncTicks);
 
@@ -382,10 +379,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoStruct webFormatoElementoResult = service.ObtieneFormatoElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoStruct webFormatoElementoResult = oService.ObtieneFormatoElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webFormatoElementoResult.LastSyncTicks);
 
       List<VELRENIA.Clases.FormatoElemento> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webFormatoElementoResult.Parameters).ToList();
@@ -397,10 +391,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
       Midazo.Mobile.Business.WsSincronizacion.WsSincronizacion oService = new Midazo.Mobile.Business.WsSincronizacion.WsSincronizacion();
       oService.Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl;
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoCatalogoStruct webFormatoElementoCatalogoResult = service.ObtieneFormatoElementoCatalogosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoCatalogoStruct webFormatoElementoCatalogoResult = oService.ObtieneFormatoElementoCatalogosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webFormatoElementoCatalogoResult.LastSyncTicks);
 
       List<VELRENIA.Clases.FormatoElementoCatalogo> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webFormatoElementoCatalogoResult.Parameters).ToList();
@@ -413,10 +404,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoAgrupacionStruct webFormatoAgrupacionCapturaResult = service.ObtieneFormatoAgrupacionCapturaByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoAgrupacionStruct webFormatoAgrupacionCapturaResult = oService.ObtieneFormatoAgrupacionCapturaByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webFormatoAgrupacionCapturaResult.LastSyncTicks);
 
       List<VELRENIA.Clases.Formatos.FormatoAgrupacionCaptura> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webFormatoAgrupacionCapturaResult.Parameters).ToList();
@@ -429,10 +417,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoFlujoStruct webFormatoElementoFlujoResult = service.ObtieneFormatoElementoFlujoByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfFormatoElementoFlujoStruct webFormatoElementoFlujoResult = oService.ObtieneFormatoElementoFlujoByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webFormatoElementoFlujoResult.LastSyncTicks);
 
       List<VELRENIA.Clases.Formatos.FormatoElementoFlujo> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webFormatoElementoFlujoResult.Parameters).ToList();
@@ -445,10 +430,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoStruct webCatalogoResult = service.ObtieneCatalogosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoStruct webCatalogoResult = oService.ObtieneCatalogosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webCatalogoResult.LastSyncTicks);
 
       List<VELRENIA.Clases.Catalogo> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webCatalogoResult.Parameters).ToList();
@@ -461,10 +443,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoGruposElementosStruct webCatalogoGruposElementosResult = service.ObtieneCatalogoGruposElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoGruposElementosStruct webCatalogoGruposElementosResult = oService.ObtieneCatalogoGruposElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webCatalogoGruposElementosResult.LastSyncTicks);
 
       List<VELRENIA.Clases.CatalogoGruposElementos> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webCatalogoGruposElementosResult.Parameters).ToList();
@@ -477,10 +456,7 @@ namespace VELRENIA.Mensaje.AsyncTasks
         Url = Midazo.Mobile.Business.GlobalCache.Instance.SyncServiceUrl
       };
 
-      var service = oService;
-
-      service = oService;
-      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoElementoStruct webCatalogoElementosResult = service.ObtieneCatalogoElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
+      Midazo.Mobile.Business.WsSincronizacion.OperationParameterInfoStructOfCatalogoElementoStruct webCatalogoElementosResult = oService.ObtieneCatalogoElementosByIdFormato(Midazo.Mobile.Business.GlobalCache.Instance.DeviceId.ToString(), idFormato, maxDateLocal, string.Empty);
       maxDateWs = new DateTime(webCatalogoElementosResult.LastSyncTicks);
 
       List<VELRENIA.Clases.CatalogoElemento> res = Midazo.Mobile.Business.Estructuras.EstructurasManager.GeneraEstructura(webCatalogoElementosResult.Parameters).ToList();

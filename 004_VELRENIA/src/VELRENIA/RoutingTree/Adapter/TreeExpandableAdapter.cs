@@ -175,8 +175,7 @@ namespace VELRENIA.RoutingTree.Adapter
         {
             get
             {
-                var count = sortedContacts.Count;
-                return count;
+                return sortedContacts.Count;
             }
         }
 

@@ -53,9 +53,7 @@ namespace VELRENIA.RoutingTree.AsynkTask {
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params) {
             // Returns true whenever the list was not empty, even if some or all files failed; it
             // is false only for an empty list.
-            bool band = DescargaBytesArchivos();
-
-            return band;
+            return DescargaBytesArchivos();
         }
         protected override void OnPostExecute(Java.Lang.Object result) {
             base.OnPostExecute(result);

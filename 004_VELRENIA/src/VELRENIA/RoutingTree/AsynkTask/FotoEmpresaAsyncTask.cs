@@ -48,9 +48,7 @@ namespace VELRENIA.RoutingTree.AsynkTask {
         }
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params) {
             // The result is true if at least one photo was accepted; OnPostExecute ignores it.
-            bool band = CargaImagen();
-
-            return band;
+            return CargaImagen();
 
         }
         private bool CargaImagen() {

@@ -78,11 +78,9 @@ namespace Midazo.Mobile.Business.Data
             SqliteConnection myConnToCreateDb = new SqliteConnection(ConnectionStringManager.GetConnectionString());
             if (!isNewDataBase)
             {
-                string sqlScript = sqlScriptContent;
-
                 using (SqliteCommand myCmdCreateDfTb = myConnToCreateDb.CreateCommand())
                 {
-                    myCmdCreateDfTb.CommandText = sqlScript;
+                    myCmdCreateDfTb.CommandText = sqlScriptContent;
                     myCmdCreateDfTb.CommandType = System.Data.CommandType.Text;
 
                     myConnToCreateDb.Open();

@@ -31,8 +31,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
         {
             WsTickets ws = new WsTickets() { Url = new Services(ownContext).GetAppSetting("UrlTickets") };
             // The device Guid is sent in "N" format: 32 hex digits without hyphens.
-            int resp = ws.AccessTicketCode(GlobalCache.Instance.DeviceId.ToString("N"));
-            return resp; 
+            return ws.AccessTicketCode(GlobalCache.Instance.DeviceId.ToString("N"));
         }
 
         /// <summary>

@@ -41,8 +41,7 @@ namespace VELRENIA.TabsMenuPrincipal.Ftp.Async
 
             CompleteDataIn(dataIn);
 
-            int resp = ws.GenerateNewZip(dataIn);
-            return resp;
+            return ws.GenerateNewZip(dataIn);
         }
 
         /// <summary>
