@@ -240,7 +240,7 @@ namespace VELRENIA.Business
                 timer.Dispose();
                 if (operationResult != null)
                 {
-                    if (operationResult.OpCode == 0)
+                    if (operationResult.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         int serverId = operationResult.ScopeIdentity;
                         _CierreServerId = serverId;

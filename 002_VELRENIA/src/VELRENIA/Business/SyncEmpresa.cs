@@ -233,7 +233,7 @@ namespace VELRENIA.Business
                 timer.Dispose();
                 if (operationResult != null)
                 {
-                    if (operationResult.OpCode == 0)
+                    if (operationResult.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         empresaManager.UpdateToSend(empresa.Id, 0);
                         returnValue = true;

@@ -309,7 +309,7 @@ namespace VELRENIA.Business
                 this.timer.Dispose();
                 // OpCode 0 means the server accepted the header, and ScopeIdentity is the id it
                 // assigned. A null response or any other code is a failure.
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._EventoServerId = serverId;

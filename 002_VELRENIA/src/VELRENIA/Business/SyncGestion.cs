@@ -298,7 +298,7 @@ namespace VELRENIA.Business
 
                     // The file is deleted before its status is updated. If the update is lost, the
                     // next run finds the file missing and marks it sent in the branch above.
-                    if (respuesta != null && respuesta.OpCode == 0)
+                    if (respuesta != null && respuesta.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         // Only uploaded files advance the count, so skipped files leave gaps. For
                         // example, 4 files with 1 missing report 1/4, 2/4 and 3/4.
@@ -349,7 +349,7 @@ namespace VELRENIA.Business
 
                 var respHeadSend = webservice.GuardaGestion(this.UniqueId, datos);
                 this.timer.Dispose();
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._GestionServerId = serverId;

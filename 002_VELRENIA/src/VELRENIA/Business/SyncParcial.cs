@@ -278,7 +278,7 @@ namespace VELRENIA.Business
                 this.timer.Dispose();
                 // OpCode 0 with a non-null response is the only success. ScopeIdentity becomes the
                 // partial's server id.
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._ParcialServerId = serverId;

@@ -101,7 +101,7 @@ namespace Midazo.Mobile.Business
 
                 timer.Dispose();
                 Log.Debug("REGISTRO DE EQUIPO", "DataServer Message: " + dataServer.Message);
-                if (dataServer != null && dataServer.OpCode == 0)
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     
                     Log.Debug("REGISTRO DE EQUIPO", "dataServer IS NOT NULL && OPERACION CORRECTA");
@@ -153,7 +153,7 @@ namespace Midazo.Mobile.Business
                 OperationParameterInfoStructOfEquipoStruct dataServer =
                     webservice.ObtieneEquipo(deviceInfo.SerialNumber);
                 timer.Dispose();
-                if (dataServer != null && dataServer.OpCode == 0 && dataServer.Parameters != null &&
+                if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta && dataServer.Parameters != null &&
                     dataServer.Parameters.Length != 0)
                 {
                     pdaControl =

@@ -181,7 +181,7 @@ namespace Midazo.Mobile.Business {
 
 				timer.Dispose();
 
-				if ((answer != null) && (answer.OpCode == 0) ) {
+				if ((answer != null) && (answer.OpCode == (int)OperationCode.OperacionCorrecta) ) {
 					// The local row is linked to the server id only when OpCode is 0, so a
 					// rejected record stays unsent and is picked up again by CargarNoEnviado.
 					_manager.UpdateServerId(header.Id, answer.ScopeIdentity);
@@ -209,7 +209,7 @@ namespace Midazo.Mobile.Business {
 
 				timer.Dispose();
 
-				if ((answer != null) && (answer.OpCode == 0)) {
+				if ((answer != null) && (answer.OpCode == (int)OperationCode.OperacionCorrecta)) {
 					// Server ids are matched to records by position, so they are stored only when
 					// the server returns exactly one id per record sent.
 					if (answer.Parameters.Length == registros.Length) {

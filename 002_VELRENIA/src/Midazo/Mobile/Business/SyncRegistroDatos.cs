@@ -318,7 +318,7 @@ namespace Midazo.Mobile.Business
 
                 var list = new List<CatalogoElementoLearned>();
                 if (result != null)
-                    if (result.OpCode == 0)
+                    if (result.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         if (result.Parameters != null)
                             foreach (var rcat in result.Parameters)

@@ -38,7 +38,7 @@ namespace Midazo.Mobile.Business
 				OperationParameterInfoStructOfInt32 response = webservice.ReagendarRutaElementos(UniqueId, conversor);
 				timer.Dispose();
 				// Only OpCode 0 counts as accepted; a null response is a failure.
-				if (response != null && response.OpCode == 0)
+				if (response != null && response.OpCode == (int)OperationCode.OperacionCorrecta)
 				{
 					actualizado = true;
 				}

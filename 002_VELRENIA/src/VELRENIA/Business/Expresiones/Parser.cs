@@ -126,7 +126,7 @@ public void Parse(){
 
     // Kind 0 is _EOF. Any leftover input after the expression is reported as a syntax error, but
     // evaluation still runs.
-    Expect(0);
+    Expect(_EOF);
 
 
     Eval();
@@ -410,8 +410,8 @@ private static double GetValorViaCatalogo(RegistroDatosElemento elementoFormato,
 /// </summary>
 void Exp() {
 		Term();
-		while (lookAheadToken.kind == 4 || lookAheadToken.kind == 5) {
-			if (lookAheadToken.kind == 4) {
+		while (lookAheadToken.kind == OP_SUM || lookAheadToken.kind == OP_SUB) {
+			if (lookAheadToken.kind == OP_SUM) {
 			    operadoresStack.Push(lookAheadToken.val);
 				Get();
             }
@@ -469,16 +469,16 @@ void Exp() {
 	}
 
 	void Fi() {
-		if (lookAheadToken.kind == 1) {
+		if (lookAheadToken.kind == IDENTIFICADOR) {
                         Get();
                         vectorPolacoStack.Push(lastRecognizedToken.val);
-		} else if (lookAheadToken.kind == 2) {
+		} else if (lookAheadToken.kind == SIMBABREPARENTESIS) {
 			 // "FONDO_FALSO" is a false bottom on the operator stack. It keeps the operators
 			 // inside the parentheses from reaching operators pushed before the "(".
 			 operadoresStack.Push("FONDO_FALSO");
                         Get();
 			Exp();
-             Expect(3);
+             Expect(SIMBCIERRAPARENTESIS);
              // Peek throws if the stack is empty. The marker is expected to still be on top once
              // the inner Exp has moved its operators out.
              if (operadoresStack.Peek().Equals("FONDO_FALSO")) {
@@ -490,7 +490,7 @@ void Exp() {
 		} else if (lookAheadToken.kind == PROP_OPERADORA) {
 			Get();
             vectorPolacoStack.Push(lastRecognizedToken.val);
-		} else SynErr(13);
+		} else SynErr((int)ParserError.Invalid_Fi);
 	}
 
 
@@ -524,8 +524,8 @@ void Get () {
     /// </summary>
     void Term() {
 		Fi();
-		while (lookAheadToken.kind == 6 || lookAheadToken.kind == 7) {
-			if (lookAheadToken.kind == 6) {
+		while (lookAheadToken.kind == OP_MULT || lookAheadToken.kind == OP_DIVI) {
+			if (lookAheadToken.kind == OP_MULT) {
 			    operadoresStack.Push(lookAheadToken.val);
                 Get();
 }

@@ -64,7 +64,7 @@ namespace VELRENIA.Business.Expresiones
     {
         const char EOL = '\n';
         // Token kinds are the Parser constants (_EOF 0 ... PROP_OPERADORA 11); an unknown symbol gets maxT (12).
-        const int noSym = 12;
+        const int noSym = Parser.maxT;
 
         public Buffer buffer;
 
@@ -121,7 +121,7 @@ namespace VELRENIA.Business.Expresiones
 
             if (ch == Buffer.EOF)
             {
-                t.kind = 0;
+                t.kind = Parser._EOF;
                 t.val = string.Empty;
                 return t;
             }
@@ -129,7 +129,7 @@ namespace VELRENIA.Business.Expresiones
             if (EsDigito(ch))
             {
                 LeeDigitos(sb);
-                t.kind = 1;
+                t.kind = Parser.IDENTIFICADOR;
             }
             else if (ch == '!')
             {
@@ -144,7 +144,7 @@ namespace VELRENIA.Business.Expresiones
                         NextCh();
                         LeeDigitos(sb);
                     }
-                    t.kind = 10;
+                    t.kind = Parser.CONSTANTE_OPERADORA;
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace VELRENIA.Business.Expresiones
                 if (EsDigito(ch))
                 {
                     LeeDigitos(sb);
-                    t.kind = 11;
+                    t.kind = Parser.PROP_OPERADORA;
                 }
                 else
                 {
@@ -169,14 +169,14 @@ namespace VELRENIA.Business.Expresiones
             {
                 switch (ch)
                 {
-                    case '(': t.kind = 2; break;
-                    case ')': t.kind = 3; break;
-                    case '+': t.kind = 4; break;
-                    case '-': t.kind = 5; break;
-                    case '*': t.kind = 6; break;
-                    case '/': t.kind = 7; break;
-                    case '[': t.kind = 8; break;
-                    case ']': t.kind = 9; break;
+                    case '(': t.kind = Parser.SIMBABREPARENTESIS; break;
+                    case ')': t.kind = Parser.SIMBCIERRAPARENTESIS; break;
+                    case '+': t.kind = Parser.OP_SUM; break;
+                    case '-': t.kind = Parser.OP_SUB; break;
+                    case '*': t.kind = Parser.OP_MULT; break;
+                    case '/': t.kind = Parser.OP_DIVI; break;
+                    case '[': t.kind = Parser.SIMBCORCHETEABIERTO; break;
+                    case ']': t.kind = Parser.SIMBCORCHETECERRADO; break;
                     default: t.kind = noSym; break;
                 }
                 sb.Append((char)ch);

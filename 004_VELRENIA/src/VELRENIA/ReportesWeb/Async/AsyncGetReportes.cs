@@ -31,7 +31,7 @@ namespace VELRENIA.ReportesWeb.Async
 			// The device id is sent as its string form; a null response is reported as opcode -1.
 			OperationParameterInfoStructOfReporteStruct response = query.ObtieneReportes (GlobalCache.Instance.DeviceId.ToString ());
 
-			if (response != null && response.OpCode == 0) {
+			if (response != null && response.OpCode == (int)OperationCode.OperacionCorrecta) {
 				reports = EstructurasManager.GeneraEstructura (response.Parameters).ToList ();
 			}
 
@@ -44,7 +44,7 @@ namespace VELRENIA.ReportesWeb.Async
 		{
 			int opCode = (int)result;
 
-			if (opCode == 0) {
+			if (opCode == (int)OperationCode.OperacionCorrecta) {
 				channelOut.ReportsResult (reports);
 				return;
 			}

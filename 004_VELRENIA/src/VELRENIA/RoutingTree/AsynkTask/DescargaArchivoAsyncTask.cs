@@ -76,7 +76,7 @@ namespace VELRENIA.RoutingTree.AsynkTask {
                     var dataServer = webservice.ObtieneArchivoEspecifico(GlobalCache.Instance.DeviceId.ToString(), item.Id);
                     // OpCode 0 means success; any other code, or a null response, skips the file
                     // silently and leaves it not marked as downloaded.
-                    if (dataServer != null && dataServer.OpCode == 0) {
+                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta) {
                         var listaArchivos = EstructurasManager.GeneraEstructura(dataServer.Parameters).ToList();
                         try {
 

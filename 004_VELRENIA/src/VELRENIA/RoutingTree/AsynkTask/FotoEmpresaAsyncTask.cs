@@ -67,8 +67,8 @@ namespace VELRENIA.RoutingTree.AsynkTask {
                     byte[] dataBytes = FotoManager.ResizeBitmapAndLoad(rutaCompletaFoto, 320, 240);
 
                     var dataServer = webservice.GuardaArchivoEmpresa(GlobalCache.Instance.DeviceId.ToString(), empresa.Id, empresa.Foto, dataBytes);
-                    Log.Info("FotoEmpresaAsyncTask.CargaImagen", "dtaServer: " + (dataServer != null && dataServer.OpCode == 0).ToString());
-                    if (dataServer != null && dataServer.OpCode == 0) {
+                    Log.Info("FotoEmpresaAsyncTask.CargaImagen", "dtaServer: " + (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta).ToString());
+                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta) {
                         // Only an OpCode of 0 clears the pending mark; failed companies stay
                         // pending and are sent again on the next run.
                         manager.UpdateToSend(empresa.Id, 0);
