@@ -101,7 +101,7 @@ namespace VELRENIA.Business
             // With idTipoRutaElemento 0, the account route element id is local and must be
             // replaced by its server id. If that element has no server id yet (-1), the event
             // cannot be sent, so it fails as a header error.
-            if (Evento.idTipoRutaElemento == 0 && Evento.idRutaElementoCuenta > 0)
+            if (Evento.idTipoRutaElemento == (int)Midazo.Mobile.Business.Business.Enums.TipoRutaElemento.Local && Evento.idRutaElementoCuenta > 0)
             {
                 RutaElementoLocalManager localManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
                 RutaElementoLocal elementoLocal = localManager.Load(Evento.idRutaElementoCuenta);
@@ -315,7 +315,7 @@ namespace VELRENIA.Business
                     this._EventoServerId = serverId;
                     // This stores the route element server id that ComenzarEnvio substituted, so
                     // later sends use it directly.
-                    if (registro.idTipoRutaElemento == 0)
+                    if (registro.idTipoRutaElemento == (int)Midazo.Mobile.Business.Business.Enums.TipoRutaElemento.Local)
                     {
                         var rutaResult = this._registroManager.UpdateIdRutaElementoCuenta(registro.Id, registro.idRutaElementoCuenta);
                         

@@ -115,7 +115,7 @@ namespace VELRENIA.Business
                 base.RaiseOnProgressReported(EstadoEnvio.EnvioImagenes, Estado.Procesando);
             // Status 3 is set only after both the header (which set status 2) and all files
             // succeed. A Gestion left at 2 exists on the server but still has files pending.
-            _gestionManager.UpdateEstatus(Gestion.Id, 3); 
+            _gestionManager.UpdateEstatus(Gestion.Id, (int)GestionEstatus.Terminado); 
             sendResult = true;
             return sendResult;
         }
@@ -354,7 +354,7 @@ namespace VELRENIA.Business
                     int serverId = respHeadSend.ScopeIdentity;
                     this._GestionServerId = serverId;
                     this._gestionManager.UpdateServerId(registro.Id, serverId);
-                    this._gestionManager.UpdateEstatus(registro.Id, 2);
+                    this._gestionManager.UpdateEstatus(registro.Id, (int)GestionEstatus.Enviando);
                     RaiseOnIdReceived(serverId);
                     sendResult = true;
                 }

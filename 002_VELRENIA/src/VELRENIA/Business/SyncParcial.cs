@@ -284,7 +284,7 @@ namespace VELRENIA.Business
                     this._ParcialServerId = serverId;
                     this._registroManager.UpdateServerId(registro.Id, serverId);
                     // Status 2 is set only after the server id has been stored.
-                    this._registroManager.UpdateEstatus(registro.Id, 2);
+                    this._registroManager.UpdateEstatus(registro.Id, (int)ParcialEstatus.Enviado);
                     RaiseOnIdReceived(serverId);
                     sendResult = true;
                 }

@@ -323,7 +323,7 @@ namespace VELRENIA.Business
                     _PolizaServerId = id;
                     _PolizaManager.UpdateServerId(registro.Id, id);
 
-                    _PolizaManager.UpdateIsPendiente(registro.Id, 2);
+                    _PolizaManager.UpdateIsPendiente(registro.Id, (int)Midazo.Mobile.Business.Managers.Polizas.ERecordSyncStatus.PENDING_WITH_REGISTROS);
 
                     this.RaiseOnIdReceived(id);
                     Resultado = true;

@@ -237,7 +237,7 @@ namespace Midazo.Mobile.Business
             var acabo = false;
             if (archivos.Count == 0)
             {
-                _registroManager.UpdateEstatus(registroDatos.Id, 3);
+                _registroManager.UpdateEstatus(registroDatos.Id, (int)RegistroDatosEstatus.Terminado);
                 acabo = true;
             }
 
@@ -640,7 +640,7 @@ namespace Midazo.Mobile.Business
                         }
                         _registroManager.UpdateServerId(registro.Id, idServer);
 
-                        _registroManager.UpdateEstatus(registro.Id, 2);
+                        _registroManager.UpdateEstatus(registro.Id, (int)RegistroDatosEstatus.Enviando);
                         RaiseOnIdReceived(idServer);
                         ret = true;
                     }

@@ -1415,12 +1415,12 @@ namespace VELRENIA.Clases.Cobranza
             {
                 foreach (var c in Elementos)
                 {
-                    if (c.IdTipo == 1)
+                    if (c.IdTipo == (int)TipoCuentaElemento.Regular)
                     {
                         atrasos = false;
                         break;
                     }
-                    else if (c.IdTipo == 2)
+                    else if (c.IdTipo == (int)TipoCuentaElemento.Atrasado)
                     {
                         atrasos = true;
                     }
@@ -1681,7 +1681,7 @@ namespace VELRENIA.Clases.Cobranza
                 // was given null.
                 foreach (var c in Elementos)
                 {
-                    if (c.IdTipo == 2)
+                    if (c.IdTipo == (int)TipoCuentaElemento.Atrasado)
                     {
                         r = true;
                         break;

@@ -1179,7 +1179,7 @@ namespace Midazo.Mobile.Business.Estructuras
                 IdCatalogo = parameter.IdCatalogElement1,
                 IdAnomalia = parameter.IdAnomaly,
                 IdRoute = parameter.IdRoute,
-                Tipo = 1,
+                Tipo = (int)TaskType.Server,
                 IdTypePercent = parameter.IdType,
                 IdRegistroGps = parameter.IdRegistroGps,
                 DescripcionHTML = parameter.DescripcionHTML
