@@ -191,7 +191,7 @@ namespace VELRENIA
             DataStore.Instance.CurrentRegistroDatos = e.Result as RegistroDatos;
             var intent = new Intent(this, typeof(EnvioActivity));
             // A syncType of 0 is read by EnvioActivity; its meaning is set there.
-            intent.PutExtra("syncType", 0);
+            intent.PutExtra("syncType", (int)SyncType.Single);
             // Finish comes before StartActivity so that going back from the send screen does not
             // return to a capture that is already saved.
             Finish();
@@ -647,7 +647,7 @@ namespace VELRENIA
 
                 var imagen = new RegistroArchivo();
                 imagen.RutaArchivo = DataStore.Instance.PictureFileUri.EncodedPath;
-                imagen.IdTipoImagen = 1;
+                imagen.IdTipoImagen = (int)Midazo.WMobile.TipoImagen.FotoArchivo;
                 imagen.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
                 registroX.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 

@@ -75,8 +75,8 @@ namespace VELRENIA.Rutas
             if (GlobalCache.Instance.SyncRegistroManager != null)
                 GlobalCache.Instance.SyncRegistroManager.ClearError();
             Intent i = new Intent(this, typeof(EnvioBaseActivity));
-            i.PutExtra("syncTipo", 0); //0-Por ID; 1-Por Estatus 
-            i.PutExtra("envioTipo", 5); //0-Medicion; 1-Pagos; 2-Sitio; 3-Marca; 4-ExhibidorMarca; 5-RegistroDatos
+            i.PutExtra("syncTipo", (int)SyncType.Single); //0-Por ID; 1-Por Estatus 
+            i.PutExtra("envioTipo", (int)EnvioTipo.RegistroDatos); //0-Medicion; 1-Pagos; 2-Sitio; 3-Marca; 4-ExhibidorMarca; 5-RegistroDatos
             i.PutExtra("envioId", registroDatos.Id);
             this.StartActivity(i);
         }

@@ -81,19 +81,19 @@ namespace VELRENIA.Task.Adapters
             // into the shared task, which the completion filter then sees.
             if(task.PctComplete==0)
             {
-                task.TaskStatus = 0;
+                task.TaskStatus = (int)TaskStatus.NoIniciada;
             }
             // Statuses other than 0, 1 or 2 set no image, so a recycled row keeps its previous
             // icon.
             switch (task.TaskStatus)
             {
-                case 0:
+                case (int)TaskStatus.NoIniciada:
                     estado.SetImageResource(Resource.Drawable.ic_circleoff);
                     break;
-                case 1:
+                case (int)TaskStatus.EnProgreso:
                     estado.SetImageResource(Resource.Drawable.ic_circlebegin);
                     break;
-                case 2:
+                case (int)TaskStatus.Completada:
                     estado.SetImageResource(Resource.Drawable.ic_circlecomplete);
                     break;
             }

@@ -86,19 +86,19 @@ namespace VELRENIA.Task.Dialog
             if (blockToggleEnable)
             {
                 tg_empresa = v.FindViewById<ToggleButton>(Resource.Id.tg_empresa);
-                tg_empresa.Tag = 1;
+                tg_empresa.Tag = (int)TipoFiltroTarea.Empresa;
                 tg_empresa.Click += tg_Click;
 
                 tg_propia = v.FindViewById<ToggleButton>(Resource.Id.tg_propia);
-                tg_propia.Tag = 2;
+                tg_propia.Tag = (int)TipoFiltroTarea.Propia;
                 tg_propia.Click += tg_Click;
 
 				tg_terminadas = v.FindViewById<ToggleButton>(Resource.Id.tg_terminadas);
-				tg_terminadas.Tag = 1;
+				tg_terminadas.Tag = (int)TipoFiltroTareaCumplimiento.Terminadas;
 				tg_terminadas.Click += tgCumplimiento_Click;
 
 				tg_noterminadas = v.FindViewById<ToggleButton>(Resource.Id.tg_noterminadas);
-				tg_noterminadas.Tag = 2;
+				tg_noterminadas.Tag = (int)TipoFiltroTareaCumplimiento.NoTerminadas;
 				tg_noterminadas.Click += tgCumplimiento_Click;
 			}
             else
@@ -163,17 +163,17 @@ namespace VELRENIA.Task.Dialog
             items = this.tasks;
             switch (selected)
             {
-                case 0:
+                case (int)TipoFiltroTarea.General:
                     tg_empresa.Checked = false;
                     tg_propia.Checked = false;
                     break;
-                case 1:
+                case (int)TipoFiltroTarea.Empresa:
                     tg_propia.Checked = false;
                     // Origin 1 keeps tasks with an asset; origin 2 keeps tasks with a route and no
                     // asset, so a task with both appears only under 1.
                     items = tasks.Where(s => s.task.IdAsset > 0).ToList();
                     break;
-                case 2:
+                case (int)TipoFiltroTarea.Propia:
                     tg_empresa.Checked = false;
                     items = tasks.Where(s => s.task.IdRoute > 0 && !(s.task.IdAsset > 0)).ToList();
                     break;
@@ -186,18 +186,18 @@ namespace VELRENIA.Task.Dialog
 
 			switch (selectedCumplimiento)
 			{
-				case 0:
+				case (int)TipoFiltroTareaCumplimiento.Todas:
 					tg_terminadas.Checked = false;
 					tg_noterminadas.Checked = false;
 					break;
-				case 1:
+				case (int)TipoFiltroTareaCumplimiento.Terminadas:
 					tg_noterminadas.Checked = false;
 					// Completion 1 keeps TaskStatus 2; completion 2 keeps every other status.
-					items = items.Where(s => s.task.TaskStatus == 2).ToList();
+					items = items.Where(s => s.task.TaskStatus == (int)Midazo.Mobile.Business.Clases.Tareas.TaskStatus.Completada).ToList();
 					break;
-				case 2:
+				case (int)TipoFiltroTareaCumplimiento.NoTerminadas:
 					tg_terminadas.Checked = false;
-					items = items.Where(s => s.task.TaskStatus != 2).ToList();
+					items = items.Where(s => s.task.TaskStatus != (int)Midazo.Mobile.Business.Clases.Tareas.TaskStatus.Completada).ToList();
 					break;
 				default:
 					tg_terminadas.Checked = false;

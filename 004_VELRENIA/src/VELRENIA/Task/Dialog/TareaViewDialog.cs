@@ -246,12 +246,12 @@ namespace VELRENIA.Task.Dialog
                         // date. Reaching 100 marks it closed and sets the end date.
                         if (log.EventType < 100)
                         {
-                            tareaLocal.TaskStatus = 1;
+                            tareaLocal.TaskStatus = (int)TaskStatus.EnProgreso;
                             tareaLocal.ActStartDate = DateTime.Now;
                         }
                         else
                         {
-                            tareaLocal.TaskStatus = 2;
+                            tareaLocal.TaskStatus = (int)TaskStatus.Completada;
                             tareaLocal.ActEndDate = DateTime.Now;
                         }
                         tareaLocal.PctComplete = log.EventType;
@@ -262,12 +262,12 @@ namespace VELRENIA.Task.Dialog
                         var managerTarea = new Midazo.Mobile.Business.Data.Managers.Tareas.TareaManager(ConnectionStringManager.GetConnectionString());
                         if (log.EventType < 100)
                         {
-                            tarea.task.TaskStatus = 1;
+                            tarea.task.TaskStatus = (int)TaskStatus.EnProgreso;
                             tarea.task.ActStartDate = DateTime.Now;
                         }
                         else
                         {
-                            tarea.task.TaskStatus = 2;
+                            tarea.task.TaskStatus = (int)TaskStatus.Completada;
                             tarea.task.ActEndDate = DateTime.Now;
                         }
                         tarea.task.PctComplete = log.EventType;
