@@ -4,7 +4,7 @@ using Xunit;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// The start as a new user goes through it (issue 11), driving the host program on a new data
+    /// The start as a new user goes through it, driving the host program on a new data
     /// folder: the launcher to the tabs, registration with the sample key, sync from the menu.
     /// </summary>
     public class ArranqueTests
@@ -21,7 +21,7 @@ namespace VELRENIA.Tests.App
                 string herramientas = app.Orden("tab tools");
                 Assert.Contains("btnRegistroEquipo  Button", herramientas);
                 string menu = app.Orden("tab menu");
-                Assert.Contains("gridMenu  GridView  13 rows", menu);
+                Assert.Contains("gridMenu  GridView  16 rows", menu);
                 Assert.Contains("[0] btnAction \"Sincronizar\"", menu);
             }
         }

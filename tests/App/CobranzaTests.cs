@@ -7,7 +7,7 @@ using VELRENIA.Tests.Servicios;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Collections and the working day (issue 13), driven through the host program from the app's
+    /// Collections and the working day, driven through the host program from the app's
     /// start on the sample data after registration and sync: the collections route and an account
     /// (F1), a payment (F2), a non-payment and a rescheduling (F3), the day's events, partials and
     /// closing (F4), and the report of sent and pending records (E4).
@@ -58,6 +58,9 @@ namespace VELRENIA.Tests.App
                 string enviado = Pagar(app, "TRF-889", "250");
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", enviado);
                 Assert.Contains("Folio del sistema: 1", enviado);
+                // The local receipt number is the tail of the stored visit's UniqueId.
+                string uniqueId = ((string)app.Escalar("SELECT UniqueId FROM Gestion")).Replace("-", "");
+                Assert.Contains("Folio local: " + uniqueId.Substring(uniqueId.Length - 10), enviado);
 
                 // The receipt is built from the downloaded template (the print button; no printer answers).
                 Assert.Contains("== activity VELRENIA.Envio.Cobranza.EnvioBaseActivity", app.Orden("click menu"));

@@ -14,7 +14,7 @@ using ZXing.QrCode;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Support, the web screens and the background pieces (issue 13), driving the host program as a
+    /// Support, the web screens and the background pieces, driving the host program as a
     /// new user does: the connection test and the support backup from the tools tab, the web
     /// reports, NeverLost and visitor-pass tiles of the menu, the clock-change warning and the
     /// crash log.
@@ -125,11 +125,11 @@ namespace VELRENIA.Tests.App
 
                     app.Orden("camera " + vigente);
                     app.Orden("click btn_entrada");
-                    string entrada = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity"), 30);
+                    string entrada = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity") && p.Contains("tvNombre  TextView  \"Nombre:"), 30);
                     app.Orden("back");
                     app.Orden("camera " + vencido);
                     app.Orden("click btn_salida");
-                    string salida = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity"), 30);
+                    string salida = app.EsperarPantalla(p => p.Contains("VisitaAPIActivity") && p.Contains("tvNombre  TextView  \"Nombre:"), 30);
 
                     Assert.Contains("tvNombre  TextView  \"Nombre: Ana Ruiz\"", entrada);
                     Assert.Contains("layoutVisita  RelativeLayout  background #28B463", entrada);

@@ -13,7 +13,7 @@ using static VELRENIA.Tests.Servicios.ServidorSoapFixture;
 namespace VELRENIA.Tests.App
 {
     /// <summary>
-    /// Routes and the visit card (issue 12, jobs C1–C5, C8–C10), run in the host from the app's
+    /// Routes and the visit card, run in the host from the app's
     /// start on the sample data after registration and sync: the menu's Itinerarios tile, the
     /// zones, the stops by day, and the card's buttons (check in/out, cancel and reschedule, files,
     /// facade photo, notes, web report), plus a new visit from the menu's Visitas tile.
@@ -218,7 +218,7 @@ namespace VELRENIA.Tests.App
                 string archivo = Path.Combine(Path.GetDirectoryName(app.BaseDeDatos), "PADS", "lista-precios-farmacia.txt");
                 Assert.StartsWith("Lista de precios - Farmacia San Rafael", File.ReadAllText(archivo));
                 Assert.Contains("WsSincronizacion.ObtieneArchivoEspecifico → OpCode=0", app.BitacoraServidor);
-                Assert.Contains("act=android.intent.action.VIEW dat=file://", app.Orden("click btn_open"));
+                Assert.Contains("act=android.intent.action.VIEW dat=content://brinetec.brinetec.fileprovider/pads/lista-precios-farmacia.txt", app.Orden("click btn_open"));
             }
         }
 

@@ -143,8 +143,7 @@ namespace VELRENIA
                     break;
                 case TipoCampo.MemoTexto:
                     EditText txtMemo = new EditText(this);
-                    txtMemo.InputType = Android.Text.InputTypes.ClassText & Android.Text.InputTypes.TextFlagMultiLine;
-                    txtMemo.InputType = Android.Text.InputTypes.TextFlagMultiLine;
+                    txtMemo.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagMultiLine;
                     if (element != null)
                     {
                         txtMemo.SetText(element.ValorString.ToString(), TextView.BufferType.Normal);
@@ -501,6 +500,12 @@ namespace VELRENIA
 
 
 
+                    if (sp.SelectedItemPosition < 0)
+                    {
+                        save = false;
+                        break;
+                    }
+
                     elemento = new RegistroDatosRespuestaCatalogo
                     {
                         IdCatalogoElemento = elementosagrupados.ElementAt(sp.SelectedItemPosition).Id,
@@ -509,7 +514,7 @@ namespace VELRENIA
                     Elementos.Add(elemento);
 
                     reguistroDatos.ValorRespuesta = (int)ValorRespuesta.Si;
-                    reguistroDatos.ValorRespuesta = (int)elementosagrupados.ElementAt(sp.SelectedItemPosition).Id;
+                    reguistroDatos.ValorRespuesta = elementosagrupados.ElementAt(sp.SelectedItemPosition).Id;
                     reguistroDatos.RespuestaCatalogos = Elementos;
                     reguistroDatos.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
                     save = true;
@@ -537,7 +542,7 @@ namespace VELRENIA
                             RegistroArchivo archivo = new RegistroArchivo();
 
                             reguistroDatos.IdFormatoElemento = felemento.Id;
-                            reguistroDatos.ValorRespuesta = 1;
+                            reguistroDatos.ValorRespuesta = (int)ValorRespuesta.Si;
                             archivo.RutaArchivo = filename;
                             archivo.IdTipoImagen = 1;
                             archivo.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);

@@ -107,8 +107,9 @@ namespace VELRENIA
             ViewGroup parent)
         {
             var convertView2 = convertView;
-            // Child rows are inflated from the layout without binding any text to them.
+            // Child rows are inflated from the layout and given their label from Totales.
             if (convertView2 == null) convertView2 = ctx.LayoutInflater.Inflate(Resource.Layout.RouteChild, null);
+            convertView2.FindViewById<TextView>(Resource.Id.titleText).Text = Totales[groupPosition][childPosition];
             return convertView2;
         }
 
@@ -126,6 +127,7 @@ namespace VELRENIA
         {
             var convertView2 = convertView;
             if (convertView2 == null) convertView2 = ctx.LayoutInflater.Inflate(Resource.Layout.RouteGroup, null);
+            convertView2.FindViewById<TextView>(Resource.Id.txtRouteDate).Text = group[groupPosition];
             return convertView2;
         }
 
@@ -138,8 +140,7 @@ namespace VELRENIA
         {
             get
             {
-                var result = group.Count;
-                return result;
+                return group.Count;
             }
         }
 
@@ -192,8 +193,7 @@ namespace VELRENIA
 
         public override Java.Lang.Object GetChild(int groupPosition, int childPosition)
         {
-            var result = rutas[groupPosition].getChildRoute(childPosition);
-            return result;
+            return rutas[groupPosition].getChildRoute(childPosition);
         }
 
         public override long GetChildId(int groupPosition, int childPosition)
@@ -298,8 +298,7 @@ namespace VELRENIA
         {
             get
             {
-                var result = rutas.Count;
-                return result;
+                return rutas.Count;
             }
         }
 
@@ -309,8 +308,7 @@ namespace VELRENIA
 
         public override Java.Lang.Object GetGroup(int groupPosition)
         {
-            var result = rutas[groupPosition];
-            return result;
+            return rutas[groupPosition];
         }
 
         //implementado en BaseExpandableListAdapter

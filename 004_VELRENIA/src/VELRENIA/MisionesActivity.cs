@@ -158,7 +158,7 @@ namespace VELRENIA
                                 default:
                                     break;
                             }
-                            var nisied = rutaElementoManager.UpdateProgramacion(newDateprog, this.registro.IdRutaElemento);
+                            rutaElementoManager.UpdateProgramacion(newDateprog, this.registro.IdRutaElemento);
                             // The local database row and the in-memory route both get the new
                             // schedule, so screens reading the current route see it without
                             // reloading; every flagged element with a value writes again, so the
@@ -191,7 +191,7 @@ namespace VELRENIA
             DataStore.Instance.CurrentRegistroDatos = e.Result as RegistroDatos;
             var intent = new Intent(this, typeof(EnvioActivity));
             // A syncType of 0 is read by EnvioActivity; its meaning is set there.
-            intent.PutExtra("syncType", 0);
+            intent.PutExtra("syncType", (int)SyncType.Single);
             // Finish comes before StartActivity so that going back from the send screen does not
             // return to a capture that is already saved.
             Finish();
@@ -423,7 +423,8 @@ namespace VELRENIA
 
                         // The whole form is checked again here, not just the page, because a
                         // required field on an earlier page would block the save. When the check
-                        // fails only a toast is shown and the progress dialog stays open.
+                        // fails the progress dialog is closed, the next button shown again and a
+                        // toast is shown.
                         if (registro.ValidaTerminado(formato))
                         {
                             registro.FechaFin = DateTime.Now;
@@ -436,6 +437,8 @@ namespace VELRENIA
                         }
                         else
                         {
+                            progress.Dismiss();
+                            btnNext.Visibility = ViewStates.Visible;
                             Android.Widget.Toast.MakeText(this, Resources.GetString(Resource.String.ErrorCampoRequerido), ToastLength.Short).Show();
                         }
                     });
@@ -570,6 +573,7 @@ namespace VELRENIA
             if (registro.ValidaPaginaTerminada(currentElementos))
             {
                 formato.Back(this.formato.Id);
+                currentElementos = formato.CurrentElementos;
 
                 currentPagina = formato.GetPagina();
                 SetUpPage();
@@ -643,7 +647,7 @@ namespace VELRENIA
 
                 var imagen = new RegistroArchivo();
                 imagen.RutaArchivo = DataStore.Instance.PictureFileUri.EncodedPath;
-                imagen.IdTipoImagen = 1;
+                imagen.IdTipoImagen = (int)Midazo.WMobile.TipoImagen.FotoArchivo;
                 imagen.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
                 registroX.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 

@@ -159,7 +159,7 @@ namespace VELRENIA
                 // Indexes the local items list by spinner position, which holds only because the
                 // adapter was built on that same list in the same order.
                 Item temp = items[e.Position];
-                switch ((int)(temp.Value))
+                switch (temp.Value)
                 {
                     case (int)TipoRevision.Sello:
                     case (int)TipoRevision.Firma:
@@ -316,8 +316,8 @@ namespace VELRENIA
         
         private bool GetPagos()
         {
-            // Each call appends to _pagosRegistrar and never clears it, so one payment line holds
-            // the whole total, with local time here unlike the UTC dates elsewhere.
+            // One payment line holds the whole total, with local time here unlike the UTC dates
+            // elsewhere; the sendGestion check lets only one register reach here.
             _pagosRegistrar.Add(new GestionElemento
             {
                 Importe = _pagoTotal,
@@ -334,6 +334,10 @@ namespace VELRENIA
 
         private void MenuItemRegistrar_Click(object sender, EventArgs e)
         {
+            if (sendGestion)
+            {
+                return;
+            }
             // A date is required: ValidarFormatoFechas fails and shows a message when the field is
             // empty.
             if (comboBoxTipoPago.SelectedItemPosition != -1 && ValidarFormatoFechas())

@@ -483,10 +483,9 @@ namespace VELRENIA
 									   "VELRENIA_ARCHIVOS/DRAFTS").AbsolutePath;
 
 			filename = System.IO.Path.Combine(_dirTemp, registro.IdRutaElementoFormato + ".json");
-			// The drafts directory is created only below API 28. On newer versions GuardarDraft
-			// relies on the directory already existing, and its catch swallows the error when it
-			// does not.
-			if (!Directory.Exists(_dirTemp) && (int)Build.VERSION.SdkInt < 28)
+			// The drafts directory is created here when it does not exist yet, so GuardarDraft
+			// can write into it.
+			if (!Directory.Exists(_dirTemp))
 			{
 				Directory.CreateDirectory(_dirTemp);
 			}
@@ -1825,6 +1824,7 @@ namespace VELRENIA
 			{
 				Toast.MakeText(this, GetString(Resource.String.formatonopuedesguardar), ToastLength.Short).Show();
 				progress.Dismiss();
+				_btnNext.Visibility = ViewStates.Visible;
 			}
 		}
 
@@ -1870,7 +1870,7 @@ namespace VELRENIA
 				}
 
 				// Lo agrega a la lista del adapter
-				adapter.AddArchivos((RegistroArchivo)artusItem);
+				adapter.AddArchivos(artusItem);
 
 				// Asks the media scanner to index the new photo so it appears in the gallery.
 				var mediaScanIntent = new Intent("android.intent.action.MEDIA_SCANNER_SCAN_FILE");
@@ -1880,9 +1880,16 @@ namespace VELRENIA
 			else if (requestCode == TakePictureOCRRequestCode && resultCode != Result.Canceled)
 			{
 				var artusItem = new RegistroArchivo();
+				// The same path as a photo's: on API 24 and above the "imx" content uri is turned
+				// back into the file under external storage.
+				var path = DataStore.Instance.PictureFileUri.EncodedPath;
+				if ((int)Build.VERSION.SdkInt >= 24 && path.Contains("imx"))
+				{
+					path = Android.OS.Environment.ExternalStorageDirectory?.ToString() + path.Remove(0, 4);
+				}
 				using (Bitmap bitmap = MediaStore.Images.Media.GetBitmap(ContentResolver, DataStore.Instance.PictureFileUri))
 				{
-					artusItem.RutaArchivo = DataStore.Instance.PictureFileUri.EncodedPath;
+					artusItem.RutaArchivo = path;
 					artusItem.IdTipoImagen = (int)Midazo.WMobile.TipoImagen.FotoArchivo;
 					artusItem.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
 					currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
@@ -1898,7 +1905,7 @@ namespace VELRENIA
 				SendBroadcast(mediaScanIntent);
 
 				// Iniciar OCR
-				StartOCR(DataStore.Instance.PictureFileUri.EncodedPath);
+				StartOCR(path);
 			}
 			else if (requestCode == TakePictureGalleryRequestcode && resultCode != Result.Canceled)
 			{
@@ -1926,7 +1933,7 @@ namespace VELRENIA
 
 				currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 				// Lo agrega a la lista de archivos
-				adapter.AddArchivos((RegistroArchivo)artu);
+				adapter.AddArchivos(artu);
 			}
 			else if (requestCode == ReceiveStringOCRRequestedCode && resultCode != Result.Canceled)
 			{
@@ -2150,7 +2157,7 @@ namespace VELRENIA
 			artusItem.RegistroGps = new RegistroGps(GlobalCache.Instance.GpsEstado);
 			currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 
-			adapter.AddArchivos((RegistroArchivo)artusItem);
+			adapter.AddArchivos(artusItem);
 		}
 
 		/// <summary>
@@ -2214,7 +2221,7 @@ namespace VELRENIA
 				currentRespuesta.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
 
 				// Lo agrega a la lista del adapter
-				adapter.AddArchivos((RegistroArchivo)artusItem);
+				adapter.AddArchivos(artusItem);
 			}
 		}
 

@@ -18,6 +18,7 @@ using System.Globalization;
 using Midazo.Mobile.Business.Data.Managers.Tareas;
 using Android.Gms.Common;
 using Android.Support.V4.App;
+using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using VELRENIA.UI;
 using Android.Views;
 using VELRENIA.RoutingTree.Adapter;
@@ -335,8 +336,8 @@ namespace VELRENIA
             return cre;
         }
         /// <summary>
-        /// Builds the per-format compliance rows for one element. If any linked format is missing
-        /// from DataStore.Instance.Fomatos, the whole result is an empty list, not a partial one.
+        /// Builds the per-format compliance rows for one element. A linked format missing from
+        /// DataStore.Instance.Fomatos is skipped and the rest are kept.
         /// </summary>
         private static List<CumplimientoRutaElementoFormato> GeneraCumplimiento(RutaElemento rutaElemento, IList<RegistroDatos> cumplimiento)
         {
@@ -348,7 +349,7 @@ namespace VELRENIA
                 var formato = Formatos.Where(z => z.Id == item.IdFormato).FirstOrDefault();
                 if (formato == null)
                 {
-                    return new List<CumplimientoRutaElementoFormato>();
+                    continue;
                 }
 
                 var datos = cumplimiento.Where(p => p.IdRutaElementoFormato == item.Id).FirstOrDefault();

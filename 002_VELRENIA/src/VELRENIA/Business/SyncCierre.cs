@@ -40,10 +40,10 @@ namespace VELRENIA.Business
 
         public SyncCierre(string url, string appPath)
         {
-            fd = url;
-            ff = appPath;
+            _urlServicio = url;
+            _carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _manager = new CierreManager(ConnectionStringManager.GetConnectionString());
         }
 
@@ -114,6 +114,7 @@ namespace VELRENIA.Business
                 IsBusy = true;
                 registro = (Cierre)o;
                 var returnValue = ComenzarEnvio(registro);
+                ErrorReported = false;
                 IsBusy = false;
                 if (returnValue && IsGralBusy == false)
                 {
@@ -239,7 +240,7 @@ namespace VELRENIA.Business
                 timer.Dispose();
                 if (operationResult != null)
                 {
-                    if (operationResult.OpCode == 0)
+                    if (operationResult.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         int serverId = operationResult.ScopeIdentity;
                         _CierreServerId = serverId;

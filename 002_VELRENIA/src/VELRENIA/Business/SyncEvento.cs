@@ -37,10 +37,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncEvento(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._registroManager = new EventoManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 
@@ -101,7 +101,7 @@ namespace VELRENIA.Business
             // With idTipoRutaElemento 0, the account route element id is local and must be
             // replaced by its server id. If that element has no server id yet (-1), the event
             // cannot be sent, so it fails as a header error.
-            if (Evento.idTipoRutaElemento == 0 && Evento.idRutaElementoCuenta > 0)
+            if (Evento.idTipoRutaElemento == (int)Midazo.Mobile.Business.Business.Enums.TipoRutaElemento.Local && Evento.idRutaElementoCuenta > 0)
             {
                 RutaElementoLocalManager localManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
                 RutaElementoLocal elementoLocal = localManager.Load(Evento.idRutaElementoCuenta);
@@ -168,6 +168,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Evento = (Evento)o;
                 var sendResult = ComenzarEnvio(Evento);
+                this.ErrorReported = false;
 
                 this.IsBusy = false;
 
@@ -308,13 +309,13 @@ namespace VELRENIA.Business
                 this.timer.Dispose();
                 // OpCode 0 means the server accepted the header, and ScopeIdentity is the id it
                 // assigned. A null response or any other code is a failure.
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._EventoServerId = serverId;
                     // This stores the route element server id that ComenzarEnvio substituted, so
                     // later sends use it directly.
-                    if (registro.idTipoRutaElemento == 0)
+                    if (registro.idTipoRutaElemento == (int)Midazo.Mobile.Business.Business.Enums.TipoRutaElemento.Local)
                     {
                         var rutaResult = this._registroManager.UpdateIdRutaElementoCuenta(registro.Id, registro.idRutaElementoCuenta);
                         

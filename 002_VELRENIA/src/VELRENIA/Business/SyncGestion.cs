@@ -53,10 +53,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncGestion(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._gestionManager = new GestionManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
         ~SyncGestion()
@@ -115,7 +115,7 @@ namespace VELRENIA.Business
                 base.RaiseOnProgressReported(EstadoEnvio.EnvioImagenes, Estado.Procesando);
             // Status 3 is set only after both the header (which set status 2) and all files
             // succeed. A Gestion left at 2 exists on the server but still has files pending.
-            _gestionManager.UpdateEstatus(Gestion.Id, 3); 
+            _gestionManager.UpdateEstatus(Gestion.Id, (int)GestionEstatus.Terminado); 
             sendResult = true;
             return sendResult;
         }
@@ -132,6 +132,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Gestion = (Gestion)o;
                 var sendResult = ComenzarEnvio(Gestion);
+                this.ErrorReported = false;
                 this.IsBusy = false;
                 if (sendResult && !this.IsGralBusy)
                     base.RaiseOnSuccesfulSend();
@@ -272,7 +273,7 @@ namespace VELRENIA.Business
                 sendResult = true;
                 foreach (var archivo in archivosAEnviar)
                 {
-                    string filePath = Path.Combine(this.ff, archivo.RutaArchivo);
+                    string filePath = Path.Combine(this._carpetaApp, archivo.RutaArchivo);
 
                     // A file missing from disk can never be uploaded, so it is marked sent and
                     // skipped instead of staying pending.
@@ -297,7 +298,7 @@ namespace VELRENIA.Business
 
                     // The file is deleted before its status is updated. If the update is lost, the
                     // next run finds the file missing and marks it sent in the branch above.
-                    if (respuesta != null && respuesta.OpCode == 0)
+                    if (respuesta != null && respuesta.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         // Only uploaded files advance the count, so skipped files leave gaps. For
                         // example, 4 files with 1 missing report 1/4, 2/4 and 3/4.
@@ -348,12 +349,12 @@ namespace VELRENIA.Business
 
                 var respHeadSend = webservice.GuardaGestion(this.UniqueId, datos);
                 this.timer.Dispose();
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._GestionServerId = serverId;
                     this._gestionManager.UpdateServerId(registro.Id, serverId);
-                    this._gestionManager.UpdateEstatus(registro.Id, 2);
+                    this._gestionManager.UpdateEstatus(registro.Id, (int)GestionEstatus.Enviando);
                     RaiseOnIdReceived(serverId);
                     sendResult = true;
                 }

@@ -38,10 +38,10 @@ namespace VELRENIA.Business
         /// </summary>
         public SyncParcial(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             this._registroManager = new ParcialManager(Midazo.Mobile.Business.ConnectionStringManager.GetConnectionString());
         }
 
@@ -144,6 +144,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 Parcial = (Parcial)o;
                 var sendResult = ComenzarEnvio(Parcial);
+                this.ErrorReported = false;
 
                 this.IsBusy = false;
 
@@ -277,13 +278,13 @@ namespace VELRENIA.Business
                 this.timer.Dispose();
                 // OpCode 0 with a non-null response is the only success. ScopeIdentity becomes the
                 // partial's server id.
-                if (respHeadSend != null && respHeadSend.OpCode == 0)
+                if (respHeadSend != null && respHeadSend.OpCode == (int)OperationCode.OperacionCorrecta)
                 {
                     int serverId = respHeadSend.ScopeIdentity;
                     this._ParcialServerId = serverId;
                     this._registroManager.UpdateServerId(registro.Id, serverId);
                     // Status 2 is set only after the server id has been stored.
-                    this._registroManager.UpdateEstatus(registro.Id, 2);
+                    this._registroManager.UpdateEstatus(registro.Id, (int)ParcialEstatus.Enviado);
                     RaiseOnIdReceived(serverId);
                     sendResult = true;
                 }

@@ -33,10 +33,10 @@ namespace VELRENIA.Business
 
         public SyncPoliza(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _PolizaManager = new PolizaManager(ConnectionStringManager.GetConnectionString());
             _PolizaElementoManager = new PolizaElementoManager(ConnectionStringManager.GetConnectionString());
         }
@@ -144,6 +144,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 task = (Poliza)o;
                 bool sucess = ComenzarEnvio(task);
+                this.ErrorReported = false;
                 this.IsBusy = false;
 
                 // The success event is meant for a single send. It is suppressed if IsGralBusy
@@ -322,7 +323,7 @@ namespace VELRENIA.Business
                     _PolizaServerId = id;
                     _PolizaManager.UpdateServerId(registro.Id, id);
 
-                    _PolizaManager.UpdateIsPendiente(registro.Id, 2);
+                    _PolizaManager.UpdateIsPendiente(registro.Id, (int)Midazo.Mobile.Business.Managers.Polizas.ERecordSyncStatus.PENDING_WITH_REGISTROS);
 
                     this.RaiseOnIdReceived(id);
                     Resultado = true;

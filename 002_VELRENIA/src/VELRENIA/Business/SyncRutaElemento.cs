@@ -28,10 +28,10 @@ namespace VELRENIA.Business
 
         public SyncRutaElemento(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _registroManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoFormatoManager = new RutaElementoFormatoLocalManager(ConnectionStringManager.GetConnectionString());
         }
@@ -106,6 +106,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 task = (RutaElementoLocal)o;
                 bool sucess = ComenzarEnvio(task);
+                this.ErrorReported = false;
                 this.IsBusy = false;
 
                 // The success event is meant for a single send. It is suppressed if IsGralBusy
@@ -291,8 +292,7 @@ namespace VELRENIA.Business
                 // element id instead of the local one.
                 elemento.Estatus = 1;
                 elemento.IdRutaElemento = idServerRutaElemento;
-                RutaElementoFormatoStruct datos = new RutaElementoFormatoStruct();
-                datos = WsDatosEstructuraManager.Convertir(elemento);
+                RutaElementoFormatoStruct datos = WsDatosEstructuraManager.Convertir(elemento);
                 try
                 {
                     this.SetTimeOut(150000);

@@ -33,10 +33,10 @@ namespace VELRENIA.Business
 
         public SyncTarea(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos();
-            webservice.Url = fd;
+            webservice.Url = _urlServicio;
             _TareaManager = new TareaManager(ConnectionStringManager.GetConnectionString());
             _TareaLocalManager = new TareaLocalManager(ConnectionStringManager.GetConnectionString());
             _gpsManager = new RegistroGpsManager(ConnectionStringManager.GetConnectionString());
@@ -110,9 +110,9 @@ namespace VELRENIA.Business
             // from local storage.
             task = _TareaLocalManager.Load(task.Id);
             task.RegistroGps = _gpsManager.Load(task.IdRegistroGps);
-            // The cast through object always compiles, but it throws InvalidCastException at run
-            // time if the loaded instance is not a TareaLocal.
-            TaskStruct datos = WsDatosEstructuraManager.Convertir((TareaLocal)(object)task);
+            // The cast throws InvalidCastException at run time if the loaded instance is not a
+            // TareaLocal.
+            TaskStruct datos = WsDatosEstructuraManager.Convertir((TareaLocal)task);
             string telefono = datos.IdUniqueDevice.ToString();
             this.RaiseOnProgressReported(Midazo.Mobile.Business.EstadoEnvio.LoadData, Midazo.WMobile.Estado.Ok);
 
@@ -145,6 +145,7 @@ namespace VELRENIA.Business
                 this.IsBusy = true;
                 task = (Tarea)o;
                 bool sucess = ComenzarEnvio(task);
+                this.ErrorReported = false;
                 this.IsBusy = false;
 
                 // The success event is meant for a single send. It is suppressed if IsGralBusy

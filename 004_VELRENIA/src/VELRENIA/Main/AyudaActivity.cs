@@ -12,6 +12,7 @@ using Midazo.Mobile.Business.WsEquipo;
 using VELRENIA.Main.Adapters;
 using Midazo.Mobile.Clases;
 using Android.Support.V4.App;
+using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
 using Android.Content;
 using Android.Content.PM;
 using Android.Support.V4.Widget;
@@ -85,12 +86,15 @@ namespace VELRENIA.Main
 
         private void ProbarConexion()
         {
-            // The progress dialog is shown and dismissed on the same thread as the blocking call
-            // below, so it may never actually paint before the result arrives.
+            // The availability check runs on a background task; the progress dialog is dismissed
+            // and the result shown back on the UI thread.
             progress = ProgressDialog.Show(this,
                 Resources.GetString(Resource.String.Espere),
                 Resources.GetString(Resource.String.Buscandoenlared),
                 true);
+
+            System.Threading.Tasks.Task.Run(() =>
+            {
 
             int res;
 			var serviceEquipo = new WsEquipo();
@@ -114,6 +118,8 @@ namespace VELRENIA.Main
                 }
             }
 
+            RunOnUiThread(() =>
+            {
             progress.Dismiss();
 
             var mensajeParaUsuario = res == 1 ? 
@@ -121,6 +127,8 @@ namespace VELRENIA.Main
                 Resources.GetString(Resource.String.ServicioNoDisponible);
 
             Toast.MakeText(this, mensajeParaUsuario, ToastLength.Short).Show();
+            });
+            });
         }
 
 

@@ -57,10 +57,10 @@ namespace Midazo.Mobile.Business
         /// </summary>
         public SyncRegistroDatos(string url, string appPath)
         {
-            this.fd = url;
-            this.ff = appPath;
+            this._urlServicio = url;
+            this._carpetaApp = appPath;
             webservice = new WsDatos.WsDatos();
-            webservice.Url = this.fd;
+            webservice.Url = this._urlServicio;
             _registroManager = new RegistroDatosManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoLocalManager = new RutaElementoLocalManager(ConnectionStringManager.GetConnectionString());
             _rutaElementoFormatoLocalManager = new RutaElementoFormatoLocalManager(ConnectionStringManager.GetConnectionString());
@@ -179,11 +179,12 @@ namespace Midazo.Mobile.Business
             }
             catch (Exception ex)
             {
-                // On failure datos is left null; CertificarAutenticidadDatos ignores a null
-                // argument.
+                // On failure the send ends at this stage, as at the later ones.
                 Android.Util.Log.Warn("WEXA", "ERROR: " + ex.StackTrace);
                 datos = null;
+                ErrorReported = true;
                 RaiseOnProgressReported(EstadoEnvio.LoadData, Estado.Error);
+                return ret;
             }
 
             //Esto se hizo por un problema que puso las unicas claseificaciones
@@ -236,7 +237,7 @@ namespace Midazo.Mobile.Business
             var acabo = false;
             if (archivos.Count == 0)
             {
-                _registroManager.UpdateEstatus(registroDatos.Id, 3);
+                _registroManager.UpdateEstatus(registroDatos.Id, (int)RegistroDatosEstatus.Terminado);
                 acabo = true;
             }
 
@@ -317,7 +318,7 @@ namespace Midazo.Mobile.Business
 
                 var list = new List<CatalogoElementoLearned>();
                 if (result != null)
-                    if (result.OpCode == 0)
+                    if (result.OpCode == (int)OperationCode.OperacionCorrecta)
                     {
                         if (result.Parameters != null)
                             foreach (var rcat in result.Parameters)
@@ -522,7 +523,7 @@ namespace Midazo.Mobile.Business
                 ret = true;
                 foreach (var archivo in archivos)
                 {
-                    filePath = Path.Combine(ff, archivo.RutaArchivo);
+                    filePath = Path.Combine(_carpetaApp, archivo.RutaArchivo);
                     if (!File.Exists(filePath))
                     {
                         mgRegistroArchivo.UpdateEstatus(archivo.Id);
@@ -639,7 +640,7 @@ namespace Midazo.Mobile.Business
                         }
                         _registroManager.UpdateServerId(registro.Id, idServer);
 
-                        _registroManager.UpdateEstatus(registro.Id, 2);
+                        _registroManager.UpdateEstatus(registro.Id, (int)RegistroDatosEstatus.Enviando);
                         RaiseOnIdReceived(idServer);
                         ret = true;
                     }

@@ -1415,12 +1415,12 @@ namespace VELRENIA.Clases.Cobranza
             {
                 foreach (var c in Elementos)
                 {
-                    if (c.IdTipo == 1)
+                    if (c.IdTipo == (int)TipoCuentaElemento.Regular)
                     {
                         atrasos = false;
                         break;
                     }
-                    else if (c.IdTipo == 2)
+                    else if (c.IdTipo == (int)TipoCuentaElemento.Atrasado)
                     {
                         atrasos = true;
                     }
@@ -1631,9 +1631,8 @@ namespace VELRENIA.Clases.Cobranza
         {
             get
             {
-                // True when the Efectivo bit is clear, so this reports the opposite of PagoTarjeta
-                // and PagoMixto, which test for the bit being set.
-                return (Pagos & TipoPago.Efectivo) == 0;
+                // Efectivo is zero and has no bit of its own, so the value is compared, not masked.
+                return Pagos == TipoPago.Efectivo;
             }
         }
 
@@ -1682,7 +1681,7 @@ namespace VELRENIA.Clases.Cobranza
                 // was given null.
                 foreach (var c in Elementos)
                 {
-                    if (c.IdTipo == 2)
+                    if (c.IdTipo == (int)TipoCuentaElemento.Atrasado)
                     {
                         r = true;
                         break;

@@ -167,10 +167,8 @@ namespace VELRENIA.FormatosEspeciales.Fragments
 
         private bool AlreadyAnswered(int idRutaElementoFormato)
         {
-            bool done = false;
             RutaElementoFormatoManager manager = new RutaElementoFormatoManager(ConnectionStringManager.GetConnectionString());
-            done = manager.TieneRegistroDatos(idRutaElementoFormato);
-            return done;
+            return manager.TieneRegistroDatos(idRutaElementoFormato);
         }
         #endregion
 
@@ -181,7 +179,8 @@ namespace VELRENIA.FormatosEspeciales.Fragments
             // pass through unhandled.
             if (e.Event != null && e.Event.KeyCode == Keycode.Enter)
             {
-                Buscar(edtClave.Text);
+                if (e.Event.Action == KeyEventActions.Down)
+                    Buscar(edtClave.Text);
                 e.Handled = true;
             }
         }

@@ -78,8 +78,7 @@ namespace VELRENIA.ItinerariosGuiados.AsyncTasks
         {
             // Always true: each table sync catches its own failures and reports them through
             // OnProgress instead of returning them.
-            bool descargacompleta = DescargaFormatos();
-            return descargacompleta;
+            return DescargaFormatos();
         }
 
         
@@ -150,9 +149,9 @@ namespace VELRENIA.ItinerariosGuiados.AsyncTasks
                     }
 
                     var ret = manager.UpdateFromServer(lista);
-                    // The local status table is cleared after the server update; both steps must
-                    // succeed for the sync to count as completed.
-                    bool regresa_item_local = managerLocalElemento_.Borrar();
+                    // The local status table is cleared only after the server update succeeds; both
+                    // steps must succeed for the sync to count as completed.
+                    bool regresa_item_local = ret && managerLocalElemento_.Borrar();
                     if (ret & regresa_item_local)
                     {
                         // The new timestamp is held only in the in-memory dictionary; the next

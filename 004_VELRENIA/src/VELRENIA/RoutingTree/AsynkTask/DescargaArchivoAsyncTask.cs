@@ -53,9 +53,7 @@ namespace VELRENIA.RoutingTree.AsynkTask {
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params) {
             // Returns true whenever the list was not empty, even if some or all files failed; it
             // is false only for an empty list.
-            bool band = DescargaBytesArchivos();
-
-            return band;
+            return DescargaBytesArchivos();
         }
         protected override void OnPostExecute(Java.Lang.Object result) {
             base.OnPostExecute(result);
@@ -78,7 +76,7 @@ namespace VELRENIA.RoutingTree.AsynkTask {
                     var dataServer = webservice.ObtieneArchivoEspecifico(GlobalCache.Instance.DeviceId.ToString(), item.Id);
                     // OpCode 0 means success; any other code, or a null response, skips the file
                     // silently and leaves it not marked as downloaded.
-                    if (dataServer != null && dataServer.OpCode == 0) {
+                    if (dataServer != null && dataServer.OpCode == (int)OperationCode.OperacionCorrecta) {
                         var listaArchivos = EstructurasManager.GeneraEstructura(dataServer.Parameters).ToList();
                         try {
 
