@@ -107,7 +107,7 @@ namespace Midazo.Mobile.Business
                 BTPort = LoadParamById(parametros, DispositivoParametro.DEVICE_BT_PORT),
 
                 //CleanUp
-                CleanUpOptions = (VELRENIA.Business.CleanUpOptions)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.SYNC_REGISTROS_TIMER)),
+                CleanUpOptions = (VELRENIA.Business.CleanUpOptions)Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_CLEAN_OPTIONS)),
                 PhotoResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_RESOLUTION_PHOTO), out result)
                     ? result : -1),
                 ScanResolution = (Utils.TryConvertToInt(LoadParamById(parametros, DispositivoParametro.DEVICE_RESOLUTION_SCAN), out result)
