@@ -514,7 +514,6 @@ namespace VELRENIA
                     Elementos.Add(elemento);
 
                     reguistroDatos.ValorRespuesta = (int)ValorRespuesta.Si;
-                    reguistroDatos.ValorRespuesta = elementosagrupados.ElementAt(sp.SelectedItemPosition).Id;
                     reguistroDatos.RespuestaCatalogos = Elementos;
                     reguistroDatos.RegistroGPS = new RegistroGps(GlobalCache.Instance.GpsEstado);
                     save = true;
