@@ -142,48 +142,47 @@ namespace VELRENIA.Mensaje.AsyncTasks
                   fManager.Borrar(ws);
                   fManager.Insertar(ws);
                   try {
-                    // On this branch every stage first reloads lastModifServer from the stage's
-                    // own table, and the Obtener call then overwrites it through ref with the
-                    // server's LastSyncTicks. The value kept afterwards is never written back to
-                    // the sync table here. Each query is sent with the FORMATO sync date read at
-                    // the start.
-                    lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElemento);
+                    // Each stage's query is sent with that stage's own last sync date, as on the
+                    // new-format branch. The Obtener call overwrites lastModifServer through ref
+                    // with the server's LastSyncTicks, and that value is never written back to the
+                    // sync table here.
+                    lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElemento);
                     List<VELRENIA.Clases.FormatoElemento> wsFormatoElemento = ObtenerWsFormatoElementos(idFormato, lastModif, ref lastModifServer);
 
                     feManager.Borrar(wsFormatoElemento);
                     feManager.Insertar(wsFormatoElemento);
                     try {
-                      lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoCatalogo);
+                      lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoCatalogo);
                       List<VELRENIA.Clases.FormatoElementoCatalogo> wsFormatoElementoCatalogo = ObtenerWsFormatoElementoCatalogos(idFormato, lastModif, ref lastModifServer);
 
                       fecManager.Borrar(wsFormatoElementoCatalogo);
                       fecManager.Insertar(wsFormatoElementoCatalogo);
                       try {
-                        lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoAgrupacionCaptura);
+                        lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoAgrupacionCaptura);
                         List<VELRENIA.Clases.Formatos.FormatoAgrupacionCaptura> wsFormatoAgrupacionCaptura = ObtenerWsFormatoAgrupacionCapturas(idFormato, lastModif, ref lastModifServer);
 
                         facManager.Borrar(wsFormatoAgrupacionCaptura);
                         facManager.Insertar(wsFormatoAgrupacionCaptura);
                         try {
-                          lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoFlujo);
+                          lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElementoFlujo);
                           List<VELRENIA.Clases.Formatos.FormatoElementoFlujo> wsFormatoElementoFlujo = ObtenerWsFormatoElementoFlujos(idFormato, lastModif, ref lastModifServer);
 
                           fefManager.Borrar(wsFormatoElementoFlujo);
                           fefManager.Insertar(wsFormatoElementoFlujo);
                           try {
-                            lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.Catalogo);
+                            lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.Catalogo);
                             List<VELRENIA.Clases.Catalogo> wsCatalogo = ObtenerWsCatalogo(idFormato, lastModif, ref lastModifServer);
 
                             cManager.Borrar(wsCatalogo);
                             cManager.Insertar(wsCatalogo);
                             try {
-                              lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoGruposElementos);
+                              lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoGruposElementos);
                               List<VELRENIA.Clases.CatalogoGruposElementos> wsCatalogoGruposElementos = ObtenerWsCatalogoGruposElementos(idFormato, lastModif, ref lastModifServer);
 
                               cgeManager.Borrar(wsCatalogoGruposElementos);
                               cgeManager.Insertar(wsCatalogoGruposElementos);
                               try {
-                                lastModifServer = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoElemento);
+                                lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.CatalogoElemento);
                                 List<VELRENIA.Clases.CatalogoElemento> wsCatalogoElementos = ObtenerWsCatalogoElementos(idFormato, lastModif, ref lastModifServer);
 
                                 ceManager.Borrar(wsCatalogoElementos);
@@ -245,9 +244,8 @@ namespace VELRENIA.Mensaje.AsyncTasks
             // gets inserted.
             fManager.Insertar(ws2);
             try {
-              // On this branch the table's own last sync date is read into lastModif and passed to
-              // the web method as the cutoff. This differs from the update branch, which always
-              // sends the FORMATO date.
+              // The table's own last sync date is read into lastModif and passed to the web
+              // method as the cutoff, as on the update branch.
               lastModif = uManager.CargaUltimaSincronizacion(TablaEnum.FormatoElemento);
               List<VELRENIA.Clases.FormatoElemento> wsFormatoElemento2 = ObtenerWsFormatoElementos(idFormato, lastModif, ref lastModifServer);
 
