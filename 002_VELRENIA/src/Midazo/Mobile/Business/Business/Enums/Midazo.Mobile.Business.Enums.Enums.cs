@@ -325,7 +325,7 @@ namespace Midazo.Mobile.Business.Business.Enums
         SortSku = OrdenarPorSku,
         SortOrden = OrdenarPorOrdenProductoPrecio,
         SortCodigoB = OrdenarPorCodigoB,
-        Todos = 0xFFFFF
+        Todos = 0x7FFFFFFFFF
     }
 
     [Flags]
