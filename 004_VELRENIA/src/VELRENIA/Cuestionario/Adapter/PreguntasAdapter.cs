@@ -164,15 +164,14 @@ namespace VELRENIA.Cuestionario.Adapter
                 case TipoCampo.Evidencia:
                     view = this.context.LayoutInflater.Inflate(Resource.Layout.LL_Evidence, null);
 
-                    // These flag checks hide the video and audio buttons. The hide-versus-flag
-                    // relation is kept exactly as written, because Evidencia_Click relies on
-                    // whichever buttons remain visible.
-                    if ((fElemento.FlagsFormatoElemento & FormatoElementoFlags.AllowPictures) == FormatoElementoFlags.AllowPictures)
+                    // The video and audio buttons show only when the element's flags allow them;
+                    // Evidencia_Click serves whichever buttons remain visible.
+                    if ((fElemento.FlagsFormatoElemento & FormatoElementoFlags.AllowPictures) != FormatoElementoFlags.AllowPictures)
                     {
                         var buttonView = view.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterCameraEvidencia);
                         buttonView.Visibility = ViewStates.Gone;
                     }
-                    if ((fElemento.FlagsFormatoElemento & FormatoElementoFlags.AllowAudio) == FormatoElementoFlags.AllowAudio)
+                    if ((fElemento.FlagsFormatoElemento & FormatoElementoFlags.AllowAudio) != FormatoElementoFlags.AllowAudio)
                     {
                         var buttonView = view.FindViewById<Button>(Resource.Id.buttonViewPreguntasAdapterMicrofonoEvidencia);
                         buttonView.Visibility = ViewStates.Gone;
