@@ -158,8 +158,7 @@ namespace VELRENIA
         private void AssignUI()
         {
             txtSearch = FindViewById<TextView>(Resource.Id.textViewSearch);
-            // Each edit reruns the search filter; clearing the box does not rebuild the list here
-            // because Busqueda ignores blank text.
+            // Each edit reruns the search filter; clearing the box shows the whole list again.
             txtSearch.AfterTextChanged += (object sender, Android.Text.AfterTextChangedEventArgs e) => { Busqueda(sender, e); };
 
             expListViewRoutingTree = FindViewById<ExpandableListView>(Resource.Id.expListView);
@@ -544,8 +543,9 @@ namespace VELRENIA
         private void Busqueda(object sender, Android.Text.AfterTextChangedEventArgs e)
         {
             string busqueda = txtSearch.Text;
-            // Whitespace-only text leaves the current list untouched.
-            if (busqueda.Trim().Length != 0)
+            // Whitespace-only text leaves the current list untouched; an empty box matches every
+            // item, so clearing the search shows the whole list again.
+            if (busqueda.Length == 0 || busqueda.Trim().Length != 0)
             {
                 // The adapter is detached before the filtered one is attached so the view does not
                 // draw from stale data while filtering.
