@@ -498,7 +498,7 @@ namespace VELRENIA.Polizas.Dialog
 
             /// <summary>
             /// Each field gets both the line's value and the product's default. A value equal to
-            /// its default is shown only as a hint.
+            /// its default is also shown as the hint.
             /// </summary>
             public void FillDialog(PolizaElemento elemento)
             {
@@ -719,12 +719,12 @@ namespace VELRENIA.Polizas.Dialog
                     Txt_field.Text = Alias;
                 }
 
-                // A value equal to the product default is shown only as a hint, and the box is
-                // left empty.
+                // A value equal to the product default is also the hint. The box keeps the value,
+                // so accepting the line unchanged saves it again.
                 if (value == defaultValue)
                 {
                     Edt_field.Hint = value ?? string.Empty;
-                    Edt_field.Text = string.Empty;
+                    Edt_field.Text = value ?? string.Empty;
                 }
                 else
                 {
@@ -760,11 +760,12 @@ namespace VELRENIA.Polizas.Dialog
                     numberFormat = VELRENIA.Clases.Constantes.Formato_NoDecimales;
                 }
 
-                // Exact double comparison. A value equal to the default shows as a hint with an
-                // empty box, and that box is saved as 0 unless the user types.
+                // Exact double comparison. A value equal to the default is also the hint. The box
+                // keeps the value, so accepting the line unchanged saves it again.
                 if (value.Equals(defaultValue))
                 {
                     Edt_field.Hint = value.ToString(numberFormat, CultureInfo.InvariantCulture);
+                    Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
                 }
                 else
                 {
