@@ -210,8 +210,8 @@ namespace VELRENIA.Polizas.Dialog
             texto3.Chk_field = view.FindViewById<CheckBox>(Resource.Id.Chk_Texto3);
             #endregion
 
-            // Reformats a number when its box loses focus. This is attached to the text fields as
-            // well, so a text field that holds a plain number is reformatted too.
+            // Reformats a number when its box loses focus. It is attached to the text fields as
+            // well, but leaves their text as typed.
             cantidad1.Edt_field.FocusChange += cantidad1.Edt_FocusChange;
             cantidad2.Edt_field.FocusChange += cantidad2.Edt_FocusChange;
             cantidad3.Edt_field.FocusChange += cantidad3.Edt_FocusChange;
@@ -857,7 +857,7 @@ namespace VELRENIA.Polizas.Dialog
 
             public void Edt_FocusChange(object sender, View.FocusChangeEventArgs e)
             {
-                if (!e.HasFocus)
+                if (!e.HasFocus && IsNumeric)
                 {
                     var edt = (EditText)sender;
                     var valueAsDouble = (double)0;
