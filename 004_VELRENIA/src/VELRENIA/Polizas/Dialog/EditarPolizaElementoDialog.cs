@@ -771,6 +771,12 @@ namespace VELRENIA.Polizas.Dialog
                 {
                     Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
                 }
+
+                if (Flags.HasFlag(PolizaCampoFlags.MuestraEnUnCheckBox))
+                {
+                    // 1 counts as ticked, which matches what Chk_CheckedChange writes.
+                    Chk_field.Checked = value == 1;
+                }
             }
 
             /// <summary>
