@@ -176,12 +176,12 @@ namespace VELRENIA.Tests.App
             return app.Orden("screen");
         }
 
-        /// <summary>The second page: a photo from the host's camera, then send and confirm; returns the
-        /// send screen once both files are up.</summary>
+        /// <summary>The second page: a photo from the host's camera (its element also allows video and audio,
+        /// so their buttons show), then send and confirm; returns the send screen once both files are up.</summary>
         private static string TomarFotoYEnviar(AnfitrionApp app)
         {
             app.Orden("camera " + Foto(app));
-            Assert.Contains("\"Foto del anaquel\" | textViewFotos \"Cantidad : 1\"", app.Orden("click Foto"));
+            Assert.Contains("\"Foto del anaquel\" | buttonViewPreguntasAdapterCameraEvidencia \"Video\" | buttonViewPreguntasAdapterMicrofonoEvidencia \"Audio\" | textViewFotos \"Cantidad : 1\"", app.Orden("click Foto"));
             Assert.Contains("-- dialog AlertDialog \"Enviar Datos\"", app.Orden("click next_button"));
             app.Orden("click btnAceptar");
             return app.EsperarPantalla(p => p.Contains("EnvioBaseActivity") && p.Contains("\"Imagenes: 2/2\""), 60);

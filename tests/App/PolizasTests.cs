@@ -96,6 +96,22 @@ namespace VELRENIA.Tests.App
             Esperar(() => new PolizaElementoManager(Conexion).LoadByIdPoliza(poliza.Id).Count == 1 && pantalla.lpeAdapter != null);
             Assert.Equal(1, pantalla.lpeAdapter.Count);
 
+            // The line opened and accepted keeps the quantity it had (the product's default), and a
+            // text field left after typing keeps its text as typed.
+            double cantidad = new PolizaElementoManager(Conexion).LoadByIdPoliza(poliza.Id).Single().Cantidad1;
+            pantalla.FindViewById<ListView>(Resource.Id.listData).PerformItemClick(0);
+            Esperar(() => AndroidHost.Dialogs.Any(d => d.IsShowing));
+            var editor = AndroidHost.Dialogs.Last(d => d.IsShowing);
+            var texto1 = editor.FindViewById<EditText>(Resource.Id.Edt_Texto1);
+            texto1.RequestFocus();
+            texto1.Text = "007";
+            texto1.ClearFocus();
+            editor.FindViewById<Button>(Resource.Id.btn_aceptar).PerformClick();
+            Esperar(() => !AndroidHost.Dialogs.Any(d => d.IsShowing));
+            var linea = new PolizaElementoManager(Conexion).LoadByIdPoliza(poliza.Id).Single();
+            Assert.Equal(cantidad, linea.Cantidad1);
+            Assert.Equal("007", linea.Texto1);
+
             // Send: the send dialog keeps the folio and sends.
             pantalla.FindViewById<Button>(Resource.Id.btnEnviarPoliza).PerformClick();
             Esperar(() => AndroidHost.Dialogs.Any(d => d.IsShowing));

@@ -44,6 +44,9 @@ namespace VELRENIA.Tests.App
                 Assert.Contains("== activity VELRENIA.RoutingTreeActivity", dias);
                 Assert.Contains("[0] listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 14) + "\"", dias);
                 Assert.Contains("[1] listTitle \"" + Fecha("yyyy/MM/dd", 2026, 12, 15) + "\"", dias);
+                // A search keeps the days with a matching stop; clearing it shows every day again.
+                Assert.Contains("expListView  ExpandableListView  1 rows", app.Orden("type textViewSearch Farmacia"));
+                Assert.Contains("expListView  ExpandableListView  2 rows", app.Orden("type textViewSearch"));
 
                 string paradas = app.Orden("select expListView 0");
                 Assert.Contains("[1] ListItemSubHeading \"Cliente: Abarrotes La Esperanza\" | ListItemHeading \"Clave: EMP-001\"", paradas);
