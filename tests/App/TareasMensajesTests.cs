@@ -1,6 +1,10 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Mono.Data.Sqlite;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace VELRENIA.Tests.App
@@ -75,6 +79,14 @@ namespace VELRENIA.Tests.App
             using (var app = new AnfitrionApp())
             {
                 app.Sincronizar();
+                // The form changed on the server after its elements' last sync but before its own,
+                // and the message names a newer date for it.
+                var datos = app.Servidor.Servidor.Datos;
+                datos.Actualizar("FormatoElemento", 1102, new JObject { ["Etiqueta"] = "Foto del exhibidor" });
+                app.Escalar("UPDATE UltimaSincronizacion SET UltimaSincronizacion = '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffffff", CultureInfo.InvariantCulture) + "' WHERE IdTabla = 8");
+                Thread.Sleep(20);
+                datos.Actualizar("Formato", 1, new JObject());
+                app.Escalar("UPDATE PushMensaje SET FormatosFechaMsgTexto = '|" + DateTime.Now.AddDays(1).Ticks + "' WHERE Id = 1300");
 
                 string bandeja = app.Orden("click Comunicación");
                 Assert.Contains("== activity VELRENIA.Mensaje.InboxMessageActivity", bandeja);
@@ -90,10 +102,12 @@ namespace VELRENIA.Tests.App
                 Assert.Equal(1L, app.Escalar("SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
                 Assert.Equal(1L, app.Escalar("SELECT COUNT(*) FROM PushMensajeLog WHERE IdMensaje = 1300 AND EstadoMensaje = 1"));
 
-                // The state with a form opens it in the questionnaire; left unanswered, the state stays.
+                // The state with a form updates it, each table from its own last sync, and opens it in
+                // the questionnaire; left unanswered, the state stays.
                 app.Orden("click dialogEstadosButton");
                 string cuestionario = app.EsperarPantalla(p => p.Contains("== activity VELRENIA.QuestionActivity"), 60);
                 Assert.Contains("txtTituloCurrentPagina  TextView  \"Anaquel\"", cuestionario);
+                Assert.Equal("Foto del exhibidor", app.Escalar("SELECT Etiqueta FROM FormatoElemento WHERE Id = 1102"));
                 app.Orden("back");
                 Assert.Contains("dialogEstadosButton  Button  \"Contestar visita\"", app.Orden("click btnAceptar"));
                 Assert.Equal(1L, app.Escalar("SELECT EstadoActual FROM PushMensaje WHERE Id = 1300"));
