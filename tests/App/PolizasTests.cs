@@ -7,6 +7,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Midazo.Mobile.Business;
+using Midazo.Mobile.Business.Business.Enums;
 using Midazo.Mobile.Business.Clases.Polizas;
 using VELRENIA.Business;
 using VELRENIA.Clases;
@@ -111,6 +112,15 @@ namespace VELRENIA.Tests.App
             var linea = new PolizaElementoManager(Conexion).LoadByIdPoliza(poliza.Id).Single();
             Assert.Equal(cantidad, linea.Cantidad1);
             Assert.Equal("007", linea.Texto1);
+
+            // With the quantity shown as a checkbox, the line's 1 ticks it.
+            pantalla.currentPolizaTipo.Cantidad1Banderas |= (int)PolizaCampoFlags.MuestraEnUnCheckBox;
+            pantalla.FindViewById<ListView>(Resource.Id.listData).PerformItemClick(0);
+            Esperar(() => AndroidHost.Dialogs.Any(d => d.IsShowing));
+            editor = AndroidHost.Dialogs.Last(d => d.IsShowing);
+            Assert.True(editor.FindViewById<CheckBox>(Resource.Id.Chk_Cantidad1).Checked);
+            editor.FindViewById<Button>(Resource.Id.btn_aceptar).PerformClick();
+            Esperar(() => !AndroidHost.Dialogs.Any(d => d.IsShowing));
 
             // Send: the send dialog keeps the folio and sends.
             pantalla.FindViewById<Button>(Resource.Id.btnEnviarPoliza).PerformClick();
