@@ -210,8 +210,8 @@ namespace VELRENIA.Polizas.Dialog
             texto3.Chk_field = view.FindViewById<CheckBox>(Resource.Id.Chk_Texto3);
             #endregion
 
-            // Reformats a number when its box loses focus. This is attached to the text fields as
-            // well, so a text field that holds a plain number is reformatted too.
+            // Reformats a number when its box loses focus. It is attached to the text fields as
+            // well, but leaves their text as typed.
             cantidad1.Edt_field.FocusChange += cantidad1.Edt_FocusChange;
             cantidad2.Edt_field.FocusChange += cantidad2.Edt_FocusChange;
             cantidad3.Edt_field.FocusChange += cantidad3.Edt_FocusChange;
@@ -498,7 +498,7 @@ namespace VELRENIA.Polizas.Dialog
 
             /// <summary>
             /// Each field gets both the line's value and the product's default. A value equal to
-            /// its default is shown only as a hint.
+            /// its default is also shown as the hint.
             /// </summary>
             public void FillDialog(PolizaElemento elemento)
             {
@@ -719,12 +719,12 @@ namespace VELRENIA.Polizas.Dialog
                     Txt_field.Text = Alias;
                 }
 
-                // A value equal to the product default is shown only as a hint, and the box is
-                // left empty.
+                // A value equal to the product default is also the hint. The box keeps the value,
+                // so accepting the line unchanged saves it again.
                 if (value == defaultValue)
                 {
                     Edt_field.Hint = value ?? string.Empty;
-                    Edt_field.Text = string.Empty;
+                    Edt_field.Text = value ?? string.Empty;
                 }
                 else
                 {
@@ -760,15 +760,22 @@ namespace VELRENIA.Polizas.Dialog
                     numberFormat = VELRENIA.Clases.Constantes.Formato_NoDecimales;
                 }
 
-                // Exact double comparison. A value equal to the default shows as a hint with an
-                // empty box, and that box is saved as 0 unless the user types.
+                // Exact double comparison. A value equal to the default is also the hint. The box
+                // keeps the value, so accepting the line unchanged saves it again.
                 if (value.Equals(defaultValue))
                 {
                     Edt_field.Hint = value.ToString(numberFormat, CultureInfo.InvariantCulture);
+                    Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
                 }
                 else
                 {
                     Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
+                }
+
+                if (Flags.HasFlag(PolizaCampoFlags.MuestraEnUnCheckBox))
+                {
+                    // 1 counts as ticked, which matches what Chk_CheckedChange writes.
+                    Chk_field.Checked = value == 1;
                 }
             }
 
@@ -856,7 +863,7 @@ namespace VELRENIA.Polizas.Dialog
 
             public void Edt_FocusChange(object sender, View.FocusChangeEventArgs e)
             {
-                if (!e.HasFocus)
+                if (!e.HasFocus && IsNumeric)
                 {
                     var edt = (EditText)sender;
                     var valueAsDouble = (double)0;
