@@ -765,12 +765,8 @@ namespace VELRENIA.Polizas.Dialog
                 if (value.Equals(defaultValue))
                 {
                     Edt_field.Hint = value.ToString(numberFormat, CultureInfo.InvariantCulture);
-                    Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
                 }
-                else
-                {
-                    Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
-                }
+                Edt_field.Text = value.ToString(numberFormat, CultureInfo.InvariantCulture);
 
                 if (Flags.HasFlag(PolizaCampoFlags.MuestraEnUnCheckBox))
                 {
